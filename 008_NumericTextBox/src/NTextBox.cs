@@ -9,7 +9,7 @@ namespace NumericTextBox
         /// <summary>
         /// Use a enumeration as TextBox mode.
         /// </summary>
-        public enum TextBoxMode { IntNumber, DecNumber, Text };
+        public enum TextBoxMode { IntNumber, DecNumber, Text, Integer = IntNumber, Decimal = DecNumber, Money = DecNumber, Normal = Text };
         private TextBoxMode mode = TextBoxMode.DecNumber;
         /// <summary>
         /// Get or set the current TextBox mode.

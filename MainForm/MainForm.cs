@@ -1,0 +1,75 @@
+using System;
+using System.Windows.Forms;
+using Public;
+
+namespace MainForm
+{
+    public partial class MainForm : Form
+    {
+        static MainForm instance;
+
+        public MainForm()
+        {
+            InitializeComponent();
+            instance = this;
+            Text = "Enterprise - " + PublicVars.fpName + " - " + PublicVars.userName + (PublicVars.hasLock ? string.Empty : " (نسخه آزمایشی)");
+            AddMenu001();
+            AddMenu002();
+            AddMenu003();
+            AddMenu004();
+            AddMenu005();
+            AddMenu006();
+            AddMenu007();
+            AddMenu009();
+            AddMenu010();
+            AddMenu013();
+            AddMenu014();
+        }
+
+        // Each part that is in the build adds its screens under its own entry (MainForm/Menu/MenuNNN.cs).
+        partial void AddMenu001();
+        partial void AddMenu002();
+        partial void AddMenu003();
+        partial void AddMenu004();
+        partial void AddMenu005();
+        partial void AddMenu006();
+        partial void AddMenu007();
+        partial void AddMenu009();
+        partial void AddMenu010();
+        partial void AddMenu013();
+        partial void AddMenu014();
+
+        /// <summary>Adds a screen under a part's menu entry; the form is made anew each time it is chosen.</summary>
+        void AddScreen(ToolStripMenuItem part, string caption, Func<Form> create)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(caption);
+            item.Click += delegate { create().Show(); };
+            part.DropDownItems.Add(item);
+        }
+
+        /// <summary>Forms pass the keys they do not handle here, so that the main menu's shortcuts work from any open form.</summary>
+        public static void CallHotWideKey(int keyCode)
+        {
+            if (instance != null)
+                instance.ClickShortcut(instance.menuStrip1.Items, (Keys)keyCode);
+        }
+
+        bool ClickShortcut(ToolStripItemCollection items, Keys key)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                if (menuItem == null)
+                    continue;
+                if (menuItem.ShortcutKeys == key && menuItem.Enabled)
+                {
+                    menuItem.PerformClick();
+                    return true;
+                }
+                if (ClickShortcut(menuItem.DropDownItems, key))
+                    return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Data;
+using System.IO;
+using Mono.Data.Sqlite;
+
+namespace Public.DBManagement
+{
+    /// <summary>Runs the program's SQL text as it stands on the SQLite database.</summary>
+    public partial class MainAction
+    {
+        public static DataTable PublicSelect(string sql)
+        {
+            return PublicSelectWithConString(sql, PublicVars.publicConString);
+        }
+
+        public static void PublicIUD(string sql)
+        {
+            PublicIUDWithConString(sql, PublicVars.publicConString);
+        }
+
+        public static DataTable PublicSelectWithConString(string sql, string conString)
+        {
+            DataTable dt = new DataTable();
+            using (SqliteConnection con = new SqliteConnection(conString))
+            using (SqliteDataAdapter da = new SqliteDataAdapter(sql, con))
+            {
+                da.Fill(dt);
+            }
+            return dt;
+        }
+
+        public static void PublicIUDWithConString(string sql, string conString)
+        {
+            Execute(sql, conString);
+        }
+
+        public DataTable PublicSelectThread(string sql, string conString)
+        {
+            return PublicSelectWithConString(sql, conString);
+        }
+
+        public void PublicIUDThread(string sql, string conString)
+        {
+            PublicIUDWithConString(sql, conString);
+        }
+
+        public static void PublicUpdateCMDImage(string table, string column, long pk, byte[] image)
+        {
+            Execute("update [" + table + "] set [" + column + "] = @image where pk = @pk", PublicVars.publicConString, "@image", image, "@pk", pk);
+        }
+
+        /// <summary>Runs new SQL with its values as parameters: name, value, name, value ... Returns the last inserted row id.</summary>
+        public static long Execute(string sql, string conString, params object[] nameValues)
+        {
+            using (SqliteConnection con = new SqliteConnection(conString))
+            using (SqliteCommand cmd = new SqliteCommand(sql, con))
+            {
+                for (int i = 0; i + 1 < nameValues.Length; i += 2)
+                    cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1] ?? DBNull.Value);
+                con.Open();
+                cmd.ExecuteNonQuery();
+                cmd.CommandText = "select last_insert_rowid()";
+                cmd.Parameters.Clear();
+                return Convert.ToInt64(cmd.ExecuteScalar());
+            }
+        }
+
+        /// <summary>Opens the database file, creating it from schema.sql and seed.sql (beside the exe) when it is missing.</summary>
+        public static string OpenDatabase(string file)
+        {
+            string conString = "Data Source=" + file + ";Version=3;";
+            if (!File.Exists(file))
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                SqliteConnection.CreateFile(file);
+                Execute(File.ReadAllText(Path.Combine(dir, "schema.sql")), conString);
+                Execute(File.ReadAllText(Path.Combine(dir, "seed.sql")), conString);
+            }
+            return conString;
+        }
+    }
+}
