@@ -65,16 +65,17 @@ namespace Public.DBManagement
             }
         }
 
-        /// <summary>Opens the database file, creating it from schema.sql and seed.sql (beside the exe) when it is missing.</summary>
-        public static string OpenDatabase(string file)
+        /// <summary>Opens a database file, creating it from its schema (and seed) file beside the exe when it is missing: schema.sql and seed.sql for the main database, schemaWeb.sql or schemaDalriRia.sql (no seed) for the web shops.</summary>
+        public static string OpenDatabase(string file, string schemaFile = "schema.sql", string seedFile = "seed.sql")
         {
             string conString = "Data Source=" + file + ";Version=3;";
             if (!File.Exists(file))
             {
                 string dir = AppDomain.CurrentDomain.BaseDirectory;
                 SqliteConnection.CreateFile(file);
-                Execute(File.ReadAllText(Path.Combine(dir, "schema.sql")), conString);
-                Execute(File.ReadAllText(Path.Combine(dir, "seed.sql")), conString);
+                Execute(File.ReadAllText(Path.Combine(dir, schemaFile)), conString);
+                if (seedFile != null)
+                    Execute(File.ReadAllText(Path.Combine(dir, seedFile)), conString);
             }
             return conString;
         }

@@ -1,0 +1,9 @@
+namespace MainForm
+{
+    public partial class MainForm
+    {
+        partial void AddMenu005()
+        {
+        }
+    }
+}
