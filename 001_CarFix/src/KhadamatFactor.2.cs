@@ -12,8 +12,6 @@ using Public.DBManagement;
 using System.Drawing;
 using System.Security.Cryptography;
 using Public;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace CarFix
 {

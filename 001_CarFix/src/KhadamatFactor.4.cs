@@ -11,7 +11,6 @@ using Telerik.WinControls.UI;
 using System.Data.SqlClient;
 using System.Globalization;
 using Telerik.WinControls.Data;
-using Telerik.WinControls.Commands;
 
 namespace CarFix
 {

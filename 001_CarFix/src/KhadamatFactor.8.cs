@@ -5,11 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using Telerik.WinControls.UI.Localization;
 using Public;
 using Public.DBManagement;
 using Newtonsoft.Json;
-using Telerik.WinControls.Primitives;
 using Telerik.WinControls.Data;
 using WindowsFormsControlLibrary1;
 

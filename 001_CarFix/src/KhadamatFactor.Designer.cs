@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Telerik.WinControls.Enumerations;
 namespace CarFix
 {
     public partial class KhadamatFactor

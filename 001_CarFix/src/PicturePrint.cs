@@ -9,7 +9,6 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
 using MainForm;
 using Stimulsoft.Report;
-using Stimulsoft.Print;
 
 namespace CarFix
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using CarFix.Dossiers;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Layout;
 using Public.DBManagement;
 using Public;
 using Stimulsoft.Report;

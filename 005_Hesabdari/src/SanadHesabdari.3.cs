@@ -8,7 +8,6 @@ using System.Linq;
 using Public;
 using Public.DBManagement;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Engine;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
 using MainForm;

@@ -5,8 +5,6 @@ using Public.DBManagement.MainDB;
 using Reports.BTS;
 using Reports.Cardex;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Dictionary;
-using Stimulsoft.Report.Print;
 using Stimulsoft.Report.Viewer;
 using System;
 using System.Collections;

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using WindowsFormsControlLibrary1;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Dialogs;
 namespace Kharidforoosh
 {
     public partial class MainFormFactor : Form

@@ -9,8 +9,6 @@ using DevComponents.DotNetBar.Controls;
 using WindowsFormsControlLibrary1;
 using System.Security.Cryptography;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Print;
-using Stimulsoft.Report.Dictionary;
 
 namespace Kharidforoosh {
     public partial class MainFormFactor : Form {

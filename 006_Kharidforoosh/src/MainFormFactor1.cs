@@ -1,4 +1,3 @@
-using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using System;
@@ -6,8 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.Metro.ColorTables;
 using static Public.Static_Class_SaveWinStatus;
 namespace Kharidforoosh
 {

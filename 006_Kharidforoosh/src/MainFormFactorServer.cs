@@ -4,8 +4,6 @@ using System.ComponentModel.Design;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using DevComponents.Editors;
-using DevComponents.Editors.DateTimeAdv;
-using DevComponents.AdvTree;
 
 using Public;
 

@@ -6,7 +6,6 @@ using Public;
 using Public.DBManagement;
 using System.Data;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Print;
 using System.Drawing.Printing;
 
 
@@ -14,7 +13,6 @@ using System.Data.Common;
 
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
-using Telerik.WinControls.UI.Export;
 
 
 

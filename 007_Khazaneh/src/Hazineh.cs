@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Drawing.Printing;
 
-using stdole;
 using MSPOSBAN;
 using System.Security.Cryptography;
 

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using WindowsFormsControlLibrary1;
 using Telerik.WinControls.UI;
-using DevComponents.DotNetBar.SuperGrid.Style;
-using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar;
 using Stimulsoft.Report;
 

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using DevComponents.AdvTree;
-using DevComponents.Tree;
 
 using DevComponents.DotNetBar.Controls;
 

@@ -10,7 +10,6 @@ using Dossiers.Project;
 using DevComponents.DotNetBar;
 using Dossiers;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Dialogs;
 using Stimulsoft.Report.Components ;
 using Stimulsoft.Report.Preview  ;
 

@@ -8,8 +8,6 @@ namespace Customization.CylaNo {
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
-    using DevComponents.DotNetBar.Rendering;
-    using DevComponents.DotNetBar.SuperGrid;
     using Dossiers;
     using Ionic.Zip;
     using Microsoft.Win32;

@@ -10,7 +10,6 @@ using Jalali;
 using Ionic.Zip;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using Telerik.WinControls.UI.Export;
 using NumericTextBox;
 using System.Windows;
 using Microsoft.Office.Interop.Excel;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Public;
 using Stimulsoft.Report;
-using Stimulsoft.Base.Drawing;
 using System.Data.SqlClient;
 using Public.DBManagement;
 using Telerik.WinControls.UI;

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using Dossiers;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar.SuperGrid;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using Stimulsoft.Report;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using Telerik.WinControls.Primitives;
 using Telerik.WinControls.UI;
 using Public;
 

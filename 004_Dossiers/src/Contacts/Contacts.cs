@@ -10,13 +10,7 @@ using DevComponents.DotNetBar;
 using Telerik.WinControls;
 using System.Data.SqlClient;
 using Telerik.WinControls.UI;
-using Telerik.WinControls.GridView;
-using Telerik.WinControls.Export;
 using Telerik.WinControls.Data;
-using Telerik.WinControls.UI.Localization;
-using Telerik.WinControls.RenderComponents;
-using Telerik.WinControls.UI.Docking;
-using Telerik.WinControls.Layouts;
 using System.Xml.Schema;
 
 namespace Dossiers.Contacts

@@ -13,7 +13,6 @@ using System.Threading;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Viewer;
 using System.Runtime.CompilerServices;
-using DevComponents.DotNetBar.Rendering;
 
 namespace Dossiers.Contacts
 {

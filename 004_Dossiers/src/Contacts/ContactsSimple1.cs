@@ -9,7 +9,6 @@ using Public;
 using Public.DBManagement;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Layout;
 
 namespace Dossiers.Contacts
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using Public.Dm;
-using DevComponents.AdvTree;
 using DevComponents.Editors;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;

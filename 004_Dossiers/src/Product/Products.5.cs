@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using Telerik.WinControls.GridView;
 using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
 using Public;

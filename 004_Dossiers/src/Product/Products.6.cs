@@ -10,8 +10,6 @@ using Public;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
-using Telerik.WinControls.UI.FilterOperations;
-using Stimulsoft.Report.Dictionary;
 using System.Runtime.CompilerServices;
 using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;

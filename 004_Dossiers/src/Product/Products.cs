@@ -12,7 +12,6 @@ using System.Drawing.Printing;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
 using MainForm;
-using Telerik.WinControls.Layouts;
 using Microsoft.Office.Interop.Excel;
 
 namespace Dossiers.Product
