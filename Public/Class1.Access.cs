@@ -120,5 +120,8 @@ namespace Public
         {
             return string.Join(Environment.NewLine, errors);
         }
+
+        /// <summary>The user's rule for a field of a form: { "1" when it must be filled, its fixed length or "0" }; no rules are set here.</summary>
+        public string[] GetUsersFieldValidity(string form, string fieldName) { return new[] { "0", "0" }; }
     }
 }

@@ -171,9 +171,11 @@ namespace Public
             return Children(0, kolPK) > 0;
         }
 
+        /// <summary>The field of an account; a code is "0" where there is no account, as the forms read the code boxes as numbers.</summary>
         static string AccountField(string table, string field, long pk, long fpCode)
         {
-            return Text("select " + field + " from " + table + " where pk = @pk and fpCode = @fp", "@pk", pk, "@fp", fpCode);
+            string v = Text("select " + field + " from " + table + " where pk = @pk and fpCode = @fp", "@pk", pk, "@fp", fpCode);
+            return v == string.Empty && field == "code" ? "0" : v;
         }
 
         public static string GetGroupHesabName(long pk, long fpCode) { return AccountField("groups", "name", pk, fpCode); }

@@ -11,7 +11,8 @@ namespace Public
         /// <summary>Source -> the report form opened with (date1, date2).</summary>
         static readonly Dictionary<string, string> reports = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            { "contactsAshnaeeChart1", "Dossiers.Contacts.AshnaeeChart1" }
+            { "contactsAshnaeeChart1", "Dossiers.Contacts.AshnaeeChart1" },
+            { "forooshReport", "CarFix.Reports1.ForooshReport" }
         };
 
         string source;

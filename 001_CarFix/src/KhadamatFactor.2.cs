@@ -17,8 +17,6 @@ namespace CarFix
 {
     public partial class KhadamatFactor : Form
     {
-        Label label33;
-
         /// <summary>
         /// Grid keys are handled here, before the grid's own handling, so Enter and the arrow keys
         /// move through visible cells only. Returning true consumes the key.

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
-using Public.DBManagement.TableAdapters;
-using Public.Printing;
 using Telerik.WinControls.UI;
 
 namespace CarFix

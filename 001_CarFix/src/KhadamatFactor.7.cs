@@ -21,7 +21,7 @@ namespace CarFix
                 this.textBox3.Text = string.Empty;
                 this.textBox5.Text = string.Empty;
                 System.Data.DataTable dt = new System.Data.DataTable();
-                this.deletedRecord.Clear();
+                deletedRecord.Clear();
                 dt = Public.DBManagement.MainAction.PublicSelect("select factorHeader.customerpk,factorHeader.userpk,factorHeader.pk as headerPK, contacts.code as contactCode,contacts.hafamily,contacts.haname,contacts.honame,HAHomeTel,HAMobile,HAWorkTel,* FROM FactorHeader inner join contacts on contacts.pk = factorHeader.customerPK  where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and  factorHeader.factorType = '" + factorType + "' and  factorHeader.pk = " + this.nTextBox5.Tag);
                 System.Data.DataTable dt1 = new System.Data.DataTable();
                 dt1 = Public.DBManagement.MainAction.PublicSelect("select *,factorbody.visitors,factorbody.description as bodydescription ,factorbody.afprice as bodyafprice,factorbody.afpercent as bodyafPercent,contacts.code as contactCode ,factorHeader.pk as headerPK ,productsUnits.PK as unitPK ,productsUnits.name as unitName,productsUnits.pk as unitCode,products.pk as productPK,products.name as productName,products.code as ProductCode ,factorbody.pk as bodypk ,depo.PK as depoPK ,depo.name as depoName,depo.code as depoCode FROM FactorHeader INNER JOIN  FactorBody ON FactorHeader.pk = FactorBody.headerCode INNER JOIN  Contacts ON FactorHeader.customerPK = Contacts.PK INNER JOIN  Products ON FactorBody.productPK = Products.pk INNER JOIN  Depo ON FactorBody.depoPK = Depo.pk INNER JOIN  ProductsScale ON FactorBody.unitPK = ProductsScale.pk INNER JOIN  ProductsUnits ON ProductsScale.littleUnit = ProductsUnits.pk  where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and  factorBody.recordType = 'factor' and factorHeader.factorType = '" + factorType + "' and  factorHeader.pk = " + this.nTextBox5.Tag + " order by factorBody.pk");
@@ -43,7 +43,7 @@ namespace CarFix
                     {
                         if (dt.Rows[0]["shenavar"].ToString() != "0")
                         {
-                            this.shenavarTbl = Public.Class1.MakeStringToShenavar(dt.Rows[0]["shenavar"].ToString());
+                            shenavarTbl = Public.Class1.MakeStringToShenavar(dt.Rows[0]["shenavar"].ToString());
                         }
                     }
 
@@ -96,7 +96,7 @@ namespace CarFix
                     this.label26.Tag = dt.Rows[0]["hazinehPrice"];
                     this.label26.Text = Public.Class1.money(dt.Rows[0]["hazinehPrice"].ToString());
                     this.comboBox5.SelectedIndex = (short)Convert.ToInt16(dt.Rows[0]["hazinehType"]);
-                    this.hazinehDescription = dt.Rows[0]["hazinehDescription"].ToString();
+                    hazinehDescription = dt.Rows[0]["hazinehDescription"].ToString();
                     this.nTextBox1.Text = dt.Rows[0]["hazinehValue"].ToString();
                     motoriName = dt.Rows[0]["motoriName"].ToString();
                     motoriTel = dt.Rows[0]["motoriTel"].ToString();

@@ -6,7 +6,6 @@ using DevComponents.DotNetBar;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
 using MainForm;
-using transportationSystem.Component.FormCollection;
 using Stimulsoft.Report;
 
 namespace CarFix

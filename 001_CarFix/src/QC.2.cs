@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using CarFix.Dossiers;
 using DevComponents.DotNetBar;
 using Public.DBManagement;
 using Public;

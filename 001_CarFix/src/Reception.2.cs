@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Public.Dossier.Card;
 using System.Drawing.Imaging;
 namespace CarFix
 {

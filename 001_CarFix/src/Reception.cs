@@ -8,6 +8,7 @@ using System.Data;
 using Public;
 using CarFix.CarDossiers;
 using Newtonsoft.Json;
+using DBManagement = Public.DBManagement;
 using System.IO;
 
 namespace CarFix

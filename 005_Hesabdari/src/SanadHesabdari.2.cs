@@ -7,6 +7,7 @@ using DevComponents.DotNetBar;
 using Public;
 using DevComponents.Editors;
 using Telerik.WinControls.UI;
+using DBManagement = Public.DBManagement;
 
 
 

@@ -11,6 +11,7 @@ using Stimulsoft.Report;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.Data;
 using MainForm;
+using MainDB = Public.DBManagement.MainDB;
 
 namespace Hesabdari
 {
@@ -354,7 +355,7 @@ namespace Hesabdari
                     nTextBox1.Focus();
                 }
                 if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) {
-                    nTextBox1.Text = grid2["hesabdaricode", grid2.CurrentCell.RowIndex].Value.ToString();
+                    nTextBox1.Text = grid2["hesabdariCode", grid2.CurrentCell.RowIndex].Value.ToString();
                     getInfo();
                     status = "edit";
                 }
@@ -373,7 +374,7 @@ namespace Hesabdari
         {
             try {
                 LKol.Text = Public.Class1.GetKolDescription(Convert.ToInt64(grid1["kol", rowindex].Tag), Public.PublicVars.fpCode);
-                LMoeen.Text = Public.Class1.GetMoeenDescription(Convert.ToInt64(grid1["Moeen", rowindex].Tag), Convert.ToInt64(grid1["kol", rowindex].Tag), Public.PublicVars.fpCode);
+                LMoeen.Text = Public.Class1.GetMoeenDescription(Convert.ToInt64(grid1["moeen", rowindex].Tag), Convert.ToInt64(grid1["kol", rowindex].Tag), Public.PublicVars.fpCode);
                 LTafsili1.Text = Public.Class1.GetTafsili1Description(Convert.ToInt64(grid1["tafsili1", rowindex].Tag), Public.PublicVars.fpCode);
                 LTafsili2.Text = Public.Class1.GetTafsili2Description(Convert.ToInt64(grid1["tafsili2", rowindex].Tag), Public.PublicVars.fpCode);
                 LTafsili3.Text = Public.Class1.GetTafsili3Description(Convert.ToInt64(grid1["tafsili3", rowindex].Tag), Public.PublicVars.fpCode);
@@ -472,7 +473,7 @@ namespace Hesabdari
             try
             {
                 if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) {
-                    nTextBox1.Text = grid2["hesabdaricode", grid2.CurrentCell.RowIndex].Value.ToString();
+                    nTextBox1.Text = grid2["hesabdariCode", grid2.CurrentCell.RowIndex].Value.ToString();
                     getInfo();
                     status = "edit";
                 }                
@@ -504,7 +505,7 @@ namespace Hesabdari
                             MessageBox.Show("لطفا ابتدا سند را انتخاب نمائید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                             return;
                         }
-                        DialogResult msg = MessageBox.Show("آیا مطمئن هستید که می خواهید سند " + grid2["type", grid2.CurrentCell.RowIndex].Value + " به شماره " + grid2["hesabdaricode", grid2.CurrentCell.RowIndex].Value + " و به تاریخ " + grid2["date", grid2.CurrentCell.RowIndex].Value + " را حذف نمائید؟", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+                        DialogResult msg = MessageBox.Show("آیا مطمئن هستید که می خواهید سند " + grid2["type", grid2.CurrentCell.RowIndex].Value + " به شماره " + grid2["hesabdariCode", grid2.CurrentCell.RowIndex].Value + " و به تاریخ " + grid2["date", grid2.CurrentCell.RowIndex].Value + " را حذف نمائید؟", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                         if (msg == System.Windows.Forms.DialogResult.Yes)
                         {
                             // The audit record is written before anything is deleted. Its text is

@@ -11,11 +11,6 @@ namespace Hesabdari
 {
     public partial class SanadHesabdari : Form
     {
-        /// <summary>
-        /// Shared shenavar entries for this screen. The field is static, so every open instance of
-        /// the form shares and overwrites the same table.
-        /// </summary>
-        public static DataTable shenavarTbl;
       
        
         #region func

@@ -8,7 +8,6 @@ namespace Hesabdari
 {
     public partial class SanadHesabdari : Form
     {
-        public static DataTable imageTbl;
 
         /// <summary>
         /// Lists vouchers of type 57 in the current fiscal period. Only vouchers with status at or
@@ -598,7 +597,7 @@ namespace Hesabdari
         {
             try
             {
-                nTextBox1.Text = grid2["hesabdaricode", e.RowIndex].Value.ToString();
+                nTextBox1.Text = grid2["hesabdariCode", e.RowIndex].Value.ToString();
                 nTextBox1.Tag = grid2["pk1", e.RowIndex].Value.ToString();
                 getInfo();
                 status = "edit";

@@ -7,7 +7,6 @@ namespace Hesabdari
 {
     public partial class SanadHesabdari : Form
     {
-        public static DataTable shenavarTblLine;
         #region منتوی جست و جوی اسناد
         private void بستنحسابهایموقتToolStripMenuItem_Click(object sender, EventArgs e)
         {

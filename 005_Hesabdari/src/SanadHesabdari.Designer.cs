@@ -1,3 +1,4 @@
+using System;
 namespace Hesabdari
 {
     public partial class SanadHesabdari : System.Windows.Forms.Form
@@ -214,7 +215,7 @@ namespace Hesabdari
                                 }
                                 
                             }
-                    LMoeen.Text = Public.Class1.GetMoeenDescription(Convert.ToInt64(grid1["Moeen", grid1.CurrentCell.RowIndex].Tag), Convert.ToInt64( grid1["kol", grid1.CurrentCell.RowIndex].Tag), Public.PublicVars.fpCode);
+                    LMoeen.Text = Public.Class1.GetMoeenDescription(Convert.ToInt64(grid1["moeen", grid1.CurrentCell.RowIndex].Tag), Convert.ToInt64( grid1["kol", grid1.CurrentCell.RowIndex].Tag), Public.PublicVars.fpCode);
 
 
                 }

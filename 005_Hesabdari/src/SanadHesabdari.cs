@@ -8,20 +8,6 @@ namespace Hesabdari
 {
     public partial class SanadHesabdari : Form
     {
-        public static long kolPK;
-        public static long moeenPK;
-        public static long tafsili1PK;
-        public static long tafsili2PK;
-        public static long tafsili3PK;
-        public static long tafsili4PK;
-        public static long kolCode;
-        public static long moeenCode;
-        public static long tafsili1Code;
-        public static long tafsili2Code;
-        public static long tafsili3Code;
-        public static long tafsili4Code;
-        public static DataTable shenavarTbl;
-        public static DataTable imageTbl;
 
         private void SanadHesabdari_Activated(object sender, EventArgs e)
         {

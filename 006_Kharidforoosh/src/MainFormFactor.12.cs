@@ -6,6 +6,7 @@ using Public;
 using System.Data.Odbc;
 using System.Globalization;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 using NumericTextBox;
 using Telerik.WinControls.UI;
 

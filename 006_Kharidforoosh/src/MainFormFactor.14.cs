@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 using Public.PrintCustomize;
 using Stimulsoft.Report;
 using Public;

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
+using DBManagement = Public.DBManagement;
 
 namespace Kharidforoosh
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using static Public.Static_Class_SaveWinStatus;
 namespace Kharidforoosh
 {
     public partial class MainFormFactor : Form

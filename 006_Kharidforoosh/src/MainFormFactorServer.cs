@@ -9,7 +9,7 @@ using Public;
 
 namespace Kharidforoosh
 {
-    public partial class MainFormFactorServer : Form
+    public partial class MainFormFactor : Form
     {
         /// <summary>
         /// Shows the selected party's balance as credit, settled or debt. The query spans
@@ -24,21 +24,21 @@ namespace Kharidforoosh
             {
                 Public.Class1 c = new Public.Class1();
 
-                Hashtable balance = c.BedBesQuickFromRoot(combo1PK[comboBox1.SelectedIndex], Public.PublicVars.fpCode,
+                Hashtable balance = c.BedBesQuickFromRoot(Convert.ToInt64(comboBox1.Tag), Public.PublicVars.fpCode,
                     Public.PublicVars.publicConString, "1300/01/01 00:00:00", "1450/01/01 00:00:00");
 
                 // Sign convention: negative means the party is owed money, positive means the
                 // party owes. The displayed amount keeps its sign.
-                if (Convert.ToDouble(balance[combo1PK[comboBox1.SelectedIndex]]) < 0)
-                    MessageBox.Show(Public.Class1.money(balance[combo1PK[comboBox1.SelectedIndex]].ToString()) + "    بستانکار","توجه",MessageBoxButtons.OK,MessageBoxIcon.Information,
+                if (Convert.ToDouble(balance[Convert.ToInt64(comboBox1.Tag)]) < 0)
+                    MessageBox.Show(Public.Class1.money(balance[Convert.ToInt64(comboBox1.Tag)].ToString()) + "    بستانکار","توجه",MessageBoxButtons.OK,MessageBoxIcon.Information,
                         MessageBoxDefaultButton.Button1,MessageBoxOptions.RightAlign);
 
-                if (Convert.ToDouble(balance[combo1PK[comboBox1.SelectedIndex]]) == 0)
+                if (Convert.ToDouble(balance[Convert.ToInt64(comboBox1.Tag)]) == 0)
                     MessageBox.Show("تسویه", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information,
                        MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
 
-                if (Convert.ToDouble(balance[combo1PK[comboBox1.SelectedIndex]]) > 0)
-                    MessageBox.Show(Public.Class1.money(balance[combo1PK[comboBox1.SelectedIndex]].ToString()) + "    بدهکار","توجه",MessageBoxButtons.OK,MessageBoxIcon.Information,
+                if (Convert.ToDouble(balance[Convert.ToInt64(comboBox1.Tag)]) > 0)
+                    MessageBox.Show(Public.Class1.money(balance[Convert.ToInt64(comboBox1.Tag)].ToString()) + "    بدهکار","توجه",MessageBoxButtons.OK,MessageBoxIcon.Information,
                         MessageBoxDefaultButton.Button1,MessageBoxOptions.RightAlign);
             }
             catch { }

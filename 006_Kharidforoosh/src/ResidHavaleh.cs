@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using WindowsFormsControlLibrary1;
 using Public;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 using System.Data;
 using Stimulsoft.Report;
 using System.Drawing.Printing;

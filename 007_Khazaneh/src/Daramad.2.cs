@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 using System.Data.SqlClient;
 using MainForm;
 

@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
-using Public.DBManagement.SQL2008;
+using MainDB = Public.DBManagement.MainDB;
 using Reports;
 using Khazaneh;
 

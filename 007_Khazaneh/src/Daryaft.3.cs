@@ -9,15 +9,12 @@ using DevComponents.DotNetBar.Controls;
 using static Public.PublicVars;
 using static Public.Class1;
 using Public;
+using DBManagement = Public.DBManagement;
 
 namespace Khazaneh
 {
     public partial class Daryaft : Form
     {
-        public static long relatedFactorPK;
-        public static string relatedFactorSource;
-        public static string status, date;
-        public static DataTable imageTbl;
 
         void GetInfo()
         {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Khazaneh;
 using Public;
-using Public.CustomControls;
+using MainDB = Public.DBManagement.MainDB;
 using Public.DBManagement;
 
 namespace Khazaneh

@@ -1,6 +1,7 @@
 using Hesabdari;
 using Public;
 using Public.DBManagement;
+using DBManagement = Public.DBManagement;
 using Public.DBManagement.MainDB;
 using System;
 using System.Collections.Generic;

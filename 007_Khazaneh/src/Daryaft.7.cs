@@ -17,14 +17,6 @@ namespace Khazaneh
 {
     public partial class Daryaft : Form
     {
-        public static string relatedFactorSource;
-        public static long relatedFactorPK;
-        public static string status;
-        public static string CTSource;
-        public static long CTPK;
-        public static DataTable ctdt;
-        public static long vamPK = 0;
-        public static DataTable hesabListTbl;
 
         #region رفتن به اول
         private void buttonX13_Click(object sender, EventArgs e)

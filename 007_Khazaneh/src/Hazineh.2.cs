@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Public;
+using DBManagement = Public.DBManagement;
 using Public.DBManagement;
 
 namespace Khazaneh

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Public;
+using DBManagement = Public.DBManagement;
 
 namespace Khazaneh
 {

@@ -11,6 +11,7 @@ using Public;
 using Kharidforoosh;
 using System.Data.OleDb;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 
 
 namespace Khazaneh
@@ -395,7 +396,7 @@ namespace Khazaneh
                 this.tShenavar1.UnSelectItems();
                 this.buttonX1.Enabled = true;
                 this.toolStripButton3.Enabled = true;
-                this.hesabListTbl.Rows.Clear();
+                hesabListTbl.Rows.Clear();
                 chequeStatus = "new";
                 this.buttonX2.PerformClick();
                 calendar1.SetDate(Public.Class1.GetCurrentDate());

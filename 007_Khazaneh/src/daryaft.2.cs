@@ -104,7 +104,6 @@ namespace Khazaneh
 
         #endregion
 
-        public static DataTable imageTbl = new DataTable();
 
         private void nTextBox4_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -113,7 +112,6 @@ namespace Khazaneh
                 submit();
             }
         }
-        public static DataTable hesabListTbl = new DataTable();
 
         private void PosIsReady()
         {

@@ -13,47 +13,8 @@ namespace Reports
     /// half-years. Filters from the combo boxes and checkboxes narrow the totals. Results go to
     /// grid5, and the grand total goes to label2.
     /// </summary>
-    public class ManagementReport1 : Form
+    public partial class ManagementReport1 : Form
     {
-        private ToolStripProgressBar progressBar1;
-        private DataGridViewTextBoxColumn factorType;
-        private DataGridViewTextBoxColumn totalPrice2;
-        private DataGridViewTextBoxColumn productPK;
-        private DataGridViewTextBoxColumn customerPK;
-        private RadioButton radioButton3;
-        private RadioButton radioButton2;
-        private RadioButton radioButton1;
-        private DataGridViewX grid2;
-        private DataGridViewCheckBoxColumn tik2;
-        private DataGridViewTextBoxColumn name2;
-        private DataGridViewTextBoxColumn startDate2;
-        private DataGridViewTextBoxColumn endDate2;
-        private DataGridViewX grid4;
-        private DataGridViewCheckBoxColumn tik4;
-        private DataGridViewTextBoxColumn name4;
-        private DataGridViewTextBoxColumn startDate4;
-        private DataGridViewTextBoxColumn endDate4;
-        private DataGridViewX grid3;
-        private DataGridViewCheckBoxColumn tik3;
-        private DataGridViewTextBoxColumn name3;
-        private DataGridViewTextBoxColumn startDate3;
-        private DataGridViewTextBoxColumn endDate3;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic17;
-        private DataGridViewX grid5;
-        private Label label2;
-        private Telerik.WinControls.UI.RadDropDownList radDropDownList1;
-        private DataGridViewTextBoxColumn dateName5;
-        private DataGridViewTextBoxColumn userName5;
-        private DataGridViewTextBoxColumn price5;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic19;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic18;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic22;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic23;
-        private CheckBox checkBox16;
-        private CheckBox checkBox17;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic20;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic21;
-        private WindowsFormsControlLibrary1.ComboBoxPublic comboBoxPublic24;
 
         /// <summary>
         /// Doubles each single quote so a cell value stays inside the SQL string literal it is

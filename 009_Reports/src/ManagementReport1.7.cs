@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Collections;
 using Telerik.WinControls;
-using Email;
 using Stimulsoft.Report.Viewer;
 using System.Windows.Forms.DataVisualization.Charting;
 

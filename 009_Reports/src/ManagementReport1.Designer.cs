@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Public;
 using System.Data;
+using DBManagement = Public.DBManagement;
 
 
 

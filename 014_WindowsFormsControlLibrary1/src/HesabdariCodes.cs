@@ -36,6 +36,10 @@ namespace WindowsFormsControlLibrary1
         public HesabdariCodes()
         {            
             InitializeComponent();            
+            // Mono's MaskedTextBox shows its prompt characters in Text while typing; a blank prompt keeps the typed code numeric.
+            foreach (Control c in Controls)
+                if (c is MaskedTextBox)
+                    ((MaskedTextBox)c).PromptChar = ' ';
         }
 
         /// <summary>

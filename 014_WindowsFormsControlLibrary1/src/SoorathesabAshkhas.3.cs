@@ -13,7 +13,7 @@ using Sandoq;
 using Email;
 using CRM;
 using System.Windows;
-using Public.BLL;
+using DBManagement = Public.DBManagement;
 using MainAction = Public.DBManagement.MainAction;
 namespace WindowsFormsControlLibrary1
 {

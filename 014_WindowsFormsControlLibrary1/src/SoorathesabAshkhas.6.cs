@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Public;
 using Public.DBManagement;
+using DBManagement = Public.DBManagement;
 
 namespace WindowsFormsControlLibrary1
 {

@@ -2607,6 +2607,8 @@ namespace WindowsFormsControlLibrary1
                         grid1["bestankar", i].Tag = tbl.Rows[i]["bestankar"].ToString();
                         grid1["bestankar", i].Value = Class1.money(tbl.Rows[i]["bestankar"].ToString());
                         grid1["source", i].Value = tbl.Rows[i]["source"].ToString();
+                        grid1["exType", i].Value = tbl.Rows[i]["exType"].ToString();
+                        grid1["exPK", i].Value = tbl.Rows[i]["exPK"].ToString();
                     }
 
                     // calculate running balance (mandeh) for each row

@@ -4,6 +4,14 @@ namespace MainForm
     {
         partial void AddMenu004()
         {
+            AddScreen(menuDossiers, "اشخاص", () => new Dossiers.Contacts.Contacts());
+            AddScreen(menuDossiers, "اشخاص (خلاصه)", () => new Dossiers.Contacts.ContactsSimple1("customer"));
+            AddScreen(menuDossiers, "نمودار آشنایی", () => new Public.PublicSelectDate("contactsAshnaeeChart1"));
+            AddScreen(menuDossiers, "درخت حساب‌ها", () => new Dossiers.Mali.Derakhtvareh());
+            AddScreen(menuDossiers, "کالاها", () => new Dossiers.Product.Products());
+            AddScreen(menuDossiers, "خدمات", () => new Dossiers.Product.Khadamat());
+            AddScreen(menuDossiers, "انبارها", () => new Dossiers.Depo.Depo());
+            AddScreen(menuDossiers, "بانک‌ها", () => new Dossiers.Khazaneh.Bank1());
         }
     }
 }

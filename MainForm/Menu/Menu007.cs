@@ -4,6 +4,12 @@ namespace MainForm
     {
         partial void AddMenu007()
         {
+            AddScreen(menuKhazaneh, "دریافت", () => new Khazaneh.Daryaft());
+            AddScreen(menuKhazaneh, "پرداخت", () => new Khazaneh.Pardakht());
+            AddScreen(menuKhazaneh, "سایر درآمدها", () => new Khazaneh.Daramad());
+            AddScreen(menuKhazaneh, "هزینه ها", () => new Khazaneh.Hazineh());
+            AddScreen(menuKhazaneh, "جابجایی بین صندوق و بانک", () => new Khazaneh.VarizNaqdi());
+            AddScreen(menuKhazaneh, "واریز سود بانکی", () => new Khazaneh.VarizSoodeBanki());
         }
     }
 }

@@ -2,7 +2,7 @@
 CREATE TABLE IF NOT EXISTS contacts (pk integer primary key, name text);
 CREATE TABLE IF NOT EXISTS factorBody (pk integer primary key, headerPk integer, productPK integer, quantity numeric, totalPrice1 numeric, totalPrice2 numeric, totalPrice3 numeric, uniqPrice numeric);
 CREATE TABLE IF NOT EXISTS factorHeader (pk integer primary key, customerPK integer, date text, factorType text, finalPrice numeric, fish numeric, hesabdariBankPK integer, winfactorPK integer);
-CREATE TABLE IF NOT EXISTS imageGallery (pk integer primary key, fileName text);
+CREATE TABLE IF NOT EXISTS imageGallery (pk integer primary key, altText text, fileName text);
 CREATE TABLE IF NOT EXISTS License (pk integer primary key, description text);
 CREATE TABLE IF NOT EXISTS PaymentHavaleh (pk integer primary key, bank text, card text, hesabdariPK integer, name text);
 CREATE TABLE IF NOT EXISTS productGroups1 (pk integer primary key, name text);

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using Public;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 
 
 namespace CarFix.CarDossiers

@@ -1,6 +1,7 @@
 using Dossiers;
 using Public;
 using Public.DBManagement;
+using DBManagement = Public.DBManagement;
 using System;
 using System.Data;
 using System.Globalization;

@@ -60,7 +60,7 @@ namespace CarFix.Reports1
                         DataRow dr = dt.NewRow();
                         dr["serial"] = grid1["serial", i].Value.ToString();
                         // Only the first barcode of each product goes into the report.
-                        string[] BarcodeArray =            CarFix.Public.Class1.GetProoductBarcodes(Convert.ToInt64(grid1["pk", i].Value));
+                        string[] BarcodeArray =            Public.Class1.GetProoductBarcodes(Convert.ToInt64(grid1["pk", i].Value));
                         dr["BarCode1"] = BarcodeArray[0];
                         dr["name"] = grid1["name", i].Value.ToString();
 
@@ -101,7 +101,7 @@ namespace CarFix.Reports1
                 // values land on the compiled instance. SetBarcodeType returns the report that the
                 // variables are then set on.
                 r.Compile();
-                r = CarFix.Public.Class1.SetBarcodeType(r, "BarCode1");
+                r = Public.Class1.SetBarcodeType(r, "BarCode1");
                 r["date1"] = date1;
                 r["date2"] = date2;
 
@@ -182,7 +182,7 @@ namespace CarFix.Reports1
                 // Lists each distinct product (type 1) that appears on a sale or carfix invoice
                 // within the range for this fpCode. Single quotes in the dates are doubled so they
                 // stay inside the SQL literals.
-                dtKala = CarFix.Public.DBManagement.MainAction.PublicSelect("select distinct(productPK) as productPK,products.name,products.serialNo,products.minForooshPrice from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk inner join products on products.pk = factorBody.productPK where factorHeader.date >= '" + date1.Replace("'", "''") + "' and factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + CarFix.Public.PublicVars.fpCode + " and products.type = 1 and (factorHeader.factorType = 'foroosh' or factorHeader.factorType = 'carfix') order by name");
+                dtKala = Public.DBManagement.MainAction.PublicSelect("select distinct(productPK) as productPK,products.name,products.serialNo,products.minForooshPrice from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk inner join products on products.pk = factorBody.productPK where factorHeader.date >= '" + date1.Replace("'", "''") + "' and factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + Public.PublicVars.fpCode + " and products.type = 1 and (factorHeader.factorType = 'foroosh' or factorHeader.factorType = 'carfix') order by name");
                 // If no product was sold in the range, the method returns with the progress bar
                 // hidden and the grid left empty.
                 if (dtKala.Rows.Count < 1)
@@ -223,11 +223,11 @@ namespace CarFix.Reports1
                     DataTable dtlastMinForooshMaxPK = new DataTable();
                     // The highest pk in the history table is taken as the latest change of minimum
                     // sale price. Its date and time are then read in a second query.
-                    dtlastMinForooshMaxPK = CarFix.Public.DBManagement.MainAction.PublicSelect("select max(pk) as maxPK from ProductsMinForooshPriceHistory where productPK =  " + dtKala.Rows[i]["productPK"] + " and fpCode = " + Public.PublicVars.fpCode);
+                    dtlastMinForooshMaxPK = Public.DBManagement.MainAction.PublicSelect("select max(pk) as maxPK from ProductsMinForooshPriceHistory where productPK =  " + dtKala.Rows[i]["productPK"] + " and fpCode = " + Public.PublicVars.fpCode);
                     if (dtlastMinForooshMaxPK.Rows.Count > 0)
                     {
                         DataTable dt = new DataTable();
-                        dt = CarFix.Public.DBManagement.MainAction.PublicSelect("select date,time from ProductsMinForooshPriceHistory where fpCode = " + Public.PublicVars.fpCode + " and pk = " + dtlastMinForooshMaxPK.Rows[0]["maxPK"]);
+                        dt = Public.DBManagement.MainAction.PublicSelect("select date,time from ProductsMinForooshPriceHistory where fpCode = " + Public.PublicVars.fpCode + " and pk = " + dtlastMinForooshMaxPK.Rows[0]["maxPK"]);
                         if (dt.Rows.Count > 0)
                         {
                             drPeyda["lastMinForooshTime"] = dt.Rows[0]["date"] + " " + dt.Rows[0]["time"];
@@ -250,17 +250,17 @@ namespace CarFix.Reports1
 
                     // Totals the quantity and the totalPrice2 value for this product over the
                     // range, using the same invoice types as the product list.
-                    dtfirstKarid = CarFix.Public.DBManagement.MainAction.PublicSelect("select sum(quantity) as quantity,sum(totalPrice2) as totalPriceForoosh from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk where factorHeader.date >= '" + date1.Replace("'", "''") + "' and factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + CarFix.Public.PublicVars.fpCode + " and productPK = " + dtKala.Rows[i]["productPK"] + " and (factorHeader.factorType = 'foroosh' or factorHeader.factorType = 'carfix')");
+                    dtfirstKarid = Public.DBManagement.MainAction.PublicSelect("select sum(quantity) as quantity,sum(totalPrice2) as totalPriceForoosh from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk where factorHeader.date >= '" + date1.Replace("'", "''") + "' and factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + Public.PublicVars.fpCode + " and productPK = " + dtKala.Rows[i]["productPK"] + " and (factorHeader.factorType = 'foroosh' or factorHeader.factorType = 'carfix')");
                     drPeyda["forooshQuantity"] = dtfirstKarid.Rows[0]["quantity"];
                     drPeyda["forooshTotalPrice"] = dtfirstKarid.Rows[0]["totalPriceForoosh"];
 
                     double totalLastKharidPrices = 0;
                     // Finds the latest purchase or opening-balance date on or before date2. There
                     // is no lower bound, so a purchase made before date1 still counts.
-                    dtlastKarid = CarFix.Public.DBManagement.MainAction.PublicSelect("select max(factorHeader.date) as maxDate from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk where factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + CarFix.Public.PublicVars.fpCode + " and productPK = " + dtKala.Rows[i]["productPK"] + " and (factorHeader.factorType = 'kharid' or factorHeader.factorType ='avaledore')");
+                    dtlastKarid = Public.DBManagement.MainAction.PublicSelect("select max(factorHeader.date) as maxDate from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk where factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + Public.PublicVars.fpCode + " and productPK = " + dtKala.Rows[i]["productPK"] + " and (factorHeader.factorType = 'kharid' or factorHeader.factorType ='avaledore')");
                     // Reads the rows dated on that latest day. When there are several, only the
                     // first one returned is used below.
-                    dtlastKarid2 = CarFix.Public.DBManagement.MainAction.PublicSelect("select factorBody.quantity,factorBody.totalPrice2,factorBody.uniqPrice from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk where factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + CarFix.Public.PublicVars.fpCode + " and factorHeader.date = '" + dtlastKarid.Rows[0]["maxDate"] + "' and (factorHeader.factorType = 'kharid' or factorHeader.factorType = 'avaledore') and factorBody.productPK = " + dtKala.Rows[i]["productPK"]);  
+                    dtlastKarid2 = Public.DBManagement.MainAction.PublicSelect("select factorBody.quantity,factorBody.totalPrice2,factorBody.uniqPrice from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk where factorHeader.date <= '" + date2.Replace("'", "''") + "' and factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date = '" + dtlastKarid.Rows[0]["maxDate"] + "' and (factorHeader.factorType = 'kharid' or factorHeader.factorType = 'avaledore') and factorBody.productPK = " + dtKala.Rows[i]["productPK"]);  
 
                     // If the product has no purchase or opening-balance row up to date2, the
                     // purchase price and purchase total are shown as 0.
@@ -287,9 +287,9 @@ namespace CarFix.Reports1
                     // sold, followed by the markup as a percentage of the purchase price. For
                     // example, sale 120, purchase 100 and quantity 5 give 100 and (120×100/100 -
                     // 100) = 20%.
-                    drPeyda["soodLastKF"] = CarFix.Public.Class1.money(Convert.ToString(((Convert.ToDouble(drPeyda["lastPriceForooshUntilDate"]) - Convert.ToDouble(drPeyda["lastKharidPrice"])) * Convert.ToDouble(drPeyda["forooshQuantity"])))) + " (" + Math.Round((Convert.ToDouble(drPeyda["lastPriceForooshUntilDate"]) * 100) / Convert.ToDouble(drPeyda["lastKharidPrice"]) - 100) + "%)";
+                    drPeyda["soodLastKF"] = Public.Class1.money(Convert.ToString(((Convert.ToDouble(drPeyda["lastPriceForooshUntilDate"]) - Convert.ToDouble(drPeyda["lastKharidPrice"])) * Convert.ToDouble(drPeyda["forooshQuantity"])))) + " (" + Math.Round((Convert.ToDouble(drPeyda["lastPriceForooshUntilDate"]) * 100) / Convert.ToDouble(drPeyda["lastKharidPrice"]) - 100) + "%)";
                      
-                    drPeyda["averageKharidPrice"] = Math.Round(CarFix.Public.Class1.GetAveragePriceKharid(true, 0, Convert.ToInt64(dtKala.Rows[i]["productPK"]), "1300/01/01", date2, CarFix.Public.PublicVars.fpCode));
+                    drPeyda["averageKharidPrice"] = Math.Round(Public.Class1.GetAveragePriceKharid(true, 0, Convert.ToInt64(dtKala.Rows[i]["productPK"]), "1300/01/01", date2, Public.PublicVars.fpCode));
 
                     // This values the quantity sold at the rounded average cost. For example, 7 ×
                     // 95 gives 665.
@@ -329,30 +329,30 @@ namespace CarFix.Reports1
                     // display. PrintA4 reads the numbers back from Tag, so the two must stay in
                     // step.
                     grid1["minForooshPrice", i].Tag = dtPeyda.Rows[i]["minForooshPrice"].ToString();
-                    grid1["minForooshPrice", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["minForooshPrice"].ToString());
+                    grid1["minForooshPrice", i].Value = Public.Class1.money(dtPeyda.Rows[i]["minForooshPrice"].ToString());
                     grid1["forooshQuantity", i].Tag = dtPeyda.Rows[i]["forooshQuantity"].ToString();
-                    grid1["forooshQuantity", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["forooshQuantity"].ToString());
+                    grid1["forooshQuantity", i].Value = Public.Class1.money(dtPeyda.Rows[i]["forooshQuantity"].ToString());
                     grid1["forooshTotalPrice", i].Tag = dtPeyda.Rows[i]["forooshTotalPrice"].ToString();
-                    grid1["forooshTotalPrice", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["forooshTotalPrice"].ToString());
+                    grid1["forooshTotalPrice", i].Value = Public.Class1.money(dtPeyda.Rows[i]["forooshTotalPrice"].ToString());
                     grid1["lastPriceForooshUntilDate", i].Tag = dtPeyda.Rows[i]["lastPriceForooshUntilDate"].ToString();
-                    grid1["lastPriceForooshUntilDate", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["lastPriceForooshUntilDate"].ToString());
+                    grid1["lastPriceForooshUntilDate", i].Value = Public.Class1.money(dtPeyda.Rows[i]["lastPriceForooshUntilDate"].ToString());
                     grid1["lastKharidPrice", i].Tag = dtPeyda.Rows[i]["lastKharidPrice"].ToString();
-                    grid1["lastKharidPrice", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["lastKharidPrice"].ToString());
+                    grid1["lastKharidPrice", i].Value = Public.Class1.money(dtPeyda.Rows[i]["lastKharidPrice"].ToString());
                     grid1["totalPriceKharid", i].Tag = dtPeyda.Rows[i]["totalPriceKharid"].ToString();
-                    grid1["totalPriceKharid", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["totalPriceKharid"].ToString());
+                    grid1["totalPriceKharid", i].Value = Public.Class1.money(dtPeyda.Rows[i]["totalPriceKharid"].ToString());
                     grid1["averageKharidPrice", i].Tag = dtPeyda.Rows[i]["averageKharidPrice"].ToString();
-                    grid1["averageKharidPrice", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["averageKharidPrice"].ToString());
+                    grid1["averageKharidPrice", i].Value = Public.Class1.money(dtPeyda.Rows[i]["averageKharidPrice"].ToString());
                     grid1["totalKharidAverage", i].Tag = dtPeyda.Rows[i]["totalKaridAverage"].ToString();
-                    grid1["totalKharidAverage", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["totalKaridAverage"].ToString());
+                    grid1["totalKharidAverage", i].Value = Public.Class1.money(dtPeyda.Rows[i]["totalKaridAverage"].ToString());
 
                     grid1["lastPriceForoosh", i].Tag = dtPeyda.Rows[i]["lastPriceForoosh"].ToString();
-                    grid1["lastPriceForoosh", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["lastPriceForoosh"].ToString());
+                    grid1["lastPriceForoosh", i].Value = Public.Class1.money(dtPeyda.Rows[i]["lastPriceForoosh"].ToString());
 
                     grid1["mojoodiNow", i].Tag = dtPeyda.Rows[i]["mojoodiNow"].ToString();
-                    grid1["mojoodiNow", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["mojoodiNow"].ToString());
+                    grid1["mojoodiNow", i].Value = Public.Class1.money(dtPeyda.Rows[i]["mojoodiNow"].ToString());
 
                     grid1["mojoodiToReport", i].Tag = dtPeyda.Rows[i]["mojoodiToReport"].ToString();
-                    grid1["mojoodiToReport", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["mojoodiToReport"].ToString());
+                    grid1["mojoodiToReport", i].Value = Public.Class1.money(dtPeyda.Rows[i]["mojoodiToReport"].ToString());
                     grid1["soodLastKF", i].Tag = dtPeyda.Rows[i]["soodLastKF"].ToString();
                     grid1["soodLastKF", i].Value = dtPeyda.Rows[i]["soodLastKF"].ToString();
                     grid1["lastMinForooshTime", i].Value = dtPeyda.Rows[i]["lastMinForooshTime"].ToString();
@@ -365,7 +365,7 @@ namespace CarFix.Reports1
                     if (dtPeyda.Rows[i]["lastEstelam"].ToString() != "0")
                     {
                         grid1["lastEstelam", i].Tag = dtPeyda.Rows[i]["lastEstelam"].ToString();
-                        grid1["lastEstelam", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["lastEstelam"].ToString());
+                        grid1["lastEstelam", i].Value = Public.Class1.money(dtPeyda.Rows[i]["lastEstelam"].ToString());
                         grid1["lastEstelamSZ", i].Value = dtPeyda.Rows[i]["lastEstelamSZ"].ToString();
                     }
                     else {
@@ -376,7 +376,7 @@ namespace CarFix.Reports1
                     if (dtPeyda.Rows[i]["lastEstelamMinPrice"].ToString() != "0")
                     {
                         grid1["lastEstelamMinPrice", i].Tag = dtPeyda.Rows[i]["lastEstelamMinPrice"].ToString();
-                        grid1["lastEstelamMinPrice", i].Value = CarFix.Public.Class1.money(dtPeyda.Rows[i]["lastEstelamMinPrice"].ToString());
+                        grid1["lastEstelamMinPrice", i].Value = Public.Class1.money(dtPeyda.Rows[i]["lastEstelamMinPrice"].ToString());
                         grid1["lastEstelamMinPriceSZ", i].Value = dtPeyda.Rows[i]["lastEstelamMinPriceSZ"].ToString();
                     }
                     else {
@@ -539,7 +539,7 @@ namespace CarFix.Reports1
 
         private void toolStripButton2_Click(object sender, EventArgs e)
         {
-            CarFix.Public.Class1.ExportToExcel(grid1);
+            Public.Class1.ExportToExcel(grid1);
         }
 
         private void grid1_MouseDoubleClick(object sender, MouseEventArgs e)

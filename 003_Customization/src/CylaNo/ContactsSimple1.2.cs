@@ -1,7 +1,3 @@
-using Customization.PoohSystem.adl;
-using Customization.PoohSystem.adl.Customization;
-using Customization.PoohSystem.adl.CylaNo;
-using Customization.PoohSystem.adl.Hesabdari;
 using DevComponents.DotNetBar;
 using Newtonsoft.Json;
 using Public;

@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using Telerik.WinControls.UI;
-using NumericTextBoxDLL;
 using Microsoft.VisualBasic;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Globalization;
 using System.Net.Security;
-using PanelPerson;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 
@@ -64,7 +62,7 @@ namespace Customization.CylaNo
                 {
                     for (int i = 0; i < grid2.Rows.Count; i++)
                     {
-                        if (grid2["pk2", i].Value.ToString() == Public.PublicVars.userPK)
+                        if (grid2["pk2", i].Value.ToString() == Public.PublicVars.userPK.ToString())
                         {
                             grid2["tik2", i].Value = true;
                         }

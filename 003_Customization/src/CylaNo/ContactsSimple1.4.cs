@@ -1,3 +1,4 @@
+using MainDB = Public.DBManagement.MainDB;
 using CRM;
 using Dossiers;
 using Dossiers.Contacts;

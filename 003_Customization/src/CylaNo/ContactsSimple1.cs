@@ -457,7 +457,7 @@ namespace Customization.CylaNo
                 {
                     // The pk is compared as a string with PublicVars.userPK; a null cell value
                     // throws here.
-                    if (grid2["pk2", i].Value.ToString() == PublicVars.userPK)
+                    if (grid2["pk2", i].Value.ToString() == PublicVars.userPK.ToString())
                     {
                         grid2["tik2", i].Value = true;
                     }

@@ -1,3 +1,4 @@
+using Public;
 using System;
 using System.Data;
 using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using Public;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -6,7 +7,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient ;
 using System.Data.OleDb;
 using Dossiers.Contacts;
-using Dossiers.Project;
 using DevComponents.DotNetBar;
 using Dossiers;
 using Stimulsoft.Report;
@@ -793,7 +793,7 @@ namespace Customization.CylaNo
         {
             if (Public.CommonHelpers.HasAccess("Depo"))
             {
-                Dossiers.Depo.Depo f = new Dossiers.Depo.Depo();
+                global::Dossiers.Depo.Depo f = new global::Dossiers.Depo.Depo();
                 f.ShowDialog();
             }
             else
@@ -875,7 +875,7 @@ namespace Customization.CylaNo
                 }
                 else
                 {
-                    Dossiers.Contacts.ContactsSimple1 f = new Dossiers.Contacts.ContactsSimple1("customer");
+                    global::Dossiers.Contacts.ContactsSimple1 f = new global::Dossiers.Contacts.ContactsSimple1("customer");
                     f.Show();
 
                 }

@@ -724,7 +724,7 @@ namespace Customization.CylaNo
         private void buttonX1_Click(object sender, EventArgs e)
         {
             // نام اشخاص
-            Kharidforoosh.AshkhasName f = new Kharidforoosh.AshkhasName("MainFormFactor", ashkhasName);
+            global::Kharidforoosh.AshkhasName f = new global::Kharidforoosh.AshkhasName("MainFormFactor", ashkhasName);
             f.ShowDialog();
         }
     

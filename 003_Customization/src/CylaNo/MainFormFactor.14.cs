@@ -1,4 +1,5 @@
 using System;
+using Kharidforoosh;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -8,7 +9,6 @@ using DevComponents.DotNetBar;
 using System.Resources;
 using Public;
 using System.Data.SqlClient;
-using Ionic.Zip;
 using System.Net.NetworkInformation;
 
 namespace Customization.CylaNo
@@ -150,7 +150,7 @@ namespace Customization.CylaNo
                 // A null comboBox1.Tag throws here, and the catch shows the warning instead. The
                 // range "1300/01/01" to "1450/01/01" is the same whole-history span this form uses
                 // for its other reports.
-                Reports.ContactActionHistory contactActionHistory = new Customization.Reports.ContactActionHistory(comboBox1.Tag.ToString(), "1300/01/01", "1450/01/01");
+                global::Reports.ContactActionHistory contactActionHistory = new global::Reports.ContactActionHistory(comboBox1.Tag.ToString(), "1300/01/01", "1450/01/01");
                 contactActionHistory.ShowDialog();
             }
             catch
@@ -348,7 +348,7 @@ namespace Customization.CylaNo
 
         private void buttonX2_Click(object sender, EventArgs e)
         {
-            Customization.Kharidforoosh.HazinehDescription hazinehDescription1 = new Customization.Kharidforoosh.HazinehDescription("MainFormFactor", hazinehDescription);
+            global::Kharidforoosh.HazinehDescription hazinehDescription1 = new global::Kharidforoosh.HazinehDescription("MainFormFactor", hazinehDescription);
             hazinehDescription1.ShowDialog();
         }
 
@@ -422,7 +422,7 @@ namespace Customization.CylaNo
 
         private void مشخصاتکالاToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Customization.Kharidforoosh.ProductInformation productInformation = new Customization.Kharidforoosh.ProductInformation(Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value));
+            global::Kharidforoosh.ProductInformation productInformation = new global::Kharidforoosh.ProductInformation(Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value));
             productInformation.ShowDialog();
         }
         
@@ -445,7 +445,7 @@ namespace Customization.CylaNo
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
 
-                    qtyKol = Reports.Cardex.Cardex.CardexQuickNoDepo(Convert.ToInt64(dt.Rows[i]["pk"]), "1300/01/01", "1450/01/01", Public.PublicVars.fpCode);
+                    qtyKol = global::Reports.Cardex.Cardex.CardexQuickNoDepo(Convert.ToInt64(dt.Rows[i]["pk"]), "1300/01/01", "1450/01/01", Public.PublicVars.fpCode);
                     if(qtyKol>0)
                     {
                             grid1["product", j].Value = dt.Rows[i]["code"] + " " + dt.Rows[i]["name"];
@@ -521,7 +521,7 @@ namespace Customization.CylaNo
             {
                 try
                 {
-                    Customization.Reports.ContactActionHistory contactActionHistory = new Customization.Reports.ContactActionHistory(comboBox1.Tag.ToString(), "1300/01/01", "1450/01/01");
+                    global::Reports.ContactActionHistory contactActionHistory = new global::Reports.ContactActionHistory(comboBox1.Tag.ToString(), "1300/01/01", "1450/01/01");
                     contactActionHistory.ShowDialog();
                 }
                 catch { }
@@ -547,7 +547,7 @@ namespace Customization.CylaNo
             // This does nothing when the current row has no product.
             if (grid1["kalapk", grid1.CurrentCell.RowIndex].Value != null)
             {
-                Customization.Reports.OneView oneView = new Customization.Reports.OneView(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value));
+                global::Reports.OneView oneView = new global::Reports.OneView(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value));
                 oneView.ShowDialog();
             }
         }

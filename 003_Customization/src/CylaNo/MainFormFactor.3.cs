@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 using System;
 using System.Data;
 using System.Windows.Forms;

@@ -8,8 +8,7 @@ namespace Customization.CylaNo {
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
-    using Dossiers;
-    using Ionic.Zip;
+    using global::Dossiers;
     using Microsoft.Win32;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;

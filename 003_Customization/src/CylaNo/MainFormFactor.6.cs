@@ -1,6 +1,6 @@
 namespace Customization.CylaNo
 {
-    using Kharidforoosh;
+    using global::Kharidforoosh;
     using Public;
     using Public.DBManagement;
     using Reports.Cardex;

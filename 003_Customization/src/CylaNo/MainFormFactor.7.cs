@@ -339,7 +339,7 @@ namespace Customization.CylaNo
                     // one, sets the flag.
                     if (factorTbl.Rows[0]["motoriPardakht"].ToString() == "0")
                     {
-                        this.motoriPardakht = false;
+                        motoriPardakht = false;
                     }
                     else
                     {

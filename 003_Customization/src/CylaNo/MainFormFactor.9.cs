@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 using Public;
 using System;
 using System.Data;

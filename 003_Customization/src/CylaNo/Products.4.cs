@@ -6,8 +6,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Data.OleDb;
 using Stimulsoft.Report;
-using Jalali;
-using Ionic.Zip;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using NumericTextBox;

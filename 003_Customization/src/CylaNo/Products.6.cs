@@ -1,6 +1,7 @@
+using MainDB = Public.DBManagement.MainDB;
 namespace Customization.CylaNo
 {
-    using Dossiers.Product;
+    using global::Dossiers.Product;
     using Public;
     using Public.DBManagement;
     using Reports;

@@ -1,4 +1,5 @@
-using Ionic.Zip; using MainForm; using Newtonsoft.Json; using Stimulsoft.Base; using Stimulsoft.Report; using System; using System.Collections.Generic; using System.Data; using System.IO; using System.Windows.Forms; using System.Linq;
+using Public;
+using MainForm; using Newtonsoft.Json; using Stimulsoft.Report; using System; using System.Collections.Generic; using System.Data; using System.IO; using System.Windows.Forms; using System.Linq;
 
 namespace Customization.CylaNo
 {

@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +8,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using WindowsFormsControlLibrary1;
 using Telerik.WinControls.UI;
-using Ionic.Zip;
 using Public;
 
 namespace Customization.DalriRia

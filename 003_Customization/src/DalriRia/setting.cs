@@ -1,3 +1,4 @@
+using Public;
 using Public.DBManagement;
 using System;
 using System.Collections.Generic;
@@ -613,9 +614,9 @@ namespace Customization.DalriRia
                 if (Public.PublicVars.publicDalriRiaSenf == "caryadaki")
                 {
                     ftpFolder = "httpdocs";
-                    ftpHost = "203.0.113.10";
-                    ftpUserName = "shopuser";
-                    ftpPassword = "<FTP_PASSWORD>";
+                    ftpHost = Public.PublicVars.webFtpHost;
+                    ftpUserName = Public.PublicVars.webFtpUser;
+                    ftpPassword = Public.PublicVars.webFtpPassword;
 
                     #region [حسابداری]
                     dbIP = ".";

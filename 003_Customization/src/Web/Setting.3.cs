@@ -1,10 +1,10 @@
+using Public;
 using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Data;
 using DevComponents.DotNetBar.Controls;
 using Public.DBManagement;
-using Public.TextManagement;
 using System.Net.NetworkInformation;
 using Stimulsoft.Report;
 using DevComponents.DotNetBar;

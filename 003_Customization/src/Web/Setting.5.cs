@@ -1,3 +1,4 @@
+using Public;
 using MainForm;
 using System;
 using System.Data;

@@ -1,3 +1,4 @@
+using Public;
 using System;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;

@@ -1,5 +1,5 @@
+using DBManagement = Public.DBManagement;
 using DevComponents.DotNetBar;
-using MyMessageBox;
 using Public;
 using System;
 using System.Collections.Generic;

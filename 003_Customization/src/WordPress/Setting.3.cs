@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 namespace Customization.WordPress
 {
     #region references

@@ -1,3 +1,4 @@
+using Public;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -615,9 +616,9 @@ namespace Customization.WordPress
                 if (Public.PublicVars.publicDalriRiaSenf == "lanrobex")
                 {
                     this.ftpFolder = "httpdocs";
-                    this.ftpHost = "203.0.113.10";
-                    this.ftpUserName = "siteuser";
-                    this.ftpPassword = "FTP_PASSWORD_PLACEHOLDER";
+                    this.ftpHost = Public.PublicVars.webFtpHost;
+                    this.ftpUserName = Public.PublicVars.webFtpUser;
+                    this.ftpPassword = Public.PublicVars.webFtpPassword;
                     this.dbIP = ".";
                     this.dbPassword = "DB_PASSWORD_PLACEHOLDER";
                     this.dbUserName = "siteuser";

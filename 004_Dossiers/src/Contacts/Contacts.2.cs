@@ -5,12 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Stimulsoft.Report;
 using System.Windows.Forms.VisualStyles;
-using Dossiers.CheckLists;
 using WindowsFormsControlLibrary1;
 using Dossiers;
 using CarFix;
-using CarFix.CarFix;
-using CarFix.CarFix.CarFix;
 
 namespace Dossiers.Contacts
 {

@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using Public.DBManagement;
 using Telerik.WinControls.UI;
 using Sandoq;
-using CRM.LetterSample;
 namespace Dossiers.Contacts
 {
     public partial class Contacts : Form

@@ -20,8 +20,6 @@ namespace Dossiers.Contacts
     {
 
         #region Defines
-        long contactPK;
-        bool codeChanges = false;
         #endregion
 
         /// <summary>

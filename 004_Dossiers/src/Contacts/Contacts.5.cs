@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 using System;
 using System.Windows.Forms;
 using Public.DBManagement;
@@ -7,7 +8,6 @@ using Telerik.WinControls.UI;
 using Excell = Microsoft.Office.Interop.Excel;
 using System.Threading;
 using System.Globalization;
-using Public.SideClasses;
 
 namespace Dossiers.Contacts
 {

@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -114,7 +115,7 @@ namespace Dossiers.Contacts
                     {
                         // A null pk2 cell would throw here, and the exception is only caught by
                         // the outer handler.
-                        if(grid2["pk2",t].Value.ToString() == PublicVars.userPK)
+                        if(grid2["pk2",t].Value.ToString() == PublicVars.userPK.ToString())
                             grid2["tik2", t].Value = true;
                     }
                 }

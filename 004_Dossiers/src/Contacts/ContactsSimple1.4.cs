@@ -1,3 +1,4 @@
+using DBManagement = Public.DBManagement;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -379,7 +380,7 @@ namespace Dossiers.Contacts
 
                     // The requested mode is copied into status before status1 is cleared, so the
                     // edit mode lasts after this one-time handling.
-                    this.status = this.status1;
+                    this.status = ContactsSimple1.status1;
 
                     toolStripButton1.Visible = false;
                     toolStripButton3.Visible = false;

@@ -1,3 +1,4 @@
+using MainDB = Public.DBManagement.MainDB;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -120,7 +121,7 @@ namespace Dossiers.Contacts
                 {
                     for (int i = 0; i < grid2.Rows.Count; i++)
                     {
-                        if (grid2["pk2", i].Value.ToString() == PublicVars.userPK)
+                        if (grid2["pk2", i].Value.ToString() == PublicVars.userPK.ToString())
                         {
                             grid2["tik2", i].Value = true;
 

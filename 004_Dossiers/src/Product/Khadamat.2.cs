@@ -1,3 +1,4 @@
+using MainDB = Public.DBManagement.MainDB;
 using System;
 using System.Collections;
 using System.Data;

@@ -1,3 +1,4 @@
+using MainDB = Public.DBManagement.MainDB;
 using System;
 using System.Data;
 using System.Globalization;
@@ -12,20 +13,8 @@ using Sandoq;
 using MainForm;
 using Dossiers.Contacts;
 using Dossiers;
-using Dossiers.Contacts.SystemForms;
-using Dossiers.Contacts.Workflows;
-using Dossiers.Contacts.LimitForush;
-using Dossiers.Contacts.Setting;
-using Dossiers.Contacts.SystemForms.Expensive;
 using NumericTextBox;
-using Dossiers.Contacts.Selects;
-using Dossiers.Contacts.Forms;
-using Dossiers.Contacts.GridColumChooser;
 using WindowsFormsControlLibrary1;
-using Dossiers.Product.MainForms.ProductBarcodeManagement;
-using Dossiers.Product.MainForms.ProductBarcodeManagement.AfterForms;
-using Dossiers.Product.Forms.ProductCode;
-using Dossiers.Contacts.ForoshForms;
 namespace Dossiers.Product
 {
     public partial class Khadamat : Form

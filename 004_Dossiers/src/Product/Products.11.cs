@@ -9,8 +9,6 @@ namespace Dossiers.Product
 {
     public partial class Products : Form
     {
-        public static long arzPK;
-        public static string arzName;
 
 
         /// <summary>

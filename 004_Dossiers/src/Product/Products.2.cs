@@ -10,7 +10,6 @@ namespace Dossiers.Product
 {
     public partial class Products : Form
     {
-        public static long arzPK;
 
         /// <summary>
         /// An empty query loads the default list: goods of type 1 or 3 for the current fpCode,
@@ -284,7 +283,7 @@ namespace Dossiers.Product
             dt =
                 MainAction.PublicSelect(
                     "select Features.name,featuresHeader.name as headerNAme,featuresHeader.pk as headerPK,features.pk as pk from Features inner join featuresHeader on featuresHeader.pk = Features.headerPK where Features.fpCode = " +
-                    PublicVars.fpCode + " order by headerName,name");
+                    PublicVars.fpCode + " order by headerName,Features.name");
             if (dt.Rows.Count >= 1)
             {
                 grid7.Rows.Add(dt.Rows.Count);

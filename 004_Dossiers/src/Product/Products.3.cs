@@ -1,3 +1,5 @@
+using DBManagement = Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -319,9 +321,9 @@ namespace Dossiers.Product
                 toolStripButton3.PerformClick();
             }
 
-            // Ctrl+Shift+S calls sharafi.
+            // Ctrl+Shift+S runs alvatia.
             if ((e.KeyCode == Keys.S) && e.Shift && e.Control)
-                sharafi();
+                alvatia();
         }
         private void nTextBox1_Enter(object sender, EventArgs e)
         {

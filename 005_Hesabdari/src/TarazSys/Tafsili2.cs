@@ -2,9 +2,9 @@ namespace Hesabdari.TarazSys
 {
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
-    using MainForm;
     using Public;
     using Public.DBManagement;
+    using MainDB = Public.DBManagement.MainDB;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

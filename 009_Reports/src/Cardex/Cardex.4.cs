@@ -9,7 +9,7 @@ namespace Reports.Cardex
     /// in-memory table: every movement becomes a row marked "input" or "output", and running
     /// balances are filled in after sorting.
     /// </summary>
-    public class Cardex
+    public partial class Cardex
     {
         /// <summary>
         ///  تابعی که اطلاعات کاردکس را با در نظر قرار دادن تنها مشتری ها استخراج می نماید

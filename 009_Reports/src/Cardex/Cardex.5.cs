@@ -1,6 +1,6 @@
 namespace Reports.Cardex
 {
-    public class Cardex
+    public partial class Cardex
     {
         /// <summary>
         /// Doubles each single quote so the value stays inside one SQL string literal; null becomes

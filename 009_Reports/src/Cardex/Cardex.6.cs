@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Public;
 using System.Collections;
 using Reports;
-using Public.PublicAction;
 using Public.DBManagement;
 using UserManagement;
 

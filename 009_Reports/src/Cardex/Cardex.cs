@@ -8,7 +8,7 @@ namespace Reports.Cardex
     /// <summary>
     /// Static builder for the stock card; it keeps no state between calls.
     /// </summary>
-    public class Cardex
+    public partial class Cardex
     {
         /// <summary>
         /// Builds the cardex for one product in one warehouse. An empty factorsDT or anbarToAnbarDT

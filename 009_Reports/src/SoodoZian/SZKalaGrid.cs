@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Public;
+using DBManagement = Public.DBManagement;
 
 namespace Reports.SoodoZian
 {

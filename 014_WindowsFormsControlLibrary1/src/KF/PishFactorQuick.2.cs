@@ -1,5 +1,6 @@
 using Public;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 using System;
 using System.Data;
 using System.Globalization;

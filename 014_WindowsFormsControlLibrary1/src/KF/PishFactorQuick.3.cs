@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
 
 #endregion
 

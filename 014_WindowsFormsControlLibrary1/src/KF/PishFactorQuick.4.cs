@@ -18,7 +18,7 @@ namespace WindowsFormsControlLibrary1.KF
         private DataGridViewTextBoxColumn vahedPK;
         private DataGridViewTextBoxColumn canSaveZeroPrice;
         private bool dontDoActions;
-        public static long fpCode1;
+        public long fpCode1;
         /// <summary>
         /// Prints invoice factorPK using the template set for company code fpCode1 in
         /// settingKharidForoosh, falling back to the chooser dialog when none is set.

@@ -1,0 +1,11 @@
+namespace CarFix.CarDossiers
+{
+    /// <summary>Insurers (carBimeh).</summary>
+    public class CarBimeh : CarDossierEditor
+    {
+        public CarBimeh()
+            : base("carBimeh", "بیمه")
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace CarFix.CarDossiers
+{
+    /// <summary>Lights checklist (Carcheragh).</summary>
+    public class CarCheragh : CarDossierEditor
+    {
+        public CarCheragh()
+            : base("Carcheragh", "چراغ ها")
+        {
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Public;
+using Public.DBManagement;
+using MainDB = Public.DBManagement.MainDB;
+
+namespace CarFix
+{
+    public partial class KhadamatFactor : Form
+    {
+        /// <summary>Each filled parts line (all but the new-row slot) needs a product, a warehouse and a quantity above 0; the first fault is shown and checkDataStatus stays false.</summary>
+        private void CheckDataGrid1()
+        {
+            checkDataStatus = CheckLines(grid1, "product", "kalaPK", "anbarPK", "quan", null);
+        }
+
+        /// <summary>Each filled service line needs a service and a quantity above 0.</summary>
+        private void CheckDataGrid2()
+        {
+            checkDataStatus = CheckLines(grid2, "product1", "kalaPK1", null, "quan1", null);
+        }
+
+        /// <summary>As CheckDataGrid1, skipping the loaded lines not edited since (edited "0").</summary>
+        private void CheckDataEditGrid1()
+        {
+            checkDataStatus = CheckLines(grid1, "product", "kalaPK", "anbarPK", "quan", "edited");
+        }
+
+        private void CheckDataEditGrid2()
+        {
+            checkDataStatus = CheckLines(grid2, "product1", "kalaPK1", null, "quan1", "edited1");
+        }
+
+        private bool CheckLines(DataGridView grid, string productCol, string keyCol, string depoCol, string quanCol, string editedCol)
+        {
+            for (int i = 0; i < grid.Rows.Count; i++)
+            {
+                if (grid.Rows[i].IsNewRow || grid[productCol, i].Value == null || grid[productCol, i].Value.ToString().Trim() == string.Empty)
+                    continue;
+                if (editedCol != null && Convert.ToString(grid[editedCol, i].Value) == "0")
+                    continue;
+                string fault = null;
+                long key;
+                double quan;
+                if (!long.TryParse(Convert.ToString(grid[keyCol, i].Value), out key) || key <= 0)
+                    fault = "کالا یا خدمت در خط شماره " + (i + 1) + " انتخاب نشده است";
+                else if (depoCol != null && (!long.TryParse(Convert.ToString(grid[depoCol, i].Value), out key) || key <= 0))
+                    fault = "انبار در خط شماره " + (i + 1) + " انتخاب نشده است";
+                else if (!double.TryParse(Convert.ToString(grid[quanCol, i].Value), out quan) || quan <= 0)
+                    fault = "تعداد در خط شماره " + (i + 1) + " وارد نشده است";
+                if (fault != null)
+                {
+                    MessageBox.Show(fault, "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    grid.CurrentCell = grid[productCol, i];
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>The parts lines marked as returned (bforooshM, with their returned quantity) become a sale-return invoice ("bforoosh") of this customer, with its voucher.</summary>
+        private void CreateBforooshFactor()
+        {
+            string date = calendar2.GetDate() + " " + Class1.GetCurrentTime();
+            long code = Class1.maxNumberFactor("bforoosh", PublicVars.fpCode);
+            MainDB.FactorHeader.Reset();
+            MainDB.FactorHeader.FACTORHEADER_code = code;
+            MainDB.FactorHeader.FACTORHEADER_factorType = "bforoosh";
+            MainDB.FactorHeader.FACTORHEADER_customerPK = combo1PK[comboBox1.SelectedIndex];
+            MainDB.FactorHeader.FACTORHEADER_date = date;
+            MainDB.FactorHeader.FACTORHEADER_description = "برگشت از فاکتور تعمیرگاه شماره " + nTextBox5.SimpleText;
+            MainDB.FactorHeader.FACTORHEADER_relatedFactor = headerPK.ToString();
+            MainDB.FactorHeader.FACTORHEADER_fpCode = PublicVars.fpCode;
+            MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(PublicVars.userPK);
+            MainDB.FactorHeader.Insert(PublicVars.publicConString);
+            long newPK = Class1.maxNumber("pk", "factorHeader", PublicVars.fpCode) - 1;
+            for (int i = 0; i < grid1.Rows.Count; i++)
+            {
+                double quantity;
+                if (grid1.Rows[i].IsNewRow || !Convert.ToBoolean(grid1["bforooshM", i].Value) || !double.TryParse(Convert.ToString(grid1["bforooshMQuantity", i].Value), out quantity) || quantity <= 0)
+                    continue;
+                double price = Convert.ToDouble(grid1["uniqPrice", i].Tag);
+                MainDB.FactorBody.Reset();
+                MainDB.FactorBody.FactorBody_headerCode = newPK;
+                MainDB.FactorBody.FactorBody_fpCode = PublicVars.fpCode;
+                MainDB.FactorBody.FactorBody_productPK = Convert.ToInt64(grid1["kalaPK", i].Value);
+                MainDB.FactorBody.FactorBody_depoPK = Convert.ToInt64(grid1["anbarPK", i].Value);
+                MainDB.FactorBody.FactorBody_unitPK = Convert.ToInt64(grid1["vahedPK", i].Value);
+                MainDB.FactorBody.FactorBody_littleUnitQuantity = quantity;
+                MainDB.FactorBody.FactorBody_quantity = quantity;
+                MainDB.FactorBody.FactorBody_uniqPrice = Convert.ToInt64(price);
+                MainDB.FactorBody.FactorBody_totalPrice1 = Convert.ToInt64(price * quantity);
+                MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64(price * quantity);
+                MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(price * quantity);
+                MainDB.FactorBody.Insert(PublicVars.publicConString);
+            }
+            SodooreAsnad.BForoosh(newPK.ToString(), new DataTable(), PublicVars.fpCode);
+        }
+    }
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Public;
+
+namespace Customization.CylaNo
+{
+    public partial class MainFormFactor : Form
+    {
+        /// <summary>
+        /// New document: asks before dropping an unsaved one, clears header, lines, extra items,
+        /// costs and pictures, and proposes the next number and today's date.
+        /// </summary>
+        private void toolStripButton1_Click(object sender, EventArgs e)
+        {
+            if (status == "new" && grid1.Rows.Count > 0 && grid1["kalapk", 0].Value != null)
+            {
+                if (MessageBox.Show("این فاکتور هنوز ثبت نشده است ، آیا می خواهید فاکتور جدید ثبت کنید ", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, MessageBoxOptions.RightAlign) != DialogResult.Yes)
+                {
+                    return;
+                }
+            }
+            dontDoActions = true;
+            status = "new";
+            headerPK = 0;
+            deletedRowsPK.Clear();
+            comboBox1.Tag = null;
+            comboBox1.Text = string.Empty;
+            textBox1.Text = string.Empty;
+            textBox2.Tag = null;
+            textBox2.Text = string.Empty;
+            textBox6.Text = string.Empty;
+            motoriName = motoriTel = ashkhasName = hazinehDescription = string.Empty;
+            motoriPardakht = false;
+            shenavarTbl.Rows.Clear();
+            label21.Tag = "0";
+            label21.Text = string.Empty;
+            label52.Tag = 0;
+            label52.Text = "0";
+            label7.Tag = "0";
+            nTextBox2.Text = "0";
+            nTextBox4.Text = "0.0";
+            nTextBox6.Text = "0.0";
+            nTextBox7.Text = "0.0";
+            foreach (NumericTextBox.NTextBox box in new[] { nTextBox26, nTextBox8, nTextBox9, nTextBox10, nTextBox11, nTextBox12, nTextBox13, nTextBox19, nTextBox18 })
+            {
+                box.Text = "0";
+            }
+            foreach (PictureBox box in new[] { pictureBox1, pictureBox2, pictureBox3 })
+            {
+                box.Image = null;
+                box.Tag = 0;
+            }
+            if (comboBox3.Items.Count > 0) comboBox3.SelectedIndex = 0;
+            if (comboBox5.Items.Count > 0) comboBox5.SelectedIndex = 0;
+            if (comboBoxEx2.Items.Count > 0) comboBoxEx2.SelectedIndex = 0;
+            grid1.Rows.Clear();
+            grid1.Rows.Add();
+            grid3.Rows.Clear();
+            nTextBox1.ReadOnly = false;
+            nTextBox1.Text = CommonHelpers.maxNumberFactor(factorType, PublicVars.fpCode).ToString();
+            firstFactorNo = Convert.ToInt64(nTextBox1.SimpleText);
+            calendar2.SetDate(CommonHelpers.GetCurrentDate());
+            calendar2.Tag = CommonHelpers.GetCurrentTime();
+            uPK = Convert.ToInt64(PublicVars.userPK);
+            toolStripButton2.Enabled = true;
+            toolStripButton3.Enabled = true;
+            CalculateTotalPrice();
+            hnCalc();
+            dontDoActions = false;
+            nTextBox1.Focus();
+        }
+
+        /// <summary>Totals the extra items of grid3 into label52, which the invoice total adds.</summary>
+        private void calcTotalPriceGrid3()
+        {
+            double sum = 0;
+            for (int i = 0; i < grid3.Rows.Count; i++)
+            {
+                double price;
+                if (grid3["price3", i].Value != null && double.TryParse(grid3["price3", i].Value.ToString(), out price))
+                {
+                    sum += price;
+                }
+            }
+            label52.Tag = sum;
+            label52.Text = CommonHelpers.money(sum.ToString());
+            CalculateTotalPrice();
+        }
+
+        /// <summary>Fills the installation-crew result boxes from the crew inputs through CostCalculator.</summary>
+        private void hnCalc()
+        {
+            double person = Num(nTextBox26), day = Num(nTextBox8), salary = Num(nTextBox9), food = Num(nTextBox10), transport = Num(nTextBox11);
+            double jarsaqil = Num(nTextBox12), bar = Num(nTextBox13), other = Num(nTextBox19), zarib = Num(nTextBox18);
+            nTextBox28.Text = CostCalculator.HNDayPersonCalc(person, day).ToString();
+            nTextBox17.Text = CostCalculator.HNSalaryCalc(person, day, salary).ToString();
+            nTextBox16.Text = CostCalculator.HNFoodCalc(person, day, food).ToString();
+            nTextBox15.Text = CostCalculator.HNTransportCalc(person, day, transport).ToString();
+            nTextBox14.Text = CostCalculator.HNTotal2Calc(person, day, transport, salary, food, jarsaqil, bar, zarib, other).ToString();
+        }
+
+        private static double Num(NumericTextBox.NTextBox box)
+        {
+            double value;
+            return double.TryParse(box.SimpleText, out value) ? value : 0;
+        }
+
+        /// <summary>Shows the shown invoice in the layout named by the print button.</summary>
+        private void PrintShown(Action<long, string, long, string, int> print)
+        {
+            if (comboBox2.SelectedIndex < 0 || status == "new")
+            {
+                return;
+            }
+            print(combo2PK[comboBox2.SelectedIndex], "show", PublicVars.fpCode, "mainformfactor", 1);
+        }
+
+        private void simpleA5PortratePrintBtn_Click(object sender, EventArgs e)
+        {
+            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA5Portrate(pk, t, fp, f, c));
+        }
+
+        private void simpleA4PortratePrintBtn_Click(object sender, EventArgs e)
+        {
+            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA4Portrate(pk, t, fp, f, c));
+        }
+
+        private void simpleA5PortratePrintWithSerialBtn_Click(object sender, EventArgs e)
+        {
+            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA5PortrateWithSerial(pk, t, fp, f, c));
+        }
+
+        private void simpleA5PortrateWithSerialBtnLandScape1_Click(object sender, EventArgs e)
+        {
+            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA5PortrateWithSerialLandscape(pk, t, fp, f, c));
+        }
+
+        private void Simplea4LandscapePrint2_Click(object sender, EventArgs e)
+        {
+            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA4Landscape2(pk, t, fp, f, c));
+        }
+    }
+}

@@ -1,0 +1,236 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Public;
+using Public.DBManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class Part001CarFixTests
+    {
+        static long Insert(string sql, params object[] values)
+        {
+            return MainAction.Execute(sql, PublicVars.publicConString, values);
+        }
+
+        static object Scalar(string sql)
+        {
+            return MainAction.PublicScalarParams(sql);
+        }
+
+        static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Handler(object form, string name, EventArgs e)
+        {
+            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e });
+        }
+
+        static KeyEventArgs Enter
+        {
+            get { return new KeyEventArgs(Keys.Return); }
+        }
+
+        /// <summary>The dossiers a reception needs, one row each; returns the reception pk (number 501).</summary>
+        static long Reception()
+        {
+            long type = Insert("insert into carType (description, name, fpCode) values ('sedan', 'sedan', 1)");
+            long brand = Insert("insert into carBrand (description, name, fpCode) values ('peugeot', 'peugeot', 1)");
+            long model = Insert("insert into carModel (description, brandPK, fpCode) values ('405', @b, 1)", "@b", brand);
+            foreach (string t in new[] { "carClass", "carTip", "carColor", "carGuarantee", "carBimeh" })
+                Insert("insert into " + t + " (description, fpCode) values ('x', 1)");
+            long customer = Insert("insert into contacts (HAName, HAFamily, type, fpCode) values ('ali', 'rezaei', 'customer', 1)");
+            long pk = Insert("insert into carreception (pCode, pdate, pTime, tahvilTime, fuelStatus, typePK, brandPK, modelPK, customerPK, shasiNo, motorNo, vin, malekProb, visitLastTimeTime, orderSpecialProductTime, productRecievedTime, visitSubmitTime, lastStartTime, visitLastTimeUser, orderSpecialProductUser, productRecievedUser, visitSubmitUser, fpCode) values ('501', '1403/02/10', '10:20:30', '12:00:00', 50, @t, @b, @m, @c, 'SH123', 'M77', 'VIN9', 'brake noise', '00:00', '00:00', '00:00', '00:00', '00:00', 1, 1, 1, 1, 1)",
+                "@t", type, "@b", brand, "@m", model, "@c", customer);
+            foreach (string flag in new[] { "actionInternal", "actionMaintenance", "actionWarranty", "carWash", "customerRR", "customerWaiting", "delivery", "drive", "keepParts", "periodService", "visitLastTimeTik", "orderSpecialProductTik", "productRecievedTik", "visitSubmitTik" })
+                Insert("update carreception set " + flag + " = 0");
+            return pk;
+        }
+
+        [Fact]
+        public void ReceptionShowsTheReceptionItsCallerChose()
+        {
+            TestDatabase.Start();
+            long pk = Reception();
+            CarFix.Reception form = new CarFix.Reception();
+            CarFix.Reception.receptionPK = pk;
+            CarFix.Reception.receptionCode = 501;
+            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            Assert.Equal(pk.ToString(), Field<TextBox>(form, "rTextBox1").Tag);
+            Assert.Equal("SH123", Field<TextBox>(form, "textBox6").Text);
+            Assert.Equal("brake noise", Field<TextBox>(form, "textBox9").Text);
+            Assert.Equal("rezaei ali", Field<ComboBox>(form, "comboBox11").SelectedItem);
+            form.Close();
+        }
+
+        [Fact]
+        public void ReceptionClosesWithANoticeWhenNoCarTypeIsDefined()
+        {
+            TestDatabase.Start();
+            CarFix.Reception form = new CarFix.Reception();
+            Ui.Shown.Clear();
+            Ui.Run(() => form.Show());
+            Assert.True(form.IsDisposed || !form.Visible);
+            Assert.Contains(Ui.Shown, s => s.Contains("نوع خودرو تعریف نشده است"));
+        }
+
+        [Fact]
+        public void DossierEditorAddsRenamesAndDeletesAndRefusesEmptyOrRepeatedNames()
+        {
+            TestDatabase.Start();
+            CarFix.CarDossiers.CarColor form = new CarFix.CarDossiers.CarColor();
+            form.Show();
+            TextBox box = form.Controls.OfType<TextBox>().First();
+            DataGridView grid = form.Controls.OfType<DataGridView>().First();
+            ToolStripItemCollection buttons = form.Controls.OfType<ToolStrip>().First().Items;
+            foreach (string name in new[] { "white", "black", "white", "" })
+            {
+                box.Text = name;
+                Ui.Run(() => buttons[0].PerformClick());
+            }
+            Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from carColor")));
+            Assert.Contains(Ui.Shown, s => s.Contains("قبلا ثبت شده است"));
+            grid.CurrentCell = grid["description", 0];
+            Ui.Answer = DialogResult.Yes;
+            Ui.Run(() => buttons[1].PerformClick());
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal("white", Scalar("select description from carColor"));
+            form.Close();
+        }
+
+        [Fact]
+        public void QCSavesEditsAndDeletesTheCheckOfAReception()
+        {
+            TestDatabase.Start();
+            long reception = Reception();
+            CarFix.QC form = new CarFix.QC();
+            Ui.Run(() => form.Show());
+            DataGridView list = Field<DataGridView>(form, "grid2");
+            Assert.Equal(1, list.Rows.Count);
+            list.CurrentCell = list["code2", 0];
+            Ui.Run(() => Handler(form, "grid2_KeyDown", Enter));
+            Field<CheckBox>(form, "checkBox7").Checked = true;
+            Field<TextBox>(form, "textBox13").Text = "P4";
+            Ui.Run(() => Field<Button>(form, "buttonX9").PerformClick());
+            Assert.Equal("P4", Scalar("select tahvilParking from carqc where receptionPK = " + reception));
+
+            Ui.Run(() => Handler(form, "grid2_KeyDown", Enter));
+            Assert.True(Field<CheckBox>(form, "checkBox7").Checked);
+            Field<TextBox>(form, "textBox13").Text = "P9";
+            Ui.Run(() => Field<Button>(form, "buttonX9").PerformClick());
+            Assert.Equal("P9", Scalar("select tahvilParking from carqc"));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from carqc")));
+
+            Ui.Run(() => Handler(form, "grid2_KeyDown", Enter));
+            Ui.Answer = DialogResult.Yes;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton9").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from carqc")));
+            form.Close();
+        }
+
+        [Fact]
+        public void QCRefusesToSaveWithoutAReception()
+        {
+            TestDatabase.Start();
+            CarFix.QC form = new CarFix.QC();
+            Ui.Run(() => form.Show());
+            Ui.Shown.Clear();
+            Ui.Run(() => Field<Button>(form, "buttonX9").PerformClick());
+            Assert.Contains(Ui.Shown, s => s.Contains("سند پذیرش انتخاب نشده است"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from carqc")));
+            form.Close();
+        }
+
+        [Fact]
+        public void PartsIssueOfAReceptionIsSavedWithItsLines()
+        {
+            TestDatabase.Start();
+            long reception = Reception();
+            long unit = Insert("insert into productsUnits (name, fpCode) values ('piece', 1)");
+            long scale = Insert("insert into productsScale (littleUnit, bigScale, littleScale, fpCode) values (@u, 1, 1, 1)", "@u", unit);
+            long product = Insert("insert into products (code, name, type, scale, barcode, buyPrice, fpCode) values (11, 'filter', 1, @s, '999', 50, 1)", "@s", scale);
+            Insert("insert into depo (code, name, fpCode) values (1, 'main', 1)");
+            CarFix.CarResidHavaleh form = new CarFix.CarResidHavaleh("havalehcarfix");
+            Ui.Run(() => form.Show());
+            TextBox receptionBox = Field<TextBox>(form, "nTextBox3");
+            receptionBox.Text = "501";
+            Ui.Answer = DialogResult.No;
+            Ui.Run(() => Handler(form, "nTextBox3_KeyDown", Enter));
+            Assert.Equal(reception.ToString(), receptionBox.Tag);
+            Field<TextBox>(form, "textBox2").Text = "999";
+            Ui.Run(() => Handler(form, "toolStripTextBox1_KeyDown", Enter));
+            Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(reception.ToString(), Scalar("select relatedFactor from factorHeader where factorType = 'havalehcarfix'").ToString());
+            Assert.Equal(product, Convert.ToInt64(Scalar("select productPK from factorBody")));
+            form.Close();
+        }
+
+        [Fact]
+        public void ServiceIsSavedWithItsModelPriceAndTheTrialAllowsSixteen()
+        {
+            TestDatabase.Start();
+            Reception();
+            CarFix.CarDossiers.Khadamat form = new CarFix.CarDossiers.Khadamat();
+            Ui.Run(() => form.Show());
+            Field<TextBox>(form, "textBox1").Text = "oil change";
+            Field<TextBox>(form, "nTextBox5").Text = "200000";
+            DataGridView prices = Field<DataGridView>(form, "grid3");
+            prices["price", 0].Value = "150000";
+            prices["price", 0].Tag = "150000";
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            long service = Convert.ToInt64(Scalar("select pk from products where type = 2 and name = 'oil change'"));
+            Assert.Equal(150000.0, Convert.ToDouble(Scalar("select price from carfixKhadamatPrice where khedmatPK = " + service)));
+
+            for (int i = 0; i < 15; i++)
+                Insert("insert into products (code, name, type, fpCode) values (@c, 's', 2, 1)", "@c", 100 + i);
+            Field<TextBox>(form, "nTextBox1").Text = "999";
+            Ui.Shown.Clear();
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Assert.Equal(16L, Convert.ToInt64(Scalar("select count(*) from products where type = 2")));
+            Assert.Contains(Ui.Shown, s => s.Contains("ExamVersion"));
+            form.Close();
+        }
+
+        [Fact]
+        public void InvoiceIsRefusedInTrialModeAfterAHundred()
+        {
+            TestDatabase.Start();
+            for (int i = 0; i < 100; i++)
+                Insert("insert into factorHeader (code, factorType, fpCode) values (@c, 'carfix', 1)", "@c", i + 1);
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
+            Ui.Run(() => form.Show());
+            Ui.Shown.Clear();
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Assert.Contains(Ui.Shown, s => s.Contains("ExamVersion"));
+            Assert.Equal(100L, Convert.ToInt64(Scalar("select count(*) from factorHeader")));
+            form.Close();
+        }
+
+        [Fact]
+        public void MonthlyChartSumsGoodsAndServicesOfEachMonth()
+        {
+            TestDatabase.Start();
+            long good = Insert("insert into products (code, name, type, fpCode) values (1, 'g', 1, 1)");
+            long service = Insert("insert into products (code, name, type, fpCode) values (2, 's', 2, 1)");
+            long march = Insert("insert into factorHeader (code, factorType, date, fpCode) values (1, 'carfix', '1403/03/05 10:00', 1)");
+            long may = Insert("insert into factorHeader (code, factorType, date, fpCode) values (2, 'foroosh', '1403/05/01 10:00', 1)");
+            Insert("insert into factorBody (headerCode, productPK, totalPrice3, fpCode) values (@h, @p, 100, 1)", "@h", march, "@p", good);
+            Insert("insert into factorBody (headerCode, productPK, totalPrice3, fpCode) values (@h, @p, 40, 1)", "@h", march, "@p", service);
+            Insert("insert into factorBody (headerCode, productPK, totalPrice3, fpCode) values (@h, @p, 7, 1)", "@h", may, "@p", good);
+            WindowsFormsControlLibrary1.Carfix.ForooshKPChart chart = new WindowsFormsControlLibrary1.Carfix.ForooshKPChart();
+            chart.GetInfoLoad();
+            Assert.Equal(100.0, chart.Totals[0][2]);
+            Assert.Equal(7.0, chart.Totals[0][4]);
+            Assert.Equal(40.0, chart.Totals[1][2]);
+            Assert.Equal(0.0, chart.Totals[1][4]);
+        }
+    }
+}

@@ -1,0 +1,203 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Dossiers.Contacts;
+using Dossiers.Product;
+using Public;
+using Public.DBManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class Part004DossiersTests
+    {
+        static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Click(object form, string name)
+        {
+            object c = Get<object>(form, name);
+            if (c is ToolStripItem)
+                ((ToolStripItem)c).PerformClick();
+            else
+                ((Button)c).PerformClick();
+        }
+
+        static long Count(string sql)
+        {
+            return Convert.ToInt64(MainAction.PublicSelect(sql).Rows[0][0]);
+        }
+
+        /// <summary>A fresh database with the lists a contact is saved with: a group 1 and 2, a VIP level.</summary>
+        static void ContactLists()
+        {
+            TestDatabase.Start();
+            MainAction.PublicIUD("insert into contactsGroups1 (fpCode, name) values (1, 'g1')");
+            MainAction.PublicIUD("insert into contactsGroups2 (fpCode, group1PK, name) values (1, 1, 'g2')");
+            MainAction.PublicIUD("insert into contactsVIP (fpCode, name) values (1, 'vip')");
+        }
+
+        static Contacts NewContact(string name, string family, string nationalCode)
+        {
+            Contacts form = new Contacts();
+            Ui.Run(() => form.Show());
+            Click(form, "toolStripButton1");
+            Get<ComboBox>(form, "comboBoxEx1").SelectedIndex = 0;
+            Get<ComboBox>(form, "comboBoxEx2").SelectedIndex = 0;
+            Get<ComboBox>(form, "comboBoxEx4").SelectedIndex = -1;
+            Get<TextBox>(form, "TXTHAName").Text = name;
+            Get<TextBox>(form, "TXTHAFamily").Text = family;
+            Get<TextBox>(form, "TXTHANationalCode").Text = nationalCode;
+            Ui.Run(() => Click(form, "buttonX1"));
+            return form;
+        }
+
+        [Fact]
+        public void ContactsSavesAPersonAndShowsItAgain()
+        {
+            ContactLists();
+            Ui.Shown.Clear();
+            Contacts form = NewContact("Ali", "Rezaei", "0012345678");
+            Assert.True(Count("select count(*) from contacts where haName = 'Ali' and haFamily = 'Rezaei' and haNationalCode = '0012345678'") == 1, string.Join(" | ", Ui.Shown));
+            DataGridView list = Get<DataGridView>(form, "grid11");
+            Assert.Equal(1, list.Rows.Count);
+            Get<TextBox>(form, "TXTHAName").Text = string.Empty;
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("Grid11_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Assert.Equal("Ali", Get<TextBox>(form, "TXTHAName").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void ContactsRefusesTheSeventeenthContactWithoutALock()
+        {
+            ContactLists();
+            for (int i = 0; i < 16; i++)
+                MainAction.PublicIUD("insert into contacts (fpCode, code, haName) values (1, " + (i + 1) + ", 'c" + i + "')");
+            Ui.Shown.Clear();
+            NewContact("Over", "Limit", "").Close();
+            Assert.Equal(16, Count("select count(*) from contacts"));
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+        }
+
+        [Fact]
+        public void ContactsRefusesADuplicateNationalCodeWhenTheSettingAsks()
+        {
+            ContactLists();
+            MainAction.PublicIUD("update settingAshkhasNoUser set nationalCodeTekrari = 1");
+            NewContact("A", "One", "0012345678").Close();
+            NewContact("B", "Two", "0012345678").Close();
+            Assert.Equal(1, Count("select count(*) from contacts where haNationalCode = '0012345678'"));
+        }
+
+        [Fact]
+        public void ContactsDeletesAContactButNotOneWithAnInvoice()
+        {
+            ContactLists();
+            NewContact("Keep", "Invoice", "").Close();
+            Contacts form = NewContact("Drop", "Me", "");
+            long keep = Count("select pk from contacts where haName = 'Keep'");
+            MainAction.PublicIUD("insert into factorHeader (fpCode, customerPK, factorType) values (1, " + keep + ", 'foroosh')");
+            DataGridView list = Get<DataGridView>(form, "grid11");
+            Ui.Answer = DialogResult.Yes;
+            foreach (DataGridViewRow row in list.Rows)
+                row.Cells["tik11"].Value = false;
+            for (int i = 0; i < list.Rows.Count; i++)
+            {
+                list.CurrentCell = list[1, i];
+                Ui.Run(() => Click(form, "toolStripButton5"));
+            }
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(0, Count("select count(*) from contacts where haName = 'Drop'"));
+            Assert.Equal(1, Count("select count(*) from contacts where haName = 'Keep'"));
+            form.Close();
+        }
+
+        [Fact]
+        public void ContactsSimple1SavesACustomerAndListsIt()
+        {
+            ContactLists();
+            ContactsSimple1 form = new ContactsSimple1("customer");
+            Ui.Run(() => form.Show());
+            Click(form, "toolStripButton1");
+            Get<TextBox>(form, "textBox1").Text = "Sara";
+            Get<TextBox>(form, "textBox10").Text = "Karimi";
+            Get<TextBox>(form, "textBox7").Text = "09121234567";
+            Ui.Shown.Clear();
+            Ui.Run(() => Click(form, "buttonX1"));
+            Assert.True(Count("select count(*) from contacts where haName = 'Sara' and type = 'customer'") == 1, string.Join(" | ", Ui.Shown));
+            Assert.Equal("Karimi Sara", Get<DataGridView>(form, "grid1")["name", 0].Value);
+            form.Close();
+        }
+
+        [Fact]
+        public void AshnaeeChartCountsTheContactsOfEachWay()
+        {
+            TestDatabase.Start();
+            MainAction.PublicIUD("insert into contactsAshnaee (name) values ('web')");
+            MainAction.PublicIUD("insert into contacts (fpCode, code, ashnaeePK, createDate) values (1, 1, 1, '1402/05/01 10:00'), (1, 2, 1, '1402/06/01 10:00'), (1, 3, 1, '1401/01/01 10:00')");
+            AshnaeeChart1 form = new AshnaeeChart1("1402/01/01", "1402/12/29");
+            form.Show();
+            var chart = Get<WindowsFormsControlLibrary1.Carfix.ContactsAshnaeeChart>(form, "contactsAshnaeeChart1");
+            Assert.Equal(2, chart.Bars[0].Value);
+            form.Close();
+        }
+
+        [Fact]
+        public void HesabMngAddsAKolUnderAGroupAndHandsItsPkBack()
+        {
+            TestDatabase.Start();
+            long group = new Class1().CreateHesabGroup(1, "assets");
+            Dossiers.Mali.HesabMng form = new Dossiers.Mali.HesabMng("new", "kol", group, 0);
+            Ui.Run(() => form.Show());
+            Get<NumericTextBox.NTextBox>(form, "textBox1").Text = "11";
+            Get<TextBox>(form, "textBox2").Text = "cash";
+            Ui.Run(() => Click(form, "buttonX1"));
+            Assert.Equal(Count("select pk from kol where name = 'cash' and groupPK = " + group), Dossiers.Mali.Derakhtvareh.retPK);
+        }
+
+        static Form NewProduct(Form form, string name)
+        {
+            Ui.Run(() => form.Show());
+            Click(form, "toolStripButton1");
+            Get<Control>(form, "textBox1").Text = name;
+            Ui.Run(() => Click(form, "toolStripButton2"));
+            return form;
+        }
+
+        [Fact]
+        public void ProductsSavesAGoodUnderAGroup()
+        {
+            TestDatabase.Start();
+            MainAction.PublicIUD("insert into productGroupLevel (fpCode, name, parent, type) values (1, 'tools', 0, 1)");
+            Ui.Shown.Clear();
+            NewProduct(new Products(), "hammer").Close();
+            Assert.True(Count("select count(*) from products where name = 'hammer'") == 1, string.Join(" | ", Ui.Shown));
+        }
+
+        [Fact]
+        public void KhadamatSavesAServiceOfType4()
+        {
+            TestDatabase.Start();
+            MainAction.PublicIUD("insert into productGroupLevel (fpCode, name, parent, type) values (1, 'repairs', 0, 4)");
+            NewProduct(new Khadamat(), "tuning").Close();
+            Assert.Equal(1, Count("select count(*) from products where name = 'tuning' and type = 4"));
+        }
+
+        [Fact]
+        public void DepoSavesAWarehouse()
+        {
+            TestDatabase.Start();
+            Dossiers.Depo.Depo form = new Dossiers.Depo.Depo();
+            form.Show();
+            DataGridView grid = (DataGridView)form.Controls[0];
+            grid.Rows.Add();
+            grid["name", 0].Value = "main";
+            ((Button)form.Controls[1]).PerformClick();
+            Assert.Equal(1, Count("select count(*) from depo where name = 'main' and fpCode = 1"));
+        }
+    }
+}

@@ -1,0 +1,226 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Khazaneh;
+using Public;
+using Public.DBManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class Part007KhazanehTests
+    {
+        static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static).GetValue(form);
+        }
+
+        static void Sql(string sql)
+        {
+            MainAction.PublicIUD(sql);
+        }
+
+        static void Click(object form, string button)
+        {
+            Ui.Run(() => Get<Button>(form, button).PerformClick());
+        }
+
+        static DataTable Lines(string table, int type)
+        {
+            return MainAction.PublicSelect("select shBody.* from shBody inner join shHeader on shHeader.pk = shBody.headerPK inner join " + table +
+                " on " + table + ".pk = shBody.sourcePK where shHeader.type = " + type);
+        }
+
+        static double Sum(DataTable lines, string column, string filter = "")
+        {
+            return lines.Rows.Count == 0 ? 0 : Convert.ToDouble(lines.Compute("sum(" + column + ")", filter));
+        }
+
+        /// <summary>A customer (accounts 100/101), a cash box (110/111), a bank (120/121), other income under kol 400 (moeen 401, 402) and expenses under kol 500 (moeen 501).</summary>
+        static void Data()
+        {
+            TestDatabase.Start();
+            Ui.Answer = DialogResult.OK;
+            Ui.OnDialog = null;
+            Sql("insert into contacts (pk, code, HAName, HAFamily, type, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 1, 'علی', 'رضایی', 'customer', 1, 100, 101, 0, 0, 0, 0)");
+            Sql("insert into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'صندوق اصلی', 1, 1, 110, 111, 0, 0, 0, 0)");
+            Sql("insert into bank1 (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'بانک ملی', 1, 1, 120, 121, 0, 0, 0, 0)");
+            Sql("insert into kol (pk, code, name, fpCode) values (400, 40, 'سایر درآمدها', 1), (500, 50, 'هزینه ها', 1)");
+            Sql("insert into moeen (pk, code, name, kolpk, fpCode) values (401, 4001, 'درآمد اجاره', 400, 1), (402, 4002, 'سود سپرده', 400, 1), (501, 5001, 'هزینه آب و برق', 500, 1)");
+            Sql("insert into sayerDaramadhaDefCodes (fpCode, kol, moeen, Tafsili1, Tafsili2, Tafsili3, Tafsili4) values (1, 400, 0, 0, 0, 0, 0)");
+            Sql("insert into hazinehDefCodes (fpCode, kol, moeen, Tafsili1, Tafsili2, Tafsili3, Tafsili4) values (1, 500, 0, 0, 0, 0, 0)");
+        }
+
+        static Daryaft CashReceipt(string amount)
+        {
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            TextBox customer = Get<TextBox>(f, "textBox5");
+            customer.Tag = 1;
+            customer.Text = "رضایی علی";
+            Get<TextBox>(f, "nTextBox1").Text = amount;
+            Get<ComboBox>(f, "comboBox3").SelectedIndex = 0;
+            Click(f, "buttonX1");
+            return f;
+        }
+
+        [Fact]
+        public void DaryaftSavesACashReceiptWithItsVoucherAndDeleteRemovesBoth()
+        {
+            Data();
+            Daryaft f = CashReceipt("250000");
+            DataTable saved = MainAction.PublicSelect("select * from daryaft");
+            Assert.Single(saved.Rows);
+            Assert.Equal(250000.0, Convert.ToDouble(saved.Rows[0]["naqd"]));
+            Assert.Equal(1L, Convert.ToInt64(saved.Rows[0]["customerPK"]));
+            DataTable voucher = Lines("daryaft", 24);
+            Assert.Equal(250000.0, Sum(voucher, "bedehkar", "kol = 110"));
+            Assert.Equal(250000.0, Sum(voucher, "bestankar", "kol = 100"));
+
+            // Open it again by its number, then delete it behind the password (the admin's is empty).
+            Get<TextBox>(f, "nTextBox5").Text = saved.Rows[0]["code"].ToString();
+            Ui.Run(() => f.GetType().GetMethod("nTextBox5_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Return) }));
+            Assert.Equal("250000", Get<NumericTextBox.NTextBox>(f, "nTextBox1").SimpleText);
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
+            Ui.Run(() => Get<ToolStripButton>(f, "toolStripButton3").PerformClick());
+            Assert.Empty(MainAction.PublicSelect("select * from daryaft").Rows);
+            Assert.Empty(Lines("daryaft", 24).Rows);
+            f.Close();
+        }
+
+        [Fact]
+        public void DaryaftWithoutACustomerIsRefused()
+        {
+            Data();
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            Get<TextBox>(f, "nTextBox1").Text = "1000";
+            Get<ComboBox>(f, "comboBox3").SelectedIndex = 0;
+            Ui.Shown.Clear();
+            Click(f, "buttonX1");
+            Assert.Contains("لطفا نام مشتری را وارد نمائید", Ui.Shown);
+            Assert.Empty(MainAction.PublicSelect("select * from daryaft").Rows);
+            f.Close();
+        }
+
+        [Fact]
+        public void DaryaftTrialStopsAtOneHundredReceipts()
+        {
+            Data();
+            for (int i = 1; i <= 100; i++)
+                Sql("insert into daryaft (code, fpCode, customerPK, naqd, date) values (" + i + ", 1, 1, 10, '1403/01/01')");
+            Ui.Shown.Clear();
+            CashReceipt("5000").Close();
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+            Assert.Equal(100L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from daryaft").Rows[0][0]));
+        }
+
+        [Fact]
+        public void PardakhtSavesACashPaymentWithItsVoucher()
+        {
+            Data();
+            Pardakht f = new Pardakht();
+            Ui.Run(() => f.Show());
+            TextBox customer = Get<TextBox>(f, "textBox5");
+            customer.Tag = 1;
+            customer.Text = "رضایی علی";
+            Get<TextBox>(f, "nTextBox1").Text = "70000";
+            Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Click(f, "buttonX1");
+            DataTable saved = MainAction.PublicSelect("select * from pardakht");
+            Assert.Single(saved.Rows);
+            Assert.Equal(70000.0, Convert.ToDouble(saved.Rows[0]["naqd"]));
+            DataTable voucher = Lines("pardakht", 27);
+            Assert.Equal(70000.0, Sum(voucher, "bedehkar", "kol = 100"));
+            Assert.Equal(70000.0, Sum(voucher, "bestankar", "kol = 110"));
+            f.Close();
+        }
+
+        static void PickRow(DataGridView grid, string column, string value)
+        {
+            for (int i = 0; i < grid.Rows.Count; i++)
+                if (Convert.ToString(grid[column, i].Value) == value)
+                    grid.CurrentCell = grid[column, i];
+        }
+
+        [Fact]
+        public void DaramadSavesIncomeIntoTheBankAndStopsAtTheTrialLimit()
+        {
+            Data();
+            Daramad f = new Daramad();
+            Ui.Run(() => f.Show());
+            DataGridView accounts = Get<DataGridView>(f, "grid2");
+            Assert.Equal(2, accounts.Rows.Count);
+            PickRow(accounts, "name2", "سود سپرده");
+            PickRow(Get<DataGridView>(f, "grid3"), "name3", "بانک ملی");
+            Get<TextBox>(f, "nTextBox1").Text = "30000";
+            Get<TextBox>(f, "nTextBox4").Text = "سود ماه";
+            Click(f, "buttonX1");
+            DataTable saved = MainAction.PublicSelect("select * from daramad");
+            Assert.Single(saved.Rows);
+            Assert.Equal(402L, Convert.ToInt64(saved.Rows[0]["besMoeen"]));
+            Assert.Equal(120L, Convert.ToInt64(saved.Rows[0]["bedKol"]));
+            DataTable voucher = Lines("daramad", 48);
+            Assert.Equal(Sum(voucher, "bedehkar"), Sum(voucher, "bestankar"));
+            Assert.Equal(30000.0, Sum(voucher, "bestankar", "kol = 400"));
+            Assert.Single(Get<DataGridView>(f, "grid1").Rows);
+
+            for (int i = 2; i <= 16; i++)
+                Sql("insert into daramad (code, fpCode, price, date) values (" + i + ", 1, 10, '1403/01/01')");
+            Ui.Shown.Clear();
+            Get<TextBox>(f, "nTextBox1").Text = "100";
+            Click(f, "buttonX1");
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+            Assert.Equal(16L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from daramad").Rows[0][0]));
+            f.Close();
+        }
+
+        [Fact]
+        public void HazinehSavesAnExpenseFromTheCashBoxAndDeletesTheTickedOne()
+        {
+            Data();
+            Hazineh f = new Hazineh();
+            Ui.Run(() => f.Show());
+            PickRow(Get<DataGridView>(f, "grid3"), "name3", "صندوق اصلی");
+            Get<TextBox>(f, "nTextBox1").Text = "12000";
+            Click(f, "buttonX1");
+            Get<TextBox>(f, "nTextBox1").Text = "8000";
+            Click(f, "buttonX1");
+            DataTable saved = MainAction.PublicSelect("select * from hazineh order by code");
+            Assert.Equal(2, saved.Rows.Count);
+            Assert.NotEqual(saved.Rows[0]["code"], saved.Rows[1]["code"]);
+            Assert.Equal(501L, Convert.ToInt64(saved.Rows[0]["bedMoeen"]));
+            Assert.Equal(110L, Convert.ToInt64(saved.Rows[0]["besKol"]));
+            Assert.Equal(20000.0, Sum(Lines("hazineh", 37), "bestankar", "kol = 110"));
+
+            DataGridView list = Get<DataGridView>(f, "grid1");
+            Assert.Equal(2, list.Rows.Count);
+            list["tik", 0].Value = true;
+            Ui.Answer = DialogResult.Yes;
+            Ui.Run(() => Get<ToolStripButton>(f, "toolStripButton2").PerformClick());
+            DataTable left = MainAction.PublicSelect("select * from hazineh");
+            Assert.Single(left.Rows);
+            Assert.Equal(8000.0, Convert.ToDouble(left.Rows[0]["price"]));
+            Assert.Equal(8000.0, Sum(Lines("hazineh", 37), "bestankar", "kol = 110"));
+            f.Close();
+        }
+
+        [Fact]
+        public void VarizNaqdiMovesCashIntoTheBankWithItsVoucher()
+        {
+            Data();
+            VarizNaqdi f = new VarizNaqdi();
+            Ui.Run(() => f.Show());
+            Get<TextBox>(f, "nTextBox1").Text = "40000";
+            Click(f, "buttonX1");
+            DataTable saved = MainAction.PublicSelect("select * from VarizNaqdi");
+            Assert.Single(saved.Rows);
+            DataTable voucher = Lines("VarizNaqdi", 3);
+            Assert.Equal(40000.0, Sum(voucher, "bedehkar", "kol = 120"));
+            Assert.Equal(40000.0, Sum(voucher, "bestankar", "kol = 110"));
+            f.Close();
+        }
+    }
+}

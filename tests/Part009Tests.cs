@@ -1,0 +1,308 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Public;
+using Public.DBManagement;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Part 009 (Reports): stock card, stock ledger, day-book, price lists, consignment, dashboard, liquidity, profit and loss.</summary>
+    public class Part009Tests
+    {
+        static T Get<T>(object form, string name)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(form);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        static void Call(object form, string method)
+        {
+            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        }
+
+        static long Insert(string sql, params object[] nameValues)
+        {
+            return MainAction.Execute(sql, PublicVars.publicConString, nameValues);
+        }
+
+        static long Product(string name)
+        {
+            if (MainAction.PublicSelect("select pk from depo where pk = 1").Rows.Count == 0)
+                Insert("insert into depo (pk, name, code, fpCode) values (1, 'انبار مرکزی', 1, @fp)", "@fp", PublicVars.fpCode);
+            long scale = Insert("insert into productsScale (name, thirdScale, fpCode) values ('عدد', 1, @fp)", "@fp", PublicVars.fpCode);
+            return Insert("insert into products (name, code, fpCode, scale, type, buyPrice, minForooshPriceArz, serialNo) values (@n, @c, @fp, @s, 1, 0, 0, '')",
+                "@n", name, "@c", new Random().Next(1000, 9999), "@fp", PublicVars.fpCode, "@s", scale);
+        }
+
+        static long Contact(string family)
+        {
+            return Insert("insert into contacts (HAFamily, HAName, HOName, code, fpCode, type, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (@f, '', '', @c, @fp, 'customer', 0, 0, 0, 0, 0, 0)",
+                "@f", family, "@c", new Random().Next(1000, 9999), "@fp", PublicVars.fpCode);
+        }
+
+        static long Factor(string type, long customer, string date, long product, double quantity, double price)
+        {
+            long header = Insert("insert into factorHeader (code, customerPK, date, time, factorType, fpCode, tasviyehDate, active) values (@code, @c, @d, '10:00:00', @t, @fp, @d, 1)",
+                "@code", new Random().Next(1, 99999), "@c", customer, "@d", date, "@t", type, "@fp", PublicVars.fpCode);
+            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3, fpCode, recordType, depoPK, depo2PK) values (@h, @p, @q, @u, @tp, @tp, @tp, @fp, 'factor', 1, 0)",
+                "@h", header, "@p", product, "@q", quantity, "@u", price, "@tp", quantity * price, "@fp", PublicVars.fpCode);
+            return header;
+        }
+
+        /// <summary>Ten bought at 100, four sold at 150 and one sold at 120 (in the range 1403/02/01 - 1403/02/30), and one sold at 200 outside it.</summary>
+        static long Trade(out long customer)
+        {
+            long product = Product("پیچ");
+            customer = Contact("احمدی");
+            Factor("kharid", customer, "1403/02/01", product, 10, 100);
+            Factor("foroosh", customer, "1403/02/05", product, 4, 150);
+            Factor("foroosh", customer, "1403/02/06", product, 1, 120);
+            Factor("foroosh", customer, "1403/04/01", product, 1, 200);
+            return product;
+        }
+
+        [Fact]
+        public void CardexQuickGivesTheStockInTheRange()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            Assert.Equal(5, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/02/30", PublicVars.fpCode));
+            Assert.Equal(4, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/12/29", PublicVars.fpCode));
+            // Consignments given out leave the stock too.
+            Factor("pamani", customer, "1403/02/10", product, 2, 100);
+            Assert.Equal(3, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/02/30", PublicVars.fpCode));
+        }
+
+        [Fact]
+        public void BTSCalcCostsSalesAtTheMovingAverage()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            Factor("kharid", customer, "1403/02/02", product, 10, 200);
+            DataTable list = new DataTable();
+            list.Columns.Add("productPK", typeof(long));
+            list.Columns.Add("depoPK", typeof(long));
+            list.Columns.Add("btsType", typeof(string));
+            list.Rows.Add(product, 1L, "average");
+            DataTable ledger = new Reports.BTS.BTS().BTSCalc(list, "1403/01/01", "1403/02/30", PublicVars.fpCode, "average");
+            DataRow sale = ledger.Select("factorType = 'foroosh'", "date")[0];
+            // 20 in stock at an average of (1000 + 2000) / 20 = 150: the four go out at that unit cost.
+            Assert.Equal(150m, Convert.ToDecimal(sale["outPrice"]));
+        }
+
+        [Fact]
+        public void CardexADateGridListsTheDocumentsOfTheRange()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            using (Reports.CardexADateGrid form = new Reports.CardexADateGrid("1403/02/05", "1403/02/06"))
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                DataGridView grid = Get<DataGridView>(form, "grid1");
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Contains("احمدی", grid["description", 0].Value.ToString());
+                Get<ToolStripTextBox>(form, "textBox1").Text = "1403/02/06";
+                Assert.Equal(1, grid.Rows.Cast<DataGridViewRow>().Count(r => r.Visible));
+            }
+        }
+
+        [Fact]
+        public void FactorsListShowsTheInvoicesAtTheHighestAndLowestSalePrice()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            using (Reports.FactorsList form = new Reports.FactorsList("", "maxForoosh", product))
+            {
+                form.Show();
+                Application.DoEvents();
+                DataGridView grid = Get<DataGridView>(form, "grid1");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal(200.0, Convert.ToDouble(grid["price", 0].Value));
+            }
+            using (Reports.FactorsList form = new Reports.FactorsList("", "minForoosh", product))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(120.0, Convert.ToDouble(Get<DataGridView>(form, "grid1")["price", 0].Value));
+            }
+        }
+
+        [Fact]
+        public void AmaniBalancesConsignmentsByProductAndListsTheirInvoices()
+        {
+            TestDatabase.Start();
+            long product = Product("کالای امانی");
+            long customer = Contact("رضایی");
+            Factor("damani", customer, "1403/02/01", product, 5, 100);
+            Factor("pamani", customer, "1403/02/03", product, 2, 100);
+            using (Reports.KharidForoosh.Amani form = new Reports.KharidForoosh.Amani())
+            {
+                form.Show();
+                Application.DoEvents();
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").SetDate("1403/01/01");
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/12/29");
+                // Tick the product in the products list.
+                DataGridView products = Get<DataGridView>(Get<WindowsFormsControlLibrary1.ComboBoxPublic>(form, "comboBoxPublic2"), "grid1");
+                products.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt64(r.Cells["pk"].Value) == product).Cells["tik"].Value = true;
+                Ui.Run(() => Get<Button>(form, "buttonX1").PerformClick());
+                DataGridView grid1 = Get<DataGridView>(form, "grid1");
+                Assert.Equal(1, grid1.Rows.Count);
+                Assert.Equal(5.0, Convert.ToDouble(grid1["damani", 0].Value));
+                Assert.Equal(2.0, Convert.ToDouble(grid1["pamani", 0].Value));
+                Assert.StartsWith("3", grid1["status", 0].Value.ToString());
+                DataGridView grid2 = Get<DataGridView>(form, "grid2");
+                Assert.Equal(1, grid2.Rows.Count);
+                Assert.Equal(customer, Convert.ToInt64(grid2["customerpk", 0].Value));
+                grid1.CurrentCell = grid1[1, 0];
+                Call(form, "Grid1_Select");
+                Assert.Equal(2, Get<DataGridView>(form, "grid3").Rows.Count);
+                Assert.StartsWith("3", Get<Label>(form, "label17").Text);
+            }
+        }
+
+        [Fact]
+        public void AmaniRefusesARunWithNothingChosen()
+        {
+            TestDatabase.Start();
+            using (Reports.KharidForoosh.Amani form = new Reports.KharidForoosh.Amani())
+            {
+                form.Show();
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<Button>(form, "buttonX1").PerformClick());
+                Assert.Contains("کالا یا مشتری انتخاب نشده است", Ui.Shown);
+            }
+        }
+
+        [Fact]
+        public void DashboardTilesSumTheRange()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            Assert.Equal(720.0, WindowsFormsControlLibrary1.KF.Reports1.MngRep1.GetInfo("foroosh", "1403/02/01 00:00:00", "1403/02/30 23:59:59"));
+            Assert.Equal(1000.0, WindowsFormsControlLibrary1.KF.Reports1.MngRep1.GetInfo("kharid", "1403/02/01 00:00:00", "1403/02/30 23:59:59"));
+            // Four left in stock at the average purchase price of 100.
+            Assert.Equal(400.0, WindowsFormsControlLibrary1.KF.Reports1.MngRep1.GetInfo("anbarprice", "1403/01/01 00:00:00", "1403/12/29 23:59:59"));
+        }
+
+        [Fact]
+        public void ManagementReportOpensWithItsTiles()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                Control tiles = Get<Control>(form, "panelEx7");
+                Assert.Equal(13, tiles.Controls.OfType<WindowsFormsControlLibrary1.KF.Reports1.MngRep1>().Count());
+            }
+        }
+
+        [Fact]
+        public void NaqdinegiNetsWhatPartiesOweAgainstTheChequesInHand()
+        {
+            TestDatabase.Start();
+            long customer = Contact("کریمی");
+            // The party's account (kol 1, moeen 2, tafsili1 7) is debited 3000 by a journal voucher.
+            Insert("update contacts set kol = 1, moeen = 2, tafsili1 = 7 where pk = @c", "@c", customer);
+            long sanad = Insert("insert into shheader (code, date, time, fpCode) values (1, '1403/02/01', '10:00:00', @fp)", "@fp", PublicVars.fpCode);
+            Insert("insert into shbody (headerPK, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, bedehkar, bestankar, fpCode) values (@h, 1, 2, 7, 0, 0, 0, 3000, 0, @fp)", "@h", sanad, "@fp", PublicVars.fpCode);
+            Insert("insert into cheque (number, price, sarresidDate, dahandeh, girandeh, state, fpCode) values ('111', 5000, '1403/03/01', @c, 0, 1, @fp)", "@c", customer, "@fp", PublicVars.fpCode);
+            Insert("insert into cheque (number, price, sarresidDate, dahandeh, girandeh, state, fpCode) values ('112', 7000, '1403/03/02', @c, 0, 3, @fp)", "@c", customer, "@fp", PublicVars.fpCode);
+            Insert("insert into cheque (number, price, sarresidDate, dahandeh, girandeh, state, fpCode) values ('222', 2000, '1403/03/05', 0, @c, 1, @fp)", "@c", customer, "@fp", PublicVars.fpCode);
+            using (Reports.Naqdinegi form = new Reports.Naqdinegi())
+            {
+                form.Show();
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").SetDate("1403/01/01");
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/12/29");
+                Ui.Run(() => Get<Button>(form, "buttonX1").PerformClick());
+                // The cashed cheque (state 3) is left out.
+                Assert.Equal(1, Get<DataGridView>(form, "grid2").Rows.Count);
+                Assert.Equal(5000.0, Convert.ToDouble(Get<Label>(form, "label5").Tag));
+                Assert.Equal(2000.0, Convert.ToDouble(Get<Label>(form, "label11").Tag));
+                Assert.Equal(1, Get<DataGridView>(form, "grid5").Rows.Count);
+                Assert.Equal(3000.0, Convert.ToDouble(Get<Label>(form, "label22").Tag));
+                Assert.Equal(8000.0, Convert.ToDouble(Get<Label>(form, "label19").Tag));
+                Assert.Equal(2000.0 - 8000.0, Convert.ToDouble(Get<Label>(form, "label9").Tag));
+            }
+        }
+
+        [Fact]
+        public void SoodoZianCalcWorksOutTheProfitOfThePeriod()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            Form shown = null;
+            Ui.OnDialog = f => shown = f;
+            try
+            {
+                using (Reports.SoodoZian.SoodoZianCalc form = new Reports.SoodoZian.SoodoZianCalc("1403/01/01", "1403/02/30", 1, "all"))
+                {
+                    Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                }
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+            Assert.IsType<Reports.SoodoZian.SoodoZianShow>(shown);
+            Assert.Equal(720.0, Reports.SoodoZian.SoodoZianShow.forooshNaKhales);
+            // Five left at 100 at the end of the period, so the five sold cost 500.
+            Assert.Equal(500.0, Reports.SoodoZian.SoodoZianShow.payaneDoreh);
+            Assert.Equal(220.0, Reports.SoodoZian.SoodoZianShow.SZNaKhales);
+        }
+
+        [Fact]
+        public void SZKalaGridGivesEachProductsProfit()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            DataTable products = MainAction.PublicSelect("select pk from products where pk = " + product);
+            using (Reports.SoodoZian.SZKalaGrid form = new Reports.SoodoZian.SZKalaGrid("1403/01/01", "1403/02/30", "1403/01/01", products, "standard"))
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                DataGridView grid = Get<DataGridView>(form, "grid1");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal(product, Convert.ToInt64(grid["pk", 0].Value));
+            }
+        }
+
+        [Fact]
+        public void SZDateRangeOpensTheProfitOfEachInvoiceInTheRange()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            using (Reports.SoodoZian.SZDateRange.SZDateRange form = new Reports.SoodoZian.SZDateRange.SZDateRange())
+            {
+                form.Show();
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").SetDate("1403/02/01");
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/02/30");
+                Get<Button>(form, "buttonX1").PerformClick();
+                Reports.SoodoZian.SZDateRange.SZDateRangeDetail detail = Application.OpenForms.OfType<Reports.SoodoZian.SZDateRange.SZDateRangeDetail>().Last();
+                DataTable rows = Get<DataTable>(detail, "table");
+                // Two sales in the range and the total row: 4 * (150 - 100) + (120 - 100).
+                Assert.Equal(3, rows.Rows.Count);
+                Assert.Equal(220.0, Convert.ToDouble(rows.Rows[2]["sz"]));
+                detail.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,296 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Public;
+using Public.DBManagement;
+using WindowsFormsControlLibrary1;
+using WindowsFormsControlLibrary1.KF;
+using Xunit;
+
+namespace Tests
+{
+    public class Part014Tests
+    {
+        static T Get<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(owner);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        static void Call(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        static long Insert(string sql)
+        {
+            return MainAction.Execute(sql, PublicVars.publicConString);
+        }
+
+        static long Contact(string name)
+        {
+            return Insert("insert into contacts (code, haName, haFamily, hoName, type, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, '" + name + "', '', '', 'customer', 0, 0, 0, 0, 0, 0, 1)");
+        }
+
+        static Form Host(Control control)
+        {
+            Form form = new Form();
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            return form;
+        }
+
+        /// <summary>Types a cell the way a user does: the cell's editor gets the text, then the edit ends.</summary>
+        static void Type(DataGridView grid, string column, int row, object value)
+        {
+            if (row == grid.Rows.Count - 1 && grid.AllowUserToAddRows)
+                grid.Rows.Add();
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = Convert.ToString(value);
+            grid.EndEdit();
+        }
+
+        [Fact]
+        public void StatementRunsTheBalanceOverSalesAndReceipts()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            long h = Insert("insert into factorHeader (code, customerPK, fpCode, date, time, factorType, takhfifTypeAll, takhfifPriceAll, afPrice) values (1, " + c + ", 1, '1403/05/01', '10:00', 'foroosh', 0, 0, 0)");
+            Insert("insert into factorBody (headerCode, productPK, totalPrice3, fpCode) values (" + h + ", 0, 1000, 1)");
+            Insert("insert into daryaft (code, customerPK, fpCode, date, time, naqd, asnad, bankPrice, takhfifPrice, relatedFactorPK, sandoqPK) values (1, " + c + ", 1, '1403/05/02', '10:00', 400, 0, 0, 0, 0, 0)");
+            SoorathesabAshkhas s = new SoorathesabAshkhas();
+            using (Host(s))
+            {
+                Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
+                DataGridView grid = Get<DataGridView>(s, "grid1");
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(-600.0, Convert.ToDouble(Get<Label>(s, "totalMandehLBL").Tag));
+                Assert.Equal("بدهکار", Get<Label>(s, "label1").Text);
+                Assert.Equal(c.ToString(), s.GetCurrentContactPK());
+            }
+        }
+
+        [Fact]
+        public void StatementKeepsATickedRowAcrossReloads()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            Insert("insert into daryaft (code, customerPK, fpCode, date, time, naqd, asnad, bankPrice, takhfifPrice, relatedFactorPK, sandoqPK) values (1, " + c + ", 1, '1403/05/02', '10:00', 400, 0, 0, 0, 0, 0)");
+            SoorathesabAshkhas s = new SoorathesabAshkhas();
+            using (Host(s))
+            {
+                Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
+                DataGridView grid = Get<DataGridView>(s, "grid1");
+                grid.CurrentCell = grid["code", 0];
+                Call(s, "grid1_KeyDown", grid, new KeyEventArgs(Keys.Space));
+                Assert.Equal(1, MainAction.PublicSelect("select * from contactActionHistoryTiks where customerPK = " + c).Rows.Count);
+                Assert.Equal("400", Get<Label>(s, "label12").Text);
+                Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
+                Assert.True(Convert.ToBoolean(grid["tik", 0].Value));
+            }
+        }
+
+        [Fact]
+        public void HesabdariCodesShowsTheNameOfATypedCode()
+        {
+            TestDatabase.Start();
+            long kol = Insert("insert into kol (code, name, fpCode) values (7, 'دارایی', 1)");
+            HesabdariCodes codes = new HesabdariCodes();
+            using (Host(codes))
+            {
+                Ui.Run(() => Get<MaskedTextBox>(codes, "nTextBox1").Text = "7");
+                Assert.Equal("دارایی", Get<Label>(codes, "LKol").Text.Trim());
+                Assert.Equal(kol, codes.GetKolPK());
+            }
+        }
+
+        static PishFactorQuick NewPishFactor(out Form host)
+        {
+            PishFactorQuick p = new PishFactorQuick();
+            host = Host(p);
+            p.StartGetInfo();
+            Get<Calendar>(p, "calendar2").SetDate("1403/05/01");
+            return p;
+        }
+
+        [Fact]
+        public void QuickProFormaSavesANewCustomerAndAnUnknownProduct()
+        {
+            TestDatabase.Start();
+            Insert("insert into products (code, name, salePrice, type, fpCode) values (1, 'پیچ', 250, 1, 1)");
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Get<TextBox>(p, "nameTxt").Text = "علی";
+                Get<TextBox>(p, "familyTxt").Text = "کریمی";
+                DataGridView grid = Get<DataGridView>(p, "grid1");
+                Type(grid, "product", 0, "پیچ");
+                Type(grid, "quan", 0, "4");
+                Type(grid, "product", 1, "مهره");
+                Type(grid, "uniqPrice", 1, "100");
+                Assert.Equal(1100.0, Convert.ToDouble(Get<Label>(p, "label9").Tag));
+                Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+            }
+            DataTable h = MainAction.PublicSelect("select factorHeader.*, contacts.type as contactType from factorHeader inner join contacts on contacts.pk = factorHeader.customerPK where factorType = 'pishfactorquick'");
+            Assert.Equal(1, h.Rows.Count);
+            Assert.Equal("shenasaee", h.Rows[0]["contactType"]);
+            DataTable b = MainAction.PublicSelect("select factorBody.*, products.name from factorBody inner join products on products.pk = factorBody.productPK where headerCode = " + h.Rows[0]["pk"] + " order by radif");
+            Assert.Equal(2, b.Rows.Count);
+            Assert.Equal(1000L, Convert.ToInt64(b.Rows[0]["totalPrice3"]));
+            Assert.Equal("مهره", b.Rows[1]["name"]);
+            Assert.Equal(1, MainAction.PublicSelect("select * from CRMTasksShenavar where contactPK = " + h.Rows[0]["customerPK"]).Rows.Count);
+        }
+
+        [Fact]
+        public void QuickProFormaStopsAtTheTrialLimit()
+        {
+            TestDatabase.Start();
+            for (int i = 1; i <= 16; i++)
+                Insert("insert into factorHeader (code, fpCode, factorType) values (" + i + ", 1, 'pishfactorquick')");
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Get<TextBox>(p, "nameTxt").Text = "علی";
+                Type(Get<DataGridView>(p, "grid1"), "product", 0, "مهره");
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+            }
+            Assert.Contains(Ui.Shown, t => t.StartsWith("ExamVersion"));
+            Assert.Equal(16, MainAction.PublicSelect("select * from factorHeader where factorType = 'pishfactorquick'").Rows.Count);
+        }
+
+        [Fact]
+        public void QuickProFormaRefusesALineWithoutQuantityAndEditsWithThePassword()
+        {
+            TestDatabase.Start();
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Get<TextBox>(p, "nameTxt").Text = "علی";
+                DataGridView grid = Get<DataGridView>(p, "grid1");
+                Type(grid, "product", 0, "مهره");
+                Type(grid, "uniqPrice", 0, "100");
+                grid["quan", 0].Value = "0";
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+                Assert.Contains(Ui.Shown, t => t.Contains("تعداد ردیف 1"));
+                Assert.Equal(0, MainAction.PublicSelect("select * from factorHeader where factorType = 'pishfactorquick'").Rows.Count);
+
+                Type(grid, "quan", 0, "2");
+                Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+                long pk = Convert.ToInt64(MainAction.PublicSelect("select pk from factorHeader where factorType = 'pishfactorquick'").Rows[0]["pk"]);
+                p.ShowFactor(pk);
+                Type(grid, "quan", 0, "5");
+                Ui.OnDialog = f => { f.Controls.Find("textBox1", true)[0].Text = ""; ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick(); };
+                try
+                {
+                    Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+                }
+                finally
+                {
+                    Ui.OnDialog = null;
+                }
+                Assert.Equal(500L, Convert.ToInt64(MainAction.PublicSelect("select totalPrice3 from factorBody where headerCode = " + pk).Rows[0][0]));
+            }
+        }
+
+        [Fact]
+        public void OrderSavesLinesTypedByProductCodeAndIsEditedFromTheOrdersForm()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            Insert("insert into products (code, name, salePrice, type, fpCode) values (5, 'پیچ', 300, 1, 1)");
+            Order o = new Order();
+            using (Host(o))
+            {
+                o.StartGetInfo(c, 0, string.Empty, 0);
+                DataGridView grid = Get<DataGridView>(o, "grid1");
+                Type(grid, "kalaCode", 0, "5");
+                Type(grid, "quan", 0, "2");
+                Type(grid, "kalaCode", 1, "5");
+                Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(o, "buttonX1").PerformClick());
+            }
+            DataTable h = MainAction.PublicSelect("select * from factorHeader where factorType = 'order' and customerPK = " + c);
+            Assert.Equal(1, h.Rows.Count);
+            long pk = Convert.ToInt64(h.Rows[0]["pk"]);
+            Assert.Equal(2, MainAction.PublicSelect("select * from factorBody where headerCode = " + pk).Rows.Count);
+
+            using (Orders form = new Orders(c, 0, string.Empty, pk))
+            {
+                form.Show();
+                Order order = Get<Order>(form, "order1");
+                DataGridView grid = Get<DataGridView>(order, "grid1");
+                Assert.Equal(2, grid.Rows.Count - 1);
+                Type(grid, "quan", 1, "3");
+                Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(order, "buttonX1").PerformClick());
+            }
+            Assert.Equal(900.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice3 from factorBody where headerCode = " + pk + " order by radif").Rows[1][0]));
+        }
+
+        [Fact]
+        public void OrderWithoutCustomerIsRefused()
+        {
+            TestDatabase.Start();
+            Order o = new Order();
+            using (Host(o))
+            {
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(o, "buttonX1").PerformClick());
+            }
+            Assert.Contains("مشتری مشخص نشده است", Ui.Shown);
+            Assert.Equal(0, MainAction.PublicSelect("select * from factorHeader where factorType = 'order'").Rows.Count);
+        }
+
+        [Fact]
+        public void ComboBoxPublicHandsBackTheTickedPks()
+        {
+            TestDatabase.Start();
+            long a = Contact("الف");
+            Contact("ب");
+            ComboBoxPublic box = new ComboBoxPublic();
+            using (Host(box))
+            {
+                box.startLoadInfo("contacts");
+                Assert.False(box.GridHasTik());
+                Get<DataGridView>(box, "grid1").Rows[0].Cells["tik"].Value = true;
+                Assert.Equal(new[] { a }, box.GetSelectedItems().ToArray());
+                Assert.Equal(2, box.GetAllItems().Count);
+            }
+        }
+
+        [Fact]
+        public void PublicCodeReusesTheCodeOfTheSameContactInAnotherPeriod()
+        {
+            TestDatabase.Start();
+            Insert("insert into contacts (code, haName, haFamily, hoName, haNationalCode, hoEqtesadiCode, shenasehMelli, publicCode, fpCode) values (1, 'رضا', 'رضایی', '', '', '', '', '42', 2)");
+            PublicCode code = new PublicCode { source = "contacts" };
+            code.setNewNumber();
+            Assert.Equal("43", code.SavePublicCode("سارا%%%%%", "contacts"));
+            Assert.Equal("42", code.SavePublicCode("رضا%رضایی%%%%", "contacts"));
+        }
+
+        [Fact]
+        public void EmailReportNeedsBothAddresses()
+        {
+            TestDatabase.Start();
+            using (Email.EmailReport form = new Email.EmailReport(true))
+            {
+                form.Show();
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<Button>(form, "sendBtn").PerformClick());
+            }
+            Assert.Contains("لطفا آدرس فرستنده و گیرنده را وارد نمائید", Ui.Shown);
+        }
+    }
+}
