@@ -18,6 +18,7 @@ namespace Public
             { "AnbarToAnbar", "Kharidforoosh.AnbarToAnbar.productPk" },
             { "ResidHavaleh", "Kharidforoosh.ResidHavaleh.productPk" },
             { "toliddastoor", "Tolid.TolidDastoor.productPK" },
+            { "TolidFormule", "Tolid.TolidFormule.productPK" },
             { "products", "Dossiers.Product.Products.productMoshabehPK" },
             { "khadamat", "Dossiers.Product.Khadamat.productMoshabehPK" },
             { "cylaNoProducts", "Customization.CylaNo.Products.cylaNoProductPK" }

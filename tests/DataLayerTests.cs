@@ -59,7 +59,12 @@ namespace Tests
             List<string> missing = new List<string>();
             foreach (string part in Directory.GetDirectories(root, "0*").Where(d => !Path.GetFileName(d).StartsWith("012")))
                 foreach (string file in Directory.GetFiles(part, "*.cs", SearchOption.AllDirectories))
-                    foreach (Tuple<string, bool> statement in Statements(File.ReadAllText(file)))
+                {
+                    // The web shop's own screens keep its connection in a field named conString.
+                    string src = File.ReadAllText(file);
+                    // The web shop's own screens keep its connection in a field conString and read both databases.
+                    bool webScreen = src.Contains("conString = conStringWeb");
+                    foreach (Tuple<string, bool> statement in Statements(src))
                     {
                         if (!Regex.IsMatch(statement.Item1, @"\b(select|insert|update|delete)\b", RegexOptions.IgnoreCase))
                             continue;
@@ -67,10 +72,11 @@ namespace Tests
                         foreach (Match m in Regex.Matches(statement.Item1, @"\b(?:from|join|into|update|delete(?!\s+from\b))\s+\[?([A-Za-z_]\w*)\]?(?![\w.\u0001])", RegexOptions.IgnoreCase))
                         {
                             string table = m.Groups[1].Value.ToLower();
-                            if (!keywords.Contains(table) && !schema.Contains(table))
+                            if (!keywords.Contains(table) && !schema.Contains(table) && !(webScreen && (web.Contains(table) || main.Contains(table))))
                                 missing.Add(table + " (" + Path.GetFileName(file) + ")");
                         }
                     }
+                }
             Assert.True(missing.Count == 0, "Not in the schema: " + string.Join(", ", missing.Distinct()));
         }
 

@@ -44,9 +44,11 @@ namespace Tests
             long model = Insert("insert into carModel (description, brandPK, fpCode) values ('405', @b, 1)", "@b", brand);
             foreach (string t in new[] { "carClass", "carTip", "carColor", "carGuarantee", "carBimeh" })
                 Insert("insert into " + t + " (description, fpCode) values ('x', 1)");
+            
             long customer = Insert("insert into contacts (HAName, HAFamily, type, fpCode) values ('ali', 'rezaei', 'customer', 1)");
             long pk = Insert("insert into carreception (pCode, pdate, pTime, tahvilTime, fuelStatus, typePK, brandPK, modelPK, customerPK, shasiNo, motorNo, vin, malekProb, visitLastTimeTime, orderSpecialProductTime, productRecievedTime, visitSubmitTime, lastStartTime, visitLastTimeUser, orderSpecialProductUser, productRecievedUser, visitSubmitUser, fpCode) values ('501', '1403/02/10', '10:20:30', '12:00:00', 50, @t, @b, @m, @c, 'SH123', 'M77', 'VIN9', 'brake noise', '00:00', '00:00', '00:00', '00:00', '00:00', 1, 1, 1, 1, 1)",
                 "@t", type, "@b", brand, "@m", model, "@c", customer);
+            Insert("update carreception set classPK = 1, tipPK = 1, colorPK = 1, guaranteeTypePK = 1, bimehPK = 1");
             foreach (string flag in new[] { "actionInternal", "actionMaintenance", "actionWarranty", "carWash", "customerRR", "customerWaiting", "delivery", "drive", "keepParts", "periodService", "visitLastTimeTik", "orderSpecialProductTik", "productRecievedTik", "visitSubmitTik" })
                 Insert("update carreception set " + flag + " = 0");
             return pk;
@@ -200,6 +202,42 @@ namespace Tests
         }
 
         [Fact]
+        public void InvoiceOfAServiceIsSavedForItsCustomer()
+        {
+            TestDatabase.Start();
+            long reception = Reception();
+            long customer = Convert.ToInt64(Scalar("select customerPK from carreception"));
+            long service = Insert("insert into products (code, name, type, salePrice, sahmSherkat, sahmPeymankar, fpCode) values (7, 'tune up', 2, 50000, 60, 40, 1)");
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
+            Ui.Run(() => form.Show());
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton1").PerformClick());
+            DataGridView grid = Field<DataGridView>(form, "grid2");
+            Field<TextBox>(form, "nTextBox4").Text = "501";
+            Ui.Run(() => Handler(form, "nTextBox4_KeyDown", Enter));
+            Field<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 1;
+            int row = 0;
+            grid["kalaPK1", row].Value = "0";
+            foreach (string[] cell in new[] { new[] { "product1", "7" }, new[] { "littleUnitQuantity1", "2" }, new[] { "uniqPrice1", "50000" } })
+            {
+                grid.CurrentCell = grid[cell[0], row];
+                grid[cell[0], row].Value = cell[1];
+                Ui.Run(() => Handler(form, "grid2_CellValidated", new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, row)));
+                }
+            Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/06/15");
+            Ui.Shown.Clear();
+            Ui.Answer = DialogResult.No;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(customer, Convert.ToInt64(Scalar("select customerPK from factorHeader where factorType = 'carfix'")));
+            Assert.Equal(service, Convert.ToInt64(Scalar("select productPK from factorBody where recordType = 'khadamat'")));
+            Assert.Equal(100000L, Convert.ToInt64(Scalar("select totalPrice3 from factorBody")));
+            Assert.Equal(reception, Convert.ToInt64(Scalar("select receptionPK from CarFactorReceptionAssign")));
+            Assert.DoesNotContain(Ui.Shown, s => s.Contains("SQLite"));
+            Assert.True(Convert.ToInt64(Scalar("select count(*) from shBody where sourcePK = (select pk from factorHeader where factorType = 'carfix')")) > 0);
+            form.Close();
+        }
+
+        [Fact]
         public void InvoiceIsRefusedInTrialModeAfterAHundred()
         {
             TestDatabase.Start();
@@ -211,6 +249,31 @@ namespace Tests
             Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
             Assert.Contains(Ui.Shown, s => s.Contains("ExamVersion"));
             Assert.Equal(100L, Convert.ToInt64(Scalar("select count(*) from factorHeader")));
+            form.Close();
+        }
+
+        [Fact]
+        public void PartsSalesReportListsTheGoodsSoldInTheRange()
+        {
+            TestDatabase.Start();
+            long filter = Insert("insert into products (code, name, type, fpCode) values (11, 'filter', 1, 1)");
+            Insert("update products set minForooshPrice = 0, buyPrice = 80");
+            Insert("insert into ProductsMinForooshPriceHistory (date, time, price, productPK, fpCode) values ('1403/01/01', '10:00', 0, @p, 1)", "@p", filter);
+            long buy = Insert("insert into factorHeader (code, factorType, date, fpCode) values (1, 'kharid', '1403/02/01', 1)");
+            long sale = Insert("insert into factorHeader (code, factorType, date, fpCode) values (1, 'carfix', '1403/03/05', 1)");
+            long late = Insert("insert into factorHeader (code, factorType, date, fpCode) values (2, 'carfix', '1403/09/05', 1)");
+            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 10, 80, 800, 800, 1)", "@h", buy, "@p", filter);
+            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 3, 100, 300, 300, 1)", "@h", sale, "@p", filter);
+            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 5, 100, 500, 500, 1)", "@h", late, "@p", filter);
+            CarFix.Reports1.ForooshReport form = new CarFix.Reports1.ForooshReport("1403/03/01", "1403/03/31");
+            Ui.Shown.Clear();
+            Ui.Run(() => form.Show());
+            DataGridView grid = Field<DataGridView>(form, "grid1");
+            Assert.Empty(Ui.Shown);
+            Assert.Equal(1, grid.Rows.Count);
+            Assert.Contains(grid.Rows[0].Cells.Cast<DataGridViewCell>(), c => Convert.ToString(c.Value) == "filter");
+            Assert.Contains(grid.Rows[0].Cells.Cast<DataGridViewCell>(), c => Convert.ToString(c.Value) == "3");
+            Assert.DoesNotContain(grid.Rows[0].Cells.Cast<DataGridViewCell>(), c => Convert.ToString(c.Value) == "8");
             form.Close();
         }
 

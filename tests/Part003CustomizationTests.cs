@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,6 +12,12 @@ namespace Tests
 {
     public class Part003CustomizationTests
     {
+        static void Start()
+        {
+            TestDatabase.Start();
+            Ui.Shown.Clear();
+        }
+
         static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static).GetValue(form);
@@ -21,6 +28,11 @@ namespace Tests
             form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
+        static void Click(object form, string button)
+        {
+            Ui.Run(() => Get<ToolStripItem>(form, button).PerformClick());
+        }
+
         /// <summary>A customer, a depo and two products (codes 101, 102) with a unit.</summary>
         static void Data()
         {
@@ -28,32 +40,41 @@ namespace Tests
             MainAction.PublicIUD("insert into contacts (code, HAName, HAFamily, type, fpCode) values (1, 'علی', 'رضایی', 'customer', " + fp + ")");
             MainAction.PublicIUD("insert into depo (code, name, fpCode) values (1, 'انبار مرکزی', " + fp + ")");
             MainAction.PublicIUD("insert into productsUnits (name, fpCode) values ('عدد', " + fp + ")");
-            MainAction.PublicIUD("insert into productsScale (bigUnit, littleUnit, fpCode) values (1, 1, " + fp + ")");
+            MainAction.PublicIUD("insert into productsScale (bigUnit, littleUnit, bigScale, littleScale, fpCode) values (1, 1, 1, 1, " + fp + ")");
             for (int code = 101; code <= 102; code++)
-                MainAction.PublicIUD("insert into products (code, name, type, scale, defualtDepo, canSaveZeroPrice, fpCode) values (" + code + ", 'کالا " + code + "', 1, 1, 1, 1, " + fp + ")");
+                MainAction.PublicIUD("insert into products (code, name, type, scale, defualtDepo, canSaveZeroPrice, minForooshPrice, fpCode) values (" + code + ", 'کالا " + code + "', 1, 1, 1, 1, 0, " + fp + ")");
         }
 
+        /// <summary>Types a value into a cell of the invoice grid and leaves it, as the user does.</summary>
         static void Enter(Form form, string column, int row, object value)
         {
             DataGridView grid = Get<DataGridView>(form, "grid1");
-            grid.CurrentCell = grid[column, row];
-            grid[column, row].Value = value;
-            Call(form, "grid1_CellValidated", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row));
+            Ui.Run(() =>
+            {
+                grid.CurrentCell = grid[column, row];
+                grid[column, row].Value = value;
+                Call(form, "grid1_CellValidated", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row));
+            });
         }
 
-        /// <summary>Opens the invoice from its menu entry's constructor, picks the customer and types the lines (code, quantity, price).</summary>
+        /// <summary>Opens the invoice as its menu entry does, picks the date and customer and types the lines (code, quantity, price).</summary>
         static MainFormFactor NewInvoice(string type, params object[] lines)
         {
             MainFormFactor f = new MainFormFactor(type, "");
             Ui.Run(() => f.Show());
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
             TextBox customer = Get<TextBox>(f, "comboBox1");
-            customer.Tag = MainAction.PublicSelect("select pk from contacts where code = 1").Rows[0]["pk"].ToString();
-            customer.Text = "رضایی علی";
+            Ui.Run(() =>
+            {
+                customer.Tag = MainAction.PublicSelect("select pk from contacts where code = 1").Rows[0]["pk"].ToString();
+                customer.Text = "رضایی علی";
+            });
             for (int i = 0; i < lines.Length; i += 3)
             {
                 int row = i / 3;
-                if (Get<DataGridView>(f, "grid1").Rows.Count <= row)
-                    Get<DataGridView>(f, "grid1").Rows.Add();
+                DataGridView grid = Get<DataGridView>(f, "grid1");
+                if (grid.Rows.Count <= row || grid.Rows[row].IsNewRow)
+                    grid.Rows.Add();
                 Enter(f, "product", row, lines[i].ToString());
                 Enter(f, "depo", row, "1");
                 Enter(f, "littleUnitQuantity", row, lines[i + 1].ToString());
@@ -62,53 +83,244 @@ namespace Tests
             return f;
         }
 
-        [Fact]
-        public void SaleInvoiceIsSavedWithLinesAndCustomisedHeader()
+        static long SavedInvoice(string type)
         {
-            TestDatabase.Start();
+            DataTable h = MainAction.PublicSelect("select pk from factorHeader where factorType = '" + type + "'");
+            Assert.Equal(1, h.Rows.Count);
+            return Convert.ToInt64(h.Rows[0]["pk"]);
+        }
+
+        [Fact]
+        public void SaleInvoiceIsSavedWithItsLinesCustomisedHeaderAndVoucher()
+        {
+            Start();
             Data();
             MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000, 102, 1, 500);
-            Ui.Run(() => Get<ToolStripButton>(f, "toolStripButton2").PerformClick());
-            Console.WriteLine("SHOWN " + string.Join(" | ", Ui.Shown));
+            Click(f, "toolStripButton2");
+            long pk = SavedInvoice("foroosh");
+            DataTable b = MainAction.PublicSelect("select * from factorBody where headerCode = " + pk + " order by pk");
+            Assert.Equal(2, b.Rows.Count);
+            Assert.Equal(2000.0, Convert.ToDouble(b.Rows[0]["totalPrice3"]));
+            Assert.Equal(1, MainAction.PublicSelect("select * from cylaNoFactorHeader where headerPK = " + pk).Rows.Count);
+            Assert.True(MainAction.PublicSelect("select * from shBody where sourcePK = " + pk).Rows.Count > 0);
+            Assert.Contains(Ui.Shown, s => s.StartsWith("BedehkarList"));
+        }
+
+        [Fact]
+        public void InvoiceIsDeletedOnlyAfterThePasswordIsGiven()
+        {
+            Start();
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 1, 1000);
+            Click(f, "toolStripButton2");
+            long pk = SavedInvoice("foroosh");
+            Ui.Run(() => Get<ComboBox>(f, "comboBox2").SelectedIndex = Array.IndexOf(Get<long[]>(f, "combo2PK"), pk));
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton3");
+                Assert.Equal(1, MainAction.PublicSelect("select pk from factorHeader where pk = " + pk).Rows.Count);
+                Ui.OnDialog = form => { if (form is GetPassword) Call(form, "buttonX1_Click", form, EventArgs.Empty); };
+                Click(f, "toolStripButton3");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+                Ui.OnDialog = null;
+            }
+            Assert.Equal(0, MainAction.PublicSelect("select pk from factorHeader where pk = " + pk).Rows.Count);
+            Assert.Equal(0, MainAction.PublicSelect("select pk from factorBody where headerCode = " + pk).Rows.Count);
+        }
+
+        [Fact]
+        public void PreInvoiceIsConvertedToASaleWithTheNextSaleNumber()
+        {
+            Start();
+            Data();
+            MainAction.PublicIUD("insert into factorHeader (code, factorType, customerPK, date, fpCode) values (7, 'foroosh', 1, '1403/01/01', " + PublicVars.fpCode + ")");
+            MainFormFactor f = NewInvoice("pishfactorforoosh", 101, 1, 1000);
+            Click(f, "toolStripButton2");
+            long pk = SavedInvoice("pishfactorforoosh");
+            Ui.Run(() => Get<ComboBox>(f, "comboBox2").SelectedIndex = Array.IndexOf(Get<long[]>(f, "combo2PK"), pk));
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Ui.Run(() => Call(f, "ConvertToForooshBtn_Click", f, EventArgs.Empty));
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
+            DataTable h = MainAction.PublicSelect("select factorType, code from factorHeader where pk = " + pk);
+            Assert.Equal("foroosh", h.Rows[0]["factorType"].ToString());
+            Assert.Equal(8L, Convert.ToInt64(h.Rows[0]["code"]));
+        }
+
+        [Fact]
+        public void PreInvoiceNumbersRunPerYearAndProjectType()
+        {
+            Start();
+            MainAction.PublicIUD("insert into factorHeader (code, factorType, date, fpCode) values (4, 'pishfactorforoosh', '1403/02/01', " + PublicVars.fpCode + ")");
+            MainAction.PublicIUD("insert into factorHeader (code, factorType, date, fpCode) values (9, 'pishfactorforoosh', '1402/02/01', " + PublicVars.fpCode + ")");
+            Assert.Equal("P1403-5", CostCalculator.maxNumberFactor("pishfactorforoosh", "pooshMot", "1403", 0));
+            Assert.Equal("S1403-5", CostCalculator.maxNumberFactor("pishfactorforoosh", "order", "1403", 0));
+            Assert.Equal("T1404-1", CostCalculator.maxNumberFactor("pishfactorforoosh", "tab", "1404", 0));
+            Assert.Equal("S1403-12", CostCalculator.maxNumberFactor("pishfactorforoosh", "order", "1403", 12));
+        }
+
+        [Fact]
+        public void InstallationCrewCostAddsTheProfitShare()
+        {
+            // 2 people for 3 days: salary 100, food 10 and transport 5 a person-day, plus 50 crane, 20 freight, 30 other.
+            double total1 = CostCalculator.HNTotal1Calc(2, 3, 5, 100, 10, 50, 20, 30);
+            Assert.Equal(6 * 115 + 100, total1);
+            Assert.Equal(total1 * 1.2, CostCalculator.HNTotal2Calc(2, 3, 5, 100, 10, 50, 20, 0.2, 30), 6);
+        }
+
+        [Fact]
+        public void FabricPriceIsAddedAndEditedWithItsHistory()
+        {
+            Start();
+            Mehler f = new Mehler("new", 0);
+            Ui.Run(() => f.Show());
+            Ui.Run(() => Get<Button>(f, "buttonX2").PerformClick());
+            Assert.Equal(0, MainAction.PublicSelect("select * from mehler").Rows.Count);
+            f = new Mehler("new", 0);
+            Ui.Run(() => f.Show());
+            Get<TextBox>(f, "textBox1").Text = "پارچه الف";
+            Get<TextBox>(f, "nTextBox1").Text = "25";
+            Ui.Run(() => Get<Button>(f, "buttonX2").PerformClick());
+            long pk = Convert.ToInt64(MainAction.PublicSelect("select pk from mehler").Rows[0]["pk"]);
+            f = new Mehler("edit", pk);
+            Ui.Run(() => f.Show());
+            Assert.Equal("پارچه الف", Get<TextBox>(f, "textBox1").Text);
+            Get<TextBox>(f, "nTextBox1").Text = "30";
+            Ui.Run(() => Get<Button>(f, "buttonX2").PerformClick());
+            Assert.Equal(30.0, Convert.ToDouble(MainAction.PublicSelect("select price from mehler where pk = " + pk).Rows[0][0]));
+            Assert.Equal(2, MainAction.PublicSelect("select * from usersHistory where source = 'mehler'").Rows.Count);
+        }
+
+        /// <summary>Opens the product file, fills a new product's required fields and saves it.</summary>
+        static Products SaveProduct(string name)
+        {
+            Products f = new Products();
+            Ui.Run(() => f.Show());
+            Click(f, "toolStripButton1");
+            Get<TextBox>(f, "textBox1").Text = name;
+            Click(f, "toolStripButton2");
+            return f;
+        }
+
+        static void ProductData()
+        {
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into productGroupLevel (name, parent, fpCode) values ('سایبان', 0, " + fp + ")");
+            MainAction.PublicIUD("insert into productsScale (bigUnit, littleUnit, bigScale, littleScale, fpCode) values ('متر', 'متر', 1, 1, " + fp + ")");
+            MainAction.PublicIUD("insert into brand (name, fpCode) values ('برند', " + fp + ")");
+            MainAction.PublicIUD("insert into brand2 (code, name, fpCode) values (1, 'برند دو', " + fp + ")");
+            MainAction.PublicIUD("insert into depo (code, name, fpCode) values (1, 'انبار', " + fp + ")");
+            MainAction.PublicIUD("insert into CylaNoFormType (name, fpCode) values ('بازویی', " + fp + ")");
+            MainAction.PublicIUD("insert into mehler (name, price, fpCode) values ('پارچه', 20, " + fp + ")");
+        }
+
+        [Fact]
+        public void ProductIsSavedAndTheSeventeenthIsRefusedWithoutLock()
+        {
+            Start();
+            ProductData();
+            SaveProduct("سایبان بازویی");
+            Assert.Contains(Ui.Shown, s => s.Contains("ثبت"));
+            DataTable p = MainAction.PublicSelect("select * from products where name = 'سایبان بازویی'");
+            Assert.Equal(1, p.Rows.Count);
+            Assert.Equal(1, MainAction.PublicSelect("select * from cylaNoProducts where productPK = " + p.Rows[0]["pk"]).Rows.Count);
+            for (int i = 0; i < 15; i++)
+                MainAction.PublicIUD("insert into products (code, name, type, fpCode) values (" + (200 + i) + ", 'p" + i + "', 1, " + PublicVars.fpCode + ")");
+            Ui.Shown.Clear();
+            SaveProduct("کالای هفدهم");
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+            Assert.Equal(16, MainAction.PublicSelect("select * from products").Rows.Count);
+        }
+
+        [Fact]
+        public void ContactIsSavedWithItsGroupsAndAnEmptyNameIsRefused()
+        {
+            Start();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('مشتریان', " + fp + ")");
+            MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('تهران', " + fp + ", 1)");
+            MainAction.PublicIUD("insert into kol (code, name, fpCode) values (1, 'حسابهای دریافتنی', " + fp + ")");
+            MainAction.PublicIUD("insert into moeen (code, name, kolpk, fpCode) values (1, 'مشتریان', 1, " + fp + ")");
+            MainAction.PublicIUD("insert into contactsDefCodes (kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, 1, 0, 0, 0, 0, " + fp + ")");
+            ContactsSimple1 f = new ContactsSimple1();
+            Ui.Run(() => f.Show());
+            Click(f, "toolStripButton1");
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            Assert.Contains(Ui.Shown, s => s.StartsWith("نام شخص"));
+            Get<TextBox>(f, "textBox1").Text = "مریم";
+            Get<TextBox>(f, "textBox10").Text = "احمدی";
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            DataTable c = MainAction.PublicSelect("select * from contacts where HAFamily = 'احمدی'");
+            Assert.Equal(1, c.Rows.Count);
+            Assert.Equal("customer", c.Rows[0]["type"].ToString());
+        }
+
+        [Fact]
+        public void WebShopOrderIsImportedAsALocalSaleInvoiceOnlyWhenTicked()
+        {
+            Start();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('سایت', " + fp + ")");
+            MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('خریداران', " + fp + ", 1)");
+            MainAction.PublicIUD("insert into depo (code, name, fpCode) values (1, 'انبار', " + fp + ")");
+            MainAction.PublicIUD("insert into sandoq (name, fpCode) values ('صندوق', " + fp + ")");
+            MainAction.PublicIUD("insert into products (code, name, type, fpCode) values (101, 'سایبان', 1, " + fp + ")");
+            MainAction.PublicIUD("insert into settingWeb (fpCode, contactGroup1, contactGroup2, depoPK) values (" + fp + ", 1, 1, 1)");
+            System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "web.db"));
+            string web = PublicVars.GetWebConString();
+            MainAction.Execute("insert into contacts (name, mobile, address) values ('سارا کریمی', '09120000000', 'تهران'); insert into products (code, name, pkHesabdari, fpCode) values (1, 'سایبان', 1, 1); "
+                + "insert into factorHeader (customerPK, date, factorType, finalPrice, fish, hesabdariBankPK, winfactorPK) values (1, '1403/06/10 10:00:00', 'havaleh', 5000, 77, 0, 0); "
+                + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 1, 5000, 5000, 5000, 5000)", web);
+            Customization.Web.Setting f = new Customization.Web.Setting();
+            Ui.Run(() => f.Show());
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/12/29");
+            Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
+            DataGridView orders = Get<DataGridView>(f, "grid6");
+            Assert.Equal(1, orders.Rows.Count);
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton8");
+                Assert.Contains(Ui.Shown, s => s.Contains("تیک"));
+                orders["tik6", 0].Value = true;
+                orders.CurrentCell = orders["date6", 0];
+                Click(f, "toolStripButton8");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
             DataTable h = MainAction.PublicSelect("select * from factorHeader where factorType = 'foroosh'");
             Assert.Equal(1, h.Rows.Count);
-            DataTable b = MainAction.PublicSelect("select * from factorBody where headerCode = " + h.Rows[0]["pk"]);
-            Assert.Equal(2, b.Rows.Count);
-            Assert.Equal(1, MainAction.PublicSelect("select * from cylaNoFactorHeader where headerPK = " + h.Rows[0]["pk"]).Rows.Count);
+            Assert.Equal("09120000000", MainAction.PublicSelect("select haMobile from contacts where pk = " + h.Rows[0]["customerPK"]).Rows[0][0].ToString());
+            Assert.Equal(1, MainAction.PublicSelect("select * from factorBody where headerCode = " + h.Rows[0]["pk"]).Rows.Count);
+            Assert.Equal(Convert.ToInt64(h.Rows[0]["pk"]), Convert.ToInt64(MainAction.PublicSelectWithConString("select winfactorPK from factorHeader", web).Rows[0][0]));
         }
 
         [Fact]
-        public void DebugWeb()
+        public void DalriRiaShopListsOnlyTheSignedInOwnersProducts()
         {
-            TestDatabase.Start();
-            var f = new Customization.Web.Setting();
-            foreach (string m in new[] { "Rad1_Refresh", "Rad2_Refresh", "Rad6_Refresh", "Rad8_Refresh", "Grid1_Refresh", "Grid3_Refresh", "Grid4_Refresh", "Grid5_Refresh", "grid7_Refresh", "Grid8_Refresh", "GetInfo" })
-            {
-                try { Ui.Run(() => f.GetType().GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null)); Console.WriteLine("M " + m + " " + string.Join("|", Ui.Shown)); }
-                catch (Exception ex) { Console.WriteLine("M " + m + " EX " + ex.InnerException); }
-                Ui.Shown.Clear();
-            }
-        }
-
-        [Fact]
-        public void Smoke()
-        {
-            TestDatabase.Start();
-            AppDomain.CurrentDomain.FirstChanceException += (o, e) => { if (e.Exception is ArgumentOutOfRangeException || e.Exception is NullReferenceException || e.Exception is InvalidCastException || e.Exception is IndexOutOfRangeException) System.IO.File.AppendAllText("/tmp/fce.txt", "FCE " + e.Exception.GetType().Name + " " + e.Exception.Message + "\n" + new System.Diagnostics.StackTrace(1, true) + "\n"); };
-            foreach (Func<Form> make in new Func<Form>[] { () => new MainFormFactor("foroosh", ""), () => new Products(), () => new ContactsSimple1(), () => new Mehler("new", 0), () => new Customization.Web.Setting(), () => new Customization.WordPress.Setting(), () => new Customization.DalriRia.Setting() })
-            {
-                Form f = null;
-                try
-                {
-                    Ui.Run(() => { f = make(); f.Show(); });
-                    Console.WriteLine("OK " + f.GetType().FullName + " shown: " + string.Join(" | ", Ui.Shown));
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine("FAIL " + (f == null ? "ctor" : f.GetType().FullName) + ": " + ex);
-                }
-                Ui.Shown.Clear();
-            }
+            Start();
+            MainAction.PublicIUD("insert into settingDalriRia (fpCode, userName, password, senf) values (" + PublicVars.fpCode + ", 'owner', 'pw', 'caryadaki')");
+            System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dalriria.db"));
+            PublicVars.GetDalriRiaConString();
+            MainAction.Execute("insert into customers (name, username, password, type, active) values ('فروشگاه یک', 'owner', 'pw', 'owner', 1), ('فروشگاه دو', 'other', 'x', 'owner', 1); "
+                + "insert into products (code, name, owner, pkHesabdari) values (1, 'آینه', 1, 0), (2, 'چراغ', 1, 0), (3, 'رینگ', 2, 0)", PublicVars.publicConStringDalriRia);
+            Customization.DalriRia.Setting f = new Customization.DalriRia.Setting();
+            Ui.Run(() => f.Show());
+            DataGridView products = Get<DataGridView>(f, "grid1");
+            Assert.Equal(2, products.Rows.Count);
+            Assert.Equal(1L, Get<long>(f, "ownerPK"));
         }
     }
 }

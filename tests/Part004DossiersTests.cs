@@ -47,7 +47,7 @@ namespace Tests
             Click(form, "toolStripButton1");
             Get<ComboBox>(form, "comboBoxEx1").SelectedIndex = 0;
             Get<ComboBox>(form, "comboBoxEx2").SelectedIndex = 0;
-            Get<ComboBox>(form, "comboBoxEx4").SelectedIndex = -1;
+            Get<ComboBox>(form, "comboBoxEx4").SelectedIndex = 0;
             Get<TextBox>(form, "TXTHAName").Text = name;
             Get<TextBox>(form, "TXTHAFamily").Text = family;
             Get<TextBox>(form, "TXTHANationalCode").Text = nationalCode;
@@ -126,6 +126,7 @@ namespace Tests
             Get<TextBox>(form, "textBox1").Text = "Sara";
             Get<TextBox>(form, "textBox10").Text = "Karimi";
             Get<TextBox>(form, "textBox7").Text = "09121234567";
+            Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
             Ui.Shown.Clear();
             Ui.Run(() => Click(form, "buttonX1"));
             Assert.True(Count("select count(*) from contacts where haName = 'Sara' and type = 'customer'") == 1, string.Join(" | ", Ui.Shown));
@@ -157,13 +158,32 @@ namespace Tests
             Get<TextBox>(form, "textBox2").Text = "cash";
             Ui.Run(() => Click(form, "buttonX1"));
             Assert.Equal(Count("select pk from kol where name = 'cash' and groupPK = " + group), Dossiers.Mali.Derakhtvareh.retPK);
+            form.Dispose();
         }
 
-        static Form NewProduct(Form form, string name)
+        /// <summary>A fresh database with a warehouse, a unit, two brands and a group of the type, and a new good named name saved on form.</summary>
+        static Form NewProduct(Func<Form> create, int type, string name, int existing = 0)
         {
+            TestDatabase.Start();
+            for (int i = 0; i < existing; i++)
+                MainAction.PublicIUD("insert into products (fpCode, code, name, type) values (1, " + (i + 1) + ", 'p" + i + "', " + type + ")");
+            MainAction.PublicIUD("insert into productGroupLevel (fpCode, name, parent, type) values (1, 'group', 0, " + type + ")");
+            MainAction.PublicIUD("insert into depo (fpCode, code, name) values (1, 1, 'main')");
+            MainAction.PublicIUD("insert into brand (fpCode, code, name) values (1, 1, 'b1')");
+            MainAction.PublicIUD("insert into brand2 (fpCode, code, name) values (1, 1, 'b2')");
+            MainAction.PublicIUD("insert into productsUnits (fpCode, name) values (1, 'unit')");
+            MainAction.PublicIUD("insert into productsScale (fpCode, bigUnit, littleUnit, thirdUnit, bigScale, littleScale, thirdScale) values (1, 1, 1, 1, 1, 1, 1)");
+            Form form = create();
             Ui.Run(() => form.Show());
-            Click(form, "toolStripButton1");
+            Ui.Run(() => Click(form, "toolStripButton1"));
             Get<Control>(form, "textBox1").Text = name;
+            Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
+            if (type == 1)
+            {
+                Get<ComboBox>(form, "comboBox3").SelectedIndex = 0;
+                Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
+            }
+            Ui.Shown.Clear();
             Ui.Run(() => Click(form, "toolStripButton2"));
             return form;
         }
@@ -171,19 +191,45 @@ namespace Tests
         [Fact]
         public void ProductsSavesAGoodUnderAGroup()
         {
-            TestDatabase.Start();
-            MainAction.PublicIUD("insert into productGroupLevel (fpCode, name, parent, type) values (1, 'tools', 0, 1)");
-            Ui.Shown.Clear();
-            NewProduct(new Products(), "hammer").Close();
+            NewProduct(() => new Products(), 1, "hammer").Close();
             Assert.True(Count("select count(*) from products where name = 'hammer'") == 1, string.Join(" | ", Ui.Shown));
+        }
+
+        [Fact]
+        public void ProductsRefusesTheSeventeenthGoodWithoutALock()
+        {
+            NewProduct(() => new Products(), 1, "over", 16).Close();
+            Assert.Equal(16, Count("select count(*) from products"));
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+        }
+
+        [Fact]
+        public void ProductsDeletesAGoodButNotOneInAnInvoice()
+        {
+            Form form = NewProduct(() => new Products(), 1, "sold");
+            Ui.Run(() => Click(form, "toolStripButton1"));
+            Get<Control>(form, "textBox1").Text = "unsold";
+            Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
+            Get<ComboBox>(form, "comboBox3").SelectedIndex = 0;
+            Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
+            Ui.Run(() => Click(form, "toolStripButton2"));
+            MainAction.PublicIUD("insert into factorHeader (fpCode, factorType) values (1, 'foroosh')");
+            MainAction.PublicIUD("insert into factorBody (fpCode, headerCode, productPK) values (1, 1, " + Count("select pk from products where name = 'sold'") + ")");
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            foreach (DataGridViewRow row in list.Rows)
+                row.Cells["tik1"].Value = true;
+            Ui.Answer = DialogResult.Yes;
+            Ui.Run(() => Click(form, "toolStripButton3"));
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(0, Count("select count(*) from products where name = 'unsold'"));
+            Assert.Equal(1, Count("select count(*) from products where name = 'sold'"));
+            form.Close();
         }
 
         [Fact]
         public void KhadamatSavesAServiceOfType4()
         {
-            TestDatabase.Start();
-            MainAction.PublicIUD("insert into productGroupLevel (fpCode, name, parent, type) values (1, 'repairs', 0, 4)");
-            NewProduct(new Khadamat(), "tuning").Close();
+            NewProduct(() => new Khadamat(), 4, "tuning").Close();
             Assert.Equal(1, Count("select count(*) from products where name = 'tuning' and type = 4"));
         }
 
@@ -198,6 +244,7 @@ namespace Tests
             grid["name", 0].Value = "main";
             ((Button)form.Controls[1]).PerformClick();
             Assert.Equal(1, Count("select count(*) from depo where name = 'main' and fpCode = 1"));
+            form.Close();
         }
     }
 }

@@ -11,7 +11,6 @@ namespace Tests
 {
     public class Part006KharidforooshTests
     {
-        static bool DEBUGON = true;
         static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static).GetValue(form);
@@ -22,19 +21,36 @@ namespace Tests
             form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
-        /// <summary>A customer, a depo and two products (codes 101, 102) with a unit, as the dossier screens make them.</summary>
+        static long Count(string sql)
+        {
+            return Convert.ToInt64(MainAction.PublicSelect(sql).Rows[0][0]);
+        }
+
+        /// <summary>A customer, two depos and two products (codes 101, 102) with a unit.</summary>
         static void Data()
         {
+            TestDatabase.Start();
             long fp = PublicVars.fpCode;
-            MainAction.PublicIUD("insert into contacts (code, HAName, HAFamily, type, fpCode) values (1, 'علی', 'رضایی', 'customer', " + fp + ")");
-            MainAction.PublicIUD("insert into depo (code, name, fpCode) values (1, 'انبار مرکزی', " + fp + ")");
+            MainAction.PublicIUD("insert into contacts (code, HAName, HAFamily, type, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, 'علی', 'رضایی', 'customer', 1, 1, 1, 0, 0, 0, " + fp + ")");
+            MainAction.PublicIUD("insert into depo (code, name, fpCode) values (1, 'انبار مرکزی', " + fp + "), (2, 'انبار دوم', " + fp + ")");
             MainAction.PublicIUD("insert into productsUnits (name, fpCode) values ('عدد', " + fp + ")");
             MainAction.PublicIUD("insert into productsScale (bigUnit, littleUnit, bigScale, littleScale, fpCode) values (1, 1, 1, 1, " + fp + ")");
             for (int code = 101; code <= 102; code++)
-                MainAction.PublicIUD("insert into products (code, name, type, scale, defualtDepo, canSaveZeroPrice, fpCode) values (" + code + ", 'کالا " + code + "', 1, 1, 1, 1, " + fp + ")");
+                MainAction.PublicIUD("insert into products (code, name, type, scale, defualtDepo, canSaveZeroPrice, buyPrice, price, avaleDoreQuantity, avaleDoreUniqPrice, fpCode) values (" + code + ", 'کالا " + code + "', 1, 1, 1, 1, 0, 0, 0, 0, " + fp + ")");
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = Accept;
         }
 
-        /// <summary>Types a value into a cell of the invoice grid and leaves it, as the user does.</summary>
+        /// <summary>Each picker a step opens takes its current (first) row; the password dialog gets the admin's (empty) password.</summary>
+        static void Accept(Form dialog)
+        {
+            FieldInfo ok = dialog is PickerForm ? typeof(PickerForm).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance)
+                : dialog is GetPassword ? typeof(GetPassword).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance) : null;
+            if (ok != null)
+                ((Control)ok.GetValue(dialog)).GetType().GetMethod("PerformClick").Invoke(ok.GetValue(dialog), null);
+        }
+
+        /// <summary>Types a value into a cell of the grid and leaves it, as the user does; the window is activated again when a picker it opened closes.</summary>
         static void Enter(Form form, string column, int row, object value)
         {
             DataGridView grid = Get<DataGridView>(form, "grid1");
@@ -42,59 +58,246 @@ namespace Tests
                 grid.Rows.Add();
             grid.CurrentCell = grid[column, row];
             grid[column, row].Value = value;
-            Ui.Shown.Clear();
             Ui.Run(() => Call(form, "grid1_CellValidated", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row)));
-            // The window is activated again when a picker it opened closes.
             Call(form, "MainForm_Activated", form, EventArgs.Empty);
-            Console.WriteLine("DEBUG enter " + column + ": " + string.Join(" | ", Ui.Shown) + " quan=" + grid["quan", row].Value);
         }
 
-        /// <summary>Each list a step opens (product, depo, customer pickers) takes its current row, as a user choosing the first line.</summary>
-        static void PickFirst(Form dialog)
+        /// <summary>An invoice of the type for the customer, lines of (product code, quantity, price), in the fiscal period.</summary>
+        static MainFormFactor NewInvoice(string type, params int[] lines)
         {
-            if (dialog is PickerForm)
-                ((Button)typeof(PickerForm).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-        }
-
-        static MainFormFactor NewInvoice(string type, params object[] lines)
-        {
-            Ui.OnDialog = PickFirst;
-            AppDomain.CurrentDomain.FirstChanceException += (o, ev) => { if (DEBUGON) Console.WriteLine("DEBUG exc: " + ev.Exception.GetType().Name + " " + ev.Exception.Message + " @ " + new System.Diagnostics.StackTrace(1, true).GetFrame(0)?.GetMethod()?.Name + " " + ev.Exception.StackTrace?.Split('\n')[0]); };
             MainFormFactor f = new MainFormFactor(type, "");
             Ui.Run(() => f.Show());
-            Console.WriteLine("DEBUG shown: " + string.Join(" | ", Ui.Shown) + " rows=" + Get<DataGridView>(f, "grid1").Rows.Count + " visible=" + f.Visible);
-            TextBox customer = Get<TextBox>(f, "comboBox1");
-            customer.Tag = MainAction.PublicSelect("select pk from contacts where code = 1").Rows[0]["pk"].ToString();
-            customer.Text = "رضایی علی";
+            MainFormFactor.customerPK = Convert.ToInt64(MainAction.PublicSelect("select pk from contacts where code = 1").Rows[0]["pk"]);
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
             for (int i = 0; i < lines.Length; i += 3)
             {
-                int row = i / 3;
-                Enter(f, "product", row, lines[i].ToString());
-                Enter(f, "depo", row, "1");
-                Enter(f, "littleUnitQuantity", row, lines[i + 1].ToString());
-                Enter(f, "uniqPrice", row, lines[i + 2].ToString());
+                Enter(f, "product", i / 3, lines[i].ToString());
+                Enter(f, "depo", i / 3, "1");
+                Enter(f, "littleUnitQuantity", i / 3, lines[i + 1].ToString());
+                Enter(f, "uniqPrice", i / 3, lines[i + 2].ToString());
             }
             return f;
         }
 
-        [Fact]
-        public void SalesInvoiceIsSavedWithItsLinesAndVoucher()
+        static void Click(Form form, string button)
         {
-            TestDatabase.Start();
+            Ui.Shown.Clear();
+            Ui.Run(() => Get<ToolStripItem>(form, button).PerformClick());
+        }
+
+        [Fact]
+        public void SalesInvoiceIsSavedWithItsLinesVoucherAndSettlement()
+        {
             Data();
             MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000, 102, 1, 500);
-            Ui.Shown.Clear();
-            Ui.Run(() => Get<ToolStripButton>(f, "toolStripButton2").PerformClick());
-            Console.WriteLine("DEBUG save: " + string.Join(" | ", Ui.Shown));
-            DataGridView g = Get<DataGridView>(f, "grid1");
-            for (int r = 0; r < g.Rows.Count; r++) { string line = "DEBUG row" + r + ":"; foreach (DataGridViewCell c in g.Rows[r].Cells) if (c.Value != null || c.Tag != null) line += " " + g.Columns[c.ColumnIndex].Name + "=" + c.Value + "/" + c.Tag; Console.WriteLine(line); }
+            Click(f, "toolStripButton2");
             DataTable h = MainAction.PublicSelect("select * from factorHeader where factorType = 'foroosh'");
             Assert.Equal(1, h.Rows.Count);
             DataTable b = MainAction.PublicSelect("select * from factorBody where headerCode = " + h.Rows[0]["pk"] + " order by radif");
             Assert.Equal(2, b.Rows.Count);
             Assert.Equal(2.0, Convert.ToDouble(b.Rows[0]["quantity"]));
-            Assert.True(MainAction.PublicSelect("select * from shheader").Rows.Count > 0);
+            Assert.Equal(2500.0, Convert.ToDouble(MainAction.PublicSelect("select sum(bedehkar) from shBody where type = 4 and sourcePK = " + h.Rows[0]["pk"]).Rows[0][0]));
+            Assert.Contains(Ui.Shown, s => s.StartsWith("BedehkarList"));
+            f.Close();
+        }
+
+        [Fact]
+        public void InvoiceWithoutCustomerIsRefused()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 1, 1000);
+            Get<TextBox>(f, "comboBox1").Tag = null;
+            Click(f, "toolStripButton2");
+            Assert.Contains("مشتری انتخاب نشده است", Ui.Shown);
+            Assert.Equal(0, Count("select count(*) from factorHeader"));
+            f.Close();
+        }
+
+        [Fact]
+        public void InvoiceNumberUsedAlreadyIsRefused()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("kharid", 101, 5, 800);
+            Click(f, "toolStripButton2");
+            f.Close();
+            f = NewInvoice("kharid", 102, 1, 800);
+            Get<NumericTextBox.NTextBox>(f, "nTextBox1").Text = "1";
+            Click(f, "toolStripButton2");
+            Assert.Contains(Ui.Shown, s => s.Contains("این کد قبلا استفاده شده"));
+            Assert.Equal(1, Count("select count(*) from factorHeader where factorType = 'kharid'"));
+            f.Close();
+        }
+
+        [Fact]
+        public void TrialVersionStopsAtTheHundredthInvoiceOfAType()
+        {
+            Data();
+            for (int i = 1; i <= 100; i++)
+                MainAction.PublicIUD("insert into factorHeader (code, factorType, customerPK, date, fpCode) values (" + i + ", 'bforoosh', 1, '1403/01/01', " + PublicVars.fpCode + ")");
+            MainFormFactor f = NewInvoice("bforoosh", 101, 1, 1000);
+            Click(f, "toolStripButton2");
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+            Assert.Equal(100, Count("select count(*) from factorHeader where factorType = 'bforoosh'"));
+            f.Close();
+        }
+
+        [Fact]
+        public void SavedInvoiceOpensEditsAndDeletesBehindThePassword()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000, 102, 1, 500);
+            Click(f, "toolStripButton2");
+            f.Close();
+            long pk = Count("select pk from factorHeader where factorType = 'foroosh'");
+
+            f = new MainFormFactor(pk, "foroosh");
+            Ui.Run(() => f.Show());
+            Assert.Equal(3, Get<DataGridView>(f, "grid1").Rows.Count);
+            Enter(f, "littleUnitQuantity", 0, "3");
+            Click(f, "toolStripButton2");
+            Assert.Equal(3.0, Convert.ToDouble(MainAction.PublicSelect("select quantity from factorBody where headerCode = " + pk + " order by radif").Rows[0][0]));
+
+            Ui.Run(() => Get<ComboBox>(f, "comboBox2").SelectedIndex = 0);
+            Ui.OnDialog = null;
+            Click(f, "toolStripButton3");
+            Assert.Equal(1, Count("select count(*) from factorHeader where pk = " + pk));
+            Ui.OnDialog = Accept;
+            Click(f, "toolStripButton3");
+            Assert.Equal(0, Count("select count(*) from factorHeader where pk = " + pk));
+            Assert.Equal(0, Count("select count(*) from shBody where type = 4 and sourcePK = " + pk));
+            f.Close();
+        }
+
+        [Fact]
+        public void InvoiceIsCopiedAsAPurchase()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            Get<ComboBox>(f, "comboBox2").SelectedIndex = 0;
+            Click(f, "ConvertToKharidBtn");
+            DataTable h = MainAction.PublicSelect("select pk from factorHeader where factorType = 'kharid'");
+            Assert.Equal(1, h.Rows.Count);
+            Assert.Equal(1, Count("select count(*) from factorBody where headerCode = " + h.Rows[0]["pk"]));
+            f.Close();
+        }
+
+        [Fact]
+        public void DebtorMenuShowsThePartysBalance()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            MainFormFactor.customerPK = 1;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Click(f, "وضعیتبدهکارییابستانکاریشخصToolStripMenuItem");
+            Assert.Contains(Ui.Shown, s => s.Contains("بدهکار"));
+            f.Close();
+        }
+
+        [Fact]
+        public void ResidIsSavedWithItsStockVoucherAndDeleted()
+        {
+            Data();
+            ResidHavaleh f = new ResidHavaleh("resid");
+            Ui.Run(() => f.Show());
+            Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["product", 0];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            grid.CurrentCell = grid["depo", 0];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
+            grid["quan", 0].Value = "4";
+
+            Ui.Answer = DialogResult.No;
+            Click(f, "toolStripButton2");
+            DataTable h = MainAction.PublicSelect("select pk from factorHeader where factorType = 'resid'");
+            Assert.Equal(1, h.Rows.Count);
+            long pk = Convert.ToInt64(h.Rows[0]["pk"]);
+            Assert.Equal(4.0, Convert.ToDouble(MainAction.PublicSelect("select quantity from factorBody where headerCode = " + pk).Rows[0][0]));
+
+            ResidHavaleh.openPK = pk;
+            Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
+            Assert.Equal("4", Convert.ToString(grid["quan", 0].Value));
+            Ui.Answer = DialogResult.Yes;
+            Click(f, "toolStripButton3");
+            Assert.Equal(0, Count("select count(*) from factorHeader where factorType = 'resid'"));
+            Assert.Equal(0, Count("select count(*) from shBody where type = 65 and sourcePK = " + pk));
+            f.Close();
+        }
+
+        [Fact]
+        public void HavalehLineWithoutQuantityIsRefused()
+        {
+            Data();
+            ResidHavaleh f = new ResidHavaleh("havaleh");
+            Ui.Run(() => f.Show());
+            Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["product", 0];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Click(f, "toolStripButton2");
+            Assert.Contains(Ui.Shown, s => s.StartsWith("انبار در خط شماره"));
+            Assert.Equal(0, Count("select count(*) from factorHeader"));
+            f.Close();
+        }
+
+        [Fact]
+        public void TransferBetweenDeposIsSavedUnderOneNumber()
+        {
+            Data();
+            MainFormFactor k = NewInvoice("kharid", 101, 5, 1000);
+            Click(k, "toolStripButton2");
+            k.Close();
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/07/01");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add();
+            grid["depoSource", 0].Tag = "1";
+            grid["depoSource", 0].Value = "1 انبار مرکزی";
+            grid["depoDestination", 0].Value = "2 انبار دوم";
+            grid["Product", 0].Value = "کالا 101";
+            grid["depoSourcePK", 0].Value = 1;
+            grid["depoDestination", 0].Tag = "2";
+            grid["depoDestinationPK", 0].Value = 2;
+            grid["Product", 0].Tag = "101";
+            grid["kalaPK", 0].Value = 1;
+            grid["quantity", 0].Tag = "2";
+            grid["quantity", 0].Value = "2";
+            Click(f, "toolStripButton2");
+            DataTable t = MainAction.PublicSelect("select * from anbarToAnbar");
+            Assert.Equal(1, t.Rows.Count);
+            Assert.Equal(1L, Convert.ToInt64(t.Rows[0]["depoSource"]));
+            Assert.Equal(2L, Convert.ToInt64(t.Rows[0]["depoDestination"]));
+            Assert.Equal(2.0, Convert.ToDouble(t.Rows[0]["quantity"]));
+            f.Close();
+        }
+
+        [Fact]
+        public void DateOfASavedInvoiceChangesUnlessItIsLocked()
+        {
+            Data();
+            MainFormFactor k = NewInvoice("kharid", 101, 5, 1000);
+            Click(k, "toolStripButton2");
+            k.Close();
+            long pk = Count("select pk from factorHeader");
+            ChangeFactorDateTime f = new ChangeFactorDateTime(pk, "kharid");
+            Ui.Run(() => f.Show());
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/08/20");
+            Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(f, "buttonX1").PerformClick());
+            Assert.StartsWith("1403/08/20", MainAction.PublicSelect("select date from factorHeader where pk = " + pk).Rows[0][0].ToString());
+            f.Close();
+
+            MainAction.PublicIUD("insert into sanadLock (source, sourcePK) values ('factor', " + pk + ")");
+            f = new ChangeFactorDateTime(pk, "kharid");
+            Ui.Shown.Clear();
+            Ui.Run(() => f.Show());
+            Assert.Contains("این سند قفل است و قابل تغییر نیست", Ui.Shown);
+            Assert.False(Get<DevComponents.DotNetBar.ButtonX>(f, "buttonX1").Enabled);
             f.Close();
         }
     }

@@ -26,6 +26,12 @@ namespace Tests
             Ui.Run(() => Get<Button>(form, button).PerformClick());
         }
 
+        /// <summary>A date inside the seeded fiscal period (1403).</summary>
+        static void Date(object form)
+        {
+            Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").SetDate("1403/06/15");
+        }
+
         static DataTable Lines(string table, int type)
         {
             return MainAction.PublicSelect("select shBody.* from shBody inner join shHeader on shHeader.pk = shBody.headerPK inner join " + table +
@@ -61,6 +67,7 @@ namespace Tests
             customer.Text = "رضایی علی";
             Get<TextBox>(f, "nTextBox1").Text = amount;
             Get<ComboBox>(f, "comboBox3").SelectedIndex = 0;
+            Date(f);
             Click(f, "buttonX1");
             return f;
         }
@@ -90,6 +97,46 @@ namespace Tests
             f.Close();
         }
 
+        static void Cheque(Daryaft f, string number, string price)
+        {
+            Get<TextBox>(f, "textBox2").Text = number;
+            Get<TextBox>(f, "textBox3").Text = "555";
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/08/01");
+            Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
+            Get<TextBox>(f, "nTextBox4").Text = price;
+            Ui.Shown.Clear();
+            Ui.Run(() => f.GetType().GetMethod("nTextBox4_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs('\r') }));
+        }
+
+        [Fact]
+        public void DaryaftTakesCustomersChequesAndRefusesTheSameChequeTwice()
+        {
+            Data();
+            Sql("insert into bank2 (pk, name, fpCode) values (1, 'ملت', 1)");
+            Sql("insert into asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 130, 131, 0, 0, 0, 0)");
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            TextBox customer = Get<TextBox>(f, "textBox5");
+            customer.Tag = 1;
+            customer.Text = "رضایی علی";
+            Date(f);
+            Cheque(f, "1001", "500000");
+            Cheque(f, "1001", "500000");
+            Assert.Contains("این چک در لیست زیر ثبت شده", Ui.Shown);
+            Cheque(f, "1002", "300000");
+            Assert.Equal(2, Get<DataGridView>(f, "grid1").Rows.Count);
+            Assert.Equal("800000", Get<NumericTextBox.NTextBox>(f, "nTextBox2").SimpleText);
+            Click(f, "buttonX1");
+            DataTable cheques = MainAction.PublicSelect("select cheque.* from daryaftCheque inner join cheque on cheque.pk = daryaftCheque.chequePK order by number");
+            Assert.Equal(2, cheques.Rows.Count);
+            Assert.Equal("1001", cheques.Rows[0]["number"].ToString());
+            Assert.Equal("1", cheques.Rows[0]["state"].ToString());
+            DataTable voucher = Lines("daryaft", 2);
+            Assert.Equal(800000.0, Sum(voucher, "bedehkar", "kol = 130"));
+            Assert.Equal(800000.0, Sum(voucher, "bestankar", "kol = 100"));
+            f.Close();
+        }
+
         [Fact]
         public void DaryaftWithoutACustomerIsRefused()
         {
@@ -98,6 +145,7 @@ namespace Tests
             Ui.Run(() => f.Show());
             Get<TextBox>(f, "nTextBox1").Text = "1000";
             Get<ComboBox>(f, "comboBox3").SelectedIndex = 0;
+            Date(f);
             Ui.Shown.Clear();
             Click(f, "buttonX1");
             Assert.Contains("لطفا نام مشتری را وارد نمائید", Ui.Shown);
@@ -128,6 +176,7 @@ namespace Tests
             customer.Text = "رضایی علی";
             Get<TextBox>(f, "nTextBox1").Text = "70000";
             Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Date(f);
             Click(f, "buttonX1");
             DataTable saved = MainAction.PublicSelect("select * from pardakht");
             Assert.Single(saved.Rows);
@@ -136,6 +185,15 @@ namespace Tests
             Assert.Equal(70000.0, Sum(voucher, "bedehkar", "kol = 100"));
             Assert.Equal(70000.0, Sum(voucher, "bestankar", "kol = 110"));
             f.Close();
+
+            // Opened again by its key (as the reports do), the payment shows its amount, cash box and voucher.
+            Pardakht again = new Pardakht(Convert.ToInt64(saved.Rows[0]["pk"]));
+            Ui.Run(() => again.Show());
+            Ui.Run(() => again.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, new object[] { again, EventArgs.Empty }));
+            Assert.Equal("70000", Get<NumericTextBox.NTextBox>(again, "nTextBox1").SimpleText);
+            Assert.Equal("صندوق اصلی", Get<ComboBox>(again, "comboBox4").Text);
+            Assert.NotEqual(string.Empty, Get<NumericTextBox.NTextBox>(again, "naqdiHesabdariCodeTxt").Text);
+            again.Close();
         }
 
         static void PickRow(DataGridView grid, string column, string value)
@@ -157,6 +215,7 @@ namespace Tests
             PickRow(Get<DataGridView>(f, "grid3"), "name3", "بانک ملی");
             Get<TextBox>(f, "nTextBox1").Text = "30000";
             Get<TextBox>(f, "nTextBox4").Text = "سود ماه";
+            Date(f);
             Click(f, "buttonX1");
             DataTable saved = MainAction.PublicSelect("select * from daramad");
             Assert.Single(saved.Rows);
@@ -171,6 +230,7 @@ namespace Tests
                 Sql("insert into daramad (code, fpCode, price, date) values (" + i + ", 1, 10, '1403/01/01')");
             Ui.Shown.Clear();
             Get<TextBox>(f, "nTextBox1").Text = "100";
+            Date(f);
             Click(f, "buttonX1");
             Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
             Assert.Equal(16L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from daramad").Rows[0][0]));
@@ -185,8 +245,10 @@ namespace Tests
             Ui.Run(() => f.Show());
             PickRow(Get<DataGridView>(f, "grid3"), "name3", "صندوق اصلی");
             Get<TextBox>(f, "nTextBox1").Text = "12000";
+            Date(f);
             Click(f, "buttonX1");
             Get<TextBox>(f, "nTextBox1").Text = "8000";
+            Date(f);
             Click(f, "buttonX1");
             DataTable saved = MainAction.PublicSelect("select * from hazineh order by code");
             Assert.Equal(2, saved.Rows.Count);
@@ -197,6 +259,8 @@ namespace Tests
 
             DataGridView list = Get<DataGridView>(f, "grid1");
             Assert.Equal(2, list.Rows.Count);
+            list.CurrentCell = list["date1", 0];
+            f.GetType().GetMethod("grid1_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { list, null });
             list["tik", 0].Value = true;
             Ui.Answer = DialogResult.Yes;
             Ui.Run(() => Get<ToolStripButton>(f, "toolStripButton2").PerformClick());

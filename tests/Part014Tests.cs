@@ -40,7 +40,7 @@ namespace Tests
 
         static Form Host(Control control)
         {
-            Form form = new Form();
+            Form form = new Form { Size = new System.Drawing.Size(1200, 800) };
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
             form.Show();
@@ -63,7 +63,7 @@ namespace Tests
         {
             TestDatabase.Start();
             long c = Contact("رضا");
-            long h = Insert("insert into factorHeader (code, customerPK, fpCode, date, time, factorType, takhfifTypeAll, takhfifPriceAll, afPrice) values (1, " + c + ", 1, '1403/05/01', '10:00', 'foroosh', 0, 0, 0)");
+            long h = Insert("insert into factorHeader (code, customerPK, fpCode, date, time, factorType, takhfifTypeAll, takhfifPriceAll, afPrice, exPK, exType) values (1, " + c + ", 1, '1403/05/01', '10:00', 'foroosh', 0, 0, 0, 0, '')");
             Insert("insert into factorBody (headerCode, productPK, totalPrice3, fpCode) values (" + h + ", 0, 1000, 1)");
             Insert("insert into daryaft (code, customerPK, fpCode, date, time, naqd, asnad, bankPrice, takhfifPrice, relatedFactorPK, sandoqPK) values (1, " + c + ", 1, '1403/05/02', '10:00', 400, 0, 0, 0, 0, 0)");
             SoorathesabAshkhas s = new SoorathesabAshkhas();
@@ -71,7 +71,7 @@ namespace Tests
             {
                 Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
                 DataGridView grid = Get<DataGridView>(s, "grid1");
-                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(4, grid.Rows.Count);
                 Assert.Equal(-600.0, Convert.ToDouble(Get<Label>(s, "totalMandehLBL").Tag));
                 Assert.Equal("بدهکار", Get<Label>(s, "label1").Text);
                 Assert.Equal(c.ToString(), s.GetCurrentContactPK());
@@ -89,12 +89,13 @@ namespace Tests
             {
                 Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
                 DataGridView grid = Get<DataGridView>(s, "grid1");
-                grid.CurrentCell = grid["code", 0];
+                int last = grid.Rows.Count - 1;
+                grid.CurrentCell = grid["code", last];
                 Call(s, "grid1_KeyDown", grid, new KeyEventArgs(Keys.Space));
                 Assert.Equal(1, MainAction.PublicSelect("select * from contactActionHistoryTiks where customerPK = " + c).Rows.Count);
                 Assert.Equal("400", Get<Label>(s, "label12").Text);
                 Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
-                Assert.True(Convert.ToBoolean(grid["tik", 0].Value));
+                Assert.True(Convert.ToBoolean(grid["tik", last].Value));
             }
         }
 

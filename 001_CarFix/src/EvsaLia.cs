@@ -14,6 +14,12 @@ namespace CarFix
 {
     public static class EvsaLia
 	{
+        /// <summary>The CRM's web service and FTP site: the config file's "evsaLiaServer" (this machine).</summary>
+        public static string Host
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["evsaLiaServer"] ?? "127.0.0.1"; }
+        }
+
         /// <summary>
         /// Returns the titles of the CRM items whose ids are in the comma-separated list, one title
         /// per line. Each id that matches adds its title again.
@@ -22,7 +28,7 @@ namespace CarFix
         {
             string[] stringArray = request1.Split(new char[] { ',' });
             WebClient request = new WebClient();
-            Stream stream = request.OpenRead("http://crm.example/crm/plugin/vendor-software/vehicle_request_json.php");
+            Stream stream = request.OpenRead("http://" + Host + "/crm/plugin/vendor-software/vehicle_request_json.php");
             StreamReader reader2 = new StreamReader(stream);
             string str2 = reader2.ReadToEnd();
             JArray array = JArray.Parse(str2);
@@ -167,7 +173,7 @@ namespace CarFix
                         WebClient client2 = new WebClient();
                         client2.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                         client2.Encoding = Encoding.UTF8;
-                        string address = "ftp://ftp.example/factor/factor-insert/factor-insert.txt";
+                        string address = "ftp://" + Host + "/factor/factor-insert/factor-insert.txt";
                         client2.UploadString(address, str3);
                     }
                     if (type == "all")
@@ -284,7 +290,7 @@ namespace CarFix
                         WebClient client = new WebClient();
                         client.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                         client.Encoding = Encoding.UTF8;
-                        string address = "ftp://ftp.example/factor/factor-insert/factor-insert.txt";
+                        string address = "ftp://" + Host + "/factor/factor-insert/factor-insert.txt";
                         oldData = client.DownloadString(address);
                         // Trimming matters because the merge below cuts the last character, which
                         // has to be the closing bracket and not a trailing newline written by
@@ -323,7 +329,7 @@ namespace CarFix
                         WebClient client2 = new WebClient();
                         client2.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                         client2.Encoding = Encoding.UTF8;
-                        string address = "ftp://ftp.example/factor/factor-insert/factor-insert.txt";
+                        string address = "ftp://" + Host + "/factor/factor-insert/factor-insert.txt";
                         client2.UploadString(address, str3);
                     }
 
@@ -559,7 +565,7 @@ namespace CarFix
                     WebClient client = new WebClient();
                     client.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                     client.Encoding = Encoding.UTF8;
-                    string address = "ftp://ftp.example/reception/reception-insert/reception-insert.txt";
+                    string address = "ftp://" + Host + "/reception/reception-insert/reception-insert.txt";
                     client.UploadString(address, str5);
                 }
             }
@@ -615,7 +621,7 @@ namespace CarFix
 
         public static string ReturnCartServiceJson()
         {
-            MyWebRequest("http://crm.example/crm/plugin/vendor-software/cart_service_json.php", "POST", "protected=API_KEY_PLACEHOLDER");
+            MyWebRequest("http://" + Host + "/crm/plugin/vendor-software/cart_service_json.php", "POST", "protected=API_KEY_PLACEHOLDER");
             string resp = GetResponse();
             return resp;
         }

@@ -694,6 +694,17 @@ namespace CarFix
             this.radDropDownList3.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نسیه", Tag = "2" });
             this.radDropDownList3.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نقدی و نسیه", Tag = "3" });
             this.grid1.ContextMenuStrip = this.contextMenuStrip1;
+            this.comboItem1.Text = "بدون تخفیف";
+            this.comboItem2.Text = "مبلغ";
+            this.comboItem3.Text = "درصد";
+            this.comboItem4.Text = "بدون تخفیف";
+            this.comboItem5.Text = "مبلغ";
+            this.comboItem6.Text = "درصد";
+            this.comboBox3.Items.AddRange(new object[] { "بدون تخفیف", "مبلغ", "درصد" });
+            this.comboBox4.Items.AddRange(new object[] { "محاسبه نشود", "محاسبه شود" });
+            this.comboBox5.Items.AddRange(new object[] { "بدون هزینه", "مبلغ", "درصد" });
+            this.af.Items.AddRange(new object[] { "محاسبه نشود", "محاسبه شود" });
+            this.af1.Items.AddRange(new object[] { "محاسبه نشود", "محاسبه شود" });
             this.comboBoxEx1.Visible = false;
             this.comboBoxEx2.Visible = false;
             this.tabControlPanel1.TabItem = this.tabItem1;
@@ -1062,6 +1073,8 @@ namespace CarFix
             this.toolStripButton1.Click += this.toolStripButton1_Click;
             this.grid2.CellValidated += this.grid2_CellValidated;
             this.toolStripButton2.Click += this.toolStripButton2_Click;
+            this.nTextBox4.KeyDown += this.nTextBox4_KeyDown;
+            this.Activated += this.KhadamatFactor_Activated;
             this.Controls.Add(this.comboBoxEx1);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.calendar2);

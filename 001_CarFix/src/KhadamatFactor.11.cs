@@ -9,6 +9,30 @@ namespace CarFix
 {
     public partial class KhadamatFactor : Form
     {
+        /// <summary>The reception box: F5 opens the reception list, Enter takes the typed reception number.</summary>
+        private void nTextBox4_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F5)
+                new ReceptionList("KhadamatFactor").ShowDialog();
+            if (e.KeyCode == Keys.Return)
+            {
+                DataTable dt = MainAction.PublicSelectParams("select pk from carreception where pCode = @code and fpCode = @fp", "@code", nTextBox4.SimpleText, "@fp", PublicVars.fpCode);
+                if (dt.Rows.Count > 0)
+                    receptionPK = Convert.ToInt64(dt.Rows[0]["pk"]);
+                KhadamatFactor_Activated(sender, e);
+            }
+        }
+
+        /// <summary>Shows the reception picked in ReceptionList (receptionPK) with its car and customer.</summary>
+        private void KhadamatFactor_Activated(object sender, EventArgs e)
+        {
+            if (receptionPK <= 0)
+                return;
+            nTextBox4.Tag = null;
+            GetReceptionInfo();
+            receptionPK = 0;
+        }
+
         /// <summary>Each filled parts line (all but the new-row slot) needs a product, a warehouse and a quantity above 0; the first fault is shown and checkDataStatus stays false.</summary>
         private void CheckDataGrid1()
         {

@@ -6,14 +6,15 @@ using Public.DBManagement;
 
 namespace CarFix
 {
-    /// <summary>Reception picker: the chosen reception's pk and number go to the caller named by source (QC, CarResidHavaleh).</summary>
+    /// <summary>Reception picker: the chosen reception's pk and number go to the caller named by source (QC, CarResidHavaleh, KhadamatFactor).</summary>
     public class ReceptionList : CarListForm
     {
         private static readonly Dictionary<string, string> callers = new Dictionary<string, string>
         {
             { "QC", "CarFix.QC" },
             { "CarResidHavaleh", "CarFix.CarResidHavaleh" },
-            { "Reception", "CarFix.Reception" }
+            { "Reception", "CarFix.Reception" },
+            { "KhadamatFactor", "CarFix.KhadamatFactor" }
         };
         private readonly string source;
 

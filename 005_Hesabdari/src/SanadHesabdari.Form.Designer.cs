@@ -58,7 +58,7 @@ namespace Hesabdari
             Item(print.DropDownItems, "شخصی سازی فرم 1", this.شخصیسازیToolStripMenuItem1_Click);
             Item(print.DropDownItems, "چاپ فرم 2", this.چاپToolStripMenuItem1_Click);
             Item(print.DropDownItems, "شخصی سازی فرم 2", this.شخصیسازیToolStripMenuItem2_Click);
-            this.toolStrip1.Items.Add(print);
+            this.toolStrip1.Items.Insert(0, print);
 
             // The voucher list filters, by status and by the voucher type (SanadType code) each lists.
             ToolStripDropDownButton filter = new ToolStripDropDownButton("فیلتر اسناد");
@@ -146,7 +146,7 @@ namespace Hesabdari
             Item(g, "اجرت تکنسین برگشت خدمات تعمیرگاه خودرو", this.اجرتتکنسینبرگشتخدماتتعمیرگاهخودروToolStripMenuItem_Click);
             Item(g, "تخفیفات طرح تعمیرگاه خودرو", this.تخفیفاتطرحتعمیرگاهخودروToolStripMenuItem_Click);
             Item(g, "پورسانت ویزیتور", this.پورسانتویزیتورToolStripMenuItem_Click);
-            this.toolStrip1.Items.Add(filter);
+            this.toolStrip1.Items.Insert(0, filter);
             this.toolStrip1.Dock = DockStyle.Top;
 
             // Header: number, status, description, date, mabna, the search and the save/cancel buttons.
@@ -250,11 +250,12 @@ namespace Hesabdari
             Item(this.contextMenuStrip2.Items, "حذف شناور این سطر", this.حذفشناوراینسطرToolStripMenuItem_Click);
             Item(this.contextMenuStrip2.Items, "جابجایی مبلغ بدهکار و بستانکار", this.جابجاییمبلغبدهکاروبستانکارToolStripMenuItem_Click);
             this.contextMenuStrip2.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip2_Opening);
+            this.grid1.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.grid1_CellBeginEditInRow);
             this.grid1.CellClick += new DataGridViewCellEventHandler(this.grid1_CellClick);
             this.grid1.CellContentClick += new DataGridViewCellEventHandler(this.grid1_CellContentClick);
             this.grid1.CellEnter += new DataGridViewCellEventHandler(this.grid1_CellEnter);
             this.grid1.CellMouseClick += new DataGridViewCellMouseEventHandler(this.grid1_CellMouseClick);
-            this.grid1.CellValidated += new DataGridViewCellEventHandler(this.grid1_CellValidated);
+            this.grid1.CellValidated += new DataGridViewCellEventHandler(this.grid1_CellValidatedTyped);
             this.grid1.CellValueChanged += new DataGridViewCellEventHandler(this.grid1_CellValueChangedOnce);
             this.grid1.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.grid1_ColumnHeaderMouseClick);
             this.grid1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.grid1_EditingControlShowing);

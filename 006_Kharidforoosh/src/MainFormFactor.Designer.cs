@@ -392,7 +392,6 @@ namespace Kharidforoosh
             this.toolStripButton9.Name = "toolStripButton9";
             this.toolStripButton9.Text = "فیلتر";
             this.toolStripButton10.Name = "toolStripButton10";
-            this.toolStripButton10.Text = "toolStripButton10";
             this.toolStripButton17.Name = "toolStripButton17";
             this.toolStripButton17.Text = "F5";
             this.simpleA5PortrateWithSerialBtn.Name = "simpleA5PortrateWithSerialBtn";
@@ -536,7 +535,6 @@ namespace Kharidforoosh
             this.toolStripLabel1.Name = "toolStripLabel1";
             this.toolStripLabel1.Text = "بارکد";
             this.barCodeTxt.Name = "barCodeTxt";
-            this.barCodeTxt.Text = "barCodeTxt";
             this.فاکتورهایارسالشدهدرتلگرامToolStripMenuItem.Name = "فاکتورهایارسالشدهدرتلگرامToolStripMenuItem";
             this.فاکتورهایارسالشدهدرتلگرامToolStripMenuItem.Text = "فاکتورهایارسالشدهدرتلگرام";
             this.تبدیلفاکتوربهعکسToolStripMenuItem.Name = "تبدیلفاکتوربهعکسToolStripMenuItem";
@@ -577,6 +575,9 @@ namespace Kharidforoosh
             this.FishPrintBtn.CheckOnClick = false;
             this.PrintCustomizeBtn.CheckOnClick = false;
             this.toolStripButton10.Size = new System.Drawing.Size(150, 25);
+            this.nTextBox1.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox3.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.hesabdariCodeTxt.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
             this.barCodeTxt.Size = new System.Drawing.Size(120, 25);
             this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
             this.toolStrip1.Name = "toolStrip1";

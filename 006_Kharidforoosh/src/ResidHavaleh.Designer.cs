@@ -246,6 +246,8 @@ namespace Kharidforoosh
             this.panel1.Controls.Add(this.nTextBox2);
             this.grid1.Name = "grid1";
             this.toolStripButton10.Size = new System.Drawing.Size(150, 25);
+            this.nTextBox1.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox2.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
             this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
             this.toolStrip2.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;

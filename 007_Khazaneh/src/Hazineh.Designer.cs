@@ -84,10 +84,15 @@ namespace Khazaneh
             this.grid3.Name = "grid3";
             this.calendar1.Name = "calendar1";
             this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
             this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
             this.nTextBox3.Name = "nTextBox3";
+            this.nTextBox3.Mode = NumericTextBox.NTextBox.TextBoxMode.Text;
             this.nTextBox4.Name = "nTextBox4";
+            this.nTextBox4.Mode = NumericTextBox.NTextBox.TextBoxMode.Text;
             this.nTextBox5.Name = "nTextBox5";
+            this.nTextBox5.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
             this.tShenavar1.Name = "tShenavar1";
             this.radioButton1.Name = "radioButton1";
             this.radioButton1.Text = "پرداخت (چک)";

@@ -13,7 +13,7 @@ namespace Khazaneh
     public partial class Pardakht : Form
     {
         public static long relatedFactorPK = 0;
-        public static string date;
+        public static string date = string.Empty;
         public static DataTable imageTbl=new DataTable();
         public static DataTable hesabListTbl=new DataTable();
         void viewCheque()

@@ -36,8 +36,7 @@ namespace Reports
                     }
                 }
                 table.DefaultView.Sort = "name";
-                grid1.DataSource = table;
-                grid1.Columns["pk"].Visible = false;
+                ShowTable();
             };
             Load += read;
             Activated += delegate

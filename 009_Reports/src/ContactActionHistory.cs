@@ -22,6 +22,7 @@ namespace Reports
                     "@c", Convert.ToInt64(customerPK), "@fp", PublicVars.fpCode);
                 table.DefaultView.RowFilter = "date >= '" + date1.Replace("'", "''") + "' and date <= '" + date2.Replace("'", "''") + "'";
                 table.DefaultView.Sort = "date";
+                ShowTable();
             };
             Load += read;
             Activated += delegate

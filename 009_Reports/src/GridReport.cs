@@ -23,9 +23,21 @@ namespace Reports
             Controls.Add(grid1);
         }
 
+        /// <summary>Reads the list; it is shown once the Load handlers (which may add worked-out columns) have run.</summary>
         internal void FillReport(string sql, params object[] nameValues)
         {
             table = MainAction.PublicSelectParams(sql, nameValues);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            ShowTable();
+        }
+
+        protected void ShowTable()
+        {
+            grid1.DataSource = null;
             grid1.DataSource = table;
             foreach (DataGridViewColumn col in grid1.Columns)
             {

@@ -223,7 +223,7 @@ namespace Sandoq
 						}
 						else
 						{
-							Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToInt64(Convert.ToDouble(grid2["uniqPriceWoutTakhfif", i].Tag) - takhfifUnitPrice)) * Convert.ToInt64(grid2["quantity2", i].Tag));
+							Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToInt64(Convert.ToDouble(grid2["uniqPriceWoutTakhfif", i].Value) - takhfifUnitPrice)) * Convert.ToInt64(grid2["quantity2", i].Tag));
 						}
 						Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid2["totalPrice2", i].Tag);
 						dt = Public.DBManagement.MainAction.PublicSelect("select scale from products where products.pk = " + grid2["pk2", i].Value + " and products.fpCode = " + Public.PublicVars.fpCode + "");
@@ -265,7 +265,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_fpCode = Public.PublicVars.fpCode;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_naqd = Convert.ToDouble(naqdPriceTXT.SimpleText);
 						Public.DBManagement.MainDB.Daryaft.Daryaft_naqdDescription = "سند دریافت صندوق فروشگاهی";
-						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = headerPK;
+						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = maxFactorHPK;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorSource = "sandoq";
 						// The cash box is taken from the Tag of the selected item. The check at
 						// the top guarantees a selection.
@@ -511,7 +511,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_fpCode = Public.PublicVars.fpCode;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_naqd = Convert.ToDouble(naqdPriceTXT.SimpleText);
 						Public.DBManagement.MainDB.Daryaft.Daryaft_naqdDescription = "سند دریافت صندوق فروشگاهی";
-						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = headerPK;
+						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = maxFactorHPK;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorSource = "sandoq";
 						Public.DBManagement.MainDB.Daryaft.Daryaft_sandoqPK = Convert.ToInt64(radDropDownList5.SelectedItem.Tag);
 						Public.DBManagement.MainDB.Daryaft.Daryaft_shenavar = "";

@@ -442,12 +442,12 @@ namespace Sandoq
         {
             if (textBox2.Text == string.Empty)
             {
-                productQuery = "select name,serialNo from products where fpCode = " + Public.PublicVars.fpCode + " and type = 1 order by name";
+                productQuery = "select pk,name,serialNo from products where fpCode = " + Public.PublicVars.fpCode + " and type = 1 order by name";
             }
             else
             {
                 string searchText = textBox2.Text.Trim().Replace("'", "''");
-                productQuery = "select name,serialNo from products where (name like ('%" + searchText + "%') or serialNo like ('%" + searchText + "%')) and fpCode = " + Public.PublicVars.fpCode + " and type = 1 order by name";
+                productQuery = "select pk,name,serialNo from products where (name like ('%" + searchText + "%') or serialNo like ('%" + searchText + "%')) and fpCode = " + Public.PublicVars.fpCode + " and type = 1 order by name";
             }
             Grid1_Refresh();
         }

@@ -9,7 +9,6 @@ using Public;
 using Public.DBManagement;
 using Reports.Cardex;
 using Reports.BTS;
-using Public.DBManagement.expand;
 using Public.DBManagement.MainDB;
 using WindowsFormsControlLibrary1;
 

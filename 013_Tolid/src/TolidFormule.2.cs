@@ -3,8 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.Data.Linq;
-using System.Data.Linq.Mapping;
 using DevComponents.DotNetBar;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;

@@ -1,4 +1,5 @@
 using Public;
+using DBManagement = Public.DBManagement;
 using System;
 using System.Windows.Forms;
 

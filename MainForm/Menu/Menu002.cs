@@ -4,6 +4,10 @@ namespace MainForm
     {
         partial void AddMenu002()
         {
+            AddScreen(menuCRM, "میز کار", () => new CRM.MizKar());
+            AddScreen(menuCRM, "فرصت فروش", () => new CRM.Forsat());
+            AddScreen(menuCRM, "کارتابل", () => new CRM.CarTable());
+            AddScreen(menuCRM, "تعریف سرنخ", () => { CRM.Lead.LeadDefine.leadPK = 0; return new CRM.Lead.LeadDefine(); });
         }
     }
 }

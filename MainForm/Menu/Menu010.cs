@@ -4,6 +4,8 @@ namespace MainForm
     {
         partial void AddMenu010()
         {
+            AddScreen(menuSandoq, "صندوق فروشگاهی", () => new Sandoq.SandoqMain());
+            AddScreen(menuSandoq, "مشتری پیش فرض صندوق", () => new Sandoq.DefualtCustomer());
         }
     }
 }

@@ -1,5 +1,6 @@
 -- The web shop database (conStringWeb of Customization.Web.Setting).
-CREATE TABLE IF NOT EXISTS contacts (pk integer primary key, name text);
+CREATE TABLE IF NOT EXISTS contacts (pk integer primary key, address text, mobile text, name text);
+CREATE VIEW IF NOT EXISTS customers AS SELECT * FROM contacts;
 CREATE TABLE IF NOT EXISTS factorBody (pk integer primary key, headerPk integer, productPK integer, quantity numeric, totalPrice1 numeric, totalPrice2 numeric, totalPrice3 numeric, uniqPrice numeric);
 CREATE TABLE IF NOT EXISTS factorHeader (pk integer primary key, customerPK integer, date text, factorType text, finalPrice numeric, fish numeric, hesabdariBankPK integer, winfactorPK integer);
 CREATE TABLE IF NOT EXISTS imageGallery (pk integer primary key, altText text, fileName text);

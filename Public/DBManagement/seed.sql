@@ -29,7 +29,7 @@ INSERT INTO settingSMS (fpCode, carfixFactorNew, ForooshFactorDel, ForooshFactor
 INSERT INTO settingAshkhas (fpCode, mahiat) VALUES (1, 0);
 INSERT INTO settingAshkhasNoUser (fpCode, melliEqtesadiCode, nationalCodeTekrari, eqtesadiCodeTekrari) VALUES (1, 0, 0, 0);
 INSERT INTO settingForoosh (fpCode, sanadHesabdariType) VALUES (1, 1);
-INSERT INTO settingKharid (fpCode) VALUES (1);
+INSERT INTO settingKharid (fpCode, sanadHesabdariType) VALUES (1, 1);
 INSERT INTO settingHesabdari (fpCode, printQuantity) VALUES (1, 1);
 INSERT INTO settingSandoqMale (fpCode, priceTypePK) VALUES (1, 0);
 INSERT INTO af (fpCode, part1, part2) VALUES (1, 0, 0);

@@ -3,11 +3,28 @@ using System.Data;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
+using Dossiers.Contacts;
 
 namespace Customization.CylaNo
 {
     public partial class ContactsSimple1 : Form
     {
+        /// <summary>Level-1 contact groups: the group editor, then the refreshed list.</summary>
+        private void groups1Btn_Click(object sender, EventArgs e)
+        {
+            new Group1().ShowDialog();
+            combo1_Refresh();
+        }
+
+        /// <summary>Clears the ticks of the users allowed to see the contact.</summary>
+        private void toolStripButton16_Click(object sender, EventArgs e)
+        {
+            for (int i = 0; i < grid2.Rows.Count; i++)
+            {
+                grid2["tik2", i].Value = false;
+            }
+        }
+
         /// <summary>An appointment picked in CarNobatDehiSearch fills the contact's fields.</summary>
         private void ContactsSimple1_Activated(object sender, EventArgs e)
         {

@@ -40,6 +40,7 @@ namespace Customization.CylaNo
             label7.Tag = "0";
             nTextBox2.Text = "0";
             nTextBox4.Text = "0.0";
+            nTextBox5.Text = "0.0";
             nTextBox6.Text = "0.0";
             nTextBox7.Text = "0.0";
             foreach (NumericTextBox.NTextBox box in new[] { nTextBox26, nTextBox8, nTextBox9, nTextBox10, nTextBox11, nTextBox12, nTextBox13, nTextBox19, nTextBox18 })

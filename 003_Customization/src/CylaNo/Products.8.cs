@@ -25,13 +25,51 @@ namespace Customization.CylaNo
                 root.Nodes.Add(row["name"].ToString()).Tag = row["pk"];
             }
             root.Expand();
+            combo1FormTypePK = FillCombo(comboBox1, "select pk, name from CylaNoFormType where fpCode = " + PublicVars.fpCode + " order by name");
             combo2PK = FillCombo(comboBox2, "select pk, littleUnit as name from productsScale where fpCode = " + PublicVars.fpCode);
             combo3PK = FillCombo(comboBox3, "select pk, name from brand where fpCode = " + PublicVars.fpCode + " order by name");
             combo4PK = FillCombo(comboBox4, "select pk, name from depo where fpCode = " + PublicVars.fpCode + " order by name");
             combo6Refresh("select * from brand2 where fpCode = " + PublicVars.fpCode + " order by name");
             combo7PK = FillCombo(comboBox7, "select pk, name from mehler where fpCode = " + PublicVars.fpCode + " order by name");
             grid1_Refresh();
+            // Windows Forms makes the first cell of a shown grid current; the save reads grid3's and grid7's current cell.
+            grid3.CurrentCell = grid3[0, 0];
+            grid7.CurrentCell = grid7["name7", 0];
             toolStripButton1.PerformClick();
+        }
+
+        /// <summary>New product: clears the fields, proposes the next code and makes the next save an insert.</summary>
+        private void toolStripButton1_Click(object sender, EventArgs e)
+        {
+            status = "new";
+            revisionStatus = string.Empty;
+            oldCode = 0;
+            firstName = string.Empty;
+            foreach (TextBox box in new[] { textBox1, textBox2, textBox3, textBox4, textBox5 })
+            {
+                box.Text = string.Empty;
+            }
+            foreach (Control control in flowControls())
+            {
+                if (control is NumericTextBox.NTextBox)
+                {
+                    control.Text = "0";
+                }
+            }
+            foreach (ComboBox combo in new[] { comboBox1, comboBox2, comboBox3, comboBox4, comboBox6, comboBox7 })
+            {
+                combo.SelectedIndex = combo.Items.Count > 0 ? 0 : -1;
+            }
+            nTextBox1.Text = CommonHelpers.maxNumber("code", "products", PublicVars.fpCode).ToString();
+            textBox1.Focus();
+        }
+
+        System.Collections.Generic.IEnumerable<Control> flowControls()
+        {
+            foreach (Control control in textBox1.Parent.Controls)
+            {
+                yield return control;
+            }
         }
 
         private static long[] FillCombo(ComboBox combo, string query)

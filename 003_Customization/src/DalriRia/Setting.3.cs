@@ -26,6 +26,16 @@ namespace Customization.DalriRia
             }
         }
 
+        /// <summary>Clears the ticks of the listed web orders (after an import).</summary>
+        private void toolStripButton10_Click(object sender, System.EventArgs e)
+        {
+            for (int i = 0; i < grid6.Rows.Count; i++)
+            {
+                grid6["tik6", i].Value = false;
+                grid6.Rows[i].DefaultCellStyle.BackColor = System.Drawing.Color.White;
+            }
+        }
+
         private void LoadInfo()
         {
             Grid1_Refresh();

@@ -602,6 +602,7 @@ namespace Dossiers.Contacts
             this.grid2.Name = "grid2";
             this.grid2.Size = new System.Drawing.Size(700, 180);
             this.kolTextBox.Name = "kolTextBox";
+            this.kolTextBox.Tag = "";
             this.lKol.Name = "lKol";
             this.lKol.Text = "lKol";
             this.lKol.AutoSize = true;
@@ -666,8 +667,11 @@ namespace Dossiers.Contacts
             this.label89.Text = "label89";
             this.label89.AutoSize = true;
             this.moeenTextBox.Name = "moeenTextBox";
+            this.moeenTextBox.Tag = "";
             this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Text = "0";
             this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Text = "0";
             this.ostanCBO.Name = "ostanCBO";
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(120, 120);
@@ -688,9 +692,13 @@ namespace Dossiers.Contacts
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.Size = new System.Drawing.Size(900, 450);
             this.tafsili1TextBox.Name = "tafsili1TextBox";
+            this.tafsili1TextBox.Tag = "";
             this.tafsili2TextBox.Name = "tafsili2TextBox";
+            this.tafsili2TextBox.Tag = "";
             this.tafsili3TextBox.Name = "tafsili3TextBox";
+            this.tafsili3TextBox.Tag = "";
             this.tafsili4TextBox.Name = "tafsili4TextBox";
+            this.tafsili4TextBox.Tag = "";
             this.telegramTxt.Name = "telegramTxt";
             this.textBox1.Name = "textBox1";
             this.textBox2.Name = "textBox2";

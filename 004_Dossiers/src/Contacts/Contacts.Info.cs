@@ -175,16 +175,19 @@ namespace Dossiers.Contacts
             return bytes == null || bytes.Length == 0 ? null : Image.FromStream(new MemoryStream(bytes));
         }
 
-        /// <summary>Empties the form for a new contact; the account code boxes keep what GetCustomerCodes put there.</summary>
+        /// <summary>Empties the form for a new contact; the account code boxes keep what GetCustomerCodes put there (0 where it put nothing).</summary>
         void ClearData()
         {
             foreach (Control c in AllControls(this))
             {
-                if (c is TextBox && c != textBox1 && c != txtSearch && !(c.Name.EndsWith("TextBox") && c.Name != "nTextBox"))
+                if (c is TextBox && c != textBox1 && c != txtSearch && !c.Name.EndsWith("TextBox"))
                     c.Text = string.Empty;
                 else if (c is DataGridViewX && c != grid11 && c != grid2)
                     ((DataGridView)c).Rows.Clear();
             }
+            foreach (TextBox box in new[] { kolTextBox, moeenTextBox, tafsili1TextBox, tafsili2TextBox, tafsili3TextBox, tafsili4TextBox })
+                if (box.Text == string.Empty)
+                    Code(box, "kol", 0);
             richTextBox1.Text = string.Empty;
             pictureBox1.Image = null;
             pictureBox2.Image = null;

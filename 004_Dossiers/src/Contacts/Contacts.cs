@@ -206,10 +206,9 @@ namespace Dossiers.Contacts
                             dtckk = DBManagement.MainAction.PublicSelect("select pk from contacts where hanationalCode = '" + SqlText(TXTHANationalCode.Text.Trim()) + "' and fpCode = " + PublicVars.fpCode);
                             if (dtckk.Rows.Count > 0)
                             {
-                                // This check also runs for new contacts, so it depends on grid11
-                                // having a current cell. A new contact whose code matches the
-                                // selected row's record passes the check.
-                                if(grid11["pk11",grid11.CurrentCell.RowIndex].Value.ToString() == dtckk.Rows[0]["pk"].ToString())
+                                // An edit of the record that holds the code passes; a new contact
+                                // never does.
+                                if(status == "edit" && grid11["pk11",grid11.CurrentCell.RowIndex].Value.ToString() == dtckk.Rows[0]["pk"].ToString())
                                 {
 
                                 }
@@ -226,7 +225,7 @@ namespace Dossiers.Contacts
                 if (dtsettingAshkhas.Rows.Count > 0)
                 {
                     // This is the same uniqueness rule for the economic code, with the same
-                    // exemption for the selected grid11 row.
+                    // exemption for an edit of the record itself.
                     if (dtsettingAshkhas.Rows[0]["eqtesadiCodeTekrari"].ToString() == "1")
                     {
                         if (TXTHOEqtesadiCode.Text != string.Empty)
@@ -235,7 +234,7 @@ namespace Dossiers.Contacts
                             dtckk = DBManagement.MainAction.PublicSelect("select pk from contacts where hoeqtesadiCode = '" + SqlText(TXTHOEqtesadiCode.Text.Trim()) + "' and fpCode = " + PublicVars.fpCode);
                             if (dtckk.Rows.Count > 0)
                             {
-                                if (grid11["pk11", grid11.CurrentCell.RowIndex].Value.ToString() == dtckk.Rows[0]["pk"].ToString())
+                                if (status == "edit" && grid11["pk11", grid11.CurrentCell.RowIndex].Value.ToString() == dtckk.Rows[0]["pk"].ToString())
                                 {
 
                                 }

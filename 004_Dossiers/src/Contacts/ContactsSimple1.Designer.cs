@@ -145,8 +145,8 @@ namespace Dossiers.Contacts
             this.grid1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pk", HeaderText = "pk" });
             this.grid2.AllowUserToAddRows = false;
             this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn { Name = "tik2", HeaderText = "tik2" });
-            this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pk2", HeaderText = "pk2" });
             this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "name2", HeaderText = "name2" });
+            this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pk2", HeaderText = "pk2" });
             this.grid4.AllowUserToAddRows = false;
             this.grid4.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn { Name = "tik4", HeaderText = "tik4" });
             this.grid4.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pk4", HeaderText = "pk4" });
@@ -165,6 +165,8 @@ namespace Dossiers.Contacts
             this.calendar2.Name = "calendar2";
             this.cityCBO.Name = "cityCBO";
             this.codeTxt.Name = "codeTxt";
+            this.codeTxt.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.codeTxt.Text = "0";
             this.comboBox1.Name = "comboBox1";
             this.comboBox3.Name = "comboBox3";
             this.comboBoxEx1.Name = "comboBoxEx1";
@@ -181,6 +183,7 @@ namespace Dossiers.Contacts
             this.grid4.Name = "grid4";
             this.grid4.Size = new System.Drawing.Size(700, 180);
             this.kolTextBox.Name = "kolTextBox";
+            this.kolTextBox.Tag = "";
             this.lKol.Name = "lKol";
             this.lKol.Text = "lKol";
             this.lKol.AutoSize = true;
@@ -200,8 +203,11 @@ namespace Dossiers.Contacts
             this.lTafsili4.Text = "lTafsili4";
             this.lTafsili4.AutoSize = true;
             this.moeenTextBox.Name = "moeenTextBox";
+            this.moeenTextBox.Tag = "";
             this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Text = "0";
             this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Text = "0";
             this.ostanCBO.Name = "ostanCBO";
             this.pishNoHomeTxt.Name = "pishNoHomeTxt";
             this.pishNoWorkTxt.Name = "pishNoWorkTxt";
@@ -216,9 +222,13 @@ namespace Dossiers.Contacts
             this.richTextBox1.Name = "richTextBox1";
             this.richTextBox1.Size = new System.Drawing.Size(300, 60);
             this.tafsili1TextBox.Name = "tafsili1TextBox";
+            this.tafsili1TextBox.Tag = "";
             this.tafsili2TextBox.Name = "tafsili2TextBox";
+            this.tafsili2TextBox.Tag = "";
             this.tafsili3TextBox.Name = "tafsili3TextBox";
+            this.tafsili3TextBox.Tag = "";
             this.tafsili4TextBox.Name = "tafsili4TextBox";
+            this.tafsili4TextBox.Tag = "";
             this.telegramTxt.Name = "telegramTxt";
             this.textBox1.Name = "textBox1";
             this.textBox10.Name = "textBox10";
@@ -307,7 +317,6 @@ namespace Dossiers.Contacts
             this.textBox9.Enter += this.textBox9_Enter;
             this.textBox9.Leave += this.textBox9_Leave;
             this.textBox9.KeyDown += this.textBox9_KeyDown;
-            this.toolStripButton12.Click += this.toolStripButton12_Click;
             this.moeenTextBox.KeyDown += this.moeenTextBox_KeyDown;
             this.tafsili1TextBox.KeyDown += this.tafsili1TextBox_KeyDown;
             this.tafsili2TextBox.KeyDown += this.tafsili2TextBox_KeyDown;

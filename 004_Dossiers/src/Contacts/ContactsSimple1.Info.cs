@@ -37,7 +37,12 @@ namespace Dossiers.Contacts
                 radCheckedDropDownList1.Items.Add(new RadCheckedListDataItem { Text = r["name"].ToString(), Value = r["name"].ToString(), Tag = r["pk"].ToString() });
             countryCBOPK = Fill(countryCBO, "select * from country order by name");
             foreach (DataRow r in MainAction.PublicSelect("select pk, name from users order by name").Rows)
-                grid2.Rows.Add(false, r["name"], r["pk"]);
+            {
+                int i = grid2.Rows.Add();
+                grid2["tik2", i].Value = false;
+                grid2["name2", i].Value = r["name"];
+                grid2["pk2", i].Value = r["pk"];
+            }
             textBox3_TextChanged(null, EventArgs.Empty);
         }
 
@@ -70,7 +75,13 @@ namespace Dossiers.Contacts
         {
             grid1.Rows.Clear();
             foreach (DataRow r in MainAction.PublicSelect(sql).Rows)
-                grid1.Rows.Add(false, r["code"], (r["haFamily"] + " " + r["haName"] + " " + r["hoName"]).Trim(), r["pk"]);
+            {
+                int i = grid1.Rows.Add();
+                grid1["tik", i].Value = false;
+                grid1["code", i].Value = r["code"];
+                grid1["name", i].Value = (r["haFamily"] + " " + r["haName"] + " " + r["hoName"]).Trim();
+                grid1["pk", i].Value = r["pk"];
+            }
         }
 
         /// <summary>Starts a new contact, with the default account codes of contacts.</summary>
@@ -83,6 +94,7 @@ namespace Dossiers.Contacts
             TextBox[] boxes = { kolTextBox, moeenTextBox, tafsili1TextBox, tafsili2TextBox, tafsili3TextBox, tafsili4TextBox };
             for (int i = 0; i < levels.Length; i++)
                 Code(boxes[i], levels[i], dc.Rows.Count > 0 ? dc.Rows[0][levels[i]] : 0);
+            codeTxt.Text = Class1.maxNumber("code", "contacts", PublicVars.fpCode).ToString();
             publicCode1.setNewNumber();
             textBox1.Focus();
         }

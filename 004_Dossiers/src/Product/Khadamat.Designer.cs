@@ -316,6 +316,8 @@ namespace Dossiers.Product
             this.label5.Text = "label5";
             this.label5.AutoSize = true;
             this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox1.Text = "0";
             this.label6.Name = "label6";
             this.label6.Text = "label6";
             this.label6.AutoSize = true;
@@ -361,6 +363,7 @@ namespace Dossiers.Product
             this.label28.Text = "label28";
             this.label28.AutoSize = true;
             this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Text = "0";
             this.label36.Name = "label36";
             this.label36.Text = "label36";
             this.label36.AutoSize = true;
@@ -378,6 +381,7 @@ namespace Dossiers.Product
             this.label39.AutoSize = true;
             this.textBox6.Name = "textBox6";
             this.nTextBox6.Name = "nTextBox6";
+            this.nTextBox6.Text = "0";
             this.label41.Name = "label41";
             this.label41.Text = "label41";
             this.label41.AutoSize = true;
@@ -386,6 +390,7 @@ namespace Dossiers.Product
             this.label40.Text = "label40";
             this.label40.AutoSize = true;
             this.nTextBox7.Name = "nTextBox7";
+            this.nTextBox7.Text = "0";
             this.integerInput1.Name = "integerInput1";
             this.label42.Name = "label42";
             this.label42.Text = "label42";
@@ -411,6 +416,7 @@ namespace Dossiers.Product
             this.buttonX20.Name = "buttonX20";
             this.buttonX20.Text = "buttonX20";
             this.nTextBox10.Name = "nTextBox10";
+            this.nTextBox10.Text = "0";
             this.label49.Name = "label49";
             this.label49.Text = "label49";
             this.label49.AutoSize = true;
@@ -421,7 +427,9 @@ namespace Dossiers.Product
             this.textBox1.Name = "textBox1";
             this.textBox1.Size = new System.Drawing.Size(300, 60);
             this.nTextBox13.Name = "nTextBox13";
+            this.nTextBox13.Text = "0";
             this.nTextBox12.Name = "nTextBox12";
+            this.nTextBox12.Text = "0";
             this.label54.Name = "label54";
             this.label54.Text = "label54";
             this.label54.AutoSize = true;
@@ -429,6 +437,8 @@ namespace Dossiers.Product
             this.label53.Text = "label53";
             this.label53.AutoSize = true;
             this.nTextBox14.Name = "nTextBox14";
+            this.nTextBox14.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox14.Text = "0";
             this.label56.Name = "label56";
             this.label56.Text = "label56";
             this.label56.AutoSize = true;
@@ -445,6 +455,7 @@ namespace Dossiers.Product
             this.buttonX21.Name = "buttonX21";
             this.buttonX21.Text = "buttonX21";
             this.nTextBox8.Name = "nTextBox8";
+            this.nTextBox8.Text = "0";
             this.buttonX23.Name = "buttonX23";
             this.buttonX23.Text = "buttonX23";
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label1, this.label3, Caption("treeView1"), this.treeView1, Caption("comboBox2"), this.comboBox2, this.label4, this.label5 });
@@ -462,7 +473,6 @@ namespace Dossiers.Product
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.grid1, Caption("comboBox1"), this.comboBox1, Caption("comboBox3"), this.comboBox3, Caption("grid3"), this.grid3, this.buttonX21 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox8"), this.nTextBox8, this.buttonX23 });
             this.toolStripButton1.Click += this.toolStripButton1_Click;
-            this.toolStripButton2.Click += this.toolStripButton2_Click;
             this.toolStripButton3.Click += this.toolStripButton3_Click;
             this.treeView1.AfterSelect += this.treeView1_AfterSelect;
             this.KeyDown += this.Products_KeyDown;
@@ -480,7 +490,6 @@ namespace Dossiers.Product
             this.buttonX2.Click += this.buttonX2_Click;
             this.nTextBox1.KeyDown += this.nTextBox1_KeyDown;
             this.textBox1.KeyDown += this.textBox1_KeyDown;
-            this.comboBox3.KeyDown += this.comboBox3_KeyDown;
             this.textBox4.TextChanged += this.textBox4_TextChanged;
             this.textBox4.Enter += this.textBox4_Enter;
             this.textBox4.Leave += this.textBox4_Leave;

@@ -558,6 +558,8 @@ namespace Dossiers.Product
             this.label5.Text = "label5";
             this.label5.AutoSize = true;
             this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox1.Text = "0";
             this.label6.Name = "label6";
             this.label6.Text = "label6";
             this.label6.AutoSize = true;
@@ -577,10 +579,12 @@ namespace Dossiers.Product
             this.label29.Text = "label29";
             this.label29.AutoSize = true;
             this.nTextBox4.Name = "nTextBox4";
+            this.nTextBox4.Text = "0";
             this.label30.Name = "label30";
             this.label30.Text = "label30";
             this.label30.AutoSize = true;
             this.nTextBox5.Name = "nTextBox5";
+            this.nTextBox5.Text = "0";
             this.label31.Name = "label31";
             this.label31.Text = "label31";
             this.label31.AutoSize = true;
@@ -628,6 +632,7 @@ namespace Dossiers.Product
             this.label28.Text = "label28";
             this.label28.AutoSize = true;
             this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Text = "0";
             this.buttonX16.Name = "buttonX16";
             this.buttonX16.Text = "buttonX16";
             this.comboBox6.Name = "comboBox6";
@@ -642,6 +647,7 @@ namespace Dossiers.Product
             this.tabControl3.Name = "tabControl3";
             this.tabControl3.Size = new System.Drawing.Size(900, 450);
             this.nTextBox3.Name = "nTextBox3";
+            this.nTextBox3.Text = "0";
             this.label37.Name = "label37";
             this.label37.Text = "label37";
             this.label37.AutoSize = true;
@@ -657,6 +663,7 @@ namespace Dossiers.Product
             this.label39.AutoSize = true;
             this.textBox6.Name = "textBox6";
             this.nTextBox6.Name = "nTextBox6";
+            this.nTextBox6.Text = "0";
             this.label41.Name = "label41";
             this.label41.Text = "label41";
             this.label41.AutoSize = true;
@@ -665,6 +672,7 @@ namespace Dossiers.Product
             this.label40.Text = "label40";
             this.label40.AutoSize = true;
             this.nTextBox7.Name = "nTextBox7";
+            this.nTextBox7.Text = "0";
             this.integerInput1.Name = "integerInput1";
             this.label42.Name = "label42";
             this.label42.Text = "label42";
@@ -683,6 +691,7 @@ namespace Dossiers.Product
             this.label43.Text = "label43";
             this.label43.AutoSize = true;
             this.nTextBox8.Name = "nTextBox8";
+            this.nTextBox8.Text = "0";
             this.buttonX19.Name = "buttonX19";
             this.buttonX19.Text = "buttonX19";
             this.buttonX21.Name = "buttonX21";
@@ -695,6 +704,7 @@ namespace Dossiers.Product
             this.label45.Text = "label45";
             this.label45.AutoSize = true;
             this.nTextBox9.Name = "nTextBox9";
+            this.nTextBox9.Text = "0";
             this.buttonX22.Name = "buttonX22";
             this.buttonX22.Text = "buttonX22";
             this.publicCode1.Name = "publicCode1";
@@ -707,6 +717,7 @@ namespace Dossiers.Product
             this.buttonX20.Name = "buttonX20";
             this.buttonX20.Text = "buttonX20";
             this.nTextBox10.Name = "nTextBox10";
+            this.nTextBox10.Text = "0";
             this.label49.Name = "label49";
             this.label49.Text = "label49";
             this.label49.AutoSize = true;
@@ -715,6 +726,7 @@ namespace Dossiers.Product
             this.label48.AutoSize = true;
             this.radDropDownList1.Name = "radDropDownList1";
             this.nTextBox11.Name = "nTextBox11";
+            this.nTextBox11.Text = "0";
             this.label51.Name = "label51";
             this.label51.Text = "label51";
             this.label51.AutoSize = true;
@@ -730,7 +742,9 @@ namespace Dossiers.Product
             this.label52.Text = "label52";
             this.label52.AutoSize = true;
             this.nTextBox13.Name = "nTextBox13";
+            this.nTextBox13.Text = "0";
             this.nTextBox12.Name = "nTextBox12";
+            this.nTextBox12.Text = "0";
             this.label54.Name = "label54";
             this.label54.Text = "label54";
             this.label54.AutoSize = true;
@@ -747,12 +761,15 @@ namespace Dossiers.Product
             this.buttonX25.Name = "buttonX25";
             this.buttonX25.Text = "buttonX25";
             this.nTextBox14.Name = "nTextBox14";
+            this.nTextBox14.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox14.Text = "0";
             this.label56.Name = "label56";
             this.label56.Text = "label56";
             this.label56.AutoSize = true;
             this.buttonX1.Name = "buttonX1";
             this.buttonX1.Text = "buttonX1";
             this.nTextBox15.Name = "nTextBox15";
+            this.nTextBox15.Text = "0";
             this.label8.Name = "label8";
             this.label8.Text = "label8";
             this.label8.AutoSize = true;
@@ -786,6 +803,7 @@ namespace Dossiers.Product
             this.buttonX7.Name = "buttonX7";
             this.buttonX7.Text = "buttonX7";
             this.nTextBox16.Name = "nTextBox16";
+            this.nTextBox16.Text = "0";
             this.label13.Name = "label13";
             this.label13.Text = "label13";
             this.label13.AutoSize = true;
@@ -794,6 +812,7 @@ namespace Dossiers.Product
             this.label14.Text = "label14";
             this.label14.AutoSize = true;
             this.nTextBox17.Name = "nTextBox17";
+            this.nTextBox17.Text = "0";
             this.buttonX8.Name = "buttonX8";
             this.buttonX8.Text = "buttonX8";
             this.tabControl1.Name = "tabControl1";
@@ -848,7 +867,6 @@ namespace Dossiers.Product
             this.comboBox5.Enter += this.comboBox5_Enter;
             this.comboBox5.Leave += this.comboBox5_Leave;
             this.grid1.Enter += this.grid1_Enter;
-            this.toolStripButton11.Click += this.toolStripButton11_Click;
             this.textBox1.TextChanged += this.textBox1_TextChanged;
             this.textBox2.TextChanged += this.textBox2_TextChanged;
             this.radGridView2.KeyDown += this.radGridView2_KeyDown;
@@ -860,12 +878,10 @@ namespace Dossiers.Product
             this.FormClosing += this.Products_FormClosing;
             this.comboBox4.KeyDown += this.comboBox4_KeyDown;
             this.grid1.Click += this.grid1_Click;
-            this.grid3.Enter += this.grid3_Enter;
             this.grid3.Leave += this.grid3_Leave;
             this.grid3.CellValidated += this.grid3_CellValidated;
             this.textBox5.Enter += this.textBox5_Enter;
             this.textBox5.Leave += this.textBox5_Leave;
-            this.textBox3.KeyDown += this.textBox3_KeyDown;
             this.checkBox2.KeyDown += this.checkBox2_KeyDown;
             this.treeView1.Enter += this.treeView1_Enter;
             this.گذاشتنگروهدرنامکالاToolStripMenuItem.Click += this.گذاشتنگروهدرنامکالاToolStripMenuItem_Click;
@@ -887,7 +903,6 @@ namespace Dossiers.Product
             this.buttonX14.Click += this.buttonX14_Click;
             this.nTextBox3.Enter += this.nTextBox3_Enter;
             this.nTextBox3.Leave += this.nTextBox3_Leave;
-            this.toolStripButton13.Click += this.toolStripButton13_Click;
             this.checkBox2.CheckedChanged += this.checkBox2_CheckedChanged;
             this.toolStripButton14.Click += this.toolStripButton14_Click;
             this.grid3.CellValidated += this.grid3_CellValidated;
@@ -908,7 +923,6 @@ namespace Dossiers.Product
             this.textBox1.DragDrop += this.textBox1_DragDrop;
             this.Load += this.Products_Load;
             this.toolStripButton1.Click += this.toolStripButton1_Click;
-            this.toolStripButton2.Click += this.toolStripButton2_Click;
             this.toolStripButton3.Click += this.toolStripButton3_Click;
             this.treeView1.AfterSelect += this.treeView1_AfterSelect;
             this.KeyDown += this.Products_KeyDown;
@@ -926,7 +940,6 @@ namespace Dossiers.Product
             this.buttonX2.Click += this.buttonX2_Click;
             this.nTextBox1.KeyDown += this.nTextBox1_KeyDown;
             this.textBox1.KeyDown += this.textBox1_KeyDown;
-            this.comboBox3.KeyDown += this.comboBox3_KeyDown;
             this.textBox4.TextChanged += this.textBox4_TextChanged;
             this.textBox4.Enter += this.textBox4_Enter;
             this.textBox4.Leave += this.textBox4_Leave;
@@ -1029,14 +1042,12 @@ namespace Dossiers.Product
             this.buttonX10.Click += this.buttonX10_Click;
             this.buttonX9.Click += this.buttonX9_Click;
             this.buttonX3.Click += this.buttonX3_Click;
-            this.nTextBox6.KeyDown += this.nTextBox6_KeyDown;
             this.checkBox1.KeyDown += this.checkBox1_KeyDown;
             this.comboBox3.KeyDown += this.comboBox3_KeyDown_1;
             this.comboBox3.Enter += this.comboBox3_Enter;
             this.comboBox3.Leave += this.comboBox3_Leave;
             this.buttonX15.Click += this.buttonX15_Click;
             this.comboBox3.TextChanged += this.comboBox3_TextChanged;
-            this.buttonX16.Click += this.buttonX16_Click;
             this.grid2.CellValidated += this.grid2_CellValidated;
             this.toolStripButton9.Click += this.toolStripButton9_Click;
             this.grid2.Enter += this.grid2_Enter;

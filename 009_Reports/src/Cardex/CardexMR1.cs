@@ -40,9 +40,10 @@ namespace Reports.Cardex
                 double price = Class1.GetAveragePriceKharid(false, 0, pk, date1, date2, PublicVars.fpCode);
                 tbl.Rows.Add(pk, Class1.GetProductName(pk), mandeh, mandeh * price);
             }
+            table = tbl;
             if (sender != null)
             {
-                grid1.DataSource = tbl;
+                ShowTable();
             }
         }
     }

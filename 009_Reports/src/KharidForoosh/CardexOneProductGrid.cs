@@ -32,7 +32,11 @@ namespace Reports.KharidForoosh
                     mandeh += Direction(r["factorType"].ToString()) * Convert.ToDouble(r["quantity"]);
                     r["mandeh"] = mandeh;
                 }
-                grid1.Columns["uniqPrice"].Visible = grid1.Columns["totalPrice3"].Visible = showPrices;
+                if (!showPrices)
+                {
+                    table.Columns.Remove("uniqPrice");
+                    table.Columns.Remove("totalPrice3");
+                }
             };
         }
 

@@ -41,7 +41,6 @@ namespace Reports.SoodoZian
                 Add("خدمات", khadamat);
                 Add("سایر درآمدها", sdVar);
                 Add("سود خالص", SZKhales);
-                grid1.DataSource = table;
             };
         }
 

@@ -18,7 +18,6 @@ namespace WindowsFormsControlLibrary1.Carfix
 
         public ContactsAshnaeeChart()
         {
-            DoubleBuffered = true;
             BackColor = Color.White;
         }
 

@@ -29,7 +29,7 @@ namespace WindowsFormsControlLibrary1.KF
             grid1["edited", i].Value = "1";
             if (column == "kalaCode")
             {
-                DataTable p = MainAction.PublicSelectParams("select pk, name, serialNo, salePrice, vahedPK from products where code = @c and fpCode = @fp", "@c", ToNumber(grid1["kalaCode", i].Value), "@fp", fpCode1);
+                DataTable p = MainAction.PublicSelectParams("select pk, name, ifnull(serialNo, '') as serialNo, ifnull(salePrice, 0) as salePrice, ifnull(vahedPK, 0) as vahedPK from products where code = @c and fpCode = @fp", "@c", ToNumber(grid1["kalaCode", i].Value), "@fp", fpCode1);
                 grid1["kalaPK", i].Value = p.Rows.Count > 0 ? p.Rows[0]["pk"] : null;
                 grid1["product", i].Value = p.Rows.Count > 0 ? p.Rows[0]["name"].ToString() : "کالا پیدا نشد";
                 grid1["serial", i].Value = p.Rows.Count > 0 ? p.Rows[0]["serialNo"].ToString() : string.Empty;

@@ -1,0 +1,187 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Public.DBManagement;
+using Sandoq;
+using Xunit;
+
+namespace Tests
+{
+    public class Part010SandoqTests
+    {
+        const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, All).GetValue(form);
+        }
+
+        static void Sql(string sql)
+        {
+            MainAction.PublicIUD(sql);
+        }
+
+        static long Count(string sql)
+        {
+            return Convert.ToInt64(MainAction.PublicSelect(sql).Rows[0][0]);
+        }
+
+        static void Click(object form, string button)
+        {
+            Ui.Run(() => Get<Button>(form, button).PerformClick());
+        }
+
+        /// <summary>A customer, a cash box, a bank, a warehouse, price type 1 with products 1 (12000, 2000 off) and 2 (5000, barcode 6260001), and quick button 1 of group 1 for product 1.</summary>
+        static void Data()
+        {
+            TestDatabase.Start();
+            Ui.Answer = DialogResult.OK;
+            Ui.OnDialog = null;
+            Ui.Shown.Clear();
+            Sql("insert into contacts (pk, code, HAName, HAFamily, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 1, 'علی', 'رضایی', 1, 100, 101, 0, 0, 0, 0), (2, 2, 'مشتری', 'عمومی', 1, 100, 102, 0, 0, 0, 0)");
+            Sql("insert into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'صندوق فروشگاه', 1, 1, 110, 111, 0, 0, 0, 0)");
+            Sql("insert into bank1 (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'بانک ملی', 1, 1, 120, 121, 0, 0, 0, 0)");
+            Sql("insert into depo (pk, code, name, fpCode) values (1, 1, 'انبار', 1)");
+            Sql("insert into products (pk, code, name, serialNo, barcode, type, scale, defualtDepo, fpCode) values (1, 1, 'نان', 'a1', '', 1, 1, 1, 1), (2, 2, 'شیر', 'b2', '6260001', 1, 1, 1, 1)");
+            Sql("insert into shCoding (productPK, fpCode, forooshKol, forooshMoeen, tForooshKol, tForooshMoeen) values (1, 1, 300, 301, 310, 311), (2, 1, 300, 302, 310, 311)");
+            Sql("insert into priceType (pk, code, name, fpCode) values (1, 1, 'خرده فروشی', 1)");
+            Sql("update settingSandoqMale set priceTypePK = 1");
+            Sql("insert into ProductToPriceType (priceTypeCode, productCode, price, takhfifPercent, takhfifPrice, fpCode) values (1, 1, 12000, 0, 2000, 1), (1, 2, 5000, 0, 0, 1)");
+            Sql("insert into productGroupLevel (pk, name, fpCode) values (1, 'لبنیات و نان', 1)");
+            Sql("insert into sandoqButtons (buttonname, productGroup, productPK, productName, fpCode) values ('buttonX1', 1, 1, 'نان', 1)");
+        }
+
+        static SandoqMain Open()
+        {
+            SandoqMain f = new SandoqMain();
+            Ui.Run(() => f.Show());
+            return f;
+        }
+
+        /// <summary>Two loaves by the quick button and a milk by barcode, for customer 1: 2 x (12000 - 2000) + 5000 = 25000.</summary>
+        static SandoqMain Sale()
+        {
+            SandoqMain f = Open();
+            Assert.Equal("نان", Get<Button>(f, "buttonX1").Text);
+            Click(f, "buttonX1");
+            Click(f, "buttonX1");
+            TextBox barcode = Get<TextBox>(f, "textBox1");
+            barcode.Text = "6260001";
+            Ui.Run(() => f.GetType().GetMethod("textBox1_KeyDown", All).Invoke(f, new object[] { barcode, new KeyEventArgs(Keys.Return) }));
+            Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
+            return f;
+        }
+
+        [Fact]
+        public void SandoqMainSavesTheSaleWithItsReceiptAndVouchers()
+        {
+            Data();
+            SandoqMain f = Sale();
+            Assert.Equal("25000", Get<TextBox>(f, "nTextBox6").Text);
+            Get<TextBox>(f, "naqdPriceTXT").Text = "15000";
+            Get<TextBox>(f, "bankPriceTXT").Text = "10000";
+            Click(f, "buttonX72");
+            DataTable h = MainAction.PublicSelect("select * from factorHeader where factorType = 'sandoq'");
+            Assert.Equal(1, h.Rows.Count);
+            Assert.Equal(1L, Convert.ToInt64(h.Rows[0]["customerPK"]));
+            DataTable b = MainAction.PublicSelect("select * from factorBody order by productPK");
+            Assert.Equal(2, b.Rows.Count);
+            Assert.Equal(2.0, Convert.ToDouble(b.Rows[0]["quantity"]));
+            Assert.Equal(20000.0, Convert.ToDouble(b.Rows[0]["totalPrice3"]));
+            Assert.Equal(20000.0, Convert.ToDouble(b.Rows[0]["totalPrice2"]));
+            DataTable d = MainAction.PublicSelect("select * from daryaft");
+            Assert.Equal(15000.0, Convert.ToDouble(d.Rows[0]["naqd"]));
+            Assert.Equal(h.Rows[0]["pk"].ToString(), d.Rows[0]["relatedFactorPK"].ToString());
+            Assert.Equal(10000.0, Convert.ToDouble(MainAction.PublicSelect("select price from DaryaftBank").Rows[0][0]));
+            DataTable sh = MainAction.PublicSelect("select sum(bed), sum(bes) from shBody");
+            Assert.True(Convert.ToDouble(sh.Rows[0][0]) > 0);
+            Assert.Equal(Convert.ToDouble(sh.Rows[0][0]), Convert.ToDouble(sh.Rows[0][1]));
+            Assert.True(Count("select count(*) from shHeader where type = 4") == 1);
+            // After the save the form starts a new sale.
+            Assert.Equal(0, Get<DataGridView>(f, "grid2").Rows.Count);
+            f.Close();
+        }
+
+        [Fact]
+        public void SandoqMainRefusesASaleWithoutACustomerAndRemovesALine()
+        {
+            Data();
+            SandoqMain f = Sale();
+            Get<ComboBox>(f, "comboBox1").SelectedIndex = -1;
+            Click(f, "buttonX72");
+            Assert.Contains("مشتری را انتخاب نمائید ", Ui.Shown);
+            DataGridView grid2 = Get<DataGridView>(f, "grid2");
+            grid2.CurrentCell = grid2["name2", 1];
+            Ui.Run(() => Get<ToolStripSplitButton>(f, "toolStripSplitButton1").PerformButtonClick());
+            Assert.Equal(1, grid2.Rows.Count);
+            Assert.Equal("20000", Get<TextBox>(f, "nTextBox6").Text);
+            Assert.Equal(0L, Count("select count(*) from factorHeader"));
+            f.Close();
+        }
+
+        [Fact]
+        public void SandoqMainStopsAtSixteenInvoicesWithoutALock()
+        {
+            Data();
+            for (int i = 1; i <= 16; i++)
+                Sql("insert into factorHeader (code, factorType, fpCode) values (" + i + ", 'sandoq', 1)");
+            SandoqMain f = Sale();
+            Click(f, "buttonX72");
+            Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
+            Assert.Equal(16L, Count("select count(*) from factorHeader"));
+            Assert.Equal(0L, Count("select count(*) from factorBody"));
+            f.Close();
+        }
+
+        [Fact]
+        public void SandoqMainOpensAnInvoiceByDPKAndRewritesItWithTheSameCode()
+        {
+            Data();
+            SandoqMain f = Sale();
+            Get<TextBox>(f, "naqdPriceTXT").Text = "25000";
+            Click(f, "buttonX72");
+            f.Close();
+            long pk = Convert.ToInt64(MainAction.PublicSelect("select pk from factorHeader").Rows[0][0]);
+            SandoqMain.dPK = pk;
+            SandoqMain e = Open();
+            DataGridView grid2 = Get<DataGridView>(e, "grid2");
+            Assert.Equal(2, grid2.Rows.Count);
+            Click(e, "buttonX1");
+            Click(e, "buttonX72");
+            DataTable h = MainAction.PublicSelect("select * from factorHeader");
+            Assert.Equal(1, h.Rows.Count);
+            Assert.Equal(1L, Convert.ToInt64(h.Rows[0]["code"]));
+            Assert.Equal(3.0, Convert.ToDouble(MainAction.PublicSelect("select quantity from factorBody where productPK = 1").Rows[0][0]));
+            DataTable d = MainAction.PublicSelect("select * from daryaft");
+            Assert.Equal(1, d.Rows.Count);
+            Assert.Equal(h.Rows[0]["pk"].ToString(), d.Rows[0]["relatedFactorPK"].ToString());
+            e.Close();
+        }
+
+        [Fact]
+        public void DefualtCustomerIsTheCustomerANewSaleStartsWith()
+        {
+            Data();
+            DefualtCustomer d = new DefualtCustomer();
+            Ui.Run(() => d.Show());
+            Get<ComboBox>(d, "comboBox1").SelectedIndex = 1;
+            Click(d, "buttonX1");
+            Assert.Equal(2L, Convert.ToInt64(MainAction.PublicSelect("select customerPK from settingSandoqMale").Rows[0][0]));
+            SandoqMain f = Open();
+            Assert.Equal(1, Get<ComboBox>(f, "comboBox1").SelectedIndex);
+            f.Close();
+        }
+
+        [Fact]
+        public void SandoqMainCardAmountFindsNoPosDevice()
+        {
+            Data();
+            SandoqMain f = Sale();
+            Get<TextBox>(f, "bankPriceTXT").Text = "25000";
+            Click(f, "buttonX46");
+            Assert.Contains(Ui.Shown, s => s.Contains("پیدا نشد"));
+            f.Close();
+        }
+    }
+}
