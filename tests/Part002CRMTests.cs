@@ -174,13 +174,13 @@ namespace Tests
         }
 
         [Fact]
-        public void MizKarFindsLeadsAndCustomersAndShowsManagerTabsToManagers()
+        public void MizKarFindsLeadsAndCustomersAndHidesManagerTabsFromOthers()
         {
             TestDatabase.Start();
             Lead("رضایی");
             Insert("insert into contacts (code, haName, haFamily, type, fpCode, relatedcrmContact) values (5, 'علی', 'رضایی', 'customer', 1, 0)");
             Insert("insert into contacts (code, haName, haFamily, type, fpCode, relatedcrmContact) values (6, 'مینا', 'کریمی', 'customer', 1, 0)");
-            Insert("insert into CRMManagers (userPK, fpCode) values (1, 1)");
+            Insert("update settingCRM set sarparastPK = 0");
             using (CRM.MizKar desk = new CRM.MizKar())
             {
                 Ui.Run(() => desk.Show());
@@ -191,7 +191,8 @@ namespace Tests
                 Get<ToolStripMenuItem>(desk, "leadBtn").PerformClick();
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("lead", grid["type1", 0].Tag);
-                Assert.True(Get<DevComponents.DotNetBar.TabControl>(desk, "tabControl2").Tabs["tabItem1"].Visible);
+                Assert.False(Get<DevComponents.DotNetBar.TabControl>(desk, "tabControl2").Tabs["tabItem1"].Visible);
+                Assert.False(Get<DevComponents.DotNetBar.TabControl>(desk, "tabControl1").Tabs["shenavarManagementListTabItem"].Visible);
             }
         }
 

@@ -26,6 +26,16 @@ namespace Tests
                 ((Button)c).PerformClick();
         }
 
+        /// <summary>Ui.Run, then disposes the dialogs it closed (Mono crashes finalizing a shown form left undisposed).</summary>
+        static void Run(Action step)
+        {
+            System.Collections.Generic.List<Form> dialogs = new System.Collections.Generic.List<Form>();
+            Ui.OnDialog = dialogs.Add;
+            Ui.Run(step);
+            Ui.OnDialog = null;
+            dialogs.ForEach(d => d.Dispose());
+        }
+
         static long Count(string sql)
         {
             return Convert.ToInt64(MainAction.PublicSelect(sql).Rows[0][0]);
@@ -43,7 +53,7 @@ namespace Tests
         static Contacts NewContact(string name, string family, string nationalCode)
         {
             Contacts form = new Contacts();
-            Ui.Run(() => form.Show());
+            Run(() => form.Show());
             Click(form, "toolStripButton1");
             Get<ComboBox>(form, "comboBoxEx1").SelectedIndex = 0;
             Get<ComboBox>(form, "comboBoxEx2").SelectedIndex = 0;
@@ -51,7 +61,7 @@ namespace Tests
             Get<TextBox>(form, "TXTHAName").Text = name;
             Get<TextBox>(form, "TXTHAFamily").Text = family;
             Get<TextBox>(form, "TXTHANationalCode").Text = nationalCode;
-            Ui.Run(() => Click(form, "buttonX1"));
+            Run(() => Click(form, "buttonX1"));
             return form;
         }
 
@@ -68,7 +78,7 @@ namespace Tests
             list.CurrentCell = list[1, 0];
             form.GetType().GetMethod("Grid11_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             Assert.Equal("Ali", Get<TextBox>(form, "TXTHAName").Text);
-            form.Close();
+            Run(() => form.Close());
         }
 
         [Fact]
@@ -78,7 +88,8 @@ namespace Tests
             for (int i = 0; i < 16; i++)
                 MainAction.PublicIUD("insert into contacts (fpCode, code, haName) values (1, " + (i + 1) + ", 'c" + i + "')");
             Ui.Shown.Clear();
-            NewContact("Over", "Limit", "").Close();
+            Form f = NewContact("Over", "Limit", "");
+            Run(() => f.Close());
             Assert.Equal(16, Count("select count(*) from contacts"));
             Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
         }
@@ -88,8 +99,10 @@ namespace Tests
         {
             ContactLists();
             MainAction.PublicIUD("update settingAshkhasNoUser set nationalCodeTekrari = 1");
-            NewContact("A", "One", "0012345678").Close();
-            NewContact("B", "Two", "0012345678").Close();
+            Form a = NewContact("A", "One", "0012345678");
+            Run(() => a.Close());
+            Form b = NewContact("B", "Two", "0012345678");
+            Run(() => b.Close());
             Assert.Equal(1, Count("select count(*) from contacts where haNationalCode = '0012345678'"));
         }
 
@@ -97,7 +110,8 @@ namespace Tests
         public void ContactsDeletesAContactButNotOneWithAnInvoice()
         {
             ContactLists();
-            NewContact("Keep", "Invoice", "").Close();
+            Form f = NewContact("Keep", "Invoice", "");
+            Run(() => f.Close());
             Contacts form = NewContact("Drop", "Me", "");
             long keep = Count("select pk from contacts where haName = 'Keep'");
             MainAction.PublicIUD("insert into factorHeader (fpCode, customerPK, factorType) values (1, " + keep + ", 'foroosh')");
@@ -108,12 +122,12 @@ namespace Tests
             for (int i = 0; i < list.Rows.Count; i++)
             {
                 list.CurrentCell = list[1, i];
-                Ui.Run(() => Click(form, "toolStripButton5"));
+                Run(() => Click(form, "toolStripButton5"));
             }
             Ui.Answer = DialogResult.OK;
             Assert.Equal(0, Count("select count(*) from contacts where haName = 'Drop'"));
             Assert.Equal(1, Count("select count(*) from contacts where haName = 'Keep'"));
-            form.Close();
+            Run(() => form.Close());
         }
 
         [Fact]
@@ -121,17 +135,17 @@ namespace Tests
         {
             ContactLists();
             ContactsSimple1 form = new ContactsSimple1("customer");
-            Ui.Run(() => form.Show());
+            Run(() => form.Show());
             Click(form, "toolStripButton1");
             Get<TextBox>(form, "textBox1").Text = "Sara";
             Get<TextBox>(form, "textBox10").Text = "Karimi";
             Get<TextBox>(form, "textBox7").Text = "09121234567";
             Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
             Ui.Shown.Clear();
-            Ui.Run(() => Click(form, "buttonX1"));
+            Run(() => Click(form, "buttonX1"));
             Assert.True(Count("select count(*) from contacts where haName = 'Sara' and type = 'customer'") == 1, string.Join(" | ", Ui.Shown));
             Assert.Equal("Karimi Sara", Get<DataGridView>(form, "grid1")["name", 0].Value);
-            form.Close();
+            Run(() => form.Close());
         }
 
         [Fact]
@@ -144,7 +158,7 @@ namespace Tests
             form.Show();
             var chart = Get<WindowsFormsControlLibrary1.Carfix.ContactsAshnaeeChart>(form, "contactsAshnaeeChart1");
             Assert.Equal(2, chart.Bars[0].Value);
-            form.Close();
+            Run(() => form.Close());
         }
 
         [Fact]
@@ -153,10 +167,10 @@ namespace Tests
             TestDatabase.Start();
             long group = new Class1().CreateHesabGroup(1, "assets");
             Dossiers.Mali.HesabMng form = new Dossiers.Mali.HesabMng("new", "kol", group, 0);
-            Ui.Run(() => form.Show());
+            Run(() => form.Show());
             Get<NumericTextBox.NTextBox>(form, "textBox1").Text = "11";
             Get<TextBox>(form, "textBox2").Text = "cash";
-            Ui.Run(() => Click(form, "buttonX1"));
+            Run(() => Click(form, "buttonX1"));
             Assert.Equal(Count("select pk from kol where name = 'cash' and groupPK = " + group), Dossiers.Mali.Derakhtvareh.retPK);
             form.Dispose();
         }
@@ -174,8 +188,8 @@ namespace Tests
             MainAction.PublicIUD("insert into productsUnits (fpCode, name) values (1, 'unit')");
             MainAction.PublicIUD("insert into productsScale (fpCode, bigUnit, littleUnit, thirdUnit, bigScale, littleScale, thirdScale) values (1, 1, 1, 1, 1, 1, 1)");
             Form form = create();
-            Ui.Run(() => form.Show());
-            Ui.Run(() => Click(form, "toolStripButton1"));
+            Run(() => form.Show());
+            Run(() => Click(form, "toolStripButton1"));
             Get<Control>(form, "textBox1").Text = name;
             Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
             if (type == 1)
@@ -184,21 +198,23 @@ namespace Tests
                 Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
             }
             Ui.Shown.Clear();
-            Ui.Run(() => Click(form, "toolStripButton2"));
+            Run(() => Click(form, "toolStripButton2"));
             return form;
         }
 
         [Fact]
         public void ProductsSavesAGoodUnderAGroup()
         {
-            NewProduct(() => new Products(), 1, "hammer").Close();
+            Form f = NewProduct(() => new Products(), 1, "hammer");
+            Run(() => f.Close());
             Assert.True(Count("select count(*) from products where name = 'hammer'") == 1, string.Join(" | ", Ui.Shown));
         }
 
         [Fact]
         public void ProductsRefusesTheSeventeenthGoodWithoutALock()
         {
-            NewProduct(() => new Products(), 1, "over", 16).Close();
+            Form f = NewProduct(() => new Products(), 1, "over", 16);
+            Run(() => f.Close());
             Assert.Equal(16, Count("select count(*) from products"));
             Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
         }
@@ -207,29 +223,31 @@ namespace Tests
         public void ProductsDeletesAGoodButNotOneInAnInvoice()
         {
             Form form = NewProduct(() => new Products(), 1, "sold");
-            Ui.Run(() => Click(form, "toolStripButton1"));
+            Run(() => Click(form, "toolStripButton1"));
             Get<Control>(form, "textBox1").Text = "unsold";
             Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
             Get<ComboBox>(form, "comboBox3").SelectedIndex = 0;
             Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
-            Ui.Run(() => Click(form, "toolStripButton2"));
+            Run(() => Click(form, "toolStripButton2"));
             MainAction.PublicIUD("insert into factorHeader (fpCode, factorType) values (1, 'foroosh')");
             MainAction.PublicIUD("insert into factorBody (fpCode, headerCode, productPK) values (1, 1, " + Count("select pk from products where name = 'sold'") + ")");
             DataGridView list = Get<DataGridView>(form, "grid1");
             foreach (DataGridViewRow row in list.Rows)
                 row.Cells["tik1"].Value = true;
             Ui.Answer = DialogResult.Yes;
-            Ui.Run(() => Click(form, "toolStripButton3"));
+            Ui.Shown.Clear();
+            Run(() => Click(form, "toolStripButton3"));
             Ui.Answer = DialogResult.OK;
-            Assert.Equal(0, Count("select count(*) from products where name = 'unsold'"));
+            Assert.True(Count("select count(*) from products where name = 'unsold'") == 0, string.Join(" | ", Ui.Shown));
             Assert.Equal(1, Count("select count(*) from products where name = 'sold'"));
-            form.Close();
+            Run(() => form.Close());
         }
 
         [Fact]
         public void KhadamatSavesAServiceOfType4()
         {
-            NewProduct(() => new Khadamat(), 4, "tuning").Close();
+            Form f = NewProduct(() => new Khadamat(), 4, "tuning");
+            Run(() => f.Close());
             Assert.Equal(1, Count("select count(*) from products where name = 'tuning' and type = 4"));
         }
 
@@ -244,7 +262,7 @@ namespace Tests
             grid["name", 0].Value = "main";
             ((Button)form.Controls[1]).PerformClick();
             Assert.Equal(1, Count("select count(*) from depo where name = 'main' and fpCode = 1"));
-            form.Close();
+            Run(() => form.Close());
         }
     }
 }

@@ -78,7 +78,7 @@ namespace Tests
         {
             Data();
             SandoqMain f = Sale();
-            Assert.Equal("25000", Get<TextBox>(f, "nTextBox6").Text);
+            Assert.Equal("25000", Get<NumericTextBox.NTextBox>(f, "nTextBox6").SimpleText);
             Get<TextBox>(f, "naqdPriceTXT").Text = "15000";
             Get<TextBox>(f, "bankPriceTXT").Text = "10000";
             Click(f, "buttonX72");
@@ -88,13 +88,14 @@ namespace Tests
             DataTable b = MainAction.PublicSelect("select * from factorBody order by productPK");
             Assert.Equal(2, b.Rows.Count);
             Assert.Equal(2.0, Convert.ToDouble(b.Rows[0]["quantity"]));
+            Assert.Equal(24000.0, Convert.ToDouble(b.Rows[0]["totalPrice1"]));
             Assert.Equal(20000.0, Convert.ToDouble(b.Rows[0]["totalPrice3"]));
             Assert.Equal(20000.0, Convert.ToDouble(b.Rows[0]["totalPrice2"]));
             DataTable d = MainAction.PublicSelect("select * from daryaft");
             Assert.Equal(15000.0, Convert.ToDouble(d.Rows[0]["naqd"]));
             Assert.Equal(h.Rows[0]["pk"].ToString(), d.Rows[0]["relatedFactorPK"].ToString());
             Assert.Equal(10000.0, Convert.ToDouble(MainAction.PublicSelect("select price from DaryaftBank").Rows[0][0]));
-            DataTable sh = MainAction.PublicSelect("select sum(bed), sum(bes) from shBody");
+            DataTable sh = MainAction.PublicSelect("select sum(bedehkar), sum(bestankar) from shBody");
             Assert.True(Convert.ToDouble(sh.Rows[0][0]) > 0);
             Assert.Equal(Convert.ToDouble(sh.Rows[0][0]), Convert.ToDouble(sh.Rows[0][1]));
             Assert.True(Count("select count(*) from shHeader where type = 4") == 1);
@@ -115,7 +116,7 @@ namespace Tests
             grid2.CurrentCell = grid2["name2", 1];
             Ui.Run(() => Get<ToolStripSplitButton>(f, "toolStripSplitButton1").PerformButtonClick());
             Assert.Equal(1, grid2.Rows.Count);
-            Assert.Equal("20000", Get<TextBox>(f, "nTextBox6").Text);
+            Assert.Equal("20000", Get<NumericTextBox.NTextBox>(f, "nTextBox6").SimpleText);
             Assert.Equal(0L, Count("select count(*) from factorHeader"));
             f.Close();
         }

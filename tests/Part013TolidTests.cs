@@ -204,7 +204,7 @@ namespace Tests
             Assert.Equal(2, b.Rows.Count);
             Assert.Equal(2.0, Convert.ToDouble(b.Rows[0]["quantity"]));
             Assert.Equal(10.0, Convert.ToDouble(b.Rows[1]["quantity"]));
-            DataTable sh = MainAction.PublicSelect("select sum(bed) as bed, sum(bes) as bes from shBody inner join shHeader on shHeader.pk = shBody.headerPK where shHeader.type = 64");
+            DataTable sh = MainAction.PublicSelect("select sum(bedehkar) as bed, sum(bestankar) as bes from shBody inner join shHeader on shHeader.pk = shBody.headerPK where shHeader.type = 64");
             Assert.Equal(2 * 100 + 10 * 5.0, Convert.ToDouble(sh.Rows[0]["bed"]));
             Assert.Equal(Convert.ToDouble(sh.Rows[0]["bed"]), Convert.ToDouble(sh.Rows[0]["bes"]));
             f.Close();

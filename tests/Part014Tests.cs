@@ -193,7 +193,7 @@ namespace Tests
                 long pk = Convert.ToInt64(MainAction.PublicSelect("select pk from factorHeader where factorType = 'pishfactorquick'").Rows[0]["pk"]);
                 p.ShowFactor(pk);
                 Type(grid, "quan", 0, "5");
-                Ui.OnDialog = f => { f.Controls.Find("textBox1", true)[0].Text = ""; ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick(); };
+                Ui.OnDialog = f => Get<Button>(f, "buttonX1").PerformClick();
                 try
                 {
                     Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());

@@ -75,8 +75,9 @@ namespace CRM
             this.leadManagement11 = new WindowsFormsControlLibrary1.CRM1.Lead.LeadManagement1();
             this.appointmentMain11 = new WindowsFormsControlLibrary1.CRM1.Appointment.AppointmentMain1();
             this.carTable1 = new WindowsFormsControlLibrary1.CarTable();
-            this.crmRequestsList1 = new WindowsFormsControlLibrary1.CRM1.Requests.CRMRequestsList();
+            // The open list is made last: CRMRequestsList._instance, which the request windows refresh, is then the open list.
             this.crmRequestsList2 = new WindowsFormsControlLibrary1.CRM1.Requests.CRMRequestsList();
+            this.crmRequestsList1 = new WindowsFormsControlLibrary1.CRM1.Requests.CRMRequestsList();
             this.crmRequestManagement11 = new WindowsFormsControlLibrary1.CRM1.Requests.CRMRequestManagement1();
             this.reqCard21 = new WindowsFormsControlLibrary1.CRM1.Requests.Card.ReqCard2();
             this.pishFactorQuick1 = new WindowsFormsControlLibrary1.KF.PishFactorQuick();
@@ -183,7 +184,7 @@ namespace CRM
             this.customerHistory1.Dock = DockStyle.Bottom;
             this.customerHistory1.Height = 180;
             this.CustomerSearchBox.Name = "CustomerSearchBox";
-            this.CustomerSearchBox.Size = new System.Drawing.Size(250, 25);
+            this.CustomerSearchBox.TextBox.MinimumSize = new System.Drawing.Size(250, 0);
             this.CustomerSearchBox.Enter += new System.EventHandler(this.CustomerSearchBox_Enter);
             this.CustomerSearchBox.Leave += new System.EventHandler(this.CustomerSearchBox_Leave);
             this.CustomerSearchBox.Click += new System.EventHandler(this.CustomerSearchBox_Click);
@@ -213,7 +214,7 @@ namespace CRM
             // listener requests
             // 
             this.searchBoxShenavarTxt.Name = "searchBoxShenavarTxt";
-            this.searchBoxShenavarTxt.Size = new System.Drawing.Size(250, 25);
+            this.searchBoxShenavarTxt.TextBox.MinimumSize = new System.Drawing.Size(250, 0);
             this.toolStrip2.Items.AddRange(new ToolStripItem[] { new ToolStripLabel("جستجو:"), this.searchBoxShenavarTxt });
             this.crmRequestsList1.Dock = this.crmRequestsList2.Dock = this.crmRequestManagement11.Dock = this.reqCard21.Dock = DockStyle.Fill;
             this.tabControl1.Dock = DockStyle.Fill;

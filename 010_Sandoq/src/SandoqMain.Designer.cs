@@ -58,7 +58,7 @@ namespace Sandoq
 
         private NumericTextBox.NTextBox Amount(string name, string caption, int y, bool readOnly)
         {
-            NumericTextBox.NTextBox t = new NumericTextBox.NTextBox { Name = name, Location = new System.Drawing.Point(10, y), Size = new System.Drawing.Size(150, 24), ReadOnly = readOnly, Text = "0" };
+            NumericTextBox.NTextBox t = new NumericTextBox.NTextBox { Name = name, Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber, Location = new System.Drawing.Point(10, y), Size = new System.Drawing.Size(150, 24), ReadOnly = readOnly, Text = "0" };
             this.panel2.Controls.Add(new Label { Text = caption, Location = new System.Drawing.Point(165, y + 3), AutoSize = true });
             this.panel2.Controls.Add(t);
             return t;
@@ -111,6 +111,8 @@ namespace Sandoq
             this.panel2.Controls.Add(this.radDropDownList5);
             this.panel2.Controls.Add(this.radDropDownList1);
             this.bankPriceTXT = Amount("bankPriceTXT", "مبلغ کارت", 260, false);
+            // The card amount goes to the POS as plain digits (buttonX46 parses its Text).
+            this.bankPriceTXT.DigitGroup = false;
             this.naqdPriceTXT = Amount("naqdPriceTXT", "مبلغ نقد", 290, false);
             this.label1 = new Label { Name = "label1", Location = new System.Drawing.Point(10, 320), Size = new System.Drawing.Size(240, 40) };
             this.buttonX46 = new DevComponents.DotNetBar.ButtonX { Name = "buttonX46", Text = "ارسال به کارتخوان", Location = new System.Drawing.Point(10, 365), Size = new System.Drawing.Size(240, 36) };

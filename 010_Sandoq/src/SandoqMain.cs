@@ -33,6 +33,7 @@ namespace Sandoq
                             grid2["quantity2", i].Value = grid2["quantity2", i].Tag;
                             dastoriNemidarim = false;
 
+                            grid2["totalPrice1_2", i].Tag = Convert.ToDouble(grid2["quantity2", i].Value) * Convert.ToDouble(grid2["uniqPrice2", i].Tag);
                             grid2["totalPrice1_2", i].Value = Convert.ToDouble(grid2["quantity2", i].Value) * Convert.ToDouble(grid2["uniqPrice2", i].Value);
                             double kasretakhfif = 0;
                             if (Convert.ToDouble(grid2["takhfifPercent2", i].Tag) > 0)

@@ -54,14 +54,14 @@ namespace Tolid
             this.label5 = new Label { Text = "مقدار", Location = new System.Drawing.Point(480, 10), AutoSize = true };
             this.label6 = new Label { Text = "سربار", Location = new System.Drawing.Point(480, 40), AutoSize = true };
             this.label7 = new Label { Text = "حقوق", Location = new System.Drawing.Point(480, 70), AutoSize = true };
-            this.nTextBox5 = new NumericTextBox.NTextBox { Name = "nTextBox5", Location = new System.Drawing.Point(700, 7), Size = new System.Drawing.Size(170, 24), TabIndex = 0 };
+            this.nTextBox5 = new NumericTextBox.NTextBox { Name = "nTextBox5", Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber, Location = new System.Drawing.Point(700, 7), Size = new System.Drawing.Size(170, 24), TabIndex = 0 };
             this.textBox1 = new TextBox { Name = "textBox1", Location = new System.Drawing.Point(600, 37), Size = new System.Drawing.Size(270, 24), TabIndex = 1 };
             this.textBox2 = new TextBox { Name = "textBox2", Location = new System.Drawing.Point(600, 67), Size = new System.Drawing.Size(230, 24), TabIndex = 2, ReadOnly = true, Tag = string.Empty };
             this.buttonX1 = new DevComponents.DotNetBar.ButtonX { Name = "buttonX1", Text = "...", Location = new System.Drawing.Point(836, 67), Size = new System.Drawing.Size(34, 24), TabIndex = 3 };
             this.radDropDownList1 = new Telerik.WinControls.UI.RadDropDownList { Name = "radDropDownList1", Location = new System.Drawing.Point(600, 97), Size = new System.Drawing.Size(270, 24), TabIndex = 4 };
-            this.nTextBox1 = new NumericTextBox.NTextBox { Name = "nTextBox1", Location = new System.Drawing.Point(300, 7), Size = new System.Drawing.Size(170, 24), TabIndex = 5 };
-            this.nTextBox2 = new NumericTextBox.NTextBox { Name = "nTextBox2", Location = new System.Drawing.Point(300, 37), Size = new System.Drawing.Size(170, 24), TabIndex = 6 };
-            this.nTextBox3 = new NumericTextBox.NTextBox { Name = "nTextBox3", Location = new System.Drawing.Point(300, 67), Size = new System.Drawing.Size(170, 24), TabIndex = 7 };
+            this.nTextBox1 = new NumericTextBox.NTextBox { Name = "nTextBox1", Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber, Location = new System.Drawing.Point(300, 7), Size = new System.Drawing.Size(170, 24), TabIndex = 5 };
+            this.nTextBox2 = new NumericTextBox.NTextBox { Name = "nTextBox2", Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber, Location = new System.Drawing.Point(300, 37), Size = new System.Drawing.Size(170, 24), TabIndex = 6 };
+            this.nTextBox3 = new NumericTextBox.NTextBox { Name = "nTextBox3", Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber, Location = new System.Drawing.Point(300, 67), Size = new System.Drawing.Size(170, 24), TabIndex = 7 };
             this.checkBox1 = new CheckBox { Name = "checkBox1", Text = "فعال", Location = new System.Drawing.Point(300, 97), AutoSize = true, TabIndex = 8 };
             this.progressBar1 = new ProgressBar { Name = "progressBar1", Location = new System.Drawing.Point(10, 10), Size = new System.Drawing.Size(200, 20), Visible = false };
             this.grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX();

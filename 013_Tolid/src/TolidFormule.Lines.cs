@@ -154,6 +154,7 @@ namespace Tolid
                 ShowRow(grid1, row, "", item.productCode, item.productName, item.productSerial, item.unitName, item.depoName, item.quan, item.description);
             }
             SetRowNo();
+            Grid2_Show();
         }
 
         static void ShowRow(DataGridView grid, int row, params object[] values)

@@ -15,6 +15,7 @@ namespace WindowsFormsControlLibrary1
         public CarTable()
         {
             grid1 = new DataGridView { Name = "grid1", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            grid1.DataBindingComplete += (s, e) => { if (grid1.Columns.Contains("pk")) { grid1.Columns["pk"].Visible = false; } };
             buttonX1 = new Button { Name = "buttonX1", Dock = DockStyle.Bottom, Height = 35, Text = "انجام شد" };
             buttonX1.Click += buttonX1_Click;
             timer1.Tick += (s, e) => GetInfoLoad();
@@ -26,7 +27,6 @@ namespace WindowsFormsControlLibrary1
         {
             grid1.DataSource = MainAction.PublicSelectParams("select CRMTasks.pk, CRMTasks.createDateTime as [تاریخ], trim(ifnull(contacts.HAFamily, '') || ' ' || ifnull(contacts.HAName, '') || ' ' || ifnull(contacts.HOName, '')) as [طرف حساب], CRMTasks.description as [شرح] from CRMTasks left join contacts on contacts.pk = CRMTasks.contactPK where ifnull(CRMTasks.finished, 0) = 0 and ifnull(CRMTasks.tarhKarPK, 0) = 0 and CRMTasks.userPK = @u and CRMTasks.FpCode = @fp order by CRMTasks.pk desc",
                 "@u", Convert.ToInt64(PublicVars.userPK), "@fp", PublicVars.fpCode);
-            grid1.Columns["pk"].Visible = false;
             timer1.Start();
         }
 

@@ -100,6 +100,9 @@ namespace CRM.Lead
         private void buttonX3_Click(object sender, EventArgs e)
         {
             new LeadCopy(Convert.ToInt64(task["tarhKarPK"]), Convert.ToInt64(task["contactPK"]), Convert.ToInt64(PublicVars.userPK), taskPK, task["description"].ToString()).ShowDialog();
+            // Mono drops LeadCopy's Close of this window while its dialog runs; a move has closed the task, so the window closes here.
+            if (!IsDisposed && Convert.ToInt64(MainAction.PublicScalarParams("select ifnull(finished, 0) from CRMTasks where pk = @pk", "@pk", taskPK)) == 1)
+                Close();
         }
 
         private void LeadAction_KeyDown(object sender, KeyEventArgs e)

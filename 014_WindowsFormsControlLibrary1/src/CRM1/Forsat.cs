@@ -38,6 +38,7 @@ namespace WindowsFormsControlLibrary1.CRM1
             panel1.Controls.Add(buttonX1, 0, 5);
             panel1.Controls.Add(buttonX2, 1, 5);
             grid1 = new DataGridView { Name = "grid1", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            grid1.DataBindingComplete += (s, e) => { if (grid1.Columns.Contains("pk")) { grid1.Columns["pk"].Visible = false; } };
             buttonX1.Click += buttonX1_Click;
             buttonX2.Click += buttonX2_Click;
             grid1.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) GetInfoLoad("edit", Convert.ToInt64(grid1["pk", e.RowIndex].Value)); };
@@ -68,7 +69,6 @@ namespace WindowsFormsControlLibrary1.CRM1
             }
             grid1.DataSource = MainAction.PublicSelectParams("select CRMForsat.pk, CRMForsat.date as [تاریخ], CRMForsat.title as [عنوان], trim(ifnull(contacts.HAFamily, '') || ' ' || ifnull(contacts.HAName, '') || ' ' || ifnull(contacts.HOName, '')) as [مخاطب], CRMForsat.price as [مبلغ], CRMForsat.description as [توضیحات] from CRMForsat left join contacts on contacts.pk = CRMForsat.contactPK where CRMForsat.fpCode = @fp and CRMForsat.userPK = @u order by CRMForsat.date desc, CRMForsat.pk desc",
                 "@fp", PublicVars.fpCode, "@u", Convert.ToInt64(PublicVars.userPK));
-            grid1.Columns["pk"].Visible = false;
         }
 
         private void buttonX1_Click(object sender, EventArgs e)

@@ -21,7 +21,8 @@ namespace WindowsFormsControlLibrary1.CRM1.Lead
             textBox1 = new TextBox { Name = "textBox1", Dock = DockStyle.Fill, Multiline = true, ReadOnly = true };
             toolStripButton1 = new ToolStripButton("ثبت به عنوان مخاطب") { Name = "toolStripButton1" };
             toolStripButton1.Click += toolStripButton1_Click;
-            ToolStrip toolStrip1 = new ToolStrip(toolStripButton1) { Dock = DockStyle.Top };
+            ToolStrip toolStrip1 = new ToolStrip { Dock = DockStyle.Top };
+            toolStrip1.Items.Add(toolStripButton1);
             Controls.Add(textBox1);
             Controls.Add(toolStrip1);
         }

@@ -18,6 +18,7 @@ namespace WindowsFormsControlLibrary1.CRM1.Lead
         {
             _instance = this;
             grid1 = new DataGridView { Name = "grid1", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            grid1.DataBindingComplete += (s, e) => { if (grid1.Columns.Contains("pk")) { grid1.Columns["pk"].Visible = false; grid1.Columns["fori"].Visible = false; } };
             grid1.CellDoubleClick += grid1_CellDoubleClick;
             Controls.Add(grid1);
         }
@@ -33,8 +34,6 @@ namespace WindowsFormsControlLibrary1.CRM1.Lead
         {
             grid1.DataSource = MainAction.PublicSelectParams(TasksSql + " and CRMTasks.startDateTime between @f and @t order by CRMTasks.fori desc, CRMTasks.startDateTime",
                 "@u", userPK, "@fp", PublicVars.fpCode, "@f", fromDateTime, "@t", toDateTime);
-            grid1.Columns["pk"].Visible = false;
-            grid1.Columns["fori"].Visible = false;
         }
 
         private void grid1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

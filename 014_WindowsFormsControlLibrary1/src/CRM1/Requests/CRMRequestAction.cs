@@ -24,6 +24,7 @@ namespace WindowsFormsControlLibrary1.CRM1.Requests
             Text = "درخواست شنونده";
             Size = new System.Drawing.Size(500, 400);
             StartPosition = FormStartPosition.CenterScreen;
+            RightToLeft = RightToLeft.Yes;
             KeyPreview = true;
             textBox1 = new TextBox { Name = "textBox1", Dock = DockStyle.Fill, Multiline = true, ReadOnly = true };
             textBox2 = new TextBox { Name = "textBox2", Dock = DockStyle.Bottom, Multiline = true, Height = 80 };
@@ -35,7 +36,9 @@ namespace WindowsFormsControlLibrary1.CRM1.Requests
             Controls.Add(textBox1);
             Controls.Add(textBox2);
             Controls.Add(buttonX1);
-            Controls.Add(new ToolStrip(toolStripButton1) { Dock = DockStyle.Top });
+            ToolStrip toolStrip1 = new ToolStrip { Dock = DockStyle.Top };
+            toolStrip1.Items.Add(toolStripButton1);
+            Controls.Add(toolStrip1);
             DataTable dt = MainAction.PublicSelectParams("select CRMTasksShenavar.*, CRMShenavarRequest.name as requestName, contacts.type from CRMTasksShenavar inner join contacts on contacts.pk = CRMTasksShenavar.contactPK left join CRMShenavarRequest on CRMShenavarRequest.pk = CRMTasksShenavar.requestPK where CRMTasksShenavar.pk = @pk", "@pk", requestTaskPK);
             if (dt.Rows.Count > 0)
             {

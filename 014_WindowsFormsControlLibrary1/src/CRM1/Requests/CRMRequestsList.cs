@@ -18,6 +18,7 @@ namespace WindowsFormsControlLibrary1.CRM1.Requests
         {
             _instance = this;
             grid1 = new DataGridView { Name = "grid1", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            grid1.DataBindingComplete += (s, e) => { if (grid1.Columns.Contains("pk")) { grid1.Columns["pk"].Visible = false; } };
             grid1.CellDoubleClick += grid1_CellDoubleClick;
             Controls.Add(grid1);
         }
@@ -33,7 +34,6 @@ namespace WindowsFormsControlLibrary1.CRM1.Requests
         {
             grid1.DataSource = MainAction.PublicSelectParams(RequestsSql + " and ifnull(CRMTasksShenavar.finished, 0) = @fin and (contacts.HAFamily like @x or contacts.HAName like @x or contacts.HOName like @x or contacts.haMobile like @x) and (@r = '' or CRMShenavarRequest.name = @r) order by CRMTasksShenavar.pk desc",
                 "@f", fromDateTime, "@t", toDateTime, "@fin", finished ? 1 : 0, "@x", "%" + text + "%", "@r", requestName);
-            grid1.Columns["pk"].Visible = false;
         }
 
         private void grid1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
