@@ -256,15 +256,16 @@ namespace Tests
         public void PartsSalesReportListsTheGoodsSoldInTheRange()
         {
             TestDatabase.Start();
-            long filter = Insert("insert into products (code, name, type, fpCode) values (11, 'filter', 1, 1)");
+            long scale = Insert("insert into productsScale (name, thirdScale, fpCode) values ('unit', 1, 1)");
+            long filter = Insert("insert into products (code, name, type, scale, fpCode) values (11, 'filter', 1, @s, 1)", "@s", scale);
             Insert("update products set minForooshPrice = 0, buyPrice = 80");
             Insert("insert into ProductsMinForooshPriceHistory (date, time, price, productPK, fpCode) values ('1403/01/01', '10:00', 0, @p, 1)", "@p", filter);
-            long buy = Insert("insert into factorHeader (code, factorType, date, fpCode) values (1, 'kharid', '1403/02/01', 1)");
-            long sale = Insert("insert into factorHeader (code, factorType, date, fpCode) values (1, 'carfix', '1403/03/05', 1)");
-            long late = Insert("insert into factorHeader (code, factorType, date, fpCode) values (2, 'carfix', '1403/09/05', 1)");
-            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 10, 80, 800, 800, 1)", "@h", buy, "@p", filter);
-            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 3, 100, 300, 300, 1)", "@h", sale, "@p", filter);
-            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 5, 100, 500, 500, 1)", "@h", late, "@p", filter);
+            long buy = Insert("insert into factorHeader (code, factorType, date, time, active, fpCode) values (1, 'kharid', '1403/02/01', '10:00', 1, 1)");
+            long sale = Insert("insert into factorHeader (code, factorType, date, time, active, fpCode) values (1, 'carfix', '1403/03/05', '10:00', 1, 1)");
+            long late = Insert("insert into factorHeader (code, factorType, date, time, active, fpCode) values (2, 'carfix', '1403/09/05', '10:00', 1, 1)");
+            Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 10, 80, 800, 800, 1)", "@h", buy, "@p", filter);
+            Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 3, 100, 300, 300, 1)", "@h", sale, "@p", filter);
+            Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 5, 100, 500, 500, 1)", "@h", late, "@p", filter);
             CarFix.Reports1.ForooshReport form = new CarFix.Reports1.ForooshReport("1403/03/01", "1403/03/31");
             Ui.Shown.Clear();
             Ui.Run(() => form.Show());

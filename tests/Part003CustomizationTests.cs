@@ -116,6 +116,7 @@ namespace Tests
             long pk = SavedInvoice("foroosh");
             Ui.Run(() => Get<ComboBox>(f, "comboBox2").SelectedIndex = Array.IndexOf(Get<long[]>(f, "combo2PK"), pk));
             Ui.Answer = DialogResult.Yes;
+            MainFormFactor.hasPermitToDeleteFactor = false;
             try
             {
                 Click(f, "toolStripButton3");

@@ -230,7 +230,7 @@ namespace Tests
             Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
             Run(() => Click(form, "toolStripButton2"));
             MainAction.PublicIUD("insert into factorHeader (fpCode, factorType) values (1, 'foroosh')");
-            MainAction.PublicIUD("insert into factorBody (fpCode, headerCode, productPK) values (1, 1, " + Count("select pk from products where name = 'sold'") + ")");
+            MainAction.PublicIUD("insert into factorBody (fpCode, headerCode, productPK) values (1, " + Count("select max(pk) from factorHeader") + ", " + Count("select pk from products where name = 'sold'") + ")");
             DataGridView list = Get<DataGridView>(form, "grid1");
             foreach (DataGridViewRow row in list.Rows)
                 row.Cells["tik1"].Value = true;

@@ -55,7 +55,7 @@ namespace Tests
         static void Cell(TolidFormule f, string grid, string column, int row, object value)
         {
             DataGridView g = Get<DataGridView>(f, grid);
-            while (g.Rows.Count - (g.AllowUserToAddRows ? 1 : 0) <= row)
+            while (g.Rows.Count <= row)
                 g.Rows.Add();
             g.CurrentCell = g[column, row];
             g[column, row].Value = value;
@@ -134,7 +134,6 @@ namespace Tests
             Ui.OnDialog = d => Get<Button>(d, "buttonX1").PerformClick();
             Click(f, "toolStripButton10");
             Ui.OnDialog = null;
-            Call(f, "TolidFormule_Activated", f, EventArgs.Empty);
             DataGridView grid2 = Get<DataGridView>(f, "grid2");
             Assert.Equal("13", grid2["code2", 0].Value.ToString());
             grid2.CurrentCell = grid2["code2", 1];

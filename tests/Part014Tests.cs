@@ -56,6 +56,7 @@ namespace Tests
             grid.BeginEdit(true);
             grid.EditingControl.Text = Convert.ToString(value);
             grid.EndEdit();
+            Application.DoEvents();
         }
 
         [Fact]

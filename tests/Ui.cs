@@ -16,6 +16,7 @@ namespace Tests
 
         public static void Run(Action step)
         {
+            List<Form> closed = new List<Form>();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
@@ -29,6 +30,7 @@ namespace Tests
                         OnDialog(form);
                     form.DialogResult = text != null ? Answer : DialogResult.Cancel;
                     form.Close();
+                    closed.Add(form);
                 }
             };
             timer.Start();
@@ -41,6 +43,9 @@ namespace Tests
             {
                 timer.Stop();
                 timer.Dispose();
+                // Mono fails when it finalizes a dialog that was never disposed.
+                foreach (Form form in closed)
+                    form.Dispose();
             }
         }
 

@@ -490,7 +490,7 @@ namespace Kharidforoosh
         {
             try
             {
-                Dossiers.Products.ProductsPlace1 frm = new Dossiers.Products.ProductsPlace1(Convert.ToInt64(grid1["anbarpk", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value));
+                Customization.Dossiers.Products.ProductsPlace1 frm = new Customization.Dossiers.Products.ProductsPlace1(Convert.ToInt64(grid1["anbarpk", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value));
                 frm.ShowDialog();
             }
             catch

@@ -97,6 +97,7 @@ namespace Tolid
             // grid1: the formula's materials
             this.grid1.Name = "grid1";
             this.grid1.Dock = DockStyle.Fill;
+            this.grid1.AllowUserToAddRows = false;
             this.grid1.Columns.Add("rowNo", "ردیف");
             this.grid1.Columns.Add("code", "کد کالا");
             this.grid1.Columns.Add("name", "نام کالا");
@@ -113,6 +114,7 @@ namespace Tolid
             // grid2: the substitutes of the current material, by priority
             this.grid2.Name = "grid2";
             this.grid2.Dock = DockStyle.Bottom;
+            this.grid2.AllowUserToAddRows = false;
             this.grid2.Height = 200;
             this.grid2.Columns.Add("rowNo2", "اولویت");
             this.grid2.Columns.Add("code2", "کد کالای جایگزین");

@@ -46,6 +46,7 @@ namespace Tolid
             tolidFormuleBody.Clear();
             grid2.Rows.Clear();
             grid1.Rows.Clear();
+            BlankRow(grid1);
             textBox1.Focus();
         }
 
@@ -68,6 +69,7 @@ namespace Tolid
         {
             ProductSearch1 P = new ProductSearch1("TolidFormule", new List<int> { 1 });
             P.ShowDialog();
+            TolidFormule_Activated(this, EventArgs.Empty);
             nTextBox1.Focus();
         }
 
@@ -80,6 +82,7 @@ namespace Tolid
                 return;
             }
             toolStripButton1.PerformClick();
+            grid1.Rows.Clear();
             sanadPK1 = Convert.ToInt64(h.Rows[0]["pk"]);
             loadedPK = sanadPK1;
             status = "edit";
@@ -154,7 +157,18 @@ namespace Tolid
                 ShowRow(grid1, row, "", item.productCode, item.productName, item.productSerial, item.unitName, item.depoName, item.quan, item.description);
             }
             SetRowNo();
+            BlankRow(grid1);
+            grid1.CurrentCell = grid1["code", 0];
             Grid2_Show();
+        }
+
+        /// <summary>Keeps an empty row at the end of the grid for the next product code.</summary>
+        static void BlankRow(DataGridView grid)
+        {
+            if (grid.Rows.Count == 0 || grid.Rows[grid.Rows.Count - 1].Tag != null)
+            {
+                grid.Rows.Add();
+            }
         }
 
         static void ShowRow(DataGridView grid, int row, params object[] values)
@@ -215,6 +229,7 @@ namespace Tolid
                     item.description = string.Empty;
                     tolidFormuleBody.Add(item);
                     grid1.Rows[e.RowIndex].Tag = item;
+                    BlankRow(grid1);
                 }
                 item.productPK = Long(p["pk"]);
                 item.productCode = Long(p["code"]);
@@ -267,6 +282,7 @@ namespace Tolid
                     item.description = string.Empty;
                     body.tolidFormuleReplace.Add(item);
                     grid2.Rows[e.RowIndex].Tag = item;
+                    BlankRow(grid2);
                 }
                 item.productPK = Long(p["pk"]);
                 item.productCode = Long(p["code"]);
@@ -308,7 +324,6 @@ namespace Tolid
         {
             grid2.Rows.Clear();
             tolidFormuleBody body = CurrentBody();
-            grid2.AllowUserToAddRows = body != null;
             if (body == null)
             {
                 return;
@@ -319,6 +334,7 @@ namespace Tolid
                 grid2.Rows[row].Tag = r;
                 ShowRow(grid2, row, "", r.productCode, r.productName, r.unitName, r.depoName, r.quan, r.description);
             }
+            BlankRow(grid2);
             SetRowNo2();
         }
 
@@ -350,12 +366,17 @@ namespace Tolid
             }
         }
 
+        /// <summary>Numbers the materials; right after the list (firstLoad) it first takes the formula chosen there.</summary>
         void SetRowNo()
         {
-            firstLoad = false;
+            if (firstLoad)
+            {
+                firstLoad = false;
+                TolidFormule_Activated(this, EventArgs.Empty);
+            }
             for (int i = 0; i < grid1.Rows.Count; i++)
             {
-                if (!grid1.Rows[i].IsNewRow)
+                if (grid1.Rows[i].Tag != null)
                 {
                     grid1["rowNo", i].Value = i + 1;
                 }

@@ -77,7 +77,7 @@ namespace Dossiers.Product
                             MessageBox.Show("کاربر گرامی ، کالای " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["name"].Value + " در درخواست خرید دارای گردش است و در نتیجه قابل حذف نمی باشد", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                             continue;
                         }
-                        dt = MainAction.PublicSelect("select productPK from TolidFormuleBody where TolidFormuleBody.productPK = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + " and DKBody.fpCode = " + PublicVars.fpCode);
+                        dt = MainAction.PublicSelect("select productPK from TolidFormuleBody where TolidFormuleBody.productPK = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + " and TolidFormuleBody.fpCode = " + PublicVars.fpCode);
                         if (dt.Rows.Count < 1)
                         {
 
@@ -87,7 +87,7 @@ namespace Dossiers.Product
                             MessageBox.Show("کاربر گرامی ، کالای " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["name"].Value + " در فرمول تولید دارای گردش است و در نتیجه قابل حذف نمی باشد", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                             continue;
                         }
-                        dt = MainAction.PublicSelect("select productPK from TolidDastoorBody where TolidDastoorBody.productPK = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + " and DKBody.fpCode = " + PublicVars.fpCode);
+                        dt = MainAction.PublicSelect("select productPK from TolidDastoorBody where TolidDastoorBody.productPK = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + " and TolidDastoorBody.fpCode = " + PublicVars.fpCode);
                         if (dt.Rows.Count < 1)
                         {
 

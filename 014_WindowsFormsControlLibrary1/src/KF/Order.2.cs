@@ -24,7 +24,7 @@ namespace WindowsFormsControlLibrary1.KF
         /// (raw in each cell's Tag) are quantity x price less the discount; the order's total goes to totalPriceLbl.</summary>
         void CalcRow(int i, string column)
         {
-            if (i < 0 || grid1.Rows[i].IsNewRow)
+            if (i < 0 || i >= grid1.Rows.Count)
                 return;
             grid1["edited", i].Value = "1";
             if (column == "kalaCode")

@@ -239,12 +239,12 @@ namespace WindowsFormsControlLibrary1.KF
 
         /// <summary>After a cell is typed: finds a known product by name, and works out the line's amounts
         /// (kept raw in each cell's Tag, shown formatted): quantity x price, less the discount (1 amount, 2 percent), plus value added.</summary>
-        private void CalcRow(int i)
+        private void CalcRow(int i, string column)
         {
-            if (dontDoActions || i < 0 || grid1.Rows[i].IsNewRow)
+            if (dontDoActions || i < 0 || i >= grid1.Rows.Count)
                 return;
             grid1["edited", i].Value = "1";
-            if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name == "product")
+            if (column == "product")
             {
                 DataTable p = MainAction.PublicSelectParams("select pk, code, salePrice, canSaveZeroPrice from products where name = @n and fpCode = @fp", "@n", Convert.ToString(grid1["product", i].Value).Trim(), "@fp", fpCode1);
                 grid1["kalaPK", i].Value = p.Rows.Count > 0 ? p.Rows[0]["pk"] : null;

@@ -124,7 +124,7 @@ namespace WindowsFormsControlLibrary1.KF
             toolStrip1 = new ToolStrip();
             toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton1, toolStripButton2, toolStripButton14, toolStripButton12, toolStripButton16 });
 
-            panelTop = new Panel { Dock = DockStyle.Top, Height = 120 };
+            panelTop = new Panel { Dock = DockStyle.Top, Height = 122 };
             nameTxt = (TextBox)At(new TextBox(), "nameTxt", 620, 6, 120, 22);
             familyTxt = (TextBox)At(new TextBox(), "familyTxt", 420, 6, 120, 22);
             companyTxt = (TextBox)At(new TextBox(), "companyTxt", 220, 6, 120, 22);
@@ -133,9 +133,9 @@ namespace WindowsFormsControlLibrary1.KF
             radDropDownList1 = (Telerik.WinControls.UI.RadDropDownList)At(new Telerik.WinControls.UI.RadDropDownList(), "radDropDownList1", 220, 34, 120, 22);
             addressTxt = (TextBox)At(new TextBox(), "addressTxt", 220, 62, 520, 22);
             nTextBox1 = (NumericTextBox.NTextBox)At(new NumericTextBox.NTextBox(), "nTextBox1", 10, 6, 120, 22);
-            calendar2 = (Calendar)At(new Calendar(), "calendar2", 10, 34, 200, 26);
+            calendar2 = (Calendar)At(new Calendar(), "calendar2", 10, 32, 120, 42);
             calendar2.Tag = string.Empty;
-            calendar1 = (Calendar)At(new Calendar(), "calendar1", 10, 62, 200, 26);
+            calendar1 = (Calendar)At(new Calendar(), "calendar1", 10, 76, 120, 42);
             textBox1 = (TextBox)At(new TextBox(), "textBox1", 220, 90, 520, 22);
             textBox1.Enter += textBox1_Enter;
             textBox1.Leave += textBox1_Leave;
@@ -149,7 +149,7 @@ namespace WindowsFormsControlLibrary1.KF
             radDropDownList1.Enter += radDropDownList1_Enter;
             panelTop.Controls.AddRange(new Control[] { nameTxt, familyTxt, companyTxt, mobileTxt, telTxt, radDropDownList1, addressTxt, nTextBox1, calendar2, calendar1, textBox1,
                 Caption("نام", 740, 6), Caption("نام خانوادگی", 540, 6), Caption("شرکت", 340, 6), Caption("موبایل", 740, 34), Caption("تلفن", 540, 34),
-                Caption("آدرس", 740, 62), Caption("شرح", 740, 90), Caption("شماره", 130, 6) });
+                Caption("آدرس", 740, 62), Caption("شرح", 740, 90), Caption("شماره", 130, 6), Caption("تاریخ", 130, 48), Caption("تسویه", 130, 92) });
 
             grid4 = Grid("grid4", "pk4", "pk", "name4", "نام", "mobile4", "موبایل");
             At(grid4, "grid4", 420, 30, 320, 120);
@@ -198,7 +198,7 @@ namespace WindowsFormsControlLibrary1.KF
 
             contextMenuStrip1 = new ContextMenuStrip(components);
             contextMenuStrip1.Items.Add(Item("تغییر نام کالا", تغییرنامکالاToolStripMenuItem_Click));
-            grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX { Name = "grid1", Dock = DockStyle.Fill, ContextMenuStrip = contextMenuStrip1 };
+            grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX { Name = "grid1", Dock = DockStyle.Fill, ContextMenuStrip = contextMenuStrip1, AllowUserToAddRows = false };
             radif = new DataGridViewTextBoxColumn { Name = "radif", HeaderText = "ردیف", ReadOnly = true, Width = 40 };
             product = new DataGridViewTextBoxColumn { Name = "product", HeaderText = "کالا", Width = 200 };
             unit = new DataGridViewTextBoxColumn { Name = "unit", HeaderText = "واحد", ReadOnly = true };
@@ -221,9 +221,12 @@ namespace WindowsFormsControlLibrary1.KF
             grid1.Columns.AddRange(new DataGridViewColumn[] { pk, kalaPK, vahedPK, canSaveZeroPrice });
             foreach (string hidden in new[] { "af", "bigUnitQuantity", "littleUnitQuantity", "afPart1Percent", "afPart2Percent", "minForooshPrice", "kharidPrice", "sood", "edited" })
                 grid1.Columns[grid1.Columns.Add(hidden, hidden)].Visible = false;
+            // The row for a new line is made once every column is there (Mono copies it for each line typed).
+            grid1.AllowUserToAddRows = true;
             grid1.CellEnter += grid1_CellEnter;
             grid1.CellLeave += grid1_CellLeave;
-            grid1.CellEndEdit += (s, e) => CalcRow(e.RowIndex);
+            // Worked out after the edit is committed: Mono makes the typed new row anew once its edit ends.
+            grid1.CellEndEdit += (s, e) => BeginInvoke(new Action<int, string>(CalcRow), e.RowIndex, grid1.Columns[e.ColumnIndex].Name);
             grid1.RowEnter += grid1_RowEnter;
             grid1.KeyPress += grid1_KeyPress;
             grid1.UserDeletingRow += (s, e) => { if (e.Row.Cells["pk"].Value != null) deletedRowsPK.Add(e.Row.Cells["pk"].Value); };
