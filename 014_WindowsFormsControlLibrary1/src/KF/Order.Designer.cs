@@ -60,7 +60,7 @@ namespace WindowsFormsControlLibrary1.KF
             toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton1, toolStripButton3, toolStripButton4, toolStripButton34, toolStripButton6,
                 toolStripButton44, toolStripButton45, toolStripButton17, new ToolStripLabel("جستجو"), new ToolStripControlHost(searchBox) });
 
-            grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX { Name = "grid1", Dock = DockStyle.Fill, AllowUserToAddRows = false };
+            grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX { Name = "grid1", Dock = DockStyle.Fill };
             string[] cols = { "radif", "ردیف", "kalaCode", "کد کالا", "product", "کالا", "serial", "سریال", "quan", "تعداد", "uniqPrice", "فی",
                 "takhfifPrice", "تخفیف", "totalPrice3", "مبلغ کل", "mostarName", "نام مستر", "description", "شرح" };
             for (int i = 0; i < cols.Length; i += 2)
@@ -69,8 +69,6 @@ namespace WindowsFormsControlLibrary1.KF
             foreach (string hidden in new[] { "pk", "kalaPK", "vahedPK", "edited", "bigUnitQuantity", "littleUnitQuantity", "uniqPrice2", "takhfiftype", "af", "afpercent", "afPrice",
                 "totalPrice1", "totalPrice2", "totalPrice25", "anbarPK", "visitor", "btUniqPrice", "arzPrice", "uniqPriceArzi", "hazineh", "canSaveZeroPrice", "minForooshPrice", "mojoodi" })
                 grid1.Columns[grid1.Columns.Add(hidden, hidden)].Visible = false;
-            // The row for a new line is made once every column is there (Mono copies it for each line typed).
-            grid1.AllowUserToAddRows = true;
             // Worked out after the edit is committed: Mono makes the typed new row anew once its edit ends.
             grid1.CellEndEdit += (s, e) => BeginInvoke(new Action<int, string>(CalcRow), e.RowIndex, grid1.Columns[e.ColumnIndex].Name);
 

@@ -198,7 +198,7 @@ namespace WindowsFormsControlLibrary1.KF
 
             contextMenuStrip1 = new ContextMenuStrip(components);
             contextMenuStrip1.Items.Add(Item("تغییر نام کالا", تغییرنامکالاToolStripMenuItem_Click));
-            grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX { Name = "grid1", Dock = DockStyle.Fill, ContextMenuStrip = contextMenuStrip1, AllowUserToAddRows = false };
+            grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX { Name = "grid1", Dock = DockStyle.Fill, ContextMenuStrip = contextMenuStrip1 };
             radif = new DataGridViewTextBoxColumn { Name = "radif", HeaderText = "ردیف", ReadOnly = true, Width = 40 };
             product = new DataGridViewTextBoxColumn { Name = "product", HeaderText = "کالا", Width = 200 };
             unit = new DataGridViewTextBoxColumn { Name = "unit", HeaderText = "واحد", ReadOnly = true };
@@ -221,8 +221,6 @@ namespace WindowsFormsControlLibrary1.KF
             grid1.Columns.AddRange(new DataGridViewColumn[] { pk, kalaPK, vahedPK, canSaveZeroPrice });
             foreach (string hidden in new[] { "af", "bigUnitQuantity", "littleUnitQuantity", "afPart1Percent", "afPart2Percent", "minForooshPrice", "kharidPrice", "sood", "edited" })
                 grid1.Columns[grid1.Columns.Add(hidden, hidden)].Visible = false;
-            // The row for a new line is made once every column is there (Mono copies it for each line typed).
-            grid1.AllowUserToAddRows = true;
             grid1.CellEnter += grid1_CellEnter;
             grid1.CellLeave += grid1_CellLeave;
             // Worked out after the edit is committed: Mono makes the typed new row anew once its edit ends.
