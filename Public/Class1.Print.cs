@@ -44,10 +44,12 @@ namespace Public
             return report;
         }
 
-        /// <summary>Shows the report ("show"/"preview", in the viewer when there is one), prints it ("print"), or, for "output", shows it, since no file format can be rendered here.</summary>
+        /// <summary>Shows the report ("show"/"preview", in the viewer when there is one), prints it ("print"), or writes it to path as fileType ("output", and "report" for the e-mailed report.xls).</summary>
         public static void ReportType(StiReport report, StiViewerControl viewer, string type, string path, string fileType, string printerName)
         {
-            if (type == "print" || type == "directprint")
+            if (type == "output" || type == "report")
+                report.ExportDocument(fileType, path);
+            else if (type == "print" || type == "directprint")
                 report.Print(type == "print");
             else if (viewer != null && viewer.Parent != null)
                 viewer.Report = report;

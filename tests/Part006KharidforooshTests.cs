@@ -86,6 +86,24 @@ namespace Tests
             Ui.Run(() => Get<ToolStripItem>(form, button).PerformClick());
         }
 
+        /// <summary>An unknown code typed in the product cell opens the picker; its choice replaces what was typed.</summary>
+        [Fact]
+        public void ProductPickedInThePickerFillsTheLine()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Call(f, "grid1_Enter", grid, EventArgs.Empty);
+            grid.CurrentCell = grid["product", 0];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "999";
+            grid.NotifyCurrentCellDirty(true);
+            Ui.Run(() => grid.CurrentCell = grid["depo", 0]);
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Assert.Equal("کالا 101", grid["product", 0].Value);
+            f.Close();
+        }
+
         [Fact]
         public void SalesInvoiceIsSavedWithItsLinesVoucherAndSettlement()
         {

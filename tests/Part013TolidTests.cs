@@ -233,5 +233,24 @@ namespace Tests
             Assert.Equal(5L, Count("select count(*) from TolidDastoorHeader"));
             f.Close();
         }
-    }
+    
+        [Fact]
+        public void TolidDastoorReopensASavedOrderWithoutAnError()
+        {
+            Data();
+            Sql("insert into factorHeader (pk, code, factorType, date, fpCode) values (1, 1, 'avaledore', '1400/01/01', 1)");
+            Sql("insert into factorBody (headerCode, productPK, depoPK, quantity, fpCode) values (1, 11, 1, 100, 1), (1, 12, 1, 100, 1)");
+            TolidDastoor f = Order("5");
+            Click(f, "toolStripButton8");
+            f.Close();
+            Ui.Shown.Clear();
+            TolidDastoor g = new TolidDastoor();
+            Ui.Run(() => g.Show());
+            TolidDastoor.sanadPK = Convert.ToInt64(MainAction.PublicSelect("select pk from TolidDastoorHeader").Rows[0][0]);
+            Ui.Run(() => Call(g, "TolidDastoor_Activated", g, EventArgs.Empty));
+            Assert.Empty(Ui.Shown);
+            Assert.Equal("5", Get<TextBox>(g, "nTextBox1").Text);
+            g.Close();
+        }
+}
 }

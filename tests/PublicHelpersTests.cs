@@ -78,5 +78,19 @@ namespace Tests
             Assert.True(Class1.CheckCodesAreOK(kol[0], moeen[1], tafsili1[2], 0, 0, 0));
             Assert.False(Class1.CheckCodesAreOK(kol[0], 0, tafsili1[2], 0, 0, 0));
         }
+
+        [Fact]
+        public void AReportSentToOutputIsWrittenToItsFile()
+        {
+            System.Data.DataTable table = new System.Data.DataTable("lines");
+            table.Columns.Add("name");
+            table.Rows.Add("Ali");
+            Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
+            report.RegData(table);
+            report["date1"] = "1403/01/01";
+            string path = System.IO.Path.GetTempFileName();
+            Class1.ReportType(report, null, "output", path, "excel", "");
+            Assert.Equal(new[] { "date1\t1403/01/01", "\f", "name", "Ali" }, System.IO.File.ReadAllLines(path));
+        }
     }
 }

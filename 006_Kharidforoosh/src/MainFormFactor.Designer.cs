@@ -1325,7 +1325,6 @@ namespace Kharidforoosh
             this.معرفیکالاToolStripMenuItem.Click += new System.EventHandler(this.معرفیکالاToolStripMenuItem_Click);
             this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem.Click += new System.EventHandler(this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem_Click);
             this.Load += new System.EventHandler(this.MainForm_Load);
-            this.Activated += new System.EventHandler(this.MainForm_Activated);
             this.ClientSize = new System.Drawing.Size(1100, 650);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.toolStrip2);

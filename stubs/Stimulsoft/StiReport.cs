@@ -1,8 +1,10 @@
 // Stand-in for the Stimulsoft report engine's StiReport (a renderer, not rebuilt). It keeps the
 // template path, the registered data, the variables and the components the code sets, and
-// Show/Print open a plain window listing them, so the data a print job assembles can be seen.
+// Show/Print open a plain window listing them, so the data a print job assembles can be seen;
+// ExportDocument writes them to a file.
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Stimulsoft.Report.Components;
@@ -65,6 +67,32 @@ namespace Stimulsoft.Report
         public void Print(bool showPrintDialog, short copies)
         {
             new StiPreviewForm(this, "Print, copies: " + copies).Show();
+        }
+
+        // Every format is written as the Excel stand-in's tab-separated text: the variables as
+        // name and value, then each data table after a "\f" line, its column names first.
+        public void ExportDocument(string format, string path)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (KeyValuePair<string, object> v in variables)
+            {
+                sb.AppendLine(v.Key + "\t" + v.Value);
+            }
+            foreach (DataTable t in data)
+            {
+                sb.AppendLine("\f");
+                List<string> cells = new List<string>();
+                foreach (DataColumn c in t.Columns)
+                {
+                    cells.Add(c.ColumnName);
+                }
+                sb.AppendLine(string.Join("\t", cells));
+                foreach (DataRow r in t.Rows)
+                {
+                    sb.AppendLine(string.Join("\t", r.ItemArray));
+                }
+            }
+            File.WriteAllText(path.Replace('\\', Path.DirectorySeparatorChar), sb.ToString());
         }
 
         internal DataTable[] Data
