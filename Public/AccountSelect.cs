@@ -42,7 +42,7 @@ namespace Public
             long pk = Convert.ToInt64(row["pk"]);
             long code = Convert.ToInt64(row["code"]);
             string type;
-            if (string.Equals(source, "CodesSelect", StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(source, "CodesSelect", StringComparison.OrdinalIgnoreCase) || (string.Equals(source, "HesabdariCodes", StringComparison.OrdinalIgnoreCase) && level != "kol"))
                 CodesSelect.Put(level, pk, code);
             else if (string.Equals(source, "HesabdariCodes", StringComparison.OrdinalIgnoreCase) && level == "kol")
             {

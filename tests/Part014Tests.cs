@@ -114,6 +114,50 @@ namespace Tests
             }
         }
 
+        /// <summary>Leaves a box of the control; the picker that opens gets the row of the code chosen.</summary>
+        static void LeaveAndPick(HesabdariCodes codes, string box, long code)
+        {
+            Ui.OnDialog = f =>
+            {
+                DataGridView list = Get<DataGridView>(f, "grid1");
+                foreach (DataGridViewRow row in list.Rows)
+                    if (Convert.ToInt64(row.Cells["code"].Value) == code)
+                        list.CurrentCell = row.Cells["code"];
+                Get<Button>(f, "buttonX1").PerformClick();
+            };
+            try
+            {
+                Ui.Run(() => Call(codes, box + "_Leave", Get<MaskedTextBox>(codes, box), EventArgs.Empty));
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+        }
+
+        [Fact]
+        public void HesabdariCodesTakesTheCodePickedForEachLevel()
+        {
+            TestDatabase.Start();
+            Insert("insert into kol (code, name, fpCode) values (7, 'دارایی', 1)");
+            long kol = Insert("insert into kol (code, name, fpCode) values (8, 'بدهی', 1)");
+            long moeen = Insert("insert into moeen (code, name, kolPK, fpCode) values (81, 'وام', " + kol + ", 1)");
+            long tafsili1 = Insert("insert into tafsili1 (code, name, fpCode) values (801, 'بانک ملی', 1)");
+            Insert("insert into tafsili1Related (moeenPK, tafsili1PK, fpCode) values (" + moeen + ", " + tafsili1 + ", 1)");
+            HesabdariCodes codes = new HesabdariCodes();
+            using (Host(codes))
+            {
+                LeaveAndPick(codes, "nTextBox1", 8);
+                Assert.Equal("بدهی", Get<Label>(codes, "LKol").Text.Trim());
+                Ui.Shown.Clear();
+                LeaveAndPick(codes, "nTextBox2", 81);
+                Assert.Single(Ui.Shown);
+                LeaveAndPick(codes, "nTextBox3", 801);
+                Assert.Equal(new[] { kol, moeen, tafsili1 }, new[] { codes.GetKolPK(), codes.GetMoeenPK(), codes.GetTafsili1PK() });
+                Assert.Equal("بانک ملی", Get<Label>(codes, "LTafsili1").Text.Trim());
+            }
+        }
+
         static PishFactorQuick NewPishFactor(out Form host)
         {
             PishFactorQuick p = new PishFactorQuick();

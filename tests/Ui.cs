@@ -28,7 +28,9 @@ namespace Tests
                     Shown.Add(text != null ? (string)text.GetValue(form) : form.GetType().Name + ": " + form.Text);
                     if (text == null && OnDialog != null)
                         OnDialog(form);
-                    form.DialogResult = text != null ? Answer : DialogResult.Cancel;
+                    // A dialog that OnDialog answered (its OK button) keeps its own result.
+                    if (text != null || form.DialogResult == DialogResult.None)
+                        form.DialogResult = text != null ? Answer : DialogResult.Cancel;
                     form.Close();
                     closed.Add(form);
                 }

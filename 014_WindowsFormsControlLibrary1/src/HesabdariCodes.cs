@@ -344,7 +344,8 @@ namespace WindowsFormsControlLibrary1
                             // wichCode records which level the open picker is filling.
                             wichCode = "tafsili3";
                             Tafsili3Select Fr = new Tafsili3Select("CodesSelect", Convert.ToInt64(nTextBox4.Tag));
-                            Fr.ShowDialog();
+                            if (Fr.ShowDialog() == DialogResult.OK)
+                                SetPicked();
                         }
                     }
                 }                
@@ -393,7 +394,8 @@ namespace WindowsFormsControlLibrary1
                             {
                                 wichCode = "tafsili2";
                                 Tafsili2Select Fr = new Tafsili2Select("CodesSelect", Convert.ToInt64(nTextBox3.Tag));
-                                Fr.ShowDialog();
+                                if (Fr.ShowDialog() == DialogResult.OK)
+                                    SetPicked();
                             }                            
                         }
                     }
@@ -437,7 +439,8 @@ namespace WindowsFormsControlLibrary1
                         {
                             wichCode = "tafsili1";
                             Tafsili1Select Fr = new Tafsili1Select("CodesSelect", Convert.ToInt64(nTextBox2.Tag));
-                            Fr.ShowDialog();
+                            if (Fr.ShowDialog() == DialogResult.OK)
+                                SetPicked();
                         }                        
                     }
                 }                           
@@ -456,8 +459,10 @@ namespace WindowsFormsControlLibrary1
             // is either empty or numeric.
             if ((nTextBox2.Text == String.Empty) || (Convert.ToInt64(nTextBox2.Text) == 0))
             {
+                wichCode = "moeen";
                 MoeenSelect Fr = new MoeenSelect("HesabdariCodes", Convert.ToInt64(nTextBox1.Tag));
-                Fr.ShowDialog();
+                if (Fr.ShowDialog() == DialogResult.OK)
+                    SetPicked();
             } 
             try
             {
@@ -484,7 +489,8 @@ namespace WindowsFormsControlLibrary1
                         {
                             wichCode = "moeen";
                             MoeenSelect Fr = new MoeenSelect("CodesSelect", Convert.ToInt64(nTextBox1.Tag));
-                            Fr.ShowDialog();
+                            if (Fr.ShowDialog() == DialogResult.OK)
+                                SetPicked();
                         }
                         else
                         {
@@ -497,7 +503,8 @@ namespace WindowsFormsControlLibrary1
                             {
                                 wichCode = "moeen";
                                 MoeenSelect m = new MoeenSelect("CodesSelect", Convert.ToInt64(nTextBox1.Tag));
-                                m.ShowDialog();
+                                if (m.ShowDialog() == DialogResult.OK)
+                                    SetPicked();
                             }
                             else { }
                         }
@@ -517,14 +524,16 @@ namespace WindowsFormsControlLibrary1
             if (nTextBox1.Text == string.Empty)
             {
                 KolSelect k = new KolSelect("HesabdariCodes");
-                k.ShowDialog();                
+                if (k.ShowDialog() == DialogResult.OK)
+                    SetKolCode1();
             }
             else
             {
                 if (Convert.ToInt64(nTextBox1.Text) == 0)
                 {
                     KolSelect k = new KolSelect("HesabdariCodes");
-                    k.ShowDialog();                    
+                    if (k.ShowDialog() == DialogResult.OK)
+                        SetKolCode1();
                 }
                 else
                 {
@@ -535,7 +544,8 @@ namespace WindowsFormsControlLibrary1
                         if (Dt.Rows.Count < 1)
                         {
                             KolSelect k = new KolSelect("HesabdariCodes");
-                            k.ShowDialog();                            
+                            if (k.ShowDialog() == DialogResult.OK)
+                                SetKolCode1();
                         }
                         else
                         {                            
@@ -545,7 +555,8 @@ namespace WindowsFormsControlLibrary1
                     else
                     {
                         KolSelect k = new KolSelect("HesabdariCodes");
-                        k.ShowDialog();                        
+                        if (k.ShowDialog() == DialogResult.OK)
+                            SetKolCode1();
                     }
                 }                
             }                             
@@ -892,6 +903,22 @@ namespace WindowsFormsControlLibrary1
         public void SetKolCode1()
         {
             nTextBox1.Text = kolCode.ToString();
+        }
+
+        /// <summary>
+        /// Puts the account just picked for the level named by wichCode into its box; the pickers
+        /// leave it in CodesSelect.
+        /// </summary>
+        private void SetPicked()
+        {
+            if (wichCode == "moeen")
+                SetMoeen(CodesSelect.PK[1]);
+            else if (wichCode == "tafsili1")
+                SetTafsili1(CodesSelect.PK[2]);
+            else if (wichCode == "tafsili2")
+                SetTafsili2(CodesSelect.PK[3]);
+            else if (wichCode == "tafsili3")
+                SetTafsili3(CodesSelect.PK[4]);
         }
 
         private void nTextBox1_MaskInputRejected(object sender, MaskInputRejectedEventArgs e)

@@ -24,12 +24,31 @@ namespace MainForm
         /// <summary>A window around one of the library's controls; start runs when it opens.</summary>
         static Form Host(string caption, Control control, Action<Control> start)
         {
-            Form form = new Form { Text = caption, RightToLeft = RightToLeft.Yes, Size = new Size(control.Width + 30, control.Height + 80) };
+            Form form = new HostForm { Text = caption, RightToLeft = RightToLeft.Yes, Size = new Size(control.Width + 30, control.Height + 80) };
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
             if (start != null)
                 form.Load += delegate { start(control); };
             return form;
+        }
+
+        /// <summary>Mono, unlike .NET, makes the box focused inside a user control leave each time its window is activated again
+        /// (after every dialog), and a box that opens a picker when left opens it again and again; the focus goes straight back to that box instead.</summary>
+        class HostForm : Form
+        {
+            protected override void WndProc(ref Message m)
+            {
+                // WM_ACTIVATE, the window becoming active
+                if (m.Msg == 6 && ((long)m.WParam & 0xffff) != 0)
+                {
+                    Control active = ActiveControl;
+                    while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
+                        active = ((ContainerControl)active).ActiveControl;
+                    if (active != null)
+                        ActiveControl = active;
+                }
+                base.WndProc(ref m);
+            }
         }
 
         /// <summary>A window around a control that works on one contact, with a list above it to choose the contact.</summary>
