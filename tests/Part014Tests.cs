@@ -216,6 +216,22 @@ namespace Tests
         }
 
         [Fact]
+        public void QuickProFormaWithoutANameIsRefusedAndMakesNoContact()
+        {
+            TestDatabase.Start();
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Type(Get<DataGridView>(p, "grid1"), "product", 0, "مهره");
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+            }
+            Assert.Contains("لطفا نام مشتری را وارد نمائید", Ui.Shown);
+            Assert.Equal(0, MainAction.PublicSelect("select * from contacts").Rows.Count);
+        }
+
+        [Fact]
         public void QuickProFormaRefusesALineWithoutQuantityAndEditsWithThePassword()
         {
             TestDatabase.Start();

@@ -73,6 +73,12 @@ namespace WindowsFormsControlLibrary1.KF
                         return;
                     }
                 }
+                if (((this.nameTxt.Text == string.Empty) && (this.familyTxt.Text == string.Empty)) && (this.companyTxt.Text == string.Empty))
+                {
+                    MessageBox.Show("لطفا نام مشتری را وارد نمائید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                    this.nameTxt.Focus();
+                    return;
+                }
                 // A null, empty or "0" customer tag means no existing customer was picked. The
                 // typed name is then registered as a new customer, and its key is stored in the
                 // tag.
@@ -152,12 +158,6 @@ namespace WindowsFormsControlLibrary1.KF
                     {
                         panevisText = string.Empty;
                         panevisPK = 0L;
-                    }
-                    if (((this.nameTxt.Text == string.Empty) && (this.familyTxt.Text == string.Empty)) && (this.companyTxt.Text == string.Empty))
-                    {
-                        MessageBox.Show("لطفا نام مشتری را وارد نمائید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
-                        this.nameTxt.Focus();
-                        return;
                     }
                     try
                     {
