@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -139,6 +140,63 @@ namespace Tests
             form.Close();
         }
 
+        /// <summary>Types text into a cell of grid1 and leaves it, as the keyboard does; amount keys go through the editor's key-press handler.</summary>
+        static void Type(SanadHesabdari form, string column, int row, string text, string next)
+        {
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Ui.Run(() =>
+            {
+                grid1.CurrentCell = grid1[column, row];
+                grid1.BeginEdit(true);
+            });
+            if (column == "bedehkar" || column == "bestankar")
+            {
+                foreach (char key in text)
+                    Ui.Run(() =>
+                    {
+                        grid1.BeginEdit(true);
+                        Call(form, "txt_KeyPress", grid1.EditingControl, new KeyPressEventArgs(key));
+                    });
+            }
+            else
+            {
+                Ui.Run(() =>
+                {
+                    grid1.EditingControl.Text = text;
+                    Call(form, "txt_KeyUp", grid1.EditingControl, new KeyEventArgs(Keys.A));
+                });
+            }
+            Ui.Run(() => grid1.CurrentCell = grid1[next, row]);
+        }
+
+        [Fact]
+        public void LinesTypedByKeyboardAreSaved()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            Ui.Run(() =>
+            {
+                Get<ToolStripButton>(form, "toolStripButton1").PerformClick();
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/02/10");
+                Get<TextBox>(form, "textBox1").Text = "سند دستی";
+            });
+            foreach (int row in new[] { 0, 1 })
+            {
+                Type(form, "kol", row, (row + 1).ToString(), "moeen");
+                Type(form, "moeen", row, "1", "description");
+                Type(form, "description", row, row == 0 ? "دریافت" : "فروش", "bedehkar");
+                Type(form, row == 0 ? "bedehkar" : "bestankar", row, "2500", "description");
+            }
+            Assert.Empty(Ui.Shown);
+            Save(form);
+            DataTable lines = Select("select * from shBody order by radif");
+            Assert.Equal(2, lines.Rows.Count);
+            Assert.Equal(new object[] { 1L, 11L, "دریافت", 2500.0, 0.0 }, new object[] { lines.Rows[0]["kol"], lines.Rows[0]["moeen"], lines.Rows[0]["description"], Convert.ToDouble(lines.Rows[0]["bedehkar"]), Convert.ToDouble(lines.Rows[0]["bestankar"]) });
+            Assert.Equal(new object[] { 2L, 21L, "فروش", 0.0, 2500.0 }, new object[] { lines.Rows[1]["kol"], lines.Rows[1]["moeen"], lines.Rows[1]["description"], Convert.ToDouble(lines.Rows[1]["bedehkar"]), Convert.ToDouble(lines.Rows[1]["bestankar"]) });
+            Assert.Equal(2L, Convert.ToInt64(Select("select status from shHeader").Rows[0]["status"]));
+            form.Close();
+        }
+
         [Fact]
         public void AnUnbalancedVoucherIsKeptWithStatusOne()
         {
@@ -210,6 +268,25 @@ namespace Tests
             Assert.Equal("فروش اصلاح شده", lines.Rows[0]["description"]);
             Assert.Equal(1000.0, Convert.ToDouble(lines.Rows[1]["bestankar"]));
             Assert.Equal(0.0, Convert.ToDouble(lines.Rows[1]["bedehkar"]));
+            form.Close();
+        }
+
+        /// <summary>Deleting the last line makes the line above it current (not the empty new row), so its accounts are shown.</summary>
+        [Fact]
+        public void DeletingTheLastLineShowsTheLineAbove()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            Load(form, SaveBalanced(form));
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Ui.Run(() =>
+            {
+                grid1.CurrentCell = grid1["description", 1];
+                Get<ToolStripButton>(form, "toolStripButton6").PerformClick();
+            });
+            Assert.Equal(2, grid1.Rows.Count);
+            Assert.Equal(0, grid1.CurrentCell.RowIndex);
+            Assert.Equal("صندوق", Get<Label>(form, "LKol").Text);
             form.Close();
         }
 
@@ -366,6 +443,31 @@ namespace Tests
                 Call(form, "NextLevel");
             });
             Assert.Equal("Daftar 2 200 بد", ledger);
+            form.Close();
+        }
+
+        /// <summary>The level-2 balance writes its accounts in a font taller than the row; the text is drawn all the same.</summary>
+        [Fact]
+        public void TheLevelTwoBalanceShowsItsAccountNames()
+        {
+            Start();
+            Sql("insert into shHeader (pk, code, date, status, type, fpCode) values (1, 1, '1403/02/01', 2, 1, 1)");
+            Sql("insert into shBody (headerPK, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, description, bedehkar, bestankar, fpCode) values (1, 1, 12, 111, 1111, 0, 0, 'الف', 300, 0, 1)");
+            Tafsili2 form = new Tafsili2("1403/01/01", "1403/12/30", "1", "12", "111", "", "");
+            form.Show();
+            Application.DoEvents();
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Rectangle cell = grid1.GetCellDisplayRectangle(grid1.Columns["name"].Index, 0, false);
+            using (Bitmap image = new Bitmap(grid1.Width, grid1.Height))
+            {
+                grid1.DrawToBitmap(image, new Rectangle(Point.Empty, grid1.Size));
+                int ink = 0;
+                for (int x = cell.Left + 2; x < cell.Right - 2; x++)
+                    for (int y = cell.Top + 2; y < cell.Bottom - 2; y++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.3f)
+                            ink++;
+                Assert.True(ink > 20, "no text drawn in the account name cell");
+            }
             form.Close();
         }
 

@@ -141,69 +141,6 @@ namespace Hesabdari
             return MainAction.PublicSelectParams("select pk from " + table + " where " + parentColumn + " = @pk", "@pk", parentPK).Rows.Count > 0;
         }
 
-        bool inCellValueChanged;
-
-        /// <summary>
-        /// Mono raises CellValueChanged also when a cell is set to the value it already holds (.NET
-        /// does not), so grid1_CellValueChanged, which sets the row's edit cell, would call itself
-        /// without end; a call made from inside the handler is skipped, as .NET skips it.
-        /// </summary>
-        private void grid1_CellValueChangedOnce(object sender, DataGridViewCellEventArgs e)
-        {
-            if (inCellValueChanged)
-                return;
-            inCellValueChanged = true;
-            try
-            {
-                grid1_CellValueChanged(sender, e);
-            }
-            finally
-            {
-                inCellValueChanged = false;
-            }
-        }
-
-        /// <summary>The value of the cell being edited as the edit began.</summary>
-        object editStartValue;
-
-        /// <summary>
-        /// Mono raises CellValidated before it puts the typed text into the cell (.NET puts it there
-        /// first), so grid1_CellValidated is given the typed text in the cell (unless a handler, such as
-        /// the amount keys, wrote the cell itself); Mono then puts the typed text there, so what the
-        /// handlers left is put back once it has.
-        /// </summary>
-        private void grid1_CellValidatedTyped(object sender, DataGridViewCellEventArgs e)
-        {
-            Control editor = grid1.IsCurrentCellInEditMode ? grid1.EditingControl : null;
-            if (editor != null && Equals(grid1[e.ColumnIndex, e.RowIndex].Value, editStartValue))
-                grid1[e.ColumnIndex, e.RowIndex].Value = editor.Text;
-            grid1_CellValidated(sender, e);
-            if (editor == null)
-                return;
-            DataGridViewCell cell = grid1[e.ColumnIndex, e.RowIndex];
-            object value = cell.Value;
-            BeginInvoke((MethodInvoker)delegate
-            {
-                if (cell.DataGridView != null && !Equals(cell.Value, value))
-                    cell.Value = value;
-            });
-        }
-
-        /// <summary>
-        /// Mono drops what is typed into the grid's new row (.NET turns it into a row), so an edit
-        /// begun there moves to a row inserted in its place.
-        /// </summary>
-        private void grid1_CellBeginEditInRow(object sender, DataGridViewCellCancelEventArgs e)
-        {
-            editStartValue = grid1[e.ColumnIndex, e.RowIndex].Value;
-            if (!grid1.Rows[e.RowIndex].IsNewRow)
-                return;
-            e.Cancel = true;
-            grid1.Rows.Insert(e.RowIndex, 1);
-            grid1.CurrentCell = grid1[e.ColumnIndex, e.RowIndex];
-            grid1.BeginEdit(false);
-        }
-
         /// <summary>The next visible column after the given one; 0 when there is none.</summary>
         public int getNextVisibleColIndex(int currentColIndex)
         {

@@ -250,13 +250,12 @@ namespace Hesabdari
             Item(this.contextMenuStrip2.Items, "حذف شناور این سطر", this.حذفشناوراینسطرToolStripMenuItem_Click);
             Item(this.contextMenuStrip2.Items, "جابجایی مبلغ بدهکار و بستانکار", this.جابجاییمبلغبدهکاروبستانکارToolStripMenuItem_Click);
             this.contextMenuStrip2.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip2_Opening);
-            this.grid1.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.grid1_CellBeginEditInRow);
             this.grid1.CellClick += new DataGridViewCellEventHandler(this.grid1_CellClick);
             this.grid1.CellContentClick += new DataGridViewCellEventHandler(this.grid1_CellContentClick);
             this.grid1.CellEnter += new DataGridViewCellEventHandler(this.grid1_CellEnter);
             this.grid1.CellMouseClick += new DataGridViewCellMouseEventHandler(this.grid1_CellMouseClick);
-            this.grid1.CellValidated += new DataGridViewCellEventHandler(this.grid1_CellValidatedTyped);
-            this.grid1.CellValueChanged += new DataGridViewCellEventHandler(this.grid1_CellValueChangedOnce);
+            this.grid1.CellValidated += new DataGridViewCellEventHandler(this.grid1_CellValidated);
+            this.grid1.CellValueChanged += new DataGridViewCellEventHandler(this.grid1_CellValueChanged);
             this.grid1.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.grid1_ColumnHeaderMouseClick);
             this.grid1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.grid1_EditingControlShowing);
             this.grid1.KeyDown += new KeyEventHandler(this.grid1_KeyDown);

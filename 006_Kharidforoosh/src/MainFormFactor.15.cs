@@ -111,9 +111,6 @@ namespace Kharidforoosh
                 grid1["kalaPK", row].Value = productPk;
                 grid1["serial", row].Value = serial1;
                 grid1["edited", row].Value = "1";
-                // Mono puts the typed text back into the edited cell after CellValidated returns.
-                string name = productName;
-                BeginInvoke((MethodInvoker)delegate { grid1["product", row].Value = name; });
                 productCode = string.Empty;
                 productName = string.Empty;
             }

@@ -51,12 +51,27 @@ namespace DevComponents.DotNetBar.Controls
             }
         }
 
-        /// <summary>Mono raises CellValidated before it puts the typed text into the cell; .NET commits it first.</summary>
+        /// <summary>Mono raises CellValidated before it puts the typed text into the cell; .NET commits it first.
+        /// Mono then writes the typed text again, so what the handlers left is put back once it has.</summary>
         protected override void OnCellValidated(DataGridViewCellEventArgs e)
         {
-            if (IsCurrentCellDirty)
-                CommitEdit(DataGridViewDataErrorContexts.Commit);
+            IDataGridViewEditingControl editor = IsCurrentCellInEditMode ? EditingControl as IDataGridViewEditingControl : null;
+            if (editor == null)
+            {
+                base.OnCellValidated(e);
+                return;
+            }
+            DataGridViewCell cell = base[e.ColumnIndex, e.RowIndex];
+            object typed = cell.ParseFormattedValue(editor.EditingControlFormattedValue, cell.InheritedStyle, null, null);
+            if (editor.EditingControlValueChanged)
+                cell.Value = typed;
             base.OnCellValidated(e);
+            object value = cell.Value;
+            BeginInvoke((MethodInvoker)delegate
+            {
+                if (cell.DataGridView != null && !Equals(cell.Value, value) && Equals(cell.Value, typed))
+                    cell.Value = value;
+            });
         }
 
         /// <summary>Mono drops what is typed into the new row; as .NET makes it a row, the edit moves to a row inserted in its place.</summary>
@@ -69,6 +84,62 @@ namespace DevComponents.DotNetBar.Controls
             Rows.Insert(e.RowIndex, 1);
             CurrentCell = this[e.ColumnIndex, e.RowIndex];
             BeginEdit(false);
+        }
+
+        /// <summary>Mono draws no text in a cell whose font is taller than its row; .NET draws the part that fits.</summary>
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            string text = e.FormattedValue as string;
+            if (e.Handled || e.RowIndex < 0 || e.ColumnIndex < 0 || string.IsNullOrEmpty(text) || e.CellStyle.Font.Height + 4 <= e.CellBounds.Height)
+                return;
+            e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+            string align = e.CellStyle.Alignment.ToString();
+            TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine
+                | (align.EndsWith("Center") ? TextFormatFlags.HorizontalCenter : align.EndsWith("Right") ? TextFormatFlags.Right : TextFormatFlags.Left);
+            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            TextRenderer.DrawText(e.Graphics, text, e.CellStyle.Font, e.CellBounds, selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, flags);
+            e.Handled = true;
+        }
+
+        /// <summary>The text columns get cells that convert typed text as .NET does.</summary>
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            if (e.Column.CellTemplate != null && e.Column.CellTemplate.GetType() == typeof(DataGridViewTextBoxCell))
+                e.Column.CellTemplate = new TextBoxCell();
+            base.OnColumnAdded(e);
+        }
+
+        /// <summary>Mono converts the typed text to the type of the value the cell holds (a text typed over a
+        /// handler's true is refused); .NET converts it to the cell's value type.</summary>
+        class TextBoxCell : DataGridViewTextBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter ?? TypeDescriptor.GetConverter(ValueType));
+            }
+        }
+
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new RowCollection(this);
+        }
+
+        /// <summary>Mono makes the new row current when the current row above it is removed; .NET the row above it.</summary>
+        class RowCollection : DataGridViewRowCollection
+        {
+            public RowCollection(DataGridView grid) : base(grid)
+            {
+            }
+
+            public override void Remove(DataGridViewRow row)
+            {
+                DataGridViewCell cell = DataGridView.CurrentCell;
+                int index = row.Index;
+                if (cell != null && cell.RowIndex == index && index > 0 && index + 1 < Count && this[index + 1].IsNewRow)
+                    DataGridView.CurrentCell = DataGridView[cell.ColumnIndex, index - 1];
+                base.Remove(row);
+            }
         }
 
         public void EndInit()
