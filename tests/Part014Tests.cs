@@ -268,6 +268,40 @@ namespace Tests
         }
 
         [Fact]
+        public void QuickProFormaLineDeletedWithTheDeleteKeyLeavesTheSavedDocument()
+        {
+            TestDatabase.Start();
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Get<TextBox>(p, "nameTxt").Text = "علی";
+                DataGridView grid = Get<DataGridView>(p, "grid1");
+                Type(grid, "product", 0, "مهره");
+                Type(grid, "uniqPrice", 0, "100");
+                Type(grid, "product", 1, "پیچ");
+                Type(grid, "uniqPrice", 1, "50");
+                Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+                long pk = Convert.ToInt64(MainAction.PublicSelect("select pk from factorHeader where factorType = 'pishfactorquick'").Rows[0]["pk"]);
+                p.ShowFactor(pk);
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(100.0, Convert.ToDouble(Get<Label>(p, "label9").Tag));
+                Ui.OnDialog = f => Get<Button>(f, "buttonX1").PerformClick();
+                try
+                {
+                    Ui.Run(() => Get<ToolStripButton>(p, "toolStripButton2").PerformClick());
+                }
+                finally
+                {
+                    Ui.OnDialog = null;
+                }
+                Assert.Equal(1, MainAction.PublicSelect("select * from factorBody where headerCode = " + pk).Rows.Count);
+            }
+        }
+
+        [Fact]
         public void OrderSavesLinesTypedByProductCodeAndIsEditedFromTheOrdersForm()
         {
             TestDatabase.Start();

@@ -102,6 +102,27 @@ namespace DevComponents.DotNetBar.Controls
             e.Handled = true;
         }
 
+        /// <summary>Mono removes the selected rows on Delete without raising UserDeletingRow and UserDeletedRow; .NET raises them around each row.</summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (e.KeyData != Keys.Delete || !AllowUserToDeleteRows || IsCurrentCellInEditMode || DataSource != null)
+                return base.ProcessDataGridViewKey(e);
+            DataGridViewRow[] rows = new DataGridViewRow[SelectedRows.Count];
+            SelectedRows.CopyTo(rows, 0);
+            foreach (DataGridViewRow row in rows)
+            {
+                if (row.IsNewRow)
+                    continue;
+                DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(row);
+                OnUserDeletingRow(deleting);
+                if (deleting.Cancel)
+                    continue;
+                Rows.Remove(row);
+                OnUserDeletedRow(new DataGridViewRowEventArgs(row));
+            }
+            return rows.Length > 0;
+        }
+
         /// <summary>The text columns get cells that convert typed text as .NET does.</summary>
         protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
         {
