@@ -27,7 +27,7 @@ namespace Tests
         }
 
         /// <summary>A customer, two depos and two products (codes 101, 102) with a unit.</summary>
-        static void Data()
+        internal static void Data()
         {
             TestDatabase.Start();
             long fp = PublicVars.fpCode;
@@ -63,7 +63,7 @@ namespace Tests
         }
 
         /// <summary>An invoice of the type for the customer, lines of (product code, quantity, price), in the fiscal period.</summary>
-        static MainFormFactor NewInvoice(string type, params int[] lines)
+        internal static MainFormFactor NewInvoice(string type, params int[] lines)
         {
             MainFormFactor f = new MainFormFactor(type, "");
             Ui.Run(() => f.Show());
@@ -80,7 +80,7 @@ namespace Tests
             return f;
         }
 
-        static void Click(Form form, string button)
+        internal static void Click(Form form, string button)
         {
             Ui.Shown.Clear();
             Ui.Run(() => Get<ToolStripItem>(form, button).PerformClick());

@@ -304,5 +304,55 @@ namespace Tests
                 detail.Close();
             }
         }
+
+        /// <summary>A purchase and a sale of two goods saved through the invoice screen, listed line by line with their profit.</summary>
+        [Fact]
+        public void ManagementReportListsInvoicesSavedOnTheInvoiceScreen()
+        {
+            Part006KharidforooshTests.Data();
+            Form k = Part006KharidforooshTests.NewInvoice("kharid", 101, 10, 1000, 102, 5, 400);
+            Part006KharidforooshTests.Click(k, "toolStripButton2");
+            k.Close();
+            Form f = Part006KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500, 102, 1, 600);
+            Part006KharidforooshTests.Click(f, "toolStripButton2");
+            f.Close();
+            Ui.OnDialog = null;
+            Ui.Answer = DialogResult.OK;
+            using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                Get<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 1;
+                Get<RadioButton>(form, "radioButton5").Checked = true;
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<Button>(form, "buttonX4").PerformClick());
+                Assert.Empty(Ui.Shown);
+                Assert.Equal(4, Get<DataGridView>(form, "grid1").Rows.Count);
+                Ui.Run(() => Get<ToolStripItem>(form, "toolStripButton4").PerformClick());
+                Assert.Equal("1,200", Get<Label>(form, "totalSZLbl").Text);
+            }
+            // The scale the product got has no third unit: its stock is counted in its own units.
+            long product = Convert.ToInt64(MainAction.PublicSelect("select pk from products where code = 101").Rows[0]["pk"]);
+            Assert.Equal(8, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/12/29", PublicVars.fpCode));
+        }
+
+        [Fact]
+        public void DayBookFromTheMenuListsTodaysInvoicesSavedWithTheirTime()
+        {
+            TestDatabase.Start();
+            long product = Product("پیچ");
+            long customer = Contact("احمدی");
+            string today = Class1.GetCurrentDate();
+            Factor("kharid", customer, today + " 09:00:00", product, 10, 100);
+            Factor("foroosh", customer, today + " 17:30:00", product, 4, 150);
+            using (MainForm.MainForm main = new MainForm.MainForm())
+            {
+                ToolStripMenuItem reports = Get<ToolStripMenuItem>(main, "menuReports");
+                Ui.Run(() => reports.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "دفتر روزانه اسناد").PerformClick());
+                Reports.CardexADateGrid form = Application.OpenForms.OfType<Reports.CardexADateGrid>().Last();
+                // The admin may see purchase prices, so the purchase is listed too.
+                Assert.Equal(2, Get<DataGridView>(form, "grid1").Rows.Count);
+                form.Close();
+            }
+        }
     }
 }

@@ -72,7 +72,8 @@ namespace Tests
             {
                 Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
                 DataGridView grid = Get<DataGridView>(s, "grid1");
-                Assert.Equal(4, grid.Rows.Count);
+                // The admin may see purchase prices, so no purchase total rows stand in for the (absent) purchases.
+                Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(-600.0, Convert.ToDouble(Get<Label>(s, "totalMandehLBL").Tag));
                 Assert.Equal("بدهکار", Get<Label>(s, "label1").Text);
                 Assert.Equal(c.ToString(), s.GetCurrentContactPK());

@@ -165,7 +165,7 @@ CREATE TABLE IF NOT EXISTS ProductsAvvaleDore (pk integer primary key, arzPK int
 CREATE TABLE IF NOT EXISTS ProductsMinForooshPriceHistory (pk integer primary key, date text, fpCode integer, price numeric, productPK integer, time text);
 CREATE TABLE IF NOT EXISTS ProductsMoshabeh (pk integer primary key, description text, fpCode integer, productMoshabehPK integer, productPK integer);
 CREATE TABLE IF NOT EXISTS ProductsSalePriceHistory (pk integer primary key, date text, fpCode integer, productPK integer);
-CREATE TABLE IF NOT EXISTS productsScale (pk integer primary key, bigScale numeric, bigUnit text, fpCode integer, littleScale numeric, littleUnit text, name text, thirdScale numeric, thirdUnit text);
+CREATE TABLE IF NOT EXISTS productsScale (pk integer primary key, bigScale numeric, bigUnit text, fpCode integer, littleScale numeric, littleUnit text, name text, thirdScale numeric default 1, thirdUnit text);
 CREATE TABLE IF NOT EXISTS ProductsUnits (pk integer primary key, fpCode integer, name text);
 CREATE TABLE IF NOT EXISTS productToGroup (pk integer primary key, [group] numeric, productPK integer);
 CREATE TABLE IF NOT EXISTS ProductToPlace (pk integer primary key, depoPK integer, fpCode integer, placePK integer, productPK integer);
