@@ -71,6 +71,16 @@ namespace DevComponents.DotNetBar.Controls
             BeginEdit(false);
         }
 
+        /// <summary>Mono keeps rows at the height of the grid's font and draws no text in a cell whose own font is taller; rows made once the grid is shown fit their columns' fonts.</summary>
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            foreach (DataGridViewColumn column in Columns)
+                RowTemplate.Height = System.Math.Max(RowTemplate.Height, (column.DefaultCellStyle.Font ?? DefaultCellStyle.Font ?? Font).Height + 6);
+            // Reading the template's height gave it a style, and Mono would hand that one style object to every new row.
+            RowTemplate.DefaultCellStyle = null;
+            base.OnHandleCreated(e);
+        }
+
         public void EndInit()
         {
             ((ISupportInitialize)this).EndInit();
