@@ -143,25 +143,26 @@ namespace Reports
             checkBox16.CheckedChanged += checkBox16_CheckedChanged;
             checkBox17.CheckedChanged += checkBox17_CheckedChanged;
             buttonX5.Text = "جمع";
-            buttonX6.Text = "Excel";
-            buttonX7.Text = "نمودار";
+            buttonX6.Text = "نمودار";
+            buttonX7.Text = "تصویر";
             buttonX5.Click += buttonX5_Click;
             buttonX6.Click += buttonX6_Click;
             buttonX7.Click += buttonX7_Click_1;
             chart1.FormatNumber += chart1_FormatNumber;
             chart1.Dock = DockStyle.Fill;
             SplitContainer visitors = Split(tabControl6, Split(grid5, chart1, Orientation.Vertical), Orientation.Horizontal);
-            ReportLayout.Total(panelEx23, "جمع:", label2);
+            panelEx23.Controls.Add(Flow());
+            ReportLayout.Total(panelEx23.Controls[0], "جمع:", label2);
             panelEx23.Dock = DockStyle.Bottom;
             panelEx23.Height = 24;
             Panel visitorFilters = Flow(radioButton1, radioButton2, radioButton3, comboBoxPublic17, comboBoxPublic18, comboBoxPublic19, comboBoxPublic20, comboBoxPublic21, comboBoxPublic22,
-                comboBoxPublic23, comboBoxPublic24, checkBox16, checkBox17, radDropDownList1, buttonX5, buttonX6, buttonX7);
+                comboBoxPublic23, comboBoxPublic24, checkBox16, checkBox17, checkBox20, checkBox21, radDropDownList1, buttonX5, buttonX6, buttonX7);
             AddTab(tabControl1, crm, tabControlPanel3, "ویزیتورها", visitors, panelEx23, visitorFilters);
 
             // Purchases and sales by period with a chart: tabControl8 holds the period grids, grid9 and chart2 the totals.
-            radioButton6.Text = "ماهانه";
+            radioButton6.Text = "شش ماهه";
             radioButton7.Text = "فصلی";
-            radioButton8.Text = "شش ماهه";
+            radioButton8.Text = "ماهانه";
             radioButton6.CheckedChanged += radioButton6_CheckedChanged;
             radioButton7.CheckedChanged += radioButton7_CheckedChanged;
             radioButton8.CheckedChanged += radioButton8_CheckedChanged;
@@ -180,8 +181,8 @@ namespace Reports
             toolStrip5.Items.AddRange(new ToolStripItem[] { toolStripButton12, toolStripSeparator6, toolStripButton13 });
             tabControl8.Dock = DockStyle.Fill;
             AddTab(tabControl8, tabItem10, tabControlPanel18, "ماهانه", grid6, toolStrip4);
-            AddTab(tabControl8, tabItem11, tabControlPanel19, "فصلی", grid8);
-            AddTab(tabControl8, tabItem12, tabControlPanel20, "شش ماهه", grid7, toolStrip5);
+            AddTab(tabControl8, tabItem11, tabControlPanel19, "شش ماهه", grid8);
+            AddTab(tabControl8, tabItem12, tabControlPanel20, "فصلی", grid7, toolStrip5);
             ReportLayout.SetGrid(grid9);
             grid9.Columns.AddRange(dateName9, price9);
             foreach (CheckBox box in new[] { checkBox18, checkBox19, checkBox20, checkBox21, checkBox22, checkBox23 })
@@ -194,20 +195,20 @@ namespace Reports
             checkBox18.CheckedChanged += checkBox18_CheckedChanged;
             checkBox19.CheckedChanged += checkBox19_CheckedChanged;
             buttonX8.Text = "جمع";
-            buttonX9.Text = "نمودار";
-            buttonX10.Text = "تصویر";
+            buttonX9.Text = "تصویر";
+            buttonX10.Text = "نمودار";
             buttonX8.Click += buttonX8_Click;
             buttonX9.Click += buttonX9_Click;
             buttonX10.Click += buttonX10_Click;
             chart2.FormatNumber += chart2_FormatNumber;
             chart2.Dock = DockStyle.Fill;
             SplitContainer periods = Split(tabControl8, Split(grid9, chart2, Orientation.Vertical), Orientation.Horizontal);
-            ReportLayout.Total(panelEx27, "جمع:", label45);
-            panelEx27.Controls.Add(label46);
+            panelEx27.Controls.Add(Flow());
+            ReportLayout.Total(panelEx27.Controls[0], "جمع:", label46);
             panelEx27.Dock = DockStyle.Bottom;
             panelEx27.Height = 24;
             Panel periodFilters = Flow(radioButton6, radioButton7, radioButton8, comboBoxPublic25, comboBoxPublic26, comboBoxPublic27, comboBoxPublic28, comboBoxPublic29, comboBoxPublic30,
-                comboBoxPublic31, checkBox18, checkBox19, checkBox20, checkBox21, checkBox22, checkBox23, radDropDownList2, buttonX8, buttonX9, buttonX10);
+                comboBoxPublic31, checkBox18, checkBox19, checkBox22, checkBox23, radDropDownList2, buttonX8, buttonX9, buttonX10);
             AddTab(tabControl1, tabItem9, tabControlPanel16, "خرید و فروش دوره ای", periods, panelEx27, periodFilters);
 
             Controls.Add(tabControl1);
