@@ -43,7 +43,7 @@ namespace MainForm
         void AddScreen(ToolStripMenuItem part, string caption, Func<Form> create)
         {
             ToolStripMenuItem item = new ToolStripMenuItem(caption);
-            item.Click += delegate { create().Show(); };
+            item.Click += delegate { create().Show(this); };
             part.DropDownItems.Add(item);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
@@ -14,7 +15,26 @@ namespace MainForm
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Start(PublicVars.GetDatabaseFile());
+            Application.Idle += ReactivateOwner;
             Application.Run(new MainForm());
+        }
+
+        static Form modal;
+
+        /// <summary>Mono raises no Activated on a form when a modal window over it closes, as Windows does; the forms read there what their dialogs hand back.</summary>
+        static void ReactivateOwner(object sender, EventArgs e)
+        {
+            if (modal != null && !modal.Visible)
+            {
+                Form owner = Form.ActiveForm;
+                if (owner == null || owner == modal)
+                    return;
+                typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { EventArgs.Empty });
+            }
+            modal = null;
+            foreach (Form form in Application.OpenForms)
+                if (form.Modal && form.Visible)
+                    modal = form;
         }
 
         /// <summary>Opens (or creates) the database, signs in as the first user of fiscal period 1 and checks the licence.</summary>
