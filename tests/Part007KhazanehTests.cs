@@ -196,6 +196,54 @@ namespace Tests
             again.Close();
         }
 
+        static Pardakht Payment(string chequeNumber, string cash)
+        {
+            Pardakht f = new Pardakht();
+            Ui.Run(() => f.Show());
+            TextBox customer = Get<TextBox>(f, "textBox5");
+            customer.Tag = 1;
+            customer.Text = "رضایی علی";
+            Date(f);
+            if (chequeNumber != null)
+            {
+                Get<TextBox>(f, "textBox2").Text = chequeNumber;
+                Ui.Run(() => f.GetType().GetMethod("textBox2_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs('\r') }));
+            }
+            Get<TextBox>(f, "nTextBox1").Text = cash;
+            Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Click(f, "buttonX1");
+            f.Close();
+            return f;
+        }
+
+        [Fact]
+        public void PardakhtDeletedWithACustomersChequeLeavesNoChequeToTheNextPayment()
+        {
+            Data();
+            Sql("insert into bank2 (pk, name, fpCode) values (1, 'ملت', 1)");
+            Sql("insert into asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 130, 131, 0, 0, 0, 0)");
+            Sql("insert into cheque (pk, number, hesab, price, state, dahandeh, bank, sarresidDate, fpCode) values (1, '2001', '555', 500000, 1, 1, 1, '1403/08/01', 1)");
+            Payment("2001", "0");
+            long first = Convert.ToInt64(MainAction.PublicSelect("select pk from pardakht").Rows[0][0]);
+            Assert.Equal("5", MainAction.PublicSelect("select state from cheque").Rows[0][0].ToString());
+
+            Pardakht again = new Pardakht(first);
+            Ui.Run(() => again.Show());
+            Ui.Run(() => again.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, new object[] { again, EventArgs.Empty }));
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
+            Ui.Run(() => Get<ToolStripButton>(again, "toolStripButton3").PerformClick());
+            again.Close();
+            Assert.Empty(MainAction.PublicSelect("select * from pardakht").Rows);
+            Assert.Equal("1", MainAction.PublicSelect("select state from cheque").Rows[0][0].ToString());
+
+            // The deleted payment's key is not given again, so its cheque link stays with it.
+            Ui.Answer = DialogResult.OK;
+            Payment(null, "7000");
+            Assert.NotEqual(first, Convert.ToInt64(MainAction.PublicSelect("select pk from pardakht").Rows[0][0]));
+            Assert.Empty(Lines("pardakht", 29).Rows);
+        }
+
         static void PickRow(DataGridView grid, string column, string value)
         {
             for (int i = 0; i < grid.Rows.Count; i++)
@@ -254,6 +302,7 @@ namespace Tests
             Assert.Equal(2, saved.Rows.Count);
             Assert.NotEqual(saved.Rows[0]["code"], saved.Rows[1]["code"]);
             Assert.Equal(501L, Convert.ToInt64(saved.Rows[0]["bedMoeen"]));
+            Assert.Equal("5001", Get<DataGridView>(f, "grid2")["code2", 0].Value.ToString());
             Assert.Equal(110L, Convert.ToInt64(saved.Rows[0]["besKol"]));
             Assert.Equal(20000.0, Sum(Lines("hazineh", 37), "bestankar", "kol = 110"));
 
