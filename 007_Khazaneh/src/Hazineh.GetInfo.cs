@@ -98,6 +98,7 @@ namespace Khazaneh
             {
                 int i = grid2.Rows.Add();
                 grid2["pk2", i].Value = row["pk"];
+                grid2["code2", i].Value = row["code"];
                 grid2["name2", i].Value = row["name"];
                 grid2["kol2", i].Value = row["kol"];
                 grid2["moeen2", i].Value = row["moeen"];
