@@ -82,6 +82,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ContactsShowsTheSavedDetailRowsAndKeepsThemOnAnEdit()
+        {
+            ContactLists();
+            Contacts form = NewContact("Ali", "Rezaei", "");
+            long pk = Count("select pk from contacts where haName = 'Ali'");
+            MainAction.PublicIUD("insert into contactsHAChild (fpCode, contactPK, haChildName, haChildGender) values (1, " + pk + ", 'Sina', 'm')");
+            MainAction.PublicIUD("insert into contactsHOTolidi (fpCode, contactPK, hoTolidiName, hoTolidiKargahAddress) values (1, " + pk + ", 'plant', 'road 1')");
+            DataGridView list = Get<DataGridView>(form, "grid11");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("Grid11_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Assert.Equal("Sina", Get<DataGridView>(form, "dataGridViewX4")["grdChildName", 0].Value);
+            Get<TextBox>(form, "TXTHAFamily").Text = "Rezaee";
+            Ui.Shown.Clear();
+            Run(() => Click(form, "buttonX1"));
+            Assert.True(Count("select count(*) from contacts where haFamily = 'Rezaee'") == 1, string.Join(" | ", Ui.Shown));
+            Assert.Equal(1, Count("select count(*) from contactsHAChild where haChildName = 'Sina' and contactPK = " + pk));
+            Assert.Equal(1, Count("select count(*) from contactsHOTolidi where hoTolidiKargahAddress = 'road 1' and contactPK = " + pk));
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void ContactsRefusesTheSeventeenthContactWithoutALock()
         {
             ContactLists();

@@ -139,6 +139,36 @@ namespace Dossiers.Contacts
                 grid2["tik2", i].Value = users.Contains(Convert.ToString(grid2["pk2", i].Value));
             pictureBox1.Image = Picture(r["HAPic"]);
             pictureBox2.Image = Picture(r["HAHamsarPic"]);
+            Details(dataGridViewX1, "contactsHAEducation", pk, "level=HAEducationDegree", "educationEndDate=HAEducationEndDate", "gerayesh=HAEducationGerayesh", "daneshnameh=HAEducationHasDaneshnameh",
+                "moadel=HAEducationMoaddel", "reshteh=HAEducationReshteh", "educationstartdate=HAEducationStartDate", "universityName=HAEducationUniversityName");
+            Details(dataGridViewX10, "contactsHAPajhoohesh", pk, "pajhooheshDate=HAPajhooheshDate", "pajhooheshDescription=HAPajhooheshDescription", "pajhooheshName=HAPajhooheshName", "pajhooheshType=HAPajhooheshType");
+            Details(dataGridViewX2, "contactsHAAmoozesh", pk, "grdAmoozeshEnddate=HAAmoozeshEndDate", "grdAmoozeshInstitueName=HAAmoozeshInstitueName", "grdAmoozeshNAME=HAAmoozeshName", "grdAmoozeshNomreh=HAAmoozeshNomreh",
+                "grdAmoozeshStartdate=HAAmoozeshStartDate", "grdPajhooheshEnddate=HAAmoozeshEndDate", "grdPajhooheshInstitueName=HAAmoozeshInstitueName", "grdPajhooheshNAME=HAAmoozeshName",
+                "grdPajhooheshNomreh=HAAmoozeshNomreh", "grdPajhooheshstartdate=HAAmoozeshStartDate");
+            Details(dataGridViewX3, "contactsHASavabeq", pk, "grdSavabeqAddress=HASavabeqAddress", "grdSavabeqDescription=HASavabeqDescription", "grdSavabeqEllat=HASavabeqEllat", "grdSavabeqEndDate=HASavabeqEndDate",
+                "grdSavabeqManagerName=HASavabeqManagerName", "grdSavabeqName=HASavabeqName", "grdSavabeqSalary=HASavabeqSalary", "grdSavabeqSemat=HASavabeqSemat", "grdSavabeqStartDate=HASavabeqStartDate", "grdSavabeqTel=HASavabeqTel");
+            Details(dataGridViewX4, "contactsHAChild", pk, "grdChildBirthDate=HAChildBirthDate", "grdChildBirthPlace=HAChildBirthPlace", "grdChildGender=HAChildGender", "grdChildName=HAChildName", "grdChildNationalCode=HAChildNationalCode");
+            Details(dataGridViewX5, "contactsHAZamen", pk, "grdZamenAddress=HAZamenAddress", "grdZamenDescription=HAZamenDescription", "grdZamenMadrak=HAZamenMadrak", "grdZamenName=HAZamenName",
+                "grdZamenNationalCode=HAZamenNationalCode", "grdZamenTel=HAZamenTel");
+            Details(dataGridViewX6, "contactsHOUnits", pk, "grdVahedAddress=HOUnitsAddress", "grdVahedDakheli=HOUnitsDakheli", "grdVahedDescription=HOUnitsDescription", "grdVahedManagerName=HOUnitsManagerName",
+                "grdVahedName=HOUnitsName", "grdVahedTel=HOUnitsTel");
+            Details(dataGridViewX7, "contactsHOTolidi", pk, "grdTolidiEmail=HOTolidiEmail", "grdTolidiFax=HOTolidiFax", "grdTolidiFactoryaddress=HOTolidiKargahAddress", "grdTolidiKargahaddress=HOTolidiKargahAddress",
+                "grdTolidiManagerName=HOTolidiManagerName", "grdTolidiName=HOTolidiName", "grdTolidiOfficeAddress=HOTolidiOfficeAddress", "grdTolidiTel=HOTolidiTel");
+            Details(dataGridViewX8, "contactsHONamayandegi", pk, "grdNamayandegiAddress=HONamayandegiAddress", "grdNamayandegiEmail=HONamayandegiEmail", "grdNamayandegiFax=HONamayandegiFax",
+                "grdNamayandegiManagerName=HONamayandegiManagerName", "grdNamayandegiName=HONamayandegiName", "grdNamayandegiTel=HONamayandegiTel", "grdNamayandegiUrl=HONamayandegiURL");
+            Details(dataGridViewX9, "contactsHOProjects", pk, "grdProjectDescription=HOProjectDescription", "grdProjectEndDate=HOProjectEndDate", "grdProjectKarfarmaName=HOProjectKarfarmaName",
+                "grdProjectName=HOProjectName", "grdProjectStartDate=HOProjectStartDate", "grdProjectType=HOProjectType");
+        }
+
+        /// <summary>Fills a detail list with the contact's rows of its table, each "column=field" pair naming where a field goes.</summary>
+        static void Details(DataGridView grid, string table, long pk, params string[] pairs)
+        {
+            foreach (DataRow r in MainAction.PublicSelectParams("select * from " + table + " where contactPK = @pk and fpCode = " + PublicVars.fpCode + " order by pk", "@pk", pk).Rows)
+            {
+                int i = grid.Rows.Add();
+                foreach (string p in pairs)
+                    grid[p.Split('=')[0], i].Value = r[p.Split('=')[1]].ToString();
+            }
         }
 
         static long Number(object value)
