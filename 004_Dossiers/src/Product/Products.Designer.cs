@@ -379,7 +379,14 @@ namespace Dossiers.Product
             this.گذاشتنگروهدرنامکالاToolStripMenuItem.Text = "گذاشتنگروهدرنامکالا";
             this.تغییرگروهیToolStripMenuItem.Name = "تغییرگروهیToolStripMenuItem";
             this.تغییرگروهیToolStripMenuItem.Text = "تغییرگروهی";
-            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton1, this.toolStripButton4, this.toolStripButton3, this.toolStripButton2, this.toolStripButton5, this.toolStripButton7, this.toolStripButton6, this.ToolStripMenuItem1, this.toolStripSeparator1, this.toolStripButton9, this.بروزرسانیToolStripMenuItem, this.toolStripButton8, this.toolStripButton10, this.toolStripButton11, this.گذاشتنگروهدرنامکالاToolStripMenuItem1, this.دریکنگاهToolStripMenuItem, this.گردشیککالاToolStripMenuItem, this.toolStripButton12, this.toolStripSeparator2, this.toolStripButton14, this.toolStripDropDownButton1, this.toolStripButton15, this.toolStripButton16, this.toolStripSeparator3, this.toolStripButton17, this.toolStripSeparator4, this.toolStripSeparator5, this.toolStripButton13, this.خروجیToolStripMenuItem, this.ورودیToolStripMenuItem, this.ورودیاولدورهکالاهاToolStripMenuItem, this.اختصاصگروهیکالاهابهدستههاToolStripMenuItem, this.toolStripButton18, this.قیمتگذاریثابتToolStripMenuItem, this.قیمتگذاریپویاToolStripMenuItem, this.تبدیلکالاهایمتفرقهانتخابشدهبهکالاهایاصلیToolStripMenuItem1, this.line1ToolStripMenuItem, this.نمایشبافونتانگلیسیToolStripMenuItem, this.نمایشبافونتفارسیToolStripMenuItem, this.کپیبهکلیپبوردToolStripMenuItem, this.toolStripSeparator6, this.کالاهایتکراریToolStripMenuItem, this.تبدیلکالایانتخابشدهبهخدمتToolStripMenuItem, this.ورودیواصلاحاطلاعاتکالاهایثبتشدهToolStripMenuItem, this.تالتToolStripMenuItem, this.toolStripDropDownButton2, this.toolStripSeparator14, this.toolStripButton21, this.گذاشتنگروهدرنامکالاToolStripMenuItem, this.تغییرگروهیToolStripMenuItem });
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton1, this.toolStripButton4, this.toolStripButton3, this.toolStripButton2, this.toolStripButton5, this.toolStripButton7, this.toolStripButton6, this.ToolStripMenuItem1, this.بروزرسانیToolStripMenuItem, this.toolStripButton8, this.toolStripButton10, this.toolStripButton11, this.گذاشتنگروهدرنامکالاToolStripMenuItem1, this.دریکنگاهToolStripMenuItem, this.گردشیککالاToolStripMenuItem, this.toolStripButton12, this.toolStripSeparator2, this.toolStripButton14, this.toolStripSeparator3, this.toolStripButton17, this.toolStripSeparator4, this.toolStripSeparator5, this.toolStripButton13, this.اختصاصگروهیکالاهابهدستههاToolStripMenuItem, this.toolStripButton18, this.تبدیلکالاهایمتفرقهانتخابشدهبهکالاهایاصلیToolStripMenuItem1, this.line1ToolStripMenuItem, this.نمایشبافونتانگلیسیToolStripMenuItem, this.نمایشبافونتفارسیToolStripMenuItem, this.کپیبهکلیپبوردToolStripMenuItem, this.toolStripSeparator6, this.کالاهایتکراریToolStripMenuItem, this.تبدیلکالایانتخابشدهبهخدمتToolStripMenuItem, this.ورودیواصلاحاطلاعاتکالاهایثبتشدهToolStripMenuItem, this.تالتToolStripMenuItem, this.toolStripDropDownButton2, this.toolStripSeparator14, this.گذاشتنگروهدرنامکالاToolStripMenuItem, this.تغییرگروهیToolStripMenuItem });
+            this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripSeparator1, this.toolStripButton9 });
+            this.toolStrip3.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripDropDownButton1, this.toolStripButton15, this.toolStripButton16 });
+            this.toolStrip5.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton21 });
+            this.toolStripButton13.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.خروجیToolStripMenuItem, this.ورودیToolStripMenuItem, this.ورودیاولدورهکالاهاToolStripMenuItem });
+            this.toolStripButton18.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.قیمتگذاریثابتToolStripMenuItem, this.قیمتگذاریپویاToolStripMenuItem });
+            foreach (System.Windows.Forms.ToolStripItem item in this.toolStrip1.Items)
+                item.Overflow = System.Windows.Forms.ToolStripItemOverflow.AsNeeded;
             this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripStatusLabel1, this.progressBar1 });
             this.grid2.AllowUserToAddRows = false;
             this.type2.Name = "type2";
@@ -708,7 +715,7 @@ namespace Dossiers.Product
             this.buttonX22.Name = "buttonX22";
             this.buttonX22.Text = "buttonX22";
             this.publicCode1.Name = "publicCode1";
-            this.publicCode1.Size = new System.Drawing.Size(700, 300);
+            this.publicCode1.Size = new System.Drawing.Size(700, 30);
             this.label47.Name = "label47";
             this.label47.Text = "label47";
             this.label47.AutoSize = true;
@@ -818,7 +825,7 @@ namespace Dossiers.Product
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.Size = new System.Drawing.Size(900, 450);
             this.brand31.Name = "brand31";
-            this.brand31.Size = new System.Drawing.Size(700, 300);
+            this.brand31.Size = new System.Drawing.Size(700, 30);
             this.checkBox4.Name = "checkBox4";
             this.checkBox4.Text = "checkBox4";
             this.buttonX9.Name = "buttonX9";
@@ -829,30 +836,26 @@ namespace Dossiers.Product
             this.label15.Text = "label15";
             this.label15.AutoSize = true;
             this.comboBox1.Name = "comboBox1";
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label1, this.label3, Caption("treeView1"), this.treeView1, Caption("comboBox2"), this.comboBox2, this.label4, this.label5 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox1"), this.nTextBox1, this.label6, this.buttonX2, Caption("textBox4"), this.textBox4, this.label7, this.buttonX14 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label2, Caption("textBox2"), this.textBox2, this.label29, Caption("nTextBox4"), this.nTextBox4, this.label30, Caption("nTextBox5") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.nTextBox5, this.label31, this.checkBox1, this.label32, Caption("comboBox3"), this.comboBox3, this.buttonX15, Caption("tabControl2") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.tabControl2, Caption("grid2"), this.grid2, this.label33, Caption("treeView2"), this.treeView2, Caption("comboBox5"), this.comboBox5 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label34, Caption("MasterTemplate"), this.MasterTemplate, Caption("radGridView1"), this.radGridView1, Caption("radGridView2"), this.radGridView2, this.checkBox2 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label26, Caption("textBox5"), this.textBox5, this.label27, Caption("radGridView3"), this.radGridView3, Caption("grid4"), this.grid4 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label28, Caption("nTextBox2"), this.nTextBox2, this.buttonX16, Caption("comboBox6"), this.comboBox6, this.label35, this.label36 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.buttonX17, Caption("tabControl3"), this.tabControl3, Caption("nTextBox3"), this.nTextBox3, this.label37, this.checkBox3, Caption("grid3") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.grid3, this.label38, this.label39, Caption("textBox6"), this.textBox6, Caption("nTextBox6"), this.nTextBox6, this.label41 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("textBox7"), this.textBox7, this.label40, Caption("nTextBox7"), this.nTextBox7, Caption("integerInput1"), this.integerInput1, this.label42 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("textBox3"), this.textBox3, Caption("grid5"), this.grid5, this.buttonX18, Caption("grid6"), this.grid6, this.label44 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label43, Caption("nTextBox8"), this.nTextBox8, this.buttonX19, this.buttonX21, Caption("textBox8"), this.textBox8, this.label46 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label45, Caption("nTextBox9"), this.nTextBox9, this.buttonX22, Caption("publicCode1"), this.publicCode1, this.label47, Caption("productsVisitorSetting1") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.productsVisitorSetting1, this.buttonX20, Caption("nTextBox10"), this.nTextBox10, this.label49, this.label48, Caption("radDropDownList1"), this.radDropDownList1 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox11"), this.nTextBox11, this.label51, this.label50, this.buttonX23, Caption("textBox1"), this.textBox1, Caption("textBox9") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.textBox9, this.label52, Caption("nTextBox13"), this.nTextBox13, Caption("nTextBox12"), this.nTextBox12, this.label54, this.label53 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("comboBox4"), this.comboBox4, this.buttonX24, Caption("radDropDownList2"), this.radDropDownList2, this.label55, this.buttonX25, Caption("nTextBox14") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.nTextBox14, this.label56, this.buttonX1, Caption("nTextBox15"), this.nTextBox15, this.label8, this.label9, this.buttonX3 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("grid1"), this.grid1, this.buttonX4, this.buttonX5, this.buttonX6, this.label11, this.label10, Caption("grid8") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.grid8, Caption("grid7"), this.grid7, Caption("textBox10"), this.textBox10, this.label12, this.buttonX7, Caption("nTextBox16") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.nTextBox16, this.label13, Caption("radDropDownList3"), this.radDropDownList3, this.label14, Caption("nTextBox17"), this.nTextBox17, this.buttonX8 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("tabControl1"), this.tabControl1, Caption("brand31"), this.brand31, this.checkBox4, this.buttonX9, this.buttonX10, this.label15 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("comboBox1"), this.comboBox1 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("treeView1"), this.treeView1, Caption("textBox4"), this.textBox4, Caption("grid1"), this.grid1, this.radGridView1, this.radGridView2, this.radGridView3, this.label11, this.label36 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox1"), this.nTextBox1, this.buttonX2, Caption("textBox1"), this.textBox1, this.label7, Caption("textBox2"), this.textBox2, Caption("comboBox2"), this.comboBox2 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("comboBox3"), this.comboBox3, this.buttonX15, Caption("comboBox6"), this.comboBox6, this.buttonX16, Caption("comboBox4"), this.comboBox4, this.buttonX24, Caption("nTextBox4"), this.nTextBox4 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox5"), this.nTextBox5, Caption("nTextBox2"), this.nTextBox2, this.buttonX17, Caption("nTextBox3"), this.nTextBox3, this.buttonX5, this.buttonX6, Caption("textBox5"), this.textBox5 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("integerInput1"), this.integerInput1, this.buttonX22, this.checkBox1, this.checkBox2, this.checkBox3, this.checkBox4, this.buttonX19, this.buttonX20, Caption("comboBox1"), this.comboBox1 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.publicCode1, this.brand31, this.tabControl2 });
+            Page(this.tabControlPanel2, this.toolStrip2, Caption("grid2"), this.grid2);
+            Page(this.tabControlPanel3, Caption("grid4"), this.grid4);
+            Page(this.tabControlPanel4, Caption("comboBox5"), this.comboBox5, this.buttonX21, Caption("textBox9"), this.textBox9, Caption("treeView2"), this.treeView2);
+            Page(this.tabControlPanel5, this.toolStrip3, this.groupPanel4, Caption("grid3"), this.grid3);
+            Page(this.groupPanel4, Caption("nTextBox9"), this.nTextBox9, Caption("textBox8"), this.textBox8);
+            Page(this.tabControlPanel7, Caption("textBox3"), this.textBox3, this.buttonX10, this.buttonX9, Caption("grid5"), this.grid5);
+            Page(this.tabControlPanel8, this.buttonX18, this.buttonX3, Caption("grid6"), this.grid6);
+            Page(this.tabControlPanel9, Caption("nTextBox8"), this.nTextBox8, Caption("nTextBox11"), this.nTextBox11, this.buttonX23, Caption("nTextBox15"), this.nTextBox15, this.buttonX4, this.buttonX1, Caption("radDropDownList1"), this.radDropDownList1, Caption("nTextBox10"), this.nTextBox10);
+            Page(this.tabControlPanel11, this.productsVisitorSetting1);
+            Page(this.tabControlPanel1, this.toolStrip5, Caption("grid7"), this.grid7, Caption("textBox10"), this.textBox10, this.buttonX7, this.buttonX8, Caption("nTextBox16"), this.nTextBox16, Caption("radDropDownList3"), this.radDropDownList3, Caption("nTextBox17"), this.nTextBox17, Caption("grid8"), this.grid8);
+            Page(this.tabControlPanel6, Caption("nTextBox12"), this.nTextBox12, Caption("nTextBox13"), this.nTextBox13, Caption("nTextBox14"), this.nTextBox14, Caption("radDropDownList2"), this.radDropDownList2, this.buttonX25);
+            this.groupPanel4.Size = new System.Drawing.Size(450, 80);
+            this.groupPanel4.Visible = false;
+            this.radGridView2.Visible = false;
             this.Shown += this.Products_Shown;
             this.KeyPress += this.Products_KeyPress;
             this.grid2.CellBeginEdit += this.grid2_CellBeginEdit;
@@ -911,14 +914,15 @@ namespace Dossiers.Product
             this.toolStripDropDownButton1.Click += this.toolStripDropDownButton1_Click;
             this.toolStripButton15.Click += this.toolStripButton15_Click;
             this.groupPanel1.VisibleChanged += this.groupPanel1_VisibleChanged;
-            this.nTextBox6.Enter += this.nTextBox6_Enter;
-            this.textBox6.Enter += this.textBox6_Enter;
-            this.textBox6.Leave += this.textBox6_Leave;
-            this.nTextBox6.Leave += this.nTextBox6_Leave;
+            this.nTextBox9.Enter += this.nTextBox6_Enter;
+            this.textBox8.Enter += this.textBox6_Enter;
+            this.textBox8.Leave += this.textBox6_Leave;
+            this.nTextBox9.Leave += this.nTextBox6_Leave;
             this.nTextBox6.KeyDown += this.nTextBox6_KeyDown_1;
-            this.textBox6.KeyDown += this.textBox6_KeyDown;
+            this.textBox8.KeyDown += this.textBox6_KeyDown;
+            this.nTextBox9.KeyDown += this.nTextBox6_KeyDown;
             this.toolStripButton16.Click += this.toolStripButton16_Click;
-            this.groupPanel3.VisibleChanged += this.groupPanel3_VisibleChanged;
+            this.groupPanel4.VisibleChanged += this.groupPanel3_VisibleChanged;
             this.grid3.KeyDown += this.grid3_KeyDown;
             this.textBox1.DragDrop += this.textBox1_DragDrop;
             this.Load += this.Products_Load;
@@ -1061,6 +1065,14 @@ namespace Dossiers.Product
             this.Text = "Products";
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>Places controls in a panel (a tab page or a pop-up panel), one after another.</summary>
+        private static void Page(System.Windows.Forms.Control panel, params System.Windows.Forms.Control[] controls)
+        {
+            System.Windows.Forms.FlowLayoutPanel flow = new System.Windows.Forms.FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Fill, AutoScroll = true };
+            flow.Controls.AddRange(controls);
+            panel.Controls.Add(flow);
         }
 
         private static System.Windows.Forms.Label Caption(string text)
