@@ -170,6 +170,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ContactsSimple1EditsAChosenCustomer()
+        {
+            ContactLists();
+            MainAction.PublicIUD("insert into contacts (fpCode, code, publicCode, haName, haFamily, type, group1PK, group2PK, avaleDorePrice, saqfForoosh) values (1, 1, 7, 'Reza', 'Ahmadi', 'customer', 1, 1, 0, 0)");
+            ContactsSimple1 form = new ContactsSimple1("customer");
+            Run(() => form.Show());
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("grid1_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Get<TextBox>(form, "textBox10").Text = "Ahmadian";
+            Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
+            Ui.Shown.Clear();
+            Run(() => Click(form, "buttonX1"));
+            Assert.True(Count("select count(*) from contacts where haFamily = 'Ahmadian' and code = 1") == 1, string.Join(" | ", Ui.Shown));
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void AshnaeeChartCountsTheContactsOfEachWay()
         {
             TestDatabase.Start();

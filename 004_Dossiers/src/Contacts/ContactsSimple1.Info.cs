@@ -147,6 +147,7 @@ namespace Dossiers.Contacts
             nTextBox1.Text = r["avaleDorePrice"].ToString();
             nTextBox2.Text = r["saqfForoosh"].ToString();
             codeTxt.Text = r["code"].ToString();
+            publicCode1.Tag = r["code"].ToString();
             comboBoxEx1.SelectedIndex = Array.IndexOf(combo1PK, Number(r["group1PK"]));
             comboBoxEx2.SelectedIndex = Array.IndexOf(combo2PK, Number(r["group2PK"]));
             long.TryParse(r["avaleDoreMahiat"].ToString(), out firstMahiat);
