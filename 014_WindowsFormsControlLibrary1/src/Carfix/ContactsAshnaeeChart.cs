@@ -19,6 +19,7 @@ namespace WindowsFormsControlLibrary1.Carfix
         public ContactsAshnaeeChart()
         {
             BackColor = Color.White;
+            ResizeRedraw = true;
         }
 
         public void SetDate(string date1, string date2)
