@@ -73,7 +73,8 @@ namespace Dossiers.Mali
         void Open(string mode, int level, long parentPK, long currentPK)
         {
             retPK = 0;
-            new HesabMng(mode, levels[level], parentPK, currentPK).ShowDialog();
+            using (HesabMng form = new HesabMng(mode, levels[level], parentPK, currentPK))
+                form.ShowDialog();
             if (retPK != 0 || mode == "edit")
                 Tree_Refresh();
         }
