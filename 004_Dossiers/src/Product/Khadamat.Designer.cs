@@ -215,6 +215,8 @@ namespace Dossiers.Product
             this.قیمتگذاریپویاToolStripMenuItem.Name = "قیمتگذاریپویاToolStripMenuItem";
             this.قیمتگذاریپویاToolStripMenuItem.Text = "قیمتگذاریپویا";
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton1, this.toolStripButton4, this.toolStripButton3, this.toolStripButton2, this.toolStripButton5, this.toolStripButton7, this.toolStripButton6, this.ToolStripMenuItem1, this.toolStripSeparator1, this.toolStripButton9, this.بروزرسانیToolStripMenuItem, this.toolStripButton8, this.گذاشتنگروهدرنامکالاToolStripMenuItem1, this.دریکنگاهToolStripMenuItem, this.گردشیککالاToolStripMenuItem, this.toolStripButton13, this.خروجیToolStripMenuItem, this.ورودیToolStripMenuItem, this.اختصاصگروهیکالاهابهدستههاToolStripMenuItem, this.تبدیلکالاهایمتفرقهانتخابشدهبهکالاهایاصلیToolStripMenuItem1, this.line1ToolStripMenuItem, this.نمایشبافونتانگلیسیToolStripMenuItem, this.نمایشبافونتفارسیToolStripMenuItem, this.toolStripButton17, this.تغییرگروهیToolStripMenuItem, this.قیمتگذاریثابتToolStripMenuItem, this.قیمتگذاریپویاToolStripMenuItem });
+            foreach (System.Windows.Forms.ToolStripItem item in this.toolStrip1.Items)
+                item.Overflow = System.Windows.Forms.ToolStripItemOverflow.AsNeeded;
             this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripStatusLabel1, this.progressBar1 });
             this.grid2.AllowUserToAddRows = false;
             this.type2.Name = "type2";
@@ -407,7 +409,7 @@ namespace Dossiers.Product
             this.buttonX22.Name = "buttonX22";
             this.buttonX22.Text = "buttonX22";
             this.publicCode1.Name = "publicCode1";
-            this.publicCode1.Size = new System.Drawing.Size(700, 300);
+            this.publicCode1.Size = new System.Drawing.Size(700, 30);
             this.label47.Name = "label47";
             this.label47.Text = "label47";
             this.label47.AutoSize = true;
@@ -460,18 +462,22 @@ namespace Dossiers.Product
             this.buttonX23.Text = "buttonX23";
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label1, this.label3, Caption("treeView1"), this.treeView1, Caption("comboBox2"), this.comboBox2, this.label4, this.label5 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox1"), this.nTextBox1, this.label6, this.buttonX2, Caption("textBox4"), this.textBox4, this.label7, this.buttonX14 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label2, Caption("textBox2"), this.textBox2, this.label30, this.checkBox1, Caption("tabControl2"), this.tabControl2, Caption("grid2") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.grid2, Caption("MasterTemplate"), this.MasterTemplate, Caption("radGridView1"), this.radGridView1, Caption("radGridView2"), this.radGridView2, this.checkBox2 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label2, Caption("textBox2"), this.textBox2, this.label30, this.checkBox1, Caption("tabControl2"), this.tabControl2 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("MasterTemplate"), this.MasterTemplate, Caption("radGridView1"), this.radGridView1, Caption("radGridView2"), this.radGridView2, this.checkBox2 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label26, Caption("textBox5"), this.textBox5, this.label27, Caption("radGridView3"), this.radGridView3, this.label28, Caption("nTextBox2") });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.nTextBox2, this.label36, this.buttonX17, Caption("tabControl3"), this.tabControl3, this.checkBox3, this.label38, this.label39 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("textBox6"), this.textBox6, Caption("nTextBox6"), this.nTextBox6, this.label41, Caption("textBox7"), this.textBox7, this.label40 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox7"), this.nTextBox7, Caption("integerInput1"), this.integerInput1, this.label42, Caption("textBox3"), this.textBox3, Caption("grid5") });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.grid5, this.buttonX18, Caption("grid6"), this.grid6, this.buttonX19, this.buttonX22, Caption("publicCode1"), this.publicCode1 });
-            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label47, Caption("productsVisitorSetting1"), this.productsVisitorSetting1, this.buttonX20, Caption("nTextBox10"), this.nTextBox10, this.label49, this.label48 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox7"), this.nTextBox7, Caption("integerInput1"), this.integerInput1, this.label42 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.buttonX19, this.buttonX22, Caption("publicCode1"), this.publicCode1 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label47, this.buttonX20, Caption("nTextBox10"), this.nTextBox10, this.label49, this.label48 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("radDropDownList1"), this.radDropDownList1, Caption("textBox1"), this.textBox1, Caption("nTextBox13"), this.nTextBox13, Caption("nTextBox12"), this.nTextBox12 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label54, this.label53, Caption("nTextBox14"), this.nTextBox14, this.label56, this.buttonX1, this.buttonX3, Caption("grid1") });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.grid1, Caption("comboBox1"), this.comboBox1, Caption("comboBox3"), this.comboBox3, Caption("grid3"), this.grid3, this.buttonX21 });
             flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("nTextBox8"), this.nTextBox8, this.buttonX23 });
+            Page(this.tabControlPanel2, Caption("grid2"), this.grid2);
+            Page(this.tabControlPanel7, Caption("textBox3"), this.textBox3, Caption("grid5"), this.grid5);
+            Page(this.tabControlPanel8, this.buttonX18, Caption("grid6"), this.grid6);
+            Page(this.tabControlPanel11, this.productsVisitorSetting1);
             this.toolStripButton1.Click += this.toolStripButton1_Click;
             this.toolStripButton3.Click += this.toolStripButton3_Click;
             this.treeView1.AfterSelect += this.treeView1_AfterSelect;
@@ -564,6 +570,14 @@ namespace Dossiers.Product
             this.Text = "Khadamat";
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>Places controls in a tab page, one after another.</summary>
+        private static void Page(System.Windows.Forms.Control panel, params System.Windows.Forms.Control[] controls)
+        {
+            System.Windows.Forms.FlowLayoutPanel flow = new System.Windows.Forms.FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Fill, AutoScroll = true };
+            flow.Controls.AddRange(controls);
+            panel.Controls.Add(flow);
         }
 
         private static System.Windows.Forms.Label Caption(string text)
