@@ -250,6 +250,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductsAddsToTheOpeningStockThroughItsPanel()
+        {
+            Form form = NewProduct(() => new Products(), 1, "nail");
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
+            stock.CurrentRow = stock.Rows[0];
+            Click(form, "toolStripDropDownButton1");
+            Get<Control>(form, "nTextBox9").Text = "5";
+            TextBox description = Get<TextBox>(form, "textBox8");
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(description, new object[] { new KeyEventArgs(Keys.Return) });
+            Assert.Equal(5.0, Convert.ToDouble(stock.Rows[0].Cells["quantity"].Tag));
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void ProductsRefusesTheSeventeenthGoodWithoutALock()
         {
             Form f = NewProduct(() => new Products(), 1, "over", 16);
