@@ -82,6 +82,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ContactsShowsTheSavedDetailRowsAndKeepsThemOnAnEdit()
+        {
+            ContactLists();
+            Contacts form = NewContact("Ali", "Rezaei", "");
+            long pk = Count("select pk from contacts where haName = 'Ali'");
+            MainAction.PublicIUD("insert into contactsHAChild (fpCode, contactPK, haChildName, haChildGender) values (1, " + pk + ", 'Sina', 'm')");
+            MainAction.PublicIUD("insert into contactsHOTolidi (fpCode, contactPK, hoTolidiName, hoTolidiKargahAddress) values (1, " + pk + ", 'plant', 'road 1')");
+            DataGridView list = Get<DataGridView>(form, "grid11");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("Grid11_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Assert.Equal("Sina", Get<DataGridView>(form, "dataGridViewX4")["grdChildName", 0].Value);
+            Get<TextBox>(form, "TXTHAFamily").Text = "Rezaee";
+            Ui.Shown.Clear();
+            Run(() => Click(form, "buttonX1"));
+            Assert.True(Count("select count(*) from contacts where haFamily = 'Rezaee'") == 1, string.Join(" | ", Ui.Shown));
+            Assert.Equal(1, Count("select count(*) from contactsHAChild where haChildName = 'Sina' and contactPK = " + pk));
+            Assert.Equal(1, Count("select count(*) from contactsHOTolidi where hoTolidiKargahAddress = 'road 1' and contactPK = " + pk));
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void ContactsRefusesTheSeventeenthContactWithoutALock()
         {
             ContactLists();
@@ -149,6 +170,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ContactsSimple1EditsAChosenCustomer()
+        {
+            ContactLists();
+            MainAction.PublicIUD("insert into contacts (fpCode, code, publicCode, haName, haFamily, type, group1PK, group2PK, avaleDorePrice, saqfForoosh) values (1, 1, 7, 'Reza', 'Ahmadi', 'customer', 1, 1, 0, 0)");
+            ContactsSimple1 form = new ContactsSimple1("customer");
+            Run(() => form.Show());
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("grid1_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Get<TextBox>(form, "textBox10").Text = "Ahmadian";
+            Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
+            Ui.Shown.Clear();
+            Run(() => Click(form, "buttonX1"));
+            Assert.True(Count("select count(*) from contacts where haFamily = 'Ahmadian' and code = 1") == 1, string.Join(" | ", Ui.Shown));
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void AshnaeeChartCountsTheContactsOfEachWay()
         {
             TestDatabase.Start();
@@ -208,6 +247,23 @@ namespace Tests
             Form f = NewProduct(() => new Products(), 1, "hammer");
             Run(() => f.Close());
             Assert.True(Count("select count(*) from products where name = 'hammer'") == 1, string.Join(" | ", Ui.Shown));
+        }
+
+        [Fact]
+        public void ProductsAddsToTheOpeningStockThroughItsPanel()
+        {
+            Form form = NewProduct(() => new Products(), 1, "nail");
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
+            stock.CurrentRow = stock.Rows[0];
+            Click(form, "toolStripDropDownButton1");
+            Get<Control>(form, "nTextBox9").Text = "5";
+            TextBox description = Get<TextBox>(form, "textBox8");
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(description, new object[] { new KeyEventArgs(Keys.Return) });
+            Assert.Equal(5.0, Convert.ToDouble(stock.Rows[0].Cells["quantity"].Tag));
+            Run(() => form.Close());
         }
 
         [Fact]
