@@ -335,6 +335,37 @@ namespace Tests
             Assert.Equal(8, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/12/29", PublicVars.fpCode));
         }
 
+        /// <summary>The chart button of the periods tab charts the month's sales saved on the invoice screen.</summary>
+        [Fact]
+        public void ManagementReportChartsTheSalesOfEachPeriod()
+        {
+            Part006KharidforooshTests.Data();
+            Form k = Part006KharidforooshTests.NewInvoice("kharid", 101, 10, 1000);
+            Part006KharidforooshTests.Click(k, "toolStripButton2");
+            k.Close();
+            Form f = Part006KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500, 101, 1, 600);
+            Part006KharidforooshTests.Click(f, "toolStripButton2");
+            f.Close();
+            Ui.OnDialog = null;
+            using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                Get<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 3;
+                DataGridView months = Get<DataGridView>(form, "grid6");
+                months.Rows.Cast<DataGridViewRow>().First(r => r.Cells["startdate6"].Value.ToString() == "1403/06/01").Cells["tik6"].Value = true;
+                Get<RadioButton>(form, "radioButton8").Checked = true;
+                Get<CheckBox>(form, "checkBox23").Checked = true;
+                Get<Telerik.WinControls.UI.RadDropDownList>(form, "radDropDownList2").SelectedIndex = 0;
+                Ui.Shown.Clear();
+                Ui.Run(() => { Get<Button>(form, "buttonX10").PerformClick(); Application.DoEvents(); });
+                Assert.Empty(Ui.Shown);
+                var chart = Get<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart2");
+                Assert.Equal("کل فروش : 3,600", chart.Titles[0].Text);
+                Assert.Equal(" شهریور  1403", chart.Series[0].Name);
+                Assert.Equal("3,600", chart.Series[0].Points.Single().Label);
+            }
+        }
+
         [Fact]
         public void DayBookFromTheMenuListsTodaysInvoicesSavedWithTheirTime()
         {
