@@ -14,6 +14,7 @@ namespace MainForm
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Start(PublicVars.GetDatabaseFile());
+            Application.AddMessageFilter(new ModalActivation());
             Application.Run(new MainForm());
         }
 

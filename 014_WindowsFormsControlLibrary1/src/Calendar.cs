@@ -86,6 +86,14 @@ namespace WindowsFormsControlLibrary1
             Height = year.Height;
         }
 
+        /// <summary>A box placed lower than its captions need shows the date boxes alone.</summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (year != null && Height < year.Bottom)
+                HideCaptions();
+        }
+
         public void SetFocusToDayBox()
         {
             day.Focus();
