@@ -292,6 +292,7 @@ namespace Tests
             Assert.Equal(1L, Convert.ToInt64(t.Rows[0]["depoSource"]));
             Assert.Equal(2L, Convert.ToInt64(t.Rows[0]["depoDestination"]));
             Assert.Equal(2.0, Convert.ToDouble(t.Rows[0]["quantity"]));
+            Assert.Equal(1000.0, Convert.ToDouble(t.Rows[0]["uniqPrice"]));
             f.Close();
         }
 

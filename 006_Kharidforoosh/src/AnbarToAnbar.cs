@@ -908,7 +908,7 @@ namespace Kharidforoosh
                                         double ftotalPrice = 0;
                                         try
                                         {
-                                            ftotalPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["outPrice"]) * Convert.ToDouble(this.grid1["quantity", i].Tag);
+                                            ftotalPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]) * Convert.ToDouble(this.grid1["quantity", i].Tag);
                                         }
                                         catch
                                         {
@@ -937,7 +937,7 @@ namespace Kharidforoosh
                                         }
                                         else
                                         {
-                                            MainDB.AnbarToAnbar.AnbarToAnbar_uniqPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["outPrice"]);
+                                            MainDB.AnbarToAnbar.AnbarToAnbar_uniqPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]);
                                         }
                                         MainDB.AnbarToAnbar.AnbarToAnbar_totalPrice = ftotalPrice;
                                         MainDB.AnbarToAnbar.AnbarToAnbar_radif = i + 1;
@@ -1014,7 +1014,7 @@ namespace Kharidforoosh
                                             double ftotalPrice = 0;
                                             try
                                             {
-                                                ftotalPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["outPrice"]) * Convert.ToDouble(this.grid1["quantity", i].Tag);
+                                                ftotalPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]) * Convert.ToDouble(this.grid1["quantity", i].Tag);
                                             }
                                             catch
                                             {
@@ -1043,7 +1043,7 @@ namespace Kharidforoosh
                                             }
                                             else
                                             {
-                                                MainDB.AnbarToAnbar.AnbarToAnbar_uniqPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["outPrice"]);
+                                                MainDB.AnbarToAnbar.AnbarToAnbar_uniqPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]);
                                             }
                                             MainDB.AnbarToAnbar.AnbarToAnbar_totalPrice = ftotalPrice;
                                             MainDB.AnbarToAnbar.AnbarToAnbar_radif = i + 1;
@@ -1084,7 +1084,7 @@ namespace Kharidforoosh
                                             double ftotalPrice = 0;
                                             try
                                             {
-                                                ftotalPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["outPrice"]) * Convert.ToDouble(this.grid1["quantity", i].Tag);
+                                                ftotalPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]) * Convert.ToDouble(this.grid1["quantity", i].Tag);
                                             }
                                             catch
                                             {
@@ -1094,7 +1094,7 @@ namespace Kharidforoosh
                                             {
                                                 this.grid1["description", i].Value = "";
                                             }
-                                            MainAction.PublicIUD("update anbartoanbar set depoDestination = " + Convert.ToInt64(this.grid1["depoDestinationpk", i].Value) + ",depoSource = " + Convert.ToInt64(this.grid1["depoSourcepk", i].Value) + ",productPK = " + Convert.ToInt64(this.grid1["kalapk", i].Value) + ",rowDescription = '" + this.grid1["description", i].Value.ToString().Replace("'", "''") + "',uniqPrice = " + Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["outPrice"]) + ",totalDescription = '" + (textBox1.Text.Trim().Replace("'", "''")) + "',totalPrice = " + ftotalPrice + ",shenavar = '" + Class1.MakeShenavarToString(shenavarTbl) + "',quantity = " + Convert.ToDouble(this.grid1["quantity", i].Tag) + " where fpCode = " + PublicVars.fpCode + " and pk = " + this.grid1["pk", i].Value);
+                                            MainAction.PublicIUD("update anbartoanbar set depoDestination = " + Convert.ToInt64(this.grid1["depoDestinationpk", i].Value) + ",depoSource = " + Convert.ToInt64(this.grid1["depoSourcepk", i].Value) + ",productPK = " + Convert.ToInt64(this.grid1["kalapk", i].Value) + ",rowDescription = '" + this.grid1["description", i].Value.ToString().Replace("'", "''") + "',uniqPrice = " + Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]) + ",totalDescription = '" + (textBox1.Text.Trim().Replace("'", "''")) + "',totalPrice = " + ftotalPrice + ",shenavar = '" + Class1.MakeShenavarToString(shenavarTbl) + "',quantity = " + Convert.ToDouble(this.grid1["quantity", i].Tag) + " where fpCode = " + PublicVars.fpCode + " and pk = " + this.grid1["pk", i].Value);
                                         }
                                         MainAction.PublicIUD("update anbartoanbar set radif = " + (i + 1) + " where fpCode = " + PublicVars.fpCode + " and pk = " + this.grid1["pk", i].Value);
                                     }
