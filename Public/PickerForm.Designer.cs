@@ -23,7 +23,7 @@ namespace Public
             this.grid1.RowHeadersVisible = false;
             this.grid1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.grid1.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.grid1_CellDoubleClick);
-            this.grid1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.grid1_KeyDown);
+            this.grid1.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.grid1_DataBindingComplete);
             this.panel1.AutoSize = true;
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Controls.AddRange(new System.Windows.Forms.Control[] { this.buttonX1, this.buttonX2 });

@@ -13,7 +13,7 @@ namespace Public
         {
             { "tik", "انتخاب" }, { "code", "کد" }, { "name", "نام" }, { "serialNo", "سریال" }, { "barCode", "بارکد" },
             { "date", "تاریخ" }, { "customer", "طرف حساب" }, { "factorType", "نوع" }, { "number", "شماره" },
-            { "price", "مبلغ" }, { "dahandeh", "دهنده" }, { "userName", "نام کاربری" }
+            { "price", "مبلغ" }, { "quantity", "تعداد" }, { "dahandeh", "دهنده" }, { "userName", "نام کاربری" }
         };
 
         protected DataTable table = new DataTable();
@@ -36,6 +36,12 @@ namespace Public
                     row["tik"] = false;
             }
             grid1.DataSource = table.DefaultView;
+            Filter();
+        }
+
+        /// <summary>Mono makes the columns of the list only when it is shown.</summary>
+        private void grid1_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
             foreach (DataGridViewColumn col in grid1.Columns)
             {
                 col.ReadOnly = col.Name != "tik";
@@ -43,7 +49,6 @@ namespace Public
                 if (headers.ContainsKey(col.Name))
                     col.HeaderText = headers[col.Name];
             }
-            Filter();
         }
 
         /// <summary>Invoices of the given types in a date range, newest first.</summary>
@@ -121,13 +126,13 @@ namespace Public
                 buttonX1.PerformClick();
         }
 
-        private void grid1_KeyDown(object sender, KeyEventArgs e)
+        /// <summary>Enter on the list takes the row it is on (Mono moves to the next row before KeyDown).</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (e.KeyCode == Keys.Return)
-            {
-                e.Handled = true;
-                buttonX1.PerformClick();
-            }
+            if (keyData != Keys.Return || !grid1.Focused)
+                return base.ProcessCmdKey(ref msg, keyData);
+            buttonX1.PerformClick();
+            return true;
         }
 
         private void grid1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
