@@ -296,6 +296,23 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>F5 on the product cell of a transfer opens the picker; its choice fills the line when the window is activated again.</summary>
+        [Fact]
+        public void ProductPickedForATransferFillsTheLine()
+        {
+            Data();
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add();
+            grid.CurrentCell = grid["Product", 0];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Call(f, "AnbarToAnbar_Activated", f, EventArgs.Empty);
+            Assert.Equal("101 کالا 101", grid["Product", 0].Value);
+            Assert.Equal(1L, Convert.ToInt64(grid["kalaPK", 0].Value));
+            f.Close();
+        }
+
         [Fact]
         public void DateOfASavedInvoiceChangesUnlessItIsLocked()
         {

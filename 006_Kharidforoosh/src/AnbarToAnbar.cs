@@ -456,7 +456,7 @@ namespace Kharidforoosh
                         this.grid1.Rows[grid1.CurrentCell.RowIndex].Cells["product"].Tag = productCode;
                         this.grid1.Rows[grid1.CurrentCell.RowIndex].Cells["kalaPK"].Value = productPk;
                         this.grid1.Rows[grid1.CurrentCell.RowIndex].Cells["serial"].Value = serial1;
-                        this.grid1.Columns["product"].Selected = true;
+                        this.grid1.Columns["Product"].Selected = true;
                         productCode = string.Empty;
                         productName = string.Empty;
                         wichFocus = string.Empty;

@@ -31,7 +31,7 @@ namespace Kharidforoosh
             ClientSize = new Size(420, 130);
             label1.SetBounds(10, 10, 400, 60);
             label1.Text = Class1.GetCustomerName(this.customerPK) + "\r\nمانده حساب: " + Class1.money(Math.Abs(balance).ToString()) + (balance > 0 ? " بدهکار" : balance < 0 ? " بستانکار" : " تسویه")
-                + "\r\nمبلغ فاکتور: " + Class1.money(amount.ToString());
+                + (amount > 0 ? "\r\nمبلغ فاکتور: " + Class1.money(amount.ToString()) : "");
             buttonX1.SetBounds(10, 85, 130, 30);
             buttonX1.Text = ButtonText;
             buttonX1.Click += (s, e) => { Close(); Settle(); };

@@ -345,7 +345,7 @@ namespace Kharidforoosh
                     // assigned.
                     Public.DBManagement.MainDB.KFColsWidth.Reset();
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_af = grid1.Columns["af"].Width;
-                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_bigUnitQuantity = grid1.Columns["bigunitQuantity"].Width;
+                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_bigUnitQuantity = grid1.Columns["bigUnitQuantity"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_depo = grid1.Columns["depo"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_description = grid1.Columns["description"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_fpCode = fpCode1;
@@ -371,8 +371,8 @@ namespace Kharidforoosh
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_visitor = grid1.Columns["visitor"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_tahvil = grid1.Columns["tahvil"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_arz = grid1.Columns["arz"].Width;
-                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_bForooshM = grid1.Columns["bForooshM"].Width;
-                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_bForooshMQuantity = grid1.Columns["bForooshMQuantity"].Width;
+                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_bForooshM = grid1.Columns["bforooshM"].Width;
+                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_bForooshMQuantity = grid1.Columns["bforooshMQuantity"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_feature = grid1.Columns["feature"].Width;
                     // Any failure, such as a missing column name, skips the save silently.
                     Public.DBManagement.MainDB.KFColsWidth.Insert(Public.PublicVars.publicConString);

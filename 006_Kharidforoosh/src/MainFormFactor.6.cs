@@ -228,7 +228,7 @@ namespace Kharidforoosh
                 {
                     // d is true only for the numeric columns listed here. quan is not listed, so
                     // its keys are never filtered.
-                    if (grid1.Columns["littleunitquantity"].Index == e.ColumnIndex || grid1.Columns["bigunitquantity"].Index == e.ColumnIndex ||
+                    if (grid1.Columns["littleUnitQuantity"].Index == e.ColumnIndex || grid1.Columns["bigUnitQuantity"].Index == e.ColumnIndex ||
                         grid1.Columns["uniqPrice"].Index == e.ColumnIndex || grid1.Columns["totalPrice1"].Index == e.ColumnIndex ||
                         grid1.Columns["takhfifPrice"].Index == e.ColumnIndex || grid1.Columns["totalPrice2"].Index == e.ColumnIndex ||
                         grid1.Columns["totalPrice3"].Index == e.ColumnIndex || grid1.Columns["hazineh"].Index == e.ColumnIndex ||

@@ -321,7 +321,7 @@ namespace Kharidforoosh
             this.toolStripButton23.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.residBtn, this.havalehBtn, this.darkhastKharidBtn });
             this.toolStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.دریافتToolStripMenuItem, this.پرداختToolStripMenuItem, this.فروشToolStripMenuItem, this.خریدToolStripMenuItem, this.برگشتازفروشToolStripMenuItem, this.برگشتازخریدToolStripMenuItem, this.ثبتهزینهToolStripMenuItem, this.سایردرآمدهاToolStripMenuItem, this.جابجاییبینصندوقوبانکToolStripMenuItem, this.حساببهحسابToolStripMenuItem, this.سندحسابداریToolStripMenuItem, this.cRMToolStripMenuItem });
             this.toolStripButton19.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.اکسلToolStripMenuItem, this.خروجیدستهایToolStripMenuItem, this.ورودیازاکسلToolStripMenuItem });
-            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripMenuItem2, this.سودیازیاناینخطToolStripMenuItem, this.خریدوفروشآخرToolStripMenuItem, this.مشخصاتکالاToolStripMenuItem, this.دریکنگاهToolStripMenuItem, this.toolStripMenuItem4, this.toolStripMenuItem5, this.toolStripMenuItem6, this.toolStripMenuItem7, this.toolStripMenuItem8, this.toolStripMenuItem9 });
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripMenuItem2, this.سودیازیاناینخطToolStripMenuItem, this.خریدوفروشآخرToolStripMenuItem, this.مشخصاتکالاToolStripMenuItem, this.دریکنگاهToolStripMenuItem });
             this.خریدوفروشآخرToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripMenuItem3, this.فروشآخرToolStripMenuItem, this.خریدآخرToolStripMenuItem });
             this.contextMenuStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem, this.صورتحسابشخصToolStripMenuItem, this.depoOutBtn });
             this.contextMenuStrip3.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.سابقهفاکتورToolStripMenuItem, this.کاربرثبتکنندهفاکتورToolStripMenuItem, this.LockFactorBtn });
@@ -354,7 +354,7 @@ namespace Kharidforoosh
             this.toolStripMenuItem2.Name = "toolStripMenuItem2";
             this.toolStripMenuItem2.Text = "آخرین قیمت به این مشتری";
             this.سودیازیاناینخطToolStripMenuItem.Name = "سودیازیاناینخطToolStripMenuItem";
-            this.سودیازیاناینخطToolStripMenuItem.Text = "سودیازیاناینخط";
+            this.سودیازیاناینخطToolStripMenuItem.Text = "سود یا زیان این خط";
             this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
             this.toolStripStatusLabel1.Text = "";
             this.toolStripButton14.Name = "toolStripButton14";
@@ -405,17 +405,17 @@ namespace Kharidforoosh
             this.toolStripButton26.Name = "toolStripButton26";
             this.toolStripButton26.Text = "toolStripButton26";
             this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem.Name = "وضعیتبدهکارییابستانکاریشخصToolStripMenuItem";
-            this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem.Text = "وضعیتبدهکارییابستانکاریشخص";
+            this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem.Text = "وضعیت بدهکاری یا بستانکاری شخص";
             this.depoOutBtn.Name = "depoOutBtn";
             this.depoOutBtn.Text = "depoOut";
             this.مشخصاتکالاToolStripMenuItem.Name = "مشخصاتکالاToolStripMenuItem";
-            this.مشخصاتکالاToolStripMenuItem.Text = "مشخصاتکالا";
+            this.مشخصاتکالاToolStripMenuItem.Text = "مشخصات کالا";
             this.toolStripButton28.Name = "toolStripButton28";
             this.toolStripButton28.Text = "toolStripButton28";
             this.صورتحسابشخصToolStripMenuItem.Name = "صورتحسابشخصToolStripMenuItem";
-            this.صورتحسابشخصToolStripMenuItem.Text = "صورتحسابشخص";
+            this.صورتحسابشخصToolStripMenuItem.Text = "صورتحساب شخص";
             this.دریکنگاهToolStripMenuItem.Name = "دریکنگاهToolStripMenuItem";
-            this.دریکنگاهToolStripMenuItem.Text = "دریکنگاه";
+            this.دریکنگاهToolStripMenuItem.Text = "در یک نگاه";
             this.simpleA5PortrateWithSerialBtnLandScape.Name = "simpleA5PortrateWithSerialBtnLandScape";
             this.simpleA5PortrateWithSerialBtnLandScape.Text = "A5 افقی با سریال";
             this.simpleA5PortrateWithSerialBtnLandScape1.Name = "simpleA5PortrateWithSerialBtnLandScape1";
@@ -509,7 +509,7 @@ namespace Kharidforoosh
             this.شخصیسازیToolStripMenuItem4.Name = "شخصیسازیToolStripMenuItem4";
             this.شخصیسازیToolStripMenuItem4.Text = "شخصیسازی4";
             this.بهپیشفاکتورفروشToolStripMenuItem.Name = "بهپیشفاکتورفروشToolStripMenuItem";
-            this.بهپیشفاکتورفروشToolStripMenuItem.Text = "بهپیشفاکتورفروش";
+            this.بهپیشفاکتورفروشToolStripMenuItem.Text = "به پیش فاکتور فروش";
             this.fishPrintBtn1.Name = "fishPrintBtn1";
             this.fishPrintBtn1.Text = "fishPrint1";
             this.FishPrintBtn.Name = "FishPrintBtn";
@@ -556,11 +556,11 @@ namespace Kharidforoosh
             this.اینفاکتوررابازکنToolStripMenuItem.Name = "اینفاکتوررابازکنToolStripMenuItem";
             this.اینفاکتوررابازکنToolStripMenuItem.Text = "اینفاکتوررابازکن";
             this.خریدوفروشآخرToolStripMenuItem.Name = "خریدوفروشآخرToolStripMenuItem";
-            this.خریدوفروشآخرToolStripMenuItem.Text = "خریدوفروشآخر";
+            this.خریدوفروشآخرToolStripMenuItem.Text = "خرید و فروش آخر";
             this.فروشآخرToolStripMenuItem.Name = "فروشآخرToolStripMenuItem";
-            this.فروشآخرToolStripMenuItem.Text = "فروشآخر";
+            this.فروشآخرToolStripMenuItem.Text = "فروش آخر";
             this.خریدآخرToolStripMenuItem.Name = "خریدآخرToolStripMenuItem";
-            this.خریدآخرToolStripMenuItem.Text = "خریدآخر";
+            this.خریدآخرToolStripMenuItem.Text = "خرید آخر";
             this.تنظیمقلمToolStripMenuItem.Name = "تنظیمقلمToolStripMenuItem";
             this.تنظیمقلمToolStripMenuItem.Text = "تنظیمقلم";
             this.تنظیمقلمToolStripMenuItem1.Name = "تنظیمقلمToolStripMenuItem1";
@@ -796,6 +796,8 @@ namespace Kharidforoosh
             this.grid1.ContextMenuStrip = this.contextMenuStrip1;
             this.grid1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
             this.grid1.Controls.Add(this.comboBoxEx1);
+            // Mono gives a text box a menu of its own, which it shows before the form's.
+            this.comboBox1.ContextMenu = this.nTextBox1.ContextMenu = null;
             this.comboBox1.ContextMenuStrip = this.contextMenuStrip2;
             this.nTextBox1.ContextMenuStrip = this.contextMenuStrip3;
             this.groupPanel1.Dock = System.Windows.Forms.DockStyle.Top;

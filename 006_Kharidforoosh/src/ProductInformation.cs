@@ -26,7 +26,7 @@ namespace Kharidforoosh
                 foreach (DataColumn c in dt.Columns)
                     if (dt.Rows[0][c] != DBNull.Value && dt.Rows[0][c].ToString() != string.Empty && !(dt.Rows[0][c] is byte[]))
                         info.Rows.Add(c.ColumnName, dt.Rows[0][c]);
-            info.Rows.Add("موجودی", MainAction.PublicScalarParams("select sum(remainQuantity) from cardexQuick where productPK = @pk and fpCode = @fp", "@pk", productPK, "@fp", PublicVars.fpCode));
+            info.Rows.Add("موجودی", Reports.Cardex.Cardex.CardexQuickNoDepo(productPK, "1300/01/01", "1450/01/01", PublicVars.fpCode));
             grid1.Dock = DockStyle.Fill;
             grid1.ReadOnly = true;
             grid1.AllowUserToAddRows = false;
