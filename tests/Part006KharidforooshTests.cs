@@ -9,8 +9,15 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part006KharidforooshTests
+    public class Part006KharidforooshTests : IDisposable
     {
+        /// <summary>The dialog answers a test sets stay with it.</summary>
+        public void Dispose()
+        {
+            Ui.OnDialog = null;
+            Ui.Answer = DialogResult.OK;
+        }
+
         static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static).GetValue(form);
