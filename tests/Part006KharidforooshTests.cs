@@ -9,8 +9,15 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part006KharidforooshTests
+    public class Part006KharidforooshTests : IDisposable
     {
+        /// <summary>The dialog answers a test sets stay with it.</summary>
+        public void Dispose()
+        {
+            Ui.OnDialog = null;
+            Ui.Answer = DialogResult.OK;
+        }
+
         static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static).GetValue(form);
@@ -292,6 +299,24 @@ namespace Tests
             Assert.Equal(1L, Convert.ToInt64(t.Rows[0]["depoSource"]));
             Assert.Equal(2L, Convert.ToInt64(t.Rows[0]["depoDestination"]));
             Assert.Equal(2.0, Convert.ToDouble(t.Rows[0]["quantity"]));
+            Assert.Equal(1000.0, Convert.ToDouble(t.Rows[0]["uniqPrice"]));
+            f.Close();
+        }
+
+        /// <summary>F5 on the product cell of a transfer opens the picker; its choice fills the line when the window is activated again.</summary>
+        [Fact]
+        public void ProductPickedForATransferFillsTheLine()
+        {
+            Data();
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add();
+            grid.CurrentCell = grid["Product", 0];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Call(f, "AnbarToAnbar_Activated", f, EventArgs.Empty);
+            Assert.Equal("101 کالا 101", grid["Product", 0].Value);
+            Assert.Equal(1L, Convert.ToInt64(grid["kalaPK", 0].Value));
             f.Close();
         }
 
