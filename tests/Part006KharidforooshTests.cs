@@ -116,7 +116,18 @@ namespace Tests
         {
             Data();
             MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000, 102, 1, 500);
+            Form settlement = null, receipt = null;
+            Ui.OnDialog = d =>
+            {
+                if (d is BedehkarList)
+                    settlement = d;
+                if (d is Khazaneh.Daryaft)
+                    receipt = d;
+            };
             Click(f, "toolStripButton2");
+            // The settlement's receipt button opens a receipt linked to a sales invoice (not a loan), whose Activated takes the invoice's party.
+            Ui.Run(() => typeof(BedehkarList).GetMethod("Settle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settlement, null));
+            Assert.Equal(0, Get<ComboBox>(receipt, "comboBox4").SelectedIndex);
             DataTable h = MainAction.PublicSelect("select * from factorHeader where factorType = 'foroosh'");
             Assert.Equal(1, h.Rows.Count);
             DataTable b = MainAction.PublicSelect("select * from factorBody where headerCode = " + h.Rows[0]["pk"] + " order by radif");

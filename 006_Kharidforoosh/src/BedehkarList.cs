@@ -52,7 +52,10 @@ namespace Kharidforoosh
             Khazaneh.Daryaft.relatedFactorSource = factorType == "carfixforoosh" ? "carfix" : factorType;
             Khazaneh.Daryaft.relatedFactorPK = headerPK;
             Khazaneh.Daryaft.date = date;
-            new Khazaneh.Daryaft(amount).ShowDialog();
+            Khazaneh.Daryaft daryaft = new Khazaneh.Daryaft(amount);
+            // The receipt links to an invoice when its link type says so, as a user would choose it.
+            daryaft.Load += (s, e) => ((ComboBox)daryaft.Controls.Find("comboBox4", true)[0]).SelectedIndex = factorType == "bkharid" ? 1 : 0;
+            daryaft.ShowDialog();
         }
     }
 }
