@@ -278,6 +278,60 @@ namespace Tests
             form.Close();
         }
 
+        /// <summary>Starts the CRM stand-in (stubs/EvsaLiaCrm) on free ports and points evsaLiaServer and evsaLiaFtp at it
+        /// (Mono keeps the read config in ConfigurationManager's configSystem).</summary>
+        static System.Diagnostics.Process StartCrm()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!System.IO.Directory.Exists(System.IO.Path.Combine(root, "stubs")))
+                root = System.IO.Path.GetDirectoryName(root.TrimEnd('/'));
+            object system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var settings = ((System.Configuration.Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+            int[] ports = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                listener.Start();
+                ports[i] = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                settings.Remove(i == 0 ? "evsaLiaServer" : "evsaLiaFtp");
+                settings.Add(i == 0 ? "evsaLiaServer" : "evsaLiaFtp", "127.0.0.1:" + ports[i]);
+            }
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "crm-" + Guid.NewGuid().ToString("N"));
+            var crm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3", System.IO.Path.Combine(root, "stubs/EvsaLiaCrm/crm.py") + " " + data + " " + ports[0] + " " + ports[1]) { UseShellExecute = false });
+            for (int i = 0; i < 50; i++)
+            {
+                try { new System.Net.Sockets.TcpClient("127.0.0.1", ports[0]).Close(); break; }
+                catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            return crm;
+        }
+
+        [Fact]
+        public void ReceptionSentToTheCrmComesBackWithItsNumber()
+        {
+            TestDatabase.Start();
+            long pk = Reception();
+            Insert("update carreception set userPK = 1");
+            Insert("insert into factorHeader (code, factorType, carreceptionPK, fpCode) values (1, 'carfix', @r, 1)", "@r", pk);
+            var crm = StartCrm();
+            try
+            {
+                Ui.Shown.Clear();
+                Ui.Run(() => CarFix.EvsaLia.EvsaLiaCreate(pk));
+                Assert.Empty(Ui.Shown);
+                Assert.Equal(502L, CarFix.EvsaLia.GetEvsaLiaCRMNewID());
+                Insert("update carreception set pCode = 7");
+                Ui.Run(CarFix.EvsaLia.CorrectProblemPCodes);
+                Assert.Equal("501", Scalar("select pCode from carreception").ToString());
+            }
+            finally
+            {
+                if (!crm.HasExited)
+                    crm.Kill();
+            }
+        }
+
         [Fact]
         public void MonthlyChartSumsGoodsAndServicesOfEachMonth()
         {

@@ -14,10 +14,16 @@ namespace CarFix
 {
     public static class EvsaLia
 	{
-        /// <summary>The CRM's web service and FTP site: the config file's "evsaLiaServer" (this machine).</summary>
+        /// <summary>The CRM's web service: the config file's "evsaLiaServer" (this machine, host[:port]).</summary>
         public static string Host
         {
             get { return System.Configuration.ConfigurationManager.AppSettings["evsaLiaServer"] ?? "127.0.0.1"; }
+        }
+
+        /// <summary>The CRM's FTP site: the config file's "evsaLiaFtp" (this machine, host[:port]).</summary>
+        public static string FtpHost
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["evsaLiaFtp"] ?? "127.0.0.1"; }
         }
 
         /// <summary>
@@ -173,7 +179,7 @@ namespace CarFix
                         WebClient client2 = new WebClient();
                         client2.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                         client2.Encoding = Encoding.UTF8;
-                        string address = "ftp://" + Host + "/factor/factor-insert/factor-insert.txt";
+                        string address = "ftp://" + FtpHost + "/factor/factor-insert/factor-insert.txt";
                         client2.UploadString(address, str3);
                     }
                     if (type == "all")
@@ -290,7 +296,7 @@ namespace CarFix
                         WebClient client = new WebClient();
                         client.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                         client.Encoding = Encoding.UTF8;
-                        string address = "ftp://" + Host + "/factor/factor-insert/factor-insert.txt";
+                        string address = "ftp://" + FtpHost + "/factor/factor-insert/factor-insert.txt";
                         oldData = client.DownloadString(address);
                         // Trimming matters because the merge below cuts the last character, which
                         // has to be the closing bracket and not a trailing newline written by
@@ -329,7 +335,7 @@ namespace CarFix
                         WebClient client2 = new WebClient();
                         client2.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                         client2.Encoding = Encoding.UTF8;
-                        string address = "ftp://" + Host + "/factor/factor-insert/factor-insert.txt";
+                        string address = "ftp://" + FtpHost + "/factor/factor-insert/factor-insert.txt";
                         client2.UploadString(address, str3);
                     }
 
@@ -565,7 +571,7 @@ namespace CarFix
                     WebClient client = new WebClient();
                     client.Credentials = new NetworkCredential("CRM_USER", "CRM_PASSWORD");
                     client.Encoding = Encoding.UTF8;
-                    string address = "ftp://" + Host + "/reception/reception-insert/reception-insert.txt";
+                    string address = "ftp://" + FtpHost + "/reception/reception-insert/reception-insert.txt";
                     client.UploadString(address, str5);
                 }
             }

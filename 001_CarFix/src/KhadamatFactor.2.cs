@@ -269,7 +269,7 @@ namespace CarFix
                     {
                         WebClient request = new WebClient();
                         request.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
-                        string localFile = "ftp://" + EvsaLia.Host + "/factor/factor-delete/" + grid1["pk", i].Value.ToString();
+                        string localFile = "ftp://" + EvsaLia.FtpHost + "/factor/factor-delete/" + grid1["pk", i].Value.ToString();
                         request.UploadString(localFile, "");
                     }
 
@@ -282,7 +282,7 @@ namespace CarFix
                     {
                         WebClient request = new WebClient();
                         request.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
-                        string localFile = "ftp://" + EvsaLia.Host + "/factor/factor-delete/" + grid2["pk1", i].Value.ToString();
+                        string localFile = "ftp://" + EvsaLia.FtpHost + "/factor/factor-delete/" + grid2["pk1", i].Value.ToString();
                         request.UploadString(localFile, "");
                     }
 
@@ -432,7 +432,7 @@ namespace CarFix
                     WebClient request = new WebClient();
                     request.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
                     request.Encoding = System.Text.Encoding.UTF8;
-                    string localFile = "ftp://" + EvsaLia.Host + "/factor/factor-update/factor-update.txt";
+                    string localFile = "ftp://" + EvsaLia.FtpHost + "/factor/factor-update/factor-update.txt";
                     strShowSMS = request.DownloadString(localFile);
                     strShowSMS = strShowSMS.Trim();
                 }
@@ -474,7 +474,7 @@ namespace CarFix
                     WebClient request = new WebClient();
                     request.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
                     request.Encoding = System.Text.Encoding.UTF8;
-                    string localFile = "ftp://" + EvsaLia.Host + "/factor/factor-update/factor-update.txt";
+                    string localFile = "ftp://" + EvsaLia.FtpHost + "/factor/factor-update/factor-update.txt";
                     request.UploadString(localFile, strShowSMS1);
                 }
 
