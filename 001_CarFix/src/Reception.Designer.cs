@@ -324,6 +324,7 @@ namespace CarFix
             this.comboBox6.Location = new System.Drawing.Point(650, 65);
             this.comboBox6.Size = new System.Drawing.Size(150, 24);
             this.comboBox6.TabIndex = 9;
+            this.comboBox6.Items.AddRange(new object[] { "الف", "ب", "پ", "ت", "ث", "ج", "د", "ز", "س", "ش", "ص", "ط", "ع", "ف", "ق", "ک", "گ", "ل", "م", "ن", "و", "ه", "ی" });
             this.comboBox7.Name = "comboBox7";
             this.comboBox7.Location = new System.Drawing.Point(10, 95);
             this.comboBox7.Size = new System.Drawing.Size(150, 24);
