@@ -1,9 +1,9 @@
 # Stands in for the car-service CRM that CarFix.EvsaLia exchanges receptions and invoices with
 # (the real server can't be had): its FTP site, served by Debian's python3-pyftpdlib, and its web
 # service. The FTP site keeps each uploaded file in the data folder (reception/reception-insert/,
-# factor/factor-insert/). The web service answers .../NAME_json.php with the JSON array kept in
-# DATA/NAME.json; the receptions uploaded as reception-insert.txt are first taken into
-# cart_service.json, each under its id (a new one, the highest plus one, when it has none).
+# factor/factor-insert/, where the invoices file always stands). The receptions of each upload of
+# reception-insert.txt are taken into cart_service.json, each under its id (a new one, the highest
+# plus one, when it has none). The web service answers .../NAME_json.php with DATA/NAME.json.
 # Run: /usr/bin/python3 crm.py DATA HTTP_PORT FTP_PORT  (settings evsaLiaServer and evsaLiaFtp)
 import json
 import os
@@ -15,9 +15,11 @@ from pyftpdlib.handlers import FTPHandler
 from pyftpdlib.servers import FTPServer
 
 data = sys.argv[1]
+lock = threading.Lock()
 upload = os.path.join(data, "reception", "reception-insert", "reception-insert.txt")
 for folder in ("reception/reception-insert", "factor/factor-insert"):
     os.makedirs(os.path.join(data, folder), exist_ok=True)
+open(os.path.join(data, "factor", "factor-insert", "factor-insert.txt"), "a").close()  # the invoices are appended to it
 
 
 def load(path):
@@ -29,16 +31,17 @@ def load(path):
 
 def carts():
     """The receptions kept so far, with those of the last upload taken in (each id once)."""
-    kept = load(os.path.join(data, "cart_service.json"))
-    if os.path.exists(upload):
-        for item in load(upload):
-            id = str(item.get("id") or "")
-            item["id"] = int(id) if id.isdigit() and int(id) > 0 else max([c["id"] for c in kept] + [0]) + 1
-            kept = [c for c in kept if c["id"] != item["id"]] + [item]
-        with open(os.path.join(data, "cart_service.json"), "w", encoding="utf-8") as f:
-            json.dump(kept, f, ensure_ascii=False)
-        os.remove(upload)
-    return kept
+    with lock:
+        kept = load(os.path.join(data, "cart_service.json"))
+        if os.path.exists(upload):
+            for item in load(upload):
+                id = str(item.get("id") or "")
+                item["id"] = int(id) if id.isdigit() and int(id) > 0 else max([c["id"] for c in kept] + [0]) + 1
+                kept = [c for c in kept if c["id"] != item["id"]] + [item]
+            with open(os.path.join(data, "cart_service.json"), "w", encoding="utf-8") as f:
+                json.dump(kept, f, ensure_ascii=False)
+            os.remove(upload)
+        return kept
 
 
 class Crm(BaseHTTPRequestHandler):
@@ -58,9 +61,15 @@ class Crm(BaseHTTPRequestHandler):
     do_POST = do_GET
 
 
+class Ftp(FTPHandler):
+    def on_file_received(self, file):
+        if os.path.abspath(file) == os.path.abspath(upload):
+            carts()
+
+
 authorizer = DummyAuthorizer()
 authorizer.add_user("CRM_USER", "CRM_PASSWORD", data, perm="elradfmw")
-FTPHandler.authorizer = authorizer
-ftp = FTPServer(("127.0.0.1", int(sys.argv[3])), FTPHandler)
+Ftp.authorizer = authorizer
+ftp = FTPServer(("127.0.0.1", int(sys.argv[3])), Ftp)
 threading.Thread(target=ftp.serve_forever, daemon=True).start()
 HTTPServer(("127.0.0.1", int(sys.argv[2])), Crm).serve_forever()
