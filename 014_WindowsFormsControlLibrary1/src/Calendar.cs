@@ -77,6 +77,14 @@ namespace WindowsFormsControlLibrary1
             year.Text = month.Text = day.Text = string.Empty;
         }
 
+        /// <summary>A calendar placed too low for its captions keeps its boxes in view.</summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (yearCaption != null && yearCaption.Visible && Height < year.Bottom)
+                HideCaptions();
+        }
+
         /// <summary>Leaves only the boxes, for forms with little room.</summary>
         public void HideCaptions()
         {

@@ -39,6 +39,20 @@ namespace DevComponents.DotNetBar.Controls
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             Point cell = new Point(e.ColumnIndex, e.RowIndex);
+            if (cell == typedCell && changing.Add(cell))
+            {
+                // Mono writes the typed text into the cell again after CellValidated; what the handlers made of it stays, as in .NET.
+                typedCell = new Point(-1, -1);
+                try
+                {
+                    this[e.ColumnIndex, e.RowIndex].Value = typedResult;
+                }
+                finally
+                {
+                    changing.Remove(cell);
+                }
+                return;
+            }
             if (!changing.Add(cell))
                 return;
             try
@@ -51,12 +65,31 @@ namespace DevComponents.DotNetBar.Controls
             }
         }
 
-        /// <summary>Mono raises CellValidated before it puts the typed text into the cell; .NET commits it first.</summary>
+        /// <summary>The cell whose typed text Mono is still to write, and the value the handlers left in it.</summary>
+        private Point typedCell = new Point(-1, -1);
+        private object typedResult;
+
+        /// <summary>Mono raises CellValidated before it puts the typed text into the cell (and no longer counts the cell dirty); .NET commits it first.</summary>
         protected override void OnCellValidated(DataGridViewCellEventArgs e)
         {
+            IDataGridViewEditingControl editor = EditingControl as IDataGridViewEditingControl;
+            bool typed = !IsCurrentCellDirty && editor != null && editor.EditingControlValueChanged && CurrentCell != null && CurrentCell.RowIndex == e.RowIndex && CurrentCell.ColumnIndex == e.ColumnIndex;
             if (IsCurrentCellDirty)
                 CommitEdit(DataGridViewDataErrorContexts.Commit);
+            else if (typed)
+                CurrentCell.Value = CurrentCell.ParseFormattedValue(editor.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Commit), CurrentCell.InheritedStyle, null, null);
             base.OnCellValidated(e);
+            if (typed && e.RowIndex < Rows.Count)
+            {
+                typedCell = new Point(e.ColumnIndex, e.RowIndex);
+                typedResult = this[e.ColumnIndex, e.RowIndex].Value;
+            }
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            typedCell = new Point(-1, -1);
+            base.OnCellEndEdit(e);
         }
 
         /// <summary>Mono drops what is typed into the new row; as .NET makes it a row, the edit moves to a row inserted in its place.</summary>
