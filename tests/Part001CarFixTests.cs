@@ -172,6 +172,16 @@ namespace Tests
             Ui.Answer = DialogResult.OK;
             Assert.Equal(reception.ToString(), Scalar("select relatedFactor from factorHeader where factorType = 'havalehcarfix'").ToString());
             Assert.Equal(product, Convert.ToInt64(Scalar("select productPK from factorBody")));
+
+            form.GetType().GetField("dPK", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Convert.ToInt64(Scalar("select pk from factorHeader")));
+            Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
+            DataGridView lines = Field<DataGridView>(form, "grid1");
+            lines["littleUnitQuantity", 0].Value = "3";
+            Handler(form, "grid1_CellEndEdit", new DataGridViewCellEventArgs(lines.Columns["littleUnitQuantity"].Index, 0));
+            Ui.Answer = DialogResult.No;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(3.0, Convert.ToDouble(Scalar("select quantity from factorBody")));
             form.Close();
         }
 
@@ -216,7 +226,6 @@ namespace Tests
             Ui.Run(() => Handler(form, "nTextBox4_KeyDown", Enter));
             Field<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 1;
             int row = 0;
-            grid["kalaPK1", row].Value = "0";
             foreach (string[] cell in new[] { new[] { "product1", "7" }, new[] { "littleUnitQuantity1", "2" }, new[] { "uniqPrice1", "50000" } })
             {
                 grid.CurrentCell = grid[cell[0], row];
@@ -234,6 +243,34 @@ namespace Tests
             Assert.Equal(reception, Convert.ToInt64(Scalar("select receptionPK from CarFactorReceptionAssign")));
             Assert.DoesNotContain(Ui.Shown, s => s.Contains("SQLite"));
             Assert.True(Convert.ToInt64(Scalar("select count(*) from shBody where sourcePK = (select pk from factorHeader where factorType = 'carfix')")) > 0);
+            form.Close();
+        }
+
+        [Fact]
+        public void InvoiceIsRefusedWhenAPartsLineHasNoWarehouseThoughItsServiceLineIsRight()
+        {
+            TestDatabase.Start();
+            Reception();
+            long service = Insert("insert into products (code, name, type, fpCode) values (7, 'tune up', 2, 1)");
+            long part = Insert("insert into products (code, name, type, fpCode) values (11, 'filter', 1, 1)");
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
+            Ui.Run(() => form.Show());
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton1").PerformClick());
+            Field<TextBox>(form, "nTextBox4").Text = "501";
+            Ui.Run(() => Handler(form, "nTextBox4_KeyDown", Enter));
+            DataGridView parts = Field<DataGridView>(form, "grid1");
+            parts["product", 0].Value = "filter";
+            parts["kalaPK", 0].Value = part;
+            parts["quan", 0].Value = "1";
+            DataGridView services = Field<DataGridView>(form, "grid2");
+            services["product1", 0].Value = "tune up";
+            services["kalaPK1", 0].Value = service;
+            services["quan1", 0].Value = "1";
+            Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/06/15");
+            Ui.Shown.Clear();
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Assert.Contains(Ui.Shown, s => s.Contains("انبار در خط شماره 1"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from factorHeader")));
             form.Close();
         }
 

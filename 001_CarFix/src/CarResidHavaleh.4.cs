@@ -81,6 +81,18 @@ namespace CarFix
             }
         }
 
+        /// <summary>A quantity typed in a line goes to the cell's Tag, which the save reads, and the line's quantity is counted again.</summary>
+        private void grid1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            string col = grid1.Columns[e.ColumnIndex].Name;
+            if ((col != "bigUnitQuantity" && col != "littleUnitQuantity") || grid1["kalaPK", e.RowIndex].Value == null)
+                return;
+            grid1[col, e.RowIndex].Tag = Convert.ToDouble(grid1[col, e.RowIndex].Value);
+            DataTable dt = MainAction.PublicSelectParams("select productsScale.littleScale from products inner join productsScale on products.scale = productsScale.pk where products.pk = @p", "@p", Convert.ToInt64(grid1["kalaPK", e.RowIndex].Value));
+            grid1["quan", e.RowIndex].Value = Convert.ToDouble(grid1["bigUnitQuantity", e.RowIndex].Tag) * (dt.Rows.Count > 0 ? Convert.ToDouble(dt.Rows[0]["littleScale"]) : 1) + Convert.ToDouble(grid1["littleUnitQuantity", e.RowIndex].Tag);
+            grid1["edited", e.RowIndex].Value = "1";
+        }
+
         /// <summary>New document: empty lines and reception, the next number, today's date.</summary>
         private void toolStripButton1_Click(object sender, EventArgs e)
         {

@@ -39,10 +39,11 @@ namespace CarFix
             checkDataStatus = CheckLines(grid1, "product", "kalaPK", "anbarPK", "quan", null);
         }
 
-        /// <summary>Each filled service line needs a service and a quantity above 0.</summary>
+        /// <summary>Each filled service line needs a service and a quantity above 0; a fault found just before in the parts lines stands.</summary>
         private void CheckDataGrid2()
         {
-            checkDataStatus = CheckLines(grid2, "product1", "kalaPK1", null, "quan1", null);
+            if (grid1Empty || checkDataStatus)
+                checkDataStatus = CheckLines(grid2, "product1", "kalaPK1", null, "quan1", null);
         }
 
         /// <summary>As CheckDataGrid1, skipping the loaded lines not edited since (edited "0").</summary>

@@ -19,7 +19,7 @@ namespace CarFix
         {
             DataTable tblCheck = new DataTable();
             DataTable tblNew = new DataTable();
-            tblNew = MainAction.PublicSelect("select * from products where pk = " + grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value + " and fpCode = " + PublicVars.fpCode);
+            tblNew = MainAction.PublicSelect("select * from products where pk = " + SqlNumber(grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value) + " and fpCode = " + PublicVars.fpCode);
             try
             {
                 grid2["edited1", grid2.CurrentCell.RowIndex].Value = "1";

@@ -452,12 +452,12 @@ namespace CarFix
             this.nTextBox6.Size = new System.Drawing.Size(150, 24);
             this.nTextBox6.TabIndex = 39;
             this.nTextBox7.Name = "nTextBox7";
-            this.nTextBox7.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox7.Mode = NumericTextBox.NTextBox.TextBoxMode.Text;
             this.nTextBox7.Location = new System.Drawing.Point(10, 275);
             this.nTextBox7.Size = new System.Drawing.Size(150, 24);
             this.nTextBox7.TabIndex = 40;
             this.nTextBox8.Name = "nTextBox8";
-            this.nTextBox8.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox8.Mode = NumericTextBox.NTextBox.TextBoxMode.Text;
             this.nTextBox8.Location = new System.Drawing.Point(170, 275);
             this.nTextBox8.Size = new System.Drawing.Size(150, 24);
             this.nTextBox8.TabIndex = 41;
