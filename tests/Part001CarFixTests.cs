@@ -351,7 +351,7 @@ namespace Tests
             long pk = Reception();
             Insert("update carreception set userPK = 1");
             Insert("insert into factorHeader (code, factorType, carreceptionPK, fpCode) values (1, 'carfix', @r, 1)", "@r", pk);
-            var crm = StartCrm();
+            using (var crm = StartCrm())
             try
             {
                 Ui.Shown.Clear();
@@ -366,6 +366,7 @@ namespace Tests
             {
                 if (!crm.HasExited)
                     crm.Kill();
+                crm.WaitForExit();
             }
         }
 
