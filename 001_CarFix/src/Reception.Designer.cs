@@ -324,6 +324,7 @@ namespace CarFix
             this.comboBox6.Location = new System.Drawing.Point(650, 65);
             this.comboBox6.Size = new System.Drawing.Size(150, 24);
             this.comboBox6.TabIndex = 9;
+            this.comboBox6.Items.AddRange(new object[] { "الف", "ب", "پ", "ت", "ث", "ج", "د", "ز", "س", "ش", "ص", "ط", "ع", "ف", "ق", "ک", "گ", "ل", "م", "ن", "و", "ه", "ی" });
             this.comboBox7.Name = "comboBox7";
             this.comboBox7.Location = new System.Drawing.Point(10, 95);
             this.comboBox7.Size = new System.Drawing.Size(150, 24);
@@ -451,12 +452,12 @@ namespace CarFix
             this.nTextBox6.Size = new System.Drawing.Size(150, 24);
             this.nTextBox6.TabIndex = 39;
             this.nTextBox7.Name = "nTextBox7";
-            this.nTextBox7.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox7.Mode = NumericTextBox.NTextBox.TextBoxMode.Text;
             this.nTextBox7.Location = new System.Drawing.Point(10, 275);
             this.nTextBox7.Size = new System.Drawing.Size(150, 24);
             this.nTextBox7.TabIndex = 40;
             this.nTextBox8.Name = "nTextBox8";
-            this.nTextBox8.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.nTextBox8.Mode = NumericTextBox.NTextBox.TextBoxMode.Text;
             this.nTextBox8.Location = new System.Drawing.Point(170, 275);
             this.nTextBox8.Size = new System.Drawing.Size(150, 24);
             this.nTextBox8.TabIndex = 41;
