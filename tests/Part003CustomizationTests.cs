@@ -158,6 +158,56 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductTypedInTheGridIsPickedIntoTheLine()
+        {
+            Start();
+            Data();
+            MainFormFactor f = new MainFormFactor("foroosh", "");
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.CurrentCell = grid["product", 0]);
+            Ui.OnDialog = form => Call(form, "Accept");
+            try
+            {
+                Ui.Run(() => Call(f, "txt_KeyPress", grid, new KeyPressEventArgs('1')));
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+            Ui.Run(() => Call(f, "MainForm_Activated", f, EventArgs.Empty));
+            Assert.Equal("101", Convert.ToString(grid["kalaCode", 0].Value));
+            Assert.Equal("کالا 101", Convert.ToString(grid["product", 0].Value));
+        }
+
+        [Fact]
+        public void PictureAndStockTextPickedInTheirDialogsReachTheInvoice()
+        {
+            Start();
+            System.IO.MemoryStream png = new System.IO.MemoryStream();
+            new System.Drawing.Bitmap(4, 4).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            MainAction.Execute("insert into imageGallery (code, image, fpCode) values (5, @i, @fp)", PublicVars.publicConString, "@i", png.ToArray(), "@fp", PublicVars.fpCode);
+            MainAction.PublicIUD("insert into descriptionMNG (source, title, fpcode) values ('pardakht', 'نقد در زمان تحویل', " + PublicVars.fpCode + ")");
+            MainFormFactor f = new MainFormFactor("foroosh", "");
+            Ui.Run(() => f.Show());
+            Ui.OnDialog = form => Call(form, "Accept");
+            try
+            {
+                Ui.Run(() => Get<Button>(f, "buttonX5").PerformClick());
+                Click(f, "toolStripButton36");
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+            Ui.Run(() => Call(f, "MainForm_Activated", f, EventArgs.Empty));
+            PictureBox picture = Get<PictureBox>(f, "pictureBox2");
+            Assert.Equal(5L, Convert.ToInt64(picture.Tag));
+            Assert.NotNull(picture.Image);
+            Assert.Equal("نقد در زمان تحویل", Get<RichTextBox>(f, "richTextBoxEx3").Text.Trim());
+        }
+
+        [Fact]
         public void PreInvoiceNumbersRunPerYearAndProjectType()
         {
             Start();
@@ -243,6 +293,52 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductPickedInTheListIsRenamed()
+        {
+            Start();
+            ProductData();
+            Products f = SaveProduct("سایبان");
+            SaveProduct("جعبه");
+            f = new Products();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.CurrentCell = grid["name", 0]);
+            Ui.Run(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns["name"].Index, 0)));
+            Get<TextBox>(f, "textBox1").Text = "سایبان بازویی";
+            Click(f, "toolStripButton2");
+            Assert.Equal(new[] { "جعبه", "سایبان بازویی" }, Names("select name from products order by name"));
+        }
+
+        [Fact]
+        public void TickedProductIsDeletedAndTheOtherStays()
+        {
+            Start();
+            ProductData();
+            SaveProduct("سایبان");
+            Products f = SaveProduct("جعبه");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.CurrentCell = grid["name", 1]);
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton3");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
+            Assert.Equal(new[] { "سایبان" }, Names("select name from products"));
+        }
+
+        static string[] Names(string sql)
+        {
+            List<string> names = new List<string>();
+            foreach (DataRow row in MainAction.PublicSelect(sql).Rows)
+                names.Add(row[0].ToString());
+            return names.ToArray();
+        }
+
+        [Fact]
         public void ContactIsSavedWithItsGroupsAndAnEmptyNameIsRefused()
         {
             Start();
@@ -263,6 +359,33 @@ namespace Tests
             DataTable c = MainAction.PublicSelect("select * from contacts where HAFamily = 'احمدی'");
             Assert.Equal(1, c.Rows.Count);
             Assert.Equal("customer", c.Rows[0]["type"].ToString());
+        }
+
+        [Fact]
+        public void ContactPickedInTheListIsRenamedWithItsAccount()
+        {
+            Start();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('مشتریان', " + fp + ")");
+            MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('تهران', " + fp + ", 1)");
+            MainAction.PublicIUD("insert into kol (code, name, fpCode) values (1, 'حسابهای دریافتنی', " + fp + ")");
+            MainAction.PublicIUD("insert into moeen (code, name, kolpk, fpCode) values (1, 'مشتریان', 1, " + fp + ")");
+            MainAction.PublicIUD("insert into contactsDefCodes (kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, 1, 0, 0, 0, 0, " + fp + ")");
+            ContactsSimple1 f = new ContactsSimple1();
+            Ui.Run(() => f.Show());
+            Click(f, "toolStripButton1");
+            Get<TextBox>(f, "textBox1").Text = "مریم";
+            Get<TextBox>(f, "textBox10").Text = "احمدی";
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.CurrentCell = grid["name", 0]);
+            Ui.Run(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns["name"].Index, 0)));
+            Assert.Equal("مریم", Get<TextBox>(f, "textBox1").Text);
+            Get<TextBox>(f, "textBox1").Text = "مریم السادات";
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            DataRow c = MainAction.PublicSelect("select * from contacts").Rows[0];
+            Assert.Equal("مریم السادات", c["HAName"].ToString());
+            Assert.Equal("مریم السادات احمدی", MainAction.PublicSelect("select name from tafsili1 where pk = " + c["tafsili1"]).Rows[0][0].ToString());
         }
 
         [Fact]

@@ -91,7 +91,7 @@ namespace Customization.CylaNo
                              {
                                  List<Int32> il = new List<Int32>();
                                  il.Add(1);
-                                 ProductSearch1 p = new ProductSearch1("MainForm", il, e.KeyChar.ToString());
+                                 ProductSearch1 p = new ProductSearch1("CylaNoMainForm", il, e.KeyChar.ToString());
                                  p.ShowDialog();
                              }
 

@@ -141,5 +141,75 @@ namespace Customization.CylaNo
         {
             PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA4Landscape2(pk, t, fp, f, c));
         }
+
+        /// <summary>
+        /// A picture of the invoice: imageSource names the box, and the gallery hands the chosen
+        /// code back through imageCode, which MainForm_Activated shows when the form is active again.
+        /// </summary>
+        private void PickImage(string source)
+        {
+            imageSource = source;
+            new ImageGallery().ShowDialog();
+        }
+
+        private void buttonX11_Click(object sender, EventArgs e)
+        {
+            PickImage("picture1");
+        }
+
+        private void buttonX5_Click(object sender, EventArgs e)
+        {
+            PickImage("picture2");
+        }
+
+        private void buttonX7_Click(object sender, EventArgs e)
+        {
+            PickImage("picture3");
+        }
+
+        /// <summary>
+        /// A stock text for a terms box: defSource names the box, and the picker hands the chosen
+        /// text back through defText, which MainForm_Activated puts in that box.
+        /// </summary>
+        private void PickText(string source)
+        {
+            defSource = source;
+            new DefText(source).ShowDialog();
+        }
+
+        private void toolStripButton33_Click(object sender, EventArgs e)
+        {
+            PickText("tahvil");
+        }
+
+        private void toolStripButton34_Click(object sender, EventArgs e)
+        {
+            PickText("tahod");
+        }
+
+        private void toolStripButton35_Click(object sender, EventArgs e)
+        {
+            PickText("zemanat");
+        }
+
+        private void toolStripButton36_Click(object sender, EventArgs e)
+        {
+            PickText("pardakht");
+        }
+
+        private void toolStripButton37_Click(object sender, EventArgs e)
+        {
+            PickText("productInformation");
+        }
+
+        private void toolStripButton38_Click(object sender, EventArgs e)
+        {
+            PickText("poosheshSazeh");
+        }
+
+        private void toolStripButton39_Click(object sender, EventArgs e)
+        {
+            PickText("parcheType");
+        }
     }
 }

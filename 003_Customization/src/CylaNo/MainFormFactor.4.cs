@@ -345,6 +345,8 @@ namespace Customization.CylaNo {
                     if (productCode != string.Empty && productCode != "0" && productCode != null) {
                         grid1.Rows[grid1.CurrentCell.RowIndex].Cells["kalaCode"].Value = productCode;
                         grid1.Rows[grid1.CurrentCell.RowIndex].Cells["product"].Value = productName;
+                        // The product cell may still be in edit mode: its editor takes the name too.
+                        grid1.RefreshEdit();
                         grid1.Rows[grid1.CurrentCell.RowIndex].Cells["product"].Tag = productCode;
                         grid1.Rows[grid1.CurrentCell.RowIndex].Cells["kalaPK"].Value = productPk;
                         DataTable dtp = new DataTable();
