@@ -95,7 +95,7 @@ namespace Customization.CylaNo
         void grid1_Refresh()
         {
             DataTable table = MainAction.PublicSelect("select pk, code, name, serialNo from products where fpCode = " + PublicVars.fpCode + (groupCode > 0 ? " and [group] = " + groupCode : "") + " order by code");
-            table.Columns.Add("tik1", typeof(bool));
+            table.Columns.Add(new DataColumn("tik1", typeof(bool)) { DefaultValue = false });
             grid1.DataSource = table;
         }
 

@@ -1058,6 +1058,7 @@ namespace Customization.CylaNo
             this.textBox4.Leave += this.textBox4_Leave;
             this.textBox4.KeyDown += this.textBox4_KeyDown;
             this.grid1.KeyDown += this.grid1_KeyDown;
+            this.grid1.CellClick += (s, e) => getInfo();
             this.toolStripButton2.Click += this.toolStripButton2_Click_1;
             this.label7.Click += this.label7_Click;
             this.Activated += this.Products_Activated;
