@@ -734,6 +734,7 @@ namespace Customization.CylaNo
             this.groups1Btn.Click += this.groups1Btn_Click;
             this.toolStripButton16.Click += this.toolStripButton16_Click;
             this.Activated += this.ContactsSimple1_Activated;
+            this.grid1.CellClick += (s, e) => grid1_Select();
             flow.BringToFront();
             this.ClientSize = new System.Drawing.Size(1100, 700);
             this.Name = "ContactsSimple1";
