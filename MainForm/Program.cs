@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 using Public;
 using Public.DBManagement;
@@ -14,6 +16,27 @@ namespace MainForm
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Start(PublicVars.GetDatabaseFile());
+            // Mono raises no Activated on the form a modal dialog returns to, as Windows does when
+            // the dialog closes, and the forms read their pickers' choices there.
+            Form last = null;
+            List<Form> dialogs = new List<Form>();
+            Application.Idle += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!form.Modal || !form.Visible || dialogs.Contains(form) || Type.GetType("Mono.Runtime") == null)
+                        continue;
+                    Form dialog = form, back = last;
+                    dialogs.Add(dialog);
+                    dialog.FormClosed += delegate
+                    {
+                        dialogs.Remove(dialog);
+                        if (back != null && !back.IsDisposed)
+                            typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(back, new object[] { EventArgs.Empty });
+                    };
+                }
+                last = Form.ActiveForm;
+            };
             Application.Run(new MainForm());
         }
 
