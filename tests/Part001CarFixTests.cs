@@ -232,6 +232,9 @@ namespace Tests
                 grid[cell[0], row].Value = cell[1];
                 Ui.Run(() => Handler(form, "grid2_CellValidated", new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, row)));
                 }
+            // The repairman picked in TamirkarList goes on the service line.
+            CarFix.KhadamatFactor.tamirkarPK = 1;
+            Handler(form, "KhadamatFactor_Activated", EventArgs.Empty);
             Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/06/15");
             Ui.Shown.Clear();
             Ui.Answer = DialogResult.No;
@@ -240,6 +243,7 @@ namespace Tests
             Assert.Equal(customer, Convert.ToInt64(Scalar("select customerPK from factorHeader where factorType = 'carfix'")));
             Assert.Equal(service, Convert.ToInt64(Scalar("select productPK from factorBody where recordType = 'khadamat'")));
             Assert.Equal(100000L, Convert.ToInt64(Scalar("select totalPrice3 from factorBody")));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select carFixUserPK from factorBody")));
             Assert.Equal(reception, Convert.ToInt64(Scalar("select receptionPK from CarFactorReceptionAssign")));
             Assert.DoesNotContain(Ui.Shown, s => s.Contains("SQLite"));
             Assert.True(Convert.ToInt64(Scalar("select count(*) from shBody where sourcePK = (select pk from factorHeader where factorType = 'carfix')")) > 0);

@@ -23,9 +23,16 @@ namespace CarFix
             }
         }
 
-        /// <summary>Shows the reception picked in ReceptionList (receptionPK) with its car and customer.</summary>
+        /// <summary>Puts the repairman picked in TamirkarList (tamirkarPK) on the current service line, and shows the reception
+        /// picked in ReceptionList (receptionPK) with its car and customer.</summary>
         private void KhadamatFactor_Activated(object sender, EventArgs e)
         {
+            if (tamirkarPK > 0 && grid2.CurrentCell != null)
+            {
+                grid2["tamirkar", grid2.CurrentCell.RowIndex].Tag = tamirkarPK;
+                grid2["tamirkar", grid2.CurrentCell.RowIndex].Value = Class1.GetUserName(tamirkarPK);
+                tamirkarPK = 0;
+            }
             if (receptionPK <= 0)
                 return;
             nTextBox4.Tag = null;
