@@ -178,6 +178,7 @@ namespace Tests
             Ui.Run(() => Call(f, "MainForm_Activated", f, EventArgs.Empty));
             Assert.Equal("101", Convert.ToString(grid["kalaCode", 0].Value));
             Assert.Equal("کالا 101", Convert.ToString(grid["product", 0].Value));
+            Assert.Equal("عدد", Convert.ToString(grid["unit", 0].Value));
         }
 
         [Fact]

@@ -349,6 +349,8 @@ namespace Customization.CylaNo {
                         grid1.RefreshEdit();
                         grid1.Rows[grid1.CurrentCell.RowIndex].Cells["product"].Tag = productCode;
                         grid1.Rows[grid1.CurrentCell.RowIndex].Cells["kalaPK"].Value = productPk;
+                        // Mono activates this form only after the search has returned, past the GetUnit that follows it.
+                        GetUnit();
                         DataTable dtp = new DataTable();
                         // Serial numbers are copied from the product record. When no record is
                         // found, the serial cell keeps its previous value.

@@ -578,6 +578,7 @@ namespace Customization.CylaNo
             this.toolStrip1.Items.Add(this.toolStripSeparator9);
             this.kalaCode.Name = "kalaCode";
             this.kalaCode.HeaderText = "kalaCode";
+            this.kalaCode.ReadOnly = true;
             this.grid1.Columns.Add(this.kalaCode);
             this.product.Name = "product";
             this.product.HeaderText = "product";
