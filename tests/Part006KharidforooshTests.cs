@@ -331,6 +331,24 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>The choice picked on the empty last row of a transfer makes that row a line.</summary>
+        [Fact]
+        public void ProductPickedOnTheNewRowOfATransferMakesALine()
+        {
+            Data();
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["Product", grid.NewRowIndex];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Call(f, "AnbarToAnbar_Activated", f, EventArgs.Empty);
+            Assert.Equal("101 کالا 101", grid["Product", 0].Value);
+            Assert.Equal("101", grid["Product", 0].Tag);
+            Assert.Equal(1L, Convert.ToInt64(grid["kalaPK", 0].Value));
+            Assert.True(grid.Rows[1].IsNewRow);
+            f.Close();
+        }
+
         [Fact]
         public void DateOfASavedInvoiceChangesUnlessItIsLocked()
         {

@@ -139,6 +139,18 @@ namespace DevComponents.DotNetBar.Controls
             {
                 return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter ?? TypeDescriptor.GetConverter(ValueType));
             }
+
+            /// <summary>Mono keeps a value set on the current cell of the new row hidden; as .NET makes the row a row, the value goes to a row inserted in its place.</summary>
+            protected override bool SetValue(int rowIndex, object value)
+            {
+                DataGridView grid = DataGridView;
+                if (grid == null || grid.DataSource != null || rowIndex != grid.NewRowIndex || grid.CurrentCell != this)
+                    return base.SetValue(rowIndex, value);
+                grid.Rows.Insert(rowIndex, 1);
+                grid.CurrentCell = grid[ColumnIndex, rowIndex];
+                grid.CurrentCell.Value = value;
+                return false;
+            }
         }
 
         protected override DataGridViewRowCollection CreateRowsInstance()
