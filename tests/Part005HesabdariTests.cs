@@ -51,7 +51,7 @@ namespace Tests
             Ui.Answer = DialogResult.No;
             SanadHesabdari.sanadCode = "-1";
             SanadHesabdari.searchResult = null;
-            Sql("insert into kol (pk, code, name, fpCode) values (1, 1, 'صندوق', 1), (2, 2, 'فروش', 1)");
+            Sql("insert or replace into kol (pk, code, name, fpCode) values (1, 1, 'صندوق', 1), (2, 2, 'فروش', 1)");
             Sql("insert into moeen (pk, code, name, kolpk, fpCode) values (11, 1, 'صندوق اصلی', 1, 1), (21, 1, 'فروش کالا', 2, 1), (12, 2, 'بانک', 1, 1)");
             Sql("insert into tafsili1 (pk, code, name, fpCode) values (111, 1, 'شعبه', 1)");
             Sql("insert into tafsili1Related (tafsili1PK, moeenPK) values (111, 12)");

@@ -50,18 +50,20 @@ namespace Tests
             Ui.Answer = DialogResult.OK;
             Ui.OnDialog = null;
             Sql("insert into contacts (pk, code, HAName, HAFamily, type, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 1, 'علی', 'رضایی', 'customer', 1, 100, 101, 0, 0, 0, 0)");
-            Sql("insert into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'صندوق اصلی', 1, 1, 110, 111, 0, 0, 0, 0)");
+            Sql("insert or replace into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'صندوق اصلی', 1, 1, 110, 111, 0, 0, 0, 0)");
             Sql("insert into bank1 (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'بانک ملی', 1, 1, 120, 121, 0, 0, 0, 0)");
             Sql("insert into kol (pk, code, name, fpCode) values (400, 40, 'سایر درآمدها', 1), (500, 50, 'هزینه ها', 1)");
             Sql("insert into moeen (pk, code, name, kolpk, fpCode) values (401, 4001, 'درآمد اجاره', 400, 1), (402, 4002, 'سود سپرده', 400, 1), (501, 5001, 'هزینه آب و برق', 500, 1)");
-            Sql("insert into sayerDaramadhaDefCodes (fpCode, kol, moeen, Tafsili1, Tafsili2, Tafsili3, Tafsili4) values (1, 400, 0, 0, 0, 0, 0)");
-            Sql("insert into hazinehDefCodes (fpCode, kol, moeen, Tafsili1, Tafsili2, Tafsili3, Tafsili4) values (1, 500, 0, 0, 0, 0, 0)");
+            Sql("update sayerDaramadhaDefCodes set kol = 400");
+            Sql("update hazinehDefCodes set kol = 500");
         }
 
         static Daryaft CashReceipt(string amount)
         {
+            Ui.Shown.Clear();
             Daryaft f = new Daryaft();
             Ui.Run(() => f.Show());
+            Assert.Empty(Ui.Shown);
             TextBox customer = Get<TextBox>(f, "textBox5");
             customer.Tag = 1;
             customer.Text = "رضایی علی";
@@ -112,7 +114,6 @@ namespace Tests
         public void DaryaftTakesCustomersChequesAndRefusesTheSameChequeTwice()
         {
             Data();
-            Sql("insert into bank2 (pk, name, fpCode) values (1, 'ملت', 1)");
             Sql("insert into asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 130, 131, 0, 0, 0, 0)");
             Daryaft f = new Daryaft();
             Ui.Run(() => f.Show());
@@ -220,7 +221,6 @@ namespace Tests
         public void PardakhtDeletedWithACustomersChequeLeavesNoChequeToTheNextPayment()
         {
             Data();
-            Sql("insert into bank2 (pk, name, fpCode) values (1, 'ملت', 1)");
             Sql("insert into asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 130, 131, 0, 0, 0, 0)");
             Sql("insert into cheque (pk, number, hesab, price, state, dahandeh, bank, sarresidDate, fpCode) values (1, '2001', '555', 500000, 1, 1, 1, '1403/08/01', 1)");
             Payment("2001", "0");

@@ -40,7 +40,7 @@ namespace Tests
             Ui.OnDialog = null;
             Ui.Shown.Clear();
             Sql("insert into contacts (pk, code, HAName, HAFamily, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 1, 'علی', 'رضایی', 1, 100, 101, 0, 0, 0, 0), (2, 2, 'مشتری', 'عمومی', 1, 100, 102, 0, 0, 0, 0)");
-            Sql("insert into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'صندوق فروشگاه', 1, 1, 110, 111, 0, 0, 0, 0)");
+            Sql("insert or replace into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'صندوق فروشگاه', 1, 1, 110, 111, 0, 0, 0, 0)");
             Sql("insert into bank1 (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'بانک ملی', 1, 1, 120, 121, 0, 0, 0, 0)");
             Sql("insert into depo (pk, code, name, fpCode) values (1, 1, 'انبار', 1)");
             Sql("insert into products (pk, code, name, serialNo, barcode, type, scale, defualtDepo, fpCode) values (1, 1, 'نان', 'a1', '', 1, 1, 1, 1), (2, 2, 'شیر', 'b2', '6260001', 1, 1, 1, 1)");

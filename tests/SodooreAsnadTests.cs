@@ -104,7 +104,7 @@ namespace Tests
         public void BankPaymentPostsItsFeeAsASeparateExpenseVoucher()
         {
             Start();
-            Sql("insert into hazinehDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 800, 0, 0, 0, 0, 0)");
+            Sql("update hazinehDefCodes set kol = 800");
             Sql("insert into bank1 (pk, fpCode, kol, moeen) values (4, 1, 710, 711)");
             Sql("insert into pardakht (pk, code, customerPK, date, time, fpCode) values (6, 3, 2, '1403/03/01 09:00:00', '09:00:00', 1)");
             Sql("insert into pardakhtBank (pardakhtPK, bankPK, price, karmozd, fpCode) values (6, 4, 1000, 12, 1)");

@@ -33,6 +33,13 @@ INSERT INTO settingKharid (fpCode, sanadHesabdariType) VALUES (1, 1);
 INSERT INTO settingHesabdari (fpCode, printQuantity) VALUES (1, 1);
 INSERT INTO settingSandoqMale (fpCode, priceTypePK) VALUES (1, 0);
 INSERT INTO af (fpCode, part1, part2) VALUES (1, 0, 0);
+-- The cash box and its account, the cheques' bank names and the parent accounts of other income and of expenses (read as Rows[0] by Daramad and Hazineh) of fiscal period 1: no screen of the program defines them, and a receipt's or payment's new cheque line selects the first bank name.
+INSERT INTO sandoq (pk, fpCode, name, priority, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) VALUES (1, 1, 'صندوق', 1, 3, 0, 0, 0, 0, 0);
+INSERT INTO bank2 (pk, fpCode, name) VALUES (1, 1, 'ملی'), (2, 1, 'ملت'), (3, 1, 'صادرات'), (4, 1, 'تجارت'), (5, 1, 'سپه'), (6, 1, 'کشاورزی');
+INSERT INTO groups (pk, code, fpCode, name) VALUES (1, 6, 1, 'درآمدها'), (2, 8, 1, 'هزینه ها'), (3, 1, 1, 'دارایی ها');
+INSERT INTO kol (pk, code, fpCode, groupPK, name) VALUES (1, 61, 1, 1, 'سایر درآمدها'), (2, 81, 1, 2, 'هزینه ها'), (3, 11, 1, 3, 'موجودی نقد');
+INSERT INTO sayerDaramadhaDefCodes (fpCode, kol, moeen, Tafsili1, Tafsili2, Tafsili3, Tafsili4) VALUES (1, 1, 0, 0, 0, 0, 0);
+INSERT INTO hazinehDefCodes (fpCode, kol, moeen, Tafsili1, Tafsili2, Tafsili3, Tafsili4) VALUES (1, 2, 0, 0, 0, 0, 0);
 -- Kind 1: the vouchers SanadHesabdari enters by hand (its list joins SanadType on code).
 INSERT INTO SanadType (pk, code, name) VALUES (1, 1, 'سند حسابداری');
 -- The kinds Public.SodooreAsnad posts, named as SanadHesabdari's filter menus name them.
