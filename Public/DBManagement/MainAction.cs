@@ -22,7 +22,8 @@ namespace Public.DBManagement
         {
             DataTable dt = new DataTable();
             using (SqliteConnection con = new SqliteConnection(conString))
-            using (SqliteDataAdapter da = new SqliteDataAdapter(sql, con))
+            using (SqliteCommand cmd = new SqliteCommand(sql, con))
+            using (SqliteDataAdapter da = new SqliteDataAdapter(cmd))
             {
                 da.Fill(dt);
             }
