@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Mono.Data.Sqlite;
 using Public.DBManagement;
 
 namespace Public
@@ -24,16 +23,7 @@ namespace Public
 
         static DataTable Query(string sql, params object[] nameValues)
         {
-            DataTable dt = new DataTable();
-            using (SqliteConnection con = new SqliteConnection(PublicVars.publicConString))
-            using (SqliteCommand cmd = new SqliteCommand(sql, con))
-            using (SqliteDataAdapter da = new SqliteDataAdapter(cmd))
-            {
-                for (int i = 0; i + 1 < nameValues.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1] ?? DBNull.Value);
-                da.Fill(dt);
-            }
-            return dt;
+            return MainAction.PublicSelectParams(sql, nameValues);
         }
 
         static DataRow FirstRow(string sql, params object[] nameValues)

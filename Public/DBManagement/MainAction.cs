@@ -20,14 +20,7 @@ namespace Public.DBManagement
 
         public static DataTable PublicSelectWithConString(string sql, string conString)
         {
-            DataTable dt = new DataTable();
-            using (SqliteConnection con = new SqliteConnection(conString))
-            using (SqliteCommand cmd = new SqliteCommand(sql, con))
-            using (SqliteDataAdapter da = new SqliteDataAdapter(cmd))
-            {
-                da.Fill(dt);
-            }
-            return dt;
+            return PublicSelectParamsWithConString(sql, conString);
         }
 
         public static void PublicIUDWithConString(string sql, string conString)
