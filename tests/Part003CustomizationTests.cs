@@ -390,16 +390,14 @@ namespace Tests
         }
 
         [Fact]
-        public void WebShopOrderIsImportedAsALocalSaleInvoiceOnlyWhenTicked()
+        public void WebShopSettingsAreSavedAndOnlyATickedOrderIsImportedAsALocalSaleInvoice()
         {
             Start();
             long fp = PublicVars.fpCode;
             MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('سایت', " + fp + ")");
             MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('خریداران', " + fp + ", 1)");
             MainAction.PublicIUD("insert into depo (code, name, fpCode) values (1, 'انبار', " + fp + ")");
-            MainAction.PublicIUD("insert into sandoq (name, fpCode) values ('صندوق', " + fp + ")");
             MainAction.PublicIUD("insert into products (code, name, type, fpCode) values (101, 'سایبان', 1, " + fp + ")");
-            MainAction.PublicIUD("insert into settingWeb (fpCode, contactGroup1, contactGroup2, depoPK) values (" + fp + ", 1, 1, 1)");
             System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "web.db"));
             string web = PublicVars.GetWebConString();
             MainAction.Execute("insert into contacts (name, mobile, address) values ('سارا کریمی', '09120000000', 'تهران'); insert into products (code, name, pkHesabdari, fpCode) values (1, 'سایبان', 1, 1); "
@@ -407,6 +405,10 @@ namespace Tests
                 + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 1, 5000, 5000, 5000, 5000)", web);
             Customization.Web.Setting f = new Customization.Web.Setting();
             Ui.Run(() => f.Show());
+            foreach (string list in new[] { "radDropDownList6", "radDropDownList7", "radDropDownList8" })
+                Ui.Run(() => Get<ComboBox>(f, list).SelectedIndex = 0);
+            Ui.Run(() => Get<Button>(f, "buttonX16").PerformClick());
+            Assert.Equal(1, MainAction.PublicSelect("select * from settingWeb where fpCode = " + fp + " and depoPK = 1").Rows.Count);
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/12/29");
             Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());

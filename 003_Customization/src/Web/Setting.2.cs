@@ -188,7 +188,7 @@ namespace Customization.Web
         }
 
         /// <summary>
-        /// Fills radDropDownList2 with the financial periods that have web settings, labelled
+        /// Fills radDropDownList2 with the program's financial periods, labelled
         /// "company-period". It then selects the entry whose code equals PublicVars.fpCode, and
         /// falls back to the first entry.
         /// </summary>
@@ -205,9 +205,8 @@ namespace Customization.Web
             }
 
             DataTable dt = new DataTable();
-            // The inner joins drop any settingWeb row that has no matching companyFp or company,
-            // so those periods never appear here.
-            dt=MainAction.PublicSelect("select company.name as companyName,companyfp.name as fpName,companyFP.code from settingWeb inner join companyFp on companyFp.code = settingweb.fpCode inner join company on company.pk = companyfp.companyid order by company.Name,companyFP.Name");
+            // The inner join drops any period that has no matching company.
+            dt=MainAction.PublicSelect("select company.name as companyName,companyfp.name as fpName,companyFP.code from companyFp inner join company on company.pk = companyfp.companyid order by company.Name,companyFP.Name");
 
             if (dt.Rows.Count > 0)
             {

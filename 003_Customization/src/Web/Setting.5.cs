@@ -555,9 +555,8 @@ namespace Customization.Web
                 }
                 else
                 {
-                    // The inserted row sets no fpCode here, so it is not certain that the check
-                    // above finds it for this store next time.
                     Public.DBManagement.MainDB.SettingWeb.Reset();
+                    Public.DBManagement.MainDB.SettingWeb.SettingWeb_fpCode = Convert.ToInt64(radDropDownList2.SelectedItem.Tag);
                     Public.DBManagement.MainDB.SettingWeb.SettingWeb_contactGroup1 = Convert.ToInt64(radDropDownList6.SelectedItem.Tag);
                     Public.DBManagement.MainDB.SettingWeb.SettingWeb_contactGroup2 = Convert.ToInt64(radDropDownList7.SelectedItem.Tag);
                     Public.DBManagement.MainDB.SettingWeb.SettingWeb_depoPK = Convert.ToInt64(radDropDownList8.SelectedItem.Tag);

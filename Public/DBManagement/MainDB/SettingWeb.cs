@@ -3,7 +3,7 @@ namespace Public.DBManagement.MainDB
     /// <summary>A row of table SettingWeb: set the fields, then Insert.</summary>
     public static class SettingWeb
     {
-        public static long SettingWeb_contactGroup1, SettingWeb_contactGroup2, SettingWeb_depoPK;
+        public static long SettingWeb_contactGroup1, SettingWeb_contactGroup2, SettingWeb_depoPK, SettingWeb_fpCode;
 
         public static void Reset()
         {
