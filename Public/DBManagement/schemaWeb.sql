@@ -10,7 +10,7 @@ CREATE TABLE IF NOT EXISTS productGroups1 (pk integer primary key, name text);
 CREATE TABLE IF NOT EXISTS productGroups2 (pk integer primary key, group1PK integer, name text);
 CREATE TABLE IF NOT EXISTS ProductImages (pk integer primary key, address text, altText text, fileName text, productPK integer);
 CREATE TABLE IF NOT EXISTS productProperty (pk integer primary key, name text);
-CREATE TABLE IF NOT EXISTS products (pk integer primary key, active integer, code integer, englishName text, fpCode integer, minforooshPrice numeric, name text, pkHesabdari numeric, quarantee numeric, serial text, shortDescription text);
+CREATE TABLE IF NOT EXISTS products (pk integer primary key, active integer, code integer, englishName text, ersal text, fpCode integer, longDescription text, minforooshPrice numeric, name text, pkHesabdari numeric, quarantee numeric, serial text, shortDescription text);
 CREATE TABLE IF NOT EXISTS ProductToGroup (pk integer primary key, group2PK integer, productPK integer);
 CREATE TABLE IF NOT EXISTS ProductToProperty (pk integer primary key, mainProperty integer, name text, productPK integer, propertyPK integer);
 CREATE TABLE IF NOT EXISTS Rules (pk integer primary key, active integer, description text, name text, type text);
