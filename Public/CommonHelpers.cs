@@ -97,9 +97,10 @@ namespace Public
             return File.ReadAllBytes(path);
         }
 
+        /// <summary>The image the bytes hold; none for no bytes (a file the FTP site does not have).</summary>
         public static Image ConvertByteArrayToImage(byte[] bytes)
         {
-            return Image.FromStream(new MemoryStream(bytes));
+            return bytes == null ? null : Image.FromStream(new MemoryStream(bytes));
         }
 
         public static byte[] ConvertImageToByteArray(Image image)

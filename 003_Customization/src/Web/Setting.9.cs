@@ -8,7 +8,7 @@ namespace Customization.Web
     {
         /// <summary>
         /// Opens the web shop's database and FTP site where the other two shop screens find theirs
-        /// (the program's settings), then fills the lists.
+        /// (the program's settings), gives the picture table its columns, then fills the lists.
         /// </summary>
         private void Setting_Load(object sender, EventArgs e)
         {
@@ -18,6 +18,15 @@ namespace Customization.Web
             ftpUserName = PublicVars.webFtpUser;
             ftpPassword = PublicVars.webFtpPassword;
             ftpFolder = PublicVars.webFtpFolder;
+            if (ProductImages.Columns.Count == 0)
+            {
+                ProductImages.Columns.Add("index", typeof(int));
+                ProductImages.Columns.Add("fileName", typeof(string));
+                ProductImages.Columns.Add("status", typeof(string));
+                ProductImages.Columns.Add("pkweb", typeof(long));
+                ProductImages.Columns.Add("image", typeof(byte[]));
+                ProductImages.Columns.Add("alttext", typeof(string));
+            }
             Rad1_Refresh();
             Rad2_Refresh();
             Rad6_Refresh();
