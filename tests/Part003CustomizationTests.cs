@@ -107,6 +107,23 @@ namespace Tests
         }
 
         [Fact]
+        public void FixedAwningLineIsPricedFromItsSizeAndFabric()
+        {
+            Start();
+            Data();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into mehler (name, price, fpCode) values ('پارچه', 10, " + fp + ")");
+            MainAction.PublicIUD("insert into cylaNoProducts (productPK, width, length, surfaceFactor, fabrication_m2, iron1, priceAccessories, fabricPriceEuroPK, fpCode) values (1, 2, 3, 1, 5, 0, 0, 1, " + fp + ")");
+            MainFormFactor f = NewInvoice("foroosh");
+            Ui.Run(() => Get<ComboBox>(f, "comboBoxEx2").SelectedIndex = 1);
+            Get<DataGridView>(f, "grid1").Rows.Add();
+            Enter(f, "product", 0, "101");
+            Enter(f, "littleUnitQuantity", 0, "1");
+            // (fabric 10 x area 6 + making 5 x area 6) x the 30 percent profit
+            Assert.Equal(117.0, Convert.ToDouble(Get<DataGridView>(f, "grid1")["uniqPrice", 0].Tag));
+        }
+
+        [Fact]
         public void InvoiceIsDeletedOnlyAfterThePasswordIsGiven()
         {
             Start();
