@@ -32,7 +32,7 @@ namespace Tests
             Ui.Run(() => Get<Button>(form, button).PerformClick());
         }
 
-        /// <summary>A customer, a cash box, a bank, a warehouse, price type 1 with products 1 (12000, 2000 off) and 2 (5000, barcode 6260001), and quick button 1 of group 1 for product 1.</summary>
+        /// <summary>A customer, a cash box, a bank, a warehouse, products 1 (12000, 2000 off each) and 2 (5000, barcode 6260001) priced on the seeded price type 1 of the cash register, and quick button 1 of group 1 for product 1.</summary>
         static void Data()
         {
             TestDatabase.Start();
@@ -45,8 +45,6 @@ namespace Tests
             Sql("insert into depo (pk, code, name, fpCode) values (1, 1, 'انبار', 1)");
             Sql("insert into products (pk, code, name, serialNo, barcode, type, scale, defualtDepo, fpCode) values (1, 1, 'نان', 'a1', '', 1, 1, 1, 1), (2, 2, 'شیر', 'b2', '6260001', 1, 1, 1, 1)");
             Sql("insert into shCoding (productPK, fpCode, forooshKol, forooshMoeen, tForooshKol, tForooshMoeen) values (1, 1, 300, 301, 310, 311), (2, 1, 300, 302, 310, 311)");
-            Sql("insert into priceType (pk, code, name, fpCode) values (1, 1, 'خرده فروشی', 1)");
-            Sql("update settingSandoqMale set priceTypePK = 1");
             Sql("insert into ProductToPriceType (priceTypeCode, productCode, price, takhfifPercent, takhfifPrice, fpCode) values (1, 1, 12000, 0, 2000, 1), (1, 2, 5000, 0, 0, 1)");
             Sql("insert into productGroupLevel (pk, name, fpCode) values (1, 'لبنیات و نان', 1)");
             Sql("insert into sandoqButtons (buttonname, productGroup, productPK, productName, fpCode) values ('buttonX1', 1, 1, 'نان', 1)");

@@ -31,7 +31,9 @@ INSERT INTO settingAshkhasNoUser (fpCode, melliEqtesadiCode, nationalCodeTekrari
 INSERT INTO settingForoosh (fpCode, sanadHesabdariType) VALUES (1, 1);
 INSERT INTO settingKharid (fpCode, sanadHesabdariType) VALUES (1, 1);
 INSERT INTO settingHesabdari (fpCode, printQuantity) VALUES (1, 1);
-INSERT INTO settingSandoqMale (fpCode, priceTypePK) VALUES (1, 0);
+-- The products' price type (type 1, the kind پرونده‌ها > کالاها prices) that the cash register sells at.
+INSERT INTO priceType (pk, code, fpCode, name, type) VALUES (1, 1, 1, 'قیمت فروش', 1);
+INSERT INTO settingSandoqMale (fpCode, priceTypePK) VALUES (1, 1);
 INSERT INTO af (fpCode, part1, part2) VALUES (1, 0, 0);
 -- The cash box and its account, the cheques' bank names and the parent accounts of other income and of expenses (read as Rows[0] by Daramad and Hazineh) of fiscal period 1: no screen of the program defines them, and a receipt's or payment's new cheque line selects the first bank name.
 INSERT INTO sandoq (pk, fpCode, name, priority, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) VALUES (1, 1, 'صندوق', 1, 3, 0, 0, 0, 0, 0);
