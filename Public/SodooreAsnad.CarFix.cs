@@ -27,9 +27,9 @@ namespace Public
             Post(type, Convert.ToInt64(pk), h, description, shenavar, fpCode, lines);
         }
 
-        static double TamirkarShare(DataRow b, string column)
+        static double TamirkarShare(DataRow b, double amount)
         {
-            return Num(b, "carFixUserPK") > 0 ? Math.Round(Num(b, column) * Num(b, "carFixTamirkarPercent") / 100) : 0;
+            return Num(b, "carFixUserPK") > 0 ? Math.Round(amount * Num(b, "carFixTamirkarPercent") / 100) : 0;
         }
 
         /// <summary>
@@ -56,13 +56,13 @@ namespace Public
         public static void CarfixTamirkar(string pk, DataTable shenavar, long fpCode)
         {
             Shares(pk, shenavar, fpCode, 58, "سهم تعمیرکار", 0, (b, customer, slot, lines, description) =>
-                Pair(lines, slot("foroosh"), UserAcc(b["carFixUserPK"]), TamirkarShare(b, "totalPrice2"), description));
+                Pair(lines, slot("foroosh"), UserAcc(b["carFixUserPK"]), TamirkarShare(b, Num(b, "totalPrice2")), description));
         }
 
         public static void CarfixBkhadamatTamirkar(string pk, DataTable shenavar, long fpCode)
         {
             Shares(pk, shenavar, fpCode, 61, "سهم تعمیرکار", 2, (b, customer, slot, lines, description) =>
-                Pair(lines, UserAcc(b["carFixUserPK"]), slot("bForoosh"), TamirkarShare(b, "totalPrice2"), description));
+                Pair(lines, UserAcc(b["carFixUserPK"]), slot("bForoosh"), TamirkarShare(b, Num(b, "totalPrice2")), description));
         }
 
         /// <summary>A service line's discount: the repairman bears his share of it, the company the rest.</summary>
@@ -70,9 +70,9 @@ namespace Public
         {
             Shares(pk, shenavar, fpCode, 62, "تخفیفات روی هر سطر", 0, (b, customer, slot, lines, description) =>
             {
-                double repairman = TamirkarShare(b, "takhfifPrice");
+                double repairman = TamirkarShare(b, RowDiscount(b));
                 Pair(lines, UserAcc(b["carFixUserPK"]), customer, repairman, description);
-                Pair(lines, slot("tForoosh"), customer, Num(b, "takhfifPrice") - repairman, description);
+                Pair(lines, slot("tForoosh"), customer, RowDiscount(b) - repairman, description);
             });
         }
 

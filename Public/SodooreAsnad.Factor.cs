@@ -59,7 +59,7 @@ namespace Public
                 foreach (DataRow b in body.Rows)
                 {
                     long[] other = Coding(coding, b["productPK"], slot, fpCode);
-                    Pair(lines, partyDebit ? party : other, partyDebit ? other : party, Num(b, column), description);
+                    Pair(lines, partyDebit ? party : other, partyDebit ? other : party, part == Part.RowDiscount ? RowDiscount(b) : Num(b, column), description);
                 }
             }
             else
@@ -70,6 +70,15 @@ namespace Public
                 Pair(lines, partyDebit ? party : other, partyDebit ? other : party, amount, description);
             }
             Post(partTypes[(int)part][kind], Convert.ToInt64(pk), h, description, shenavar, fpCode, lines);
+        }
+
+        /// <summary>A line's discount: takhfifType 2 is a percentage of the line's gross (totalPrice1), else an amount, which the cash register (recordType sandoq) keeps per unit.</summary>
+        static double RowDiscount(DataRow b)
+        {
+            double type = Num(b, "takhfifType");
+            if (type == 2)
+                return Math.Round(Num(b, "takhfifPrice") * Num(b, "totalPrice1") / 100);
+            return type == 1 && Text(b, "recordType") == "sandoq" ? Num(b, "takhfifPrice") * Num(b, "quantity") : Num(b, "takhfifPrice");
         }
 
         /// <summary>The invoice discount: takhfifTypeAll 1 is an amount, 2 a percentage of the lines' final total.</summary>

@@ -27,6 +27,12 @@ namespace Tests
             return Convert.ToInt64(MainAction.PublicSelect(sql).Rows[0][0]);
         }
 
+        /// <summary>Debit less credit of the voucher lines that match where.</summary>
+        static double Balance(string where)
+        {
+            return Convert.ToDouble(MainAction.PublicSelect("select ifnull(sum(bedehkar - bestankar), 0) from shBody where " + where).Rows[0][0]);
+        }
+
         static void Click(object form, string button)
         {
             Ui.Run(() => Get<Button>(form, button).PerformClick());
@@ -44,7 +50,7 @@ namespace Tests
             Sql("insert into bank1 (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 'بانک ملی', 1, 1, 120, 121, 0, 0, 0, 0)");
             Sql("insert into depo (pk, code, name, fpCode) values (1, 1, 'انبار', 1)");
             Sql("insert into products (pk, code, name, serialNo, barcode, type, scale, defualtDepo, fpCode) values (1, 1, 'نان', 'a1', '', 1, 1, 1, 1), (2, 2, 'شیر', 'b2', '6260001', 1, 1, 1, 1)");
-            Sql("insert into shCoding (productPK, fpCode, forooshKol, forooshMoeen, tForooshKol, tForooshMoeen) values (1, 1, 300, 301, 310, 311), (2, 1, 300, 302, 310, 311)");
+            Sql("insert into shCoding (productPK, fpCode, forooshKol, forooshMoeen, tForooshKol, tForooshMoeen, affKol) values (1, 1, 300, 301, 310, 311, 320), (2, 1, 300, 302, 310, 311, 320)");
             Sql("insert into ProductToPriceType (priceTypeCode, productCode, price, takhfifPercent, takhfifPrice, fpCode) values (1, 1, 12000, 0, 2000, 1), (1, 2, 5000, 0, 0, 1)");
             Sql("insert into productGroupLevel (pk, name, fpCode) values (1, 'لبنیات و نان', 1)");
             Sql("insert into sandoqButtons (buttonname, productGroup, productPK, productName, fpCode) values ('buttonX1', 1, 1, 'نان', 1)");
@@ -102,6 +108,25 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>VAT 9% on the lines less 1000 off the invoice, with 500 service: 25000 - 1000 + 2160 + 500, paid by card and cash.</summary>
+        [Fact]
+        public void SandoqMainSaleLeavesTheCustomerAtZeroWithTheVatOnTheVatAccount()
+        {
+            Data();
+            Sql("update af set part1 = 9");
+            SandoqMain f = Sale();
+            Get<TextBox>(f, "nTextBox2").Text = "1000";
+            Get<TextBox>(f, "nTextBox3").Text = "500";
+            Assert.Equal("26660", Get<NumericTextBox.NTextBox>(f, "nTextBox6").SimpleText);
+            Get<TextBox>(f, "bankPriceTXT").Text = "10000";
+            Get<TextBox>(f, "naqdPriceTXT").Text = "16660";
+            Click(f, "buttonX72");
+            Assert.Equal(0.0, Balance("kol = 100 and moeen = 101"));
+            Assert.Equal(-2160.0, Balance("kol = 320"));
+            Assert.Equal(4000.0, Balance("type = 8 and kol = 310"));
+            f.Close();
+        }
+
         [Fact]
         public void SandoqMainRefusesASaleWithoutACustomerAndRemovesALine()
         {
@@ -155,6 +180,7 @@ namespace Tests
             DataTable d = MainAction.PublicSelect("select * from daryaft");
             Assert.Equal(1, d.Rows.Count);
             Assert.Equal(h.Rows[0]["pk"].ToString(), d.Rows[0]["relatedFactorPK"].ToString());
+            Assert.Equal(10000.0, Balance("kol = 100 and moeen = 101"));
             e.Close();
         }
 

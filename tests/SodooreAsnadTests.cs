@@ -68,6 +68,17 @@ namespace Tests
             Assert.Equal(0, MainAction.PublicSelect("select * from shBody").Rows.Count);
         }
 
+        /// <summary>A line discount as the invoice screens store it: the line's amount (type 1), a percent of totalPrice1 (type 2), and the cash register's amount per unit.</summary>
+        [Fact]
+        public void LineDiscountsArePostedAsTheirTypeStoresThem()
+        {
+            Start();
+            Sql("insert into factorHeader (pk, code, customerPK, factorType, date, fpCode) values (13, 1, 1, 'foroosh', '1403/01/05', 1)");
+            Sql("insert into factorBody (headerCode, fpCode, radif, productPK, quantity, totalPrice1, takhfifType, takhfifPrice, recordType) values (13, 1, 1, 7, 2, 1000, 1, 100, 'factor'), (13, 1, 2, 7, 2, 1000, 2, 10, 'factor'), (13, 1, 3, 7, 2, 1000, 1, 100, 'sandoq')");
+            SodooreAsnad.TakhfifatForoosh("13", null, 1);
+            Assert.Equal(400, Sum(Lines(13, 8), "bedehkar", 500));
+        }
+
         [Fact]
         public void PurchaseCreditsTheSupplierAndDebitsThePurchaseAccount()
         {

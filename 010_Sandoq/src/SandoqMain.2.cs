@@ -314,7 +314,7 @@ namespace Sandoq
 					Public.SodooreAsnad.Foroosh(maxFactorHPK.ToString(), dt3, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.TakhfifatForoosh(maxFactorHPK.ToString(), dt3, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.TakhfifatForooshTotal(maxFactorHPK.ToString(), dt3, Public.PublicVars.fpCode);
-					Public.SodooreAsnad.AFForoosh(maxFactorHPK.ToString(), dt3, Public.PublicVars.fpCode);
+					Public.SodooreAsnad.AFForooshTotal(maxFactorHPK.ToString(), dt3, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.HazinehHamlTotal(maxFactorHPK.ToString(), Public.PublicVars.fpCode);
 					Public.SodooreAsnad.HazinehServiceTotal(maxFactorHPK.ToString(), Public.PublicVars.fpCode);
 					//****** END - Sodoor Asnad ******
@@ -363,6 +363,8 @@ namespace Sandoq
 					}
 					else
 					{
+						Public.SodooreAsnad.Delete(Convert.ToInt64(dt.Rows[0]["pk"]), 24, Public.PublicVars.fpCode);
+						Public.SodooreAsnad.Delete(Convert.ToInt64(dt.Rows[0]["pk"]), 25, Public.PublicVars.fpCode);
 						Public.DBManagement.MainAction.PublicIUD("delete from DaryaftBank where daryaftPK = " + dt.Rows[0]["pk"] + " and fpCode  = " + Public.PublicVars.fpCode + "");
 						Public.DBManagement.MainAction.PublicIUD("delete from daryaft where pk = " + dt.Rows[0]["pk"] + " and fpCode  = " + Public.PublicVars.fpCode + "");
 					}
@@ -550,12 +552,13 @@ namespace Sandoq
 					Public.SodooreAsnad.Foroosh(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.TakhfifatForoosh(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.TakhfifatForooshTotal(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
-					Public.SodooreAsnad.AFForoosh(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
+					Public.SodooreAsnad.AFForooshTotal(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.HazinehHamlTotal(maxFactorHPK.ToString(), Public.PublicVars.fpCode);
 					Public.SodooreAsnad.HazinehServiceTotal(maxFactorHPK.ToString(), Public.PublicVars.fpCode);
 					//****** END - Sodoor Asnad ******
 					Public.Class1.SuccessMessage();
 					status = string.Empty;
+					headerPK = maxFactorHPK;
 				}
 				//****** END - Editing Factor******
 			}
