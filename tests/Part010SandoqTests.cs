@@ -185,6 +185,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SandoqMainReceiptPrintsTheInvoiceNumber()
+        {
+            Data();
+            Sql("insert into factorHeader (code, factorType, fpCode) values (6, 'sandoq', 1)");
+            SandoqMain f = Sale();
+            Get<TextBox>(f, "naqdPriceTXT").Text = "25000";
+            Click(f, "buttonX72");
+            f.Close();
+            SandoqMain.dPK = Count("select max(pk) from factorHeader");
+            SandoqMain e = Open();
+            Ui.Run(() => Get<ToolStripMenuItem>(e, "toolStripMenuItem2").PerformClick());
+            Assert.Equal(7L, Convert.ToInt64(Get<Stimulsoft.Report.StiReport>(e, "st")["factorNo"]));
+            e.Close();
+        }
+
+        [Fact]
         public void DefualtCustomerIsTheCustomerANewSaleStartsWith()
         {
             Data();

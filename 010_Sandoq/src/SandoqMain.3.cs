@@ -58,7 +58,7 @@ namespace Sandoq
                         Class1.SetPrintFont("SandoqMain", "form2", st, true);
                         st["companyName"] = it.Rows[0]["name"].ToString();
                         st["kharidar"] = Class1.GetCustomerName(Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]));
-                        st["factorNo"] = nTextBox1.SimpleText;
+                        st["factorNo"] = headerPK == 0 ? Class1.maxNumberFactor("sandoq", PublicVars.fpCode) : MainAction.PublicScalarParams("select code from factorHeader where pk = @pk", "@pk", headerPK);
                         st["code"] = dailyCode;
                         st["totalPriceWithTakhfif"] = Convert.ToDouble(nTextBox1.SimpleText);
                         st["dailyCode"] = dailyCode;
