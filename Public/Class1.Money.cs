@@ -17,10 +17,11 @@ namespace Public
             return d.ToString("#,0.##########", CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Whether the text is a number, grouped by thousands as money writes it ("200,000") or not.</summary>
         public static bool IsNumber(object value)
         {
             double d;
-            return value != null && double.TryParse(value.ToString().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d);
+            return value != null && double.TryParse(value.ToString().Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d);
         }
 
         /// <summary>Whether prices are entered with decimals (settingPublic1.decimalPrice).</summary>

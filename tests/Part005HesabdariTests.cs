@@ -198,6 +198,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAmountTypedWholeIntoTheDebitCellIsKept()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton1").PerformClick());
+            Type(form, "kol", 0, "1", "moeen");
+            Type(form, "moeen", 0, "1", "description");
+            Type(form, "description", 0, "دریافت", "bedehkar");
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Ui.Run(() =>
+            {
+                grid1.BeginEdit(true);
+                grid1.EditingControl.Text = "200000";
+            });
+            Ui.Run(() => grid1.CurrentCell = grid1["description", 0]);
+            Assert.Equal("200,000", grid1["bedehkar", 0].Value);
+            Assert.Equal("200000", grid1["bedehkar", 0].Tag);
+            form.Close();
+        }
+
+        [Fact]
         public void AnUnbalancedVoucherIsKeptWithStatusOne()
         {
             Start();
