@@ -103,6 +103,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ContactsExcelExportTakesTheColumnsOfTheContactsTable()
+        {
+            ContactLists();
+            Contacts form = NewContact("Ali", "Rezaei", "");
+            Ui.Shown.Clear();
+            Run(() => Click(form, "toolStripButton10"));
+            var columns = Get<Telerik.WinControls.UI.RadGridView>(form, "radGridView1").Columns;
+            Assert.Equal(MainAction.PublicSelect("select * from contacts").Columns.Count, columns.Count);
+            Assert.Equal("HAName", columns["HAName"].Name);
+            Assert.Single(Ui.Shown);
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void ContactsRefusesTheSeventeenthContactWithoutALock()
         {
             ContactLists();

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace Public.DBManagement
@@ -18,9 +19,12 @@ namespace Public.DBManagement
             PublicIUDWithConString(sql, PublicVars.publicConString);
         }
 
+        /// <summary>SQL Server's view of every table's columns, which SQLite lacks, made from each table's table_info; table names compare without case, as SQL Server's do.</summary>
+        const string InformationSchemaColumns = "(select m.name collate nocase as TABLE_NAME, p.name as COLUMN_NAME, p.type as DATA_TYPE, p.cid + 1 as ORDINAL_POSITION from sqlite_master m, pragma_table_info(m.name) p where m.type = 'table')";
+
         public static DataTable PublicSelectWithConString(string sql, string conString)
         {
-            return PublicSelectParamsWithConString(sql, conString);
+            return PublicSelectParamsWithConString(Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.COLUMNS\b", InformationSchemaColumns, RegexOptions.IgnoreCase), conString);
         }
 
         public static void PublicIUDWithConString(string sql, string conString)
