@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Public;
@@ -333,6 +334,33 @@ namespace Tests
                 Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(order, "buttonX1").PerformClick());
             }
             Assert.Equal(900.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice3 from factorBody where headerCode = " + pk + " order by radif").Rows[1][0]));
+        }
+
+        [Fact]
+        public void OrderFromTheMenuOpensOnNoCustomerAndTheSavedOrderGoesForApproval()
+        {
+            TestDatabase.Start();
+            Contact("رضا");
+            Insert("insert into products (code, name, salePrice, type, fpCode) values (5, 'پیچ', 300, 1, 1)");
+            using (MainForm.MainForm main = new MainForm.MainForm())
+            {
+                ToolStripMenuItem tools = Get<ToolStripMenuItem>(main, "menuControls");
+                Ui.Run(() => tools.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "سفارش فروش").PerformClick());
+                Form host = Application.OpenForms.Cast<Form>().Last();
+                ComboBox contacts = (ComboBox)host.Controls["contacts"];
+                Order o = host.Controls.OfType<Order>().Single();
+                Assert.Equal(-1, contacts.SelectedIndex);
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(o, "buttonX1").PerformClick());
+                Assert.Contains("مشتری مشخص نشده است", Ui.Shown);
+                contacts.SelectedIndex = 0;
+                Type(Get<DataGridView>(o, "grid1"), "kalaCode", 0, "5");
+                Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(o, "buttonX1").PerformClick());
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(o, "buttonX2").PerformClick());
+                Assert.Contains(Ui.Shown, s => s.StartsWith("UsersList1"));
+                host.Close();
+            }
         }
 
         [Fact]

@@ -57,9 +57,13 @@ namespace MainForm
             Form form = Host(caption, control, null);
             ComboBox contacts = new ComboBox { Name = "contacts", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "name", ValueMember = "pk" };
             contacts.DataSource = MainAction.PublicSelectParams("select pk, trim(ifnull(haName,'') || ' ' || ifnull(haFamily,'') || ' ' || ifnull(hoName,'')) as name from contacts where fpCode = @fp order by name", "@fp", PublicVars.fpCode);
-            contacts.SelectedIndex = -1;
-            contacts.SelectedIndexChanged += delegate { if (contacts.SelectedIndex >= 0) start(control, Convert.ToInt64(contacts.SelectedValue)); };
             form.Controls.Add(contacts);
+            // Mono selects the first contact as the window shows; it opens on none, as on Windows.
+            form.Shown += delegate
+            {
+                contacts.SelectedIndex = -1;
+                contacts.SelectedIndexChanged += delegate { if (contacts.SelectedIndex >= 0) start(control, Convert.ToInt64(contacts.SelectedValue)); };
+            };
             return form;
         }
     }

@@ -205,6 +205,7 @@ namespace WindowsFormsControlLibrary1.KF
                             DBManagement.MainDB.FactorBody.FactorBody_canSaveZeroPrice = Convert.ToInt64(grid1["canSaveZeroPrice", i].Value);
                             DBManagement.MainDB.FactorBody.Insert(PublicVars.publicConString);
                         }
+                        orderPK = factorHeaderCode;
                     }
 
                     Class1.SuccessMessage();
@@ -402,6 +403,8 @@ namespace WindowsFormsControlLibrary1.KF
 
                     toolStripButton1.PerformClick();
                 }
+                // The saved order stays the current one, open for editing and for approval.
+                StartGetInfo(customerPK1, exPK, exType, orderPK);
             }
 
             catch (Exception ex)
@@ -612,7 +615,7 @@ namespace WindowsFormsControlLibrary1.KF
         {
             try
             {
-                // Approval needs a saved order; orderPK of 0 means no order has been opened.
+                // Approval needs a saved order; orderPK of 0 means no order has been saved or opened.
                 if (orderPK == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("سفارشی انتخاب نشده است", "توجه", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.RightAlign);
