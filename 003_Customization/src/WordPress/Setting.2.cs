@@ -168,23 +168,24 @@ namespace Customization.WordPress
         }
 
         /// <summary>
-        /// Stores the shop connection settings for the current fpCode. It updates the existing row
-        /// or inserts one. The update is quoted by hand, while the insert goes through SettingWP
-        /// with the untrimmed-escape values.
+        /// Stores the shop connection settings for the current fpCode in settingDalriRia, the row
+        /// Setting_Load reads back: it updates the existing row or inserts one, then keeps the
+        /// trade picked in radDropDownList2 (senf). The update is quoted by hand, while the insert
+        /// goes through SettingDalriRia with the untrimmed-escape values.
         /// </summary>
         private void buttonX1_Click(object sender, EventArgs e)
         {
             try
             {
                 DataTable dtbl = new DataTable();
-                dtbl = Public.DBManagement.MainAction.PublicSelect("select * from settingWP where fpCode = " + PublicVars.fpCode);
+                dtbl = Public.DBManagement.MainAction.PublicSelect("select * from settingDalriRia where fpCode = " + PublicVars.fpCode);
                 if (dtbl.Rows.Count > 0)
                 {
-                    Public.DBManagement.MainAction.PublicIUD("update settingWP set username = '" + textBox4.Text.Trim().Replace("'", "''") + "',password = '" + textBox3.Text.Trim().Replace("'", "''") + "',dbName = '" + textBox5.Text.Trim().Replace("'", "''") + "',ip = '" + ipAddressInput1.Text.Trim().Replace("'", "''") + "' where fpCode = " + PublicVars.fpCode + "");
+                    Public.DBManagement.MainAction.PublicIUD("update settingDalriRia set username = '" + textBox4.Text.Trim().Replace("'", "''") + "',password = '" + textBox3.Text.Trim().Replace("'", "''") + "',dbName = '" + textBox5.Text.Trim().Replace("'", "''") + "',ip = '" + ipAddressInput1.Text.Trim().Replace("'", "''") + "' where fpCode = " + PublicVars.fpCode + "");
                 }
                 else
                 {
-                    DBManagement.MainDB.SettingWP settingWP = new Public.DBManagement.MainDB.SettingWP();
+                    DBManagement.MainDB.SettingDalriRia settingWP = new Public.DBManagement.MainDB.SettingDalriRia();
                     settingWP.Reset();
                     settingWP.fpCode = PublicVars.fpCode;
                     settingWP.userName = textBox4.Text.Trim();
@@ -193,6 +194,7 @@ namespace Customization.WordPress
                     settingWP.dbName = textBox5.Text.Trim();
                     settingWP.Insert(PublicVars.publicConString);
                 }
+                Public.DBManagement.MainAction.Execute("update settingDalriRia set senf = @senf where fpCode = @fpCode", PublicVars.publicConString, "@senf", this.radDropDownList2.SelectedItem.Tag, "@fpCode", PublicVars.fpCode);
                 CommonHelpers.SuccessMessage();
             }
             catch (Exception exp)

@@ -623,6 +623,10 @@ namespace Customization.WordPress
                     this.dbPassword = "DB_PASSWORD_PLACEHOLDER";
                     this.dbUserName = "siteuser";
                     this.dbName = "siteuser";
+                    this.textBox4.Text = d.Rows[0]["username"].ToString();
+                    this.textBox3.Text = d.Rows[0]["password"].ToString();
+                    this.textBox5.Text = d.Rows[0]["dbName"].ToString();
+                    this.ipAddressInput1.Text = d.Rows[0]["ip"].ToString();
 
                     // Selects the item whose Tag equals the stored trade value. With no match, the
                     // selection is left as it was.
