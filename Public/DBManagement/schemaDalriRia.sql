@@ -9,7 +9,7 @@ CREATE TABLE IF NOT EXISTS ProductCountry (pk integer primary key, code integer,
 CREATE TABLE IF NOT EXISTS productGroups1 (pk integer primary key, name text);
 CREATE TABLE IF NOT EXISTS productGroups2 (pk integer primary key, group1PK integer, name text);
 CREATE TABLE IF NOT EXISTS ProductImages (pk integer primary key, address text, altText text, fileName text, productPK integer);
-CREATE TABLE IF NOT EXISTS Products (pk integer primary key, active integer, brandCode integer, code integer, countryCode integer, englishName text, ersal numeric, fpCode integer, longDescription text, minForooshPrice numeric, name text, owner integer, percent numeric, pkHesabdari integer, Price numeric, quarantee numeric, serial text, shortDescription text, typeCode integer);
+CREATE TABLE IF NOT EXISTS Products (pk integer primary key, active integer, brandCode integer, code integer, countryCode integer, englishName text, ersal numeric, fpCode integer, longDescription text, minForooshPrice numeric default 0, name text, owner integer, percent numeric, pkHesabdari integer, Price numeric default 0, quarantee numeric, serial text, shortDescription text, typeCode integer);
 CREATE TABLE IF NOT EXISTS ProductToGroup (pk integer primary key, group2PK integer, productPK integer);
 CREATE TABLE IF NOT EXISTS ProductToModel (pk integer primary key, modelCode integer, productPK integer);
 CREATE TABLE IF NOT EXISTS ProductToProperty (pk integer primary key, mainProperty integer, name text, productPK integer, propertyPK integer);
