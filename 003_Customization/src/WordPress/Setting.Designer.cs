@@ -789,7 +789,14 @@ namespace Customization.WordPress
             this.tabItem4.Text = "tabItem4";
             this.superTabControl1.Tabs.Add(this.tabItem4);
             this.radDropDownList2.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "lanrobex", Value = "lanrobex", Tag = "lanrobex" });
-            this.radDropDownList2.SelectedIndex = 0;
+            this.radDropDownList5.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "همه", Value = "all", Tag = "all" });
+            this.radDropDownList5.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "حواله", Value = "havaleh", Tag = "havaleh" });
+            this.radDropDownList5.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "درگاه", Value = "dargah", Tag = "dargah" });
+            this.radDropDownList5.SelectedIndex = 0;
+            this.radDropDownList9.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "همه", Value = "all", Tag = "all" });
+            this.radDropDownList9.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "منتقل شده", Value = "transfered", Tag = "transfered" });
+            this.radDropDownList9.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "منتقل نشده", Value = "nottransfered", Tag = "nottransfered" });
+            this.radDropDownList9.SelectedIndex = 0;
             this.Load += this.Setting_Load;
             this.backgroundWorker1.DoWork += this.backgroundWorker1_DoWork;
             this.buttonX4.Click += this.buttonX4_Click;
