@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Customization.CylaNo;
@@ -465,6 +467,73 @@ namespace Tests
             DataGridView products = Get<DataGridView>(f, "grid1");
             Assert.Equal(2, products.Rows.Count);
             Assert.Equal(1L, Get<long>(f, "ownerPK"));
+        }
+
+        [Fact]
+        public void WordPressShopSettingsSignInSendPricedProductsAndATwoLineOrderIsImportedWithABalancedVoucher()
+        {
+            Start();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('سایت', " + fp + ")");
+            MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('خریداران', " + fp + ", 1)");
+            MainAction.PublicIUD("insert into kol (pk, code, name, fpCode) values (4, 13, 'حسابهای دریافتنی', " + fp + "), (5, 41, 'فروش', " + fp + ")");
+            MainAction.PublicIUD("insert into contactsDefCodes (kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (4, 0, 0, 0, 0, 0, " + fp + ")");
+            MainAction.PublicIUD("insert into shCoding (productPK, fpCode, forooshKol) values (1, " + fp + ", 5), (2, " + fp + ", 5)");
+            Data();
+            MainAction.PublicIUD("update products set minForooshPrice = 2000, salePrice = 2000 where code = 101");
+            MainAction.PublicIUD("update products set minForooshPrice = 2500, salePrice = 2500 where code = 102");
+            System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dalriria.db"));
+            PublicVars.GetDalriRiaConString();
+            string shop = PublicVars.publicConStringDalriRia;
+            MainAction.Execute("insert into customers (name, username, password, type, active, mobile, address) values ('فروشگاه', 'owner', 'pw', 'owner', 1, '', ''), ('سارا کریمی', '', '', 'customer', 1, '09120000000', 'تهران')", shop);
+            Func<Customization.WordPress.Setting> open = () =>
+            {
+                Customization.WordPress.Setting s = new Customization.WordPress.Setting();
+                Ui.Run(() => s.Show());
+                while (Get<BackgroundWorker>(s, "backgroundWorker1").IsBusy)
+                    Application.DoEvents();
+                return s;
+            };
+            Customization.WordPress.Setting f = open();
+            Get<TextBox>(f, "textBox4").Text = "owner";
+            Get<TextBox>(f, "textBox3").Text = "pw";
+            Ui.Run(() => Get<ComboBox>(f, "radDropDownList2").SelectedIndex = 0);
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            Ui.Run(() => f.Close());
+
+            f = open();
+            Assert.Equal("owner", Get<TextBox>(f, "textBox4").Text);
+            Assert.Equal(1L, Get<long>(f, "ownerPK"));
+            Ui.Run(() => Get<Button>(f, "buttonX4").PerformClick());
+            Ui.Run(() => Get<Button>(f, "buttonX4").PerformClick());
+            Assert.Equal(new[] { 2000.0, 2500.0 }, MainAction.PublicSelectWithConString("select Price from products where owner = 1 order by code", shop).Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Price"])));
+            Ui.Run(() => f.Close());
+            MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");
+            f = open();
+            Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
+
+            MainAction.Execute("insert into factorHeader (customerPK, date, factorType, finalPrice, fish, winfactorPK) values (2, '1403/06/10 10:00:00', 'havaleh', 6500, 77, 0); "
+                + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 2, 2000, 4000, 4000, 4000), (1, 2, 1, 2500, 2500, 2500, 2500)", shop);
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/12/29");
+            Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
+            DataGridView orders = Get<DataGridView>(f, "grid6");
+            Assert.Equal(1, orders.Rows.Count);
+            orders["tik6", 0].Value = true;
+            orders.CurrentCell = orders["date6", 0];
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton8");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
+            long pk = SavedInvoice("foroosh");
+            Assert.Equal(6500.0, Convert.ToDouble(MainAction.PublicSelect("select sum(totalPrice3) from factorBody where headerCode = " + pk).Rows[0][0]));
+            DataTable v = MainAction.PublicSelect("select kol, sum(bedehkar), sum(bestankar) from shBody where sourcePK = " + pk + " group by kol order by kol");
+            Assert.Equal(new[] { "4:6500:0", "5:0:6500" }, v.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2]));
         }
     }
 }
