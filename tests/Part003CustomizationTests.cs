@@ -469,10 +469,9 @@ namespace Tests
             Assert.Equal(1L, Get<long>(f, "ownerPK"));
         }
 
-        [Fact]
-        public void WordPressShopSettingsSignInSendPricedProductsAndATwoLineOrderIsImportedWithABalancedVoucher()
+        /// <summary>Local accounts, contact groups and two products (2,000 and 2,500); a new shop database with its owner (owner/pw) and a buyer.</summary>
+        static string ShopData()
         {
-            Start();
             long fp = PublicVars.fpCode;
             MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('سایت', " + fp + ")");
             MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('خریداران', " + fp + ", 1)");
@@ -484,34 +483,36 @@ namespace Tests
             MainAction.PublicIUD("update products set minForooshPrice = 2500, salePrice = 2500 where code = 102");
             System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dalriria.db"));
             PublicVars.GetDalriRiaConString();
-            string shop = PublicVars.publicConStringDalriRia;
-            MainAction.Execute("insert into customers (name, username, password, type, active, mobile, address) values ('فروشگاه', 'owner', 'pw', 'owner', 1, '', ''), ('سارا کریمی', '', '', 'customer', 1, '09120000000', 'تهران')", shop);
-            Func<Customization.WordPress.Setting> open = () =>
-            {
-                Customization.WordPress.Setting s = new Customization.WordPress.Setting();
-                Ui.Run(() => s.Show());
-                while (Get<BackgroundWorker>(s, "backgroundWorker1").IsBusy)
-                    Application.DoEvents();
-                return s;
-            };
-            Customization.WordPress.Setting f = open();
-            Get<TextBox>(f, "textBox4").Text = "owner";
-            Get<TextBox>(f, "textBox3").Text = "pw";
+            MainAction.Execute("insert into customers (name, username, password, type, active, mobile, address) values ('فروشگاه', 'owner', 'pw', 'owner', 1, '', ''), ('سارا کریمی', '', '', 'customer', 1, '09120000000', 'تهران')", PublicVars.publicConStringDalriRia);
+            return PublicVars.publicConStringDalriRia;
+        }
+
+        /// <summary>Saves the login owner/pw typed in the two boxes with the listed trade, then reopens the screen.</summary>
+        static T SaveShopSettings<T>(Func<T> open, string userBox, string passwordBox) where T : Form
+        {
+            T f = open();
+            Get<TextBox>(f, userBox).Text = "owner";
+            Get<TextBox>(f, passwordBox).Text = "pw";
             Ui.Run(() => Get<ComboBox>(f, "radDropDownList2").SelectedIndex = 0);
             Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
             Ui.Run(() => f.Close());
-
             f = open();
-            Assert.Equal("owner", Get<TextBox>(f, "textBox4").Text);
+            Assert.Equal("owner", Get<TextBox>(f, userBox).Text);
             Assert.Equal(1L, Get<long>(f, "ownerPK"));
+            return f;
+        }
+
+        /// <summary>Sends the products to the shop twice; each then has its price there.</summary>
+        static void SendShopProducts(Form f, string shop)
+        {
             Ui.Run(() => Get<Button>(f, "buttonX4").PerformClick());
             Ui.Run(() => Get<Button>(f, "buttonX4").PerformClick());
             Assert.Equal(new[] { 2000.0, 2500.0 }, MainAction.PublicSelectWithConString("select Price from products where owner = 1 order by code", shop).Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Price"])));
-            Ui.Run(() => f.Close());
-            MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");
-            f = open();
-            Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
+        }
 
+        /// <summary>A shop order of two lines (2 x 2,000 and 1 x 2,500) is listed, ticked and imported; gives the sale invoice's pk.</summary>
+        static long ImportShopOrder(Form f, string shop)
+        {
             MainAction.Execute("insert into factorHeader (customerPK, date, factorType, finalPrice, fish, winfactorPK) values (2, '1403/06/10 10:00:00', 'havaleh', 6500, 77, 0); "
                 + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 2, 2000, 4000, 4000, 4000), (1, 2, 1, 2500, 2500, 2500, 2500)", shop);
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
@@ -532,8 +533,48 @@ namespace Tests
             }
             long pk = SavedInvoice("foroosh");
             Assert.Equal(6500.0, Convert.ToDouble(MainAction.PublicSelect("select sum(totalPrice3) from factorBody where headerCode = " + pk).Rows[0][0]));
+            return pk;
+        }
+
+        [Fact]
+        public void WordPressShopSettingsSignInSendPricedProductsAndATwoLineOrderIsImportedWithABalancedVoucher()
+        {
+            Start();
+            string shop = ShopData();
+            Func<Customization.WordPress.Setting> open = () =>
+            {
+                Customization.WordPress.Setting s = new Customization.WordPress.Setting();
+                Ui.Run(() => s.Show());
+                while (Get<BackgroundWorker>(s, "backgroundWorker1").IsBusy)
+                    Application.DoEvents();
+                return s;
+            };
+            Customization.WordPress.Setting f = SaveShopSettings(open, "textBox4", "textBox3");
+            SendShopProducts(f, shop);
+            Ui.Run(() => f.Close());
+            MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");
+            f = open();
+            Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
+            long pk = ImportShopOrder(f, shop);
             DataTable v = MainAction.PublicSelect("select kol, sum(bedehkar), sum(bestankar) from shBody where sourcePK = " + pk + " group by kol order by kol");
             Assert.Equal(new[] { "4:6500:0", "5:0:6500" }, v.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2]));
+        }
+
+        [Fact]
+        public void DalriRiaShopSettingsSignInSendProductsAndAnOrderIsImported()
+        {
+            Start();
+            string shop = ShopData();
+            Func<Customization.DalriRia.Setting> open = () =>
+            {
+                Customization.DalriRia.Setting s = new Customization.DalriRia.Setting();
+                Ui.Run(() => s.Show());
+                return s;
+            };
+            Customization.DalriRia.Setting f = SaveShopSettings(open, "textBox1", "textBox2");
+            Assert.Equal("caryadaki", MainAction.PublicSelect("select senf from settingDalriRia").Rows[0][0].ToString());
+            SendShopProducts(f, shop);
+            ImportShopOrder(f, shop);
         }
     }
 }
