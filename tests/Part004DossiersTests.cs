@@ -214,10 +214,11 @@ namespace Tests
             form.Dispose();
         }
 
-        /// <summary>A fresh database with a warehouse, a unit, two brands and a group of the type, and a new good named name saved on form.</summary>
-        static Form NewProduct(Func<Form> create, int type, string name, int existing = 0)
+        /// <summary>A fresh database with a warehouse, a unit, two brands, a group and a price type of the type, and a new good named name saved on form at price (the price type's).</summary>
+        static Form NewProduct(Func<Form> create, int type, string name, int existing = 0, string price = "0")
         {
             TestDatabase.Start();
+            MainAction.PublicIUD("insert into priceType (fpCode, code, name, type) values (1, 1, 'retail', " + type + ")");
             for (int i = 0; i < existing; i++)
                 MainAction.PublicIUD("insert into products (fpCode, code, name, type) values (1, " + (i + 1) + ", 'p" + i + "', " + type + ")");
             MainAction.PublicIUD("insert into productGroupLevel (fpCode, name, parent, type) values (1, 'group', 0, " + type + ")");
@@ -236,9 +237,17 @@ namespace Tests
                 Get<ComboBox>(form, "comboBox3").SelectedIndex = 0;
                 Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
             }
+            SetPrice(form, price);
             Ui.Shown.Clear();
             Run(() => Click(form, "toolStripButton2"));
             return form;
+        }
+
+        static void SetPrice(Form form, string price)
+        {
+            DataGridView prices = Get<DataGridView>(form, "grid2");
+            prices["price2", 0].Value = price;
+            prices["price2", 0].Tag = price;
         }
 
         [Fact]
@@ -247,6 +256,14 @@ namespace Tests
             Form f = NewProduct(() => new Products(), 1, "hammer");
             Run(() => f.Close());
             Assert.True(Count("select count(*) from products where name = 'hammer'") == 1, string.Join(" | ", Ui.Shown));
+        }
+
+        [Fact]
+        public void ProductsSavesThePriceOfANewGood()
+        {
+            Form f = NewProduct(() => new Products(), 1, "saw", 0, "250");
+            Run(() => f.Close());
+            Assert.Equal(250, Count("select price from ProductToPriceType where priceTypeCode = 1 and productCode = (select code from products where name = 'saw')"));
         }
 
         [Fact]
@@ -305,6 +322,19 @@ namespace Tests
             Form f = NewProduct(() => new Khadamat(), 4, "tuning");
             Run(() => f.Close());
             Assert.Equal(1, Count("select count(*) from products where name = 'tuning' and type = 4"));
+        }
+
+        [Fact]
+        public void KhadamatSavesAChangedPriceOnAnEdit()
+        {
+            Form form = NewProduct(() => new Khadamat(), 4, "wash", 0, "100");
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            SetPrice(form, "120");
+            Run(() => Click(form, "toolStripButton2"));
+            Run(() => form.Close());
+            Assert.Equal(120, Count("select price from ProductToPriceType where priceTypeCode = 1"));
         }
 
         [Fact]

@@ -171,7 +171,7 @@ namespace Dossiers.Product
                 if (status.Equals("new"))
                 {
                     // A user without the "khadamatNew" permission gets a message and nothing from
-                    // this branch is written. The price-type step after the edit branch still
+                    // this branch is written. The price-type step after this branch still
                     // runs.
                     if (Convert.ToBoolean(Class1.HasAccessIUD("khadamatNew")))
                     {
@@ -308,6 +308,52 @@ namespace Dossiers.Product
                     // radGridView1 is hidden whenever the new branch runs, including when
                     // permission was denied.
                     radGridView1.Visible = false;
+                }
+                MainAction.PublicIUD("delete from ProductToPriceType where productCode = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
+                // Price-type rows for this code were deleted just above and are rebuilt from
+                // grid2. A row whose price Tag is zero or less is left out, so clearing a price
+                // removes it.
+                if (grid2.Rows.Count > 0)
+                {
+                    for (int i = 0; i < grid2.Rows.Count; i++)
+                    {
+                        if (grid2["price2", i].Value != null)
+                        {
+                            // The numeric price is read from the cell Tag, not from its displayed
+                            // Value. Value is only checked for null.
+                            if (Convert.ToDouble(grid2["price2", i].Tag) > 0)
+                            {
+                                MainDB.ProductToPriceType.Reset();
+                                // Each row takes its own next code from maxNumber, so rows
+                                // inserted in this loop get successive codes.
+                                MainDB.ProductToPriceType.ProductToPriceType_code = Class1.maxNumber("code", "ProductToPriceType", PublicVars.fpCode);
+                                MainDB.ProductToPriceType.ProductToPriceType_fpCode = PublicVars.fpCode;
+                                if (grid2["price2", i].Value == null)
+                                    MainDB.ProductToPriceType.ProductToPriceType_price = 0;
+                                else
+                                    MainDB.ProductToPriceType.ProductToPriceType_price = Convert.ToDouble(grid2["price2", i].Tag);
+                                MainDB.ProductToPriceType.ProductToPriceType_priceTypeCode = Convert.ToInt64(grid2["code2", i].Value);
+                                MainDB.ProductToPriceType.ProductToPriceType_productCode = Convert.ToInt64(nTextBox1.SimpleText);
+
+
+                                if (grid2["takhfifPercent2", i].Value == null)
+                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPercent = 0;
+                                else
+                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPercent = Convert.ToDouble(grid2["takhfifPercent2", i].Value);
+
+
+                                // The discount amount is read from the takhfifPrice2 Tag, but only
+                                // when the percent cell has a value. If the percent is empty, the
+                                // amount is stored as 0.
+                                if (grid2["takhfifPercent2", i].Value == null)
+                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPrice = 0;
+                                else
+                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPrice = Convert.ToDouble(grid2["takhfifPrice2", i].Tag);
+
+                                MainDB.ProductToPriceType.Insert(PublicVars.publicConString);
+                            }
+                        }
+                    }
                 }
                 //Update START
                 if (status.Equals("edit"))
@@ -487,52 +533,6 @@ namespace Dossiers.Product
                 }
                 //Update END
 
-                MainAction.PublicIUD("delete from ProductToPriceType where productCode = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                // Price-type rows for this code were deleted just above and are rebuilt from
-                // grid2. A row whose price Tag is zero or less is left out, so clearing a price
-                // removes it.
-                if (grid2.Rows.Count > 0)
-                {
-                    for (int i = 0; i < grid2.Rows.Count; i++)
-                    {
-                        if (grid2["price2", i].Value != null)
-                        {
-                            // The numeric price is read from the cell Tag, not from its displayed
-                            // Value. Value is only checked for null.
-                            if (Convert.ToDouble(grid2["price2", i].Tag) > 0)
-                            {
-                                MainDB.ProductToPriceType.Reset();
-                                // Each row takes its own next code from maxNumber, so rows
-                                // inserted in this loop get successive codes.
-                                MainDB.ProductToPriceType.ProductToPriceType_code = Class1.maxNumber("code", "ProductToPriceType", PublicVars.fpCode);
-                                MainDB.ProductToPriceType.ProductToPriceType_fpCode = PublicVars.fpCode;
-                                if (grid2["price2", i].Value == null)
-                                    MainDB.ProductToPriceType.ProductToPriceType_price = 0;
-                                else
-                                    MainDB.ProductToPriceType.ProductToPriceType_price = Convert.ToDouble(grid2["price2", i].Tag);
-                                MainDB.ProductToPriceType.ProductToPriceType_priceTypeCode = Convert.ToInt64(grid2["code2", i].Value);
-                                MainDB.ProductToPriceType.ProductToPriceType_productCode = Convert.ToInt64(nTextBox1.SimpleText);
-
-
-                                if (grid2["takhfifPercent2", i].Value == null)
-                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPercent = 0;
-                                else
-                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPercent = Convert.ToDouble(grid2["takhfifPercent2", i].Value);
-
-
-                                // The discount amount is read from the takhfifPrice2 Tag, but only
-                                // when the percent cell has a value. If the percent is empty, the
-                                // amount is stored as 0.
-                                if (grid2["takhfifPercent2", i].Value == null)
-                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPrice = 0;
-                                else
-                                    MainDB.ProductToPriceType.ProductToPriceType_takhfifPrice = Convert.ToDouble(grid2["takhfifPrice2", i].Tag);
-
-                                MainDB.ProductToPriceType.Insert(PublicVars.publicConString);
-                            }
-                        }
-                    }
-                }
                 // The list is refreshed and the form returns to its neutral state. An empty status
                 // means a second click saves nothing until new or edit is chosen again.
                 grid1_Refresh("");

@@ -626,8 +626,6 @@ namespace Dossiers.Product
                         }
 
                         MessageBox.Show("کالا با شماره " + newCode + " ثبت شد ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
-                        // The form is reset only after a successful insert.
-                        toolStripButton1.PerformClick();
                     }
                     else
                     {
