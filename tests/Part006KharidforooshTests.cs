@@ -139,6 +139,35 @@ namespace Tests
         }
 
         [Fact]
+        public void PurchaseSettlementPaysTheInvoiceAsAPurchase()
+        {
+            Data();
+            MainAction.PublicIUD("insert into bank1 (name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values ('bank', 1, 1, 0, 0, 0, 0, 0, 0)");
+            MainFormFactor f = NewInvoice("kharid", 101, 2, 1000);
+            Form settlement = null;
+            Ui.OnDialog = d => { if (d is BestankarList) settlement = d; };
+            Click(f, "toolStripButton2");
+            bool paid = false;
+            Ui.OnDialog = d =>
+            {
+                if (!(d is Khazaneh.Pardakht) || paid)
+                    return;
+                paid = true;
+                d.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { d, EventArgs.Empty });
+                Get<TextBox>(d, "nTextBox1").Text = "2000";
+                Get<ComboBox>(d, "comboBox4").SelectedIndex = 0;
+                Get<WindowsFormsControlLibrary1.Calendar>(d, "calendar1").SetDate("1403/06/15");
+                Ui.Run(() => Get<Button>(d, "buttonX1").PerformClick());
+            };
+            Ui.Run(() => typeof(BestankarList).GetMethod("Settle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settlement, null));
+            DataTable p = MainAction.PublicSelect("select relatedFactorSource, relatedFactorPK from pardakht");
+            Assert.True(p.Rows.Count == 1, string.Join(" | ", Ui.Shown));
+            Assert.Equal("kharid", p.Rows[0]["relatedFactorSource"]);
+            Assert.Equal(Count("select pk from factorHeader where factorType = 'kharid'"), Convert.ToInt64(p.Rows[0]["relatedFactorPK"]));
+            f.Close();
+        }
+
+        [Fact]
         public void InvoiceWithoutCustomerIsRefused()
         {
             Data();

@@ -15,6 +15,7 @@ namespace Kharidforoosh
 
         protected override void Settle()
         {
+            Khazaneh.Pardakht.relatedFactorSource = factorType;
             Khazaneh.Pardakht.relatedFactorPK = headerPK;
             Khazaneh.Pardakht.date = date;
             new Khazaneh.Pardakht().ShowDialog();
