@@ -43,7 +43,7 @@ namespace Public
             return string.Join(" | ", parts);
         }
 
-        /// <summary>Copies an invoice (header and lines) into a new invoice of another type, today, with the next code of that type.</summary>
+        /// <summary>Copies an invoice (header and lines) into a new invoice of another type, today, with the next code of that type, and posts its vouchers as its own screen does.</summary>
         public static void CopyFactor(long factorPK, long fpCode, string factorType)
         {
             DataTable header = MainAction.PublicSelectParams("select * from factorHeader where pk = @pk", "@pk", factorPK);
@@ -53,6 +53,17 @@ namespace Public
             foreach (DataRow r in MainAction.PublicSelectParams("select * from factorBody where headerCode = @pk", "@pk", factorPK).Rows)
                 CopyRow("factorBody", r, "headerCode", newPK, "fpCode", fpCode);
             TablesRec.factorHeaderRec(newPK, "insert", fpCode);
+            SodooreAsnad sa = new SodooreAsnad();
+            DataTable shenavar = MakeStringToShenavar(header.Rows[0]["shenavar"].ToString());
+            switch (factorType)
+            {
+                case "foroosh": sa.SodooreAsnadForoosh(newPK, shenavar); break;
+                case "kharid": sa.SodooreAsnadKharid(newPK, shenavar); break;
+                case "bforoosh": sa.SodooreAsnadBForoosh(newPK, shenavar); break;
+                case "bkharid": sa.SodooreAsnadBKharid(newPK, shenavar); break;
+                case "pamani": sa.SodooreAsnadPAmani(newPK, shenavar); break;
+                case "damani": sa.SodooreAsnadDAmani(newPK, shenavar); break;
+            }
             SuccessMessage();
         }
 

@@ -245,6 +245,8 @@ namespace Tests
             DataTable h = MainAction.PublicSelect("select pk from factorHeader where factorType = 'kharid'");
             Assert.Equal(1, h.Rows.Count);
             Assert.Equal(1, Count("select count(*) from factorBody where headerCode = " + h.Rows[0]["pk"]));
+            // The copy gets the voucher that saving a purchase posts.
+            Assert.Equal(2000, Count("select sum(bestankar) from shBody where type = 5 and sourcePK = " + h.Rows[0]["pk"]));
             f.Close();
         }
 
