@@ -244,6 +244,42 @@ namespace Tests
             Assert.Empty(Lines("pardakht", 29).Rows);
         }
 
+        [Fact]
+        public void PardakhtByBankWithADiscountIsDeletedWithItsBankRowsAndVouchers()
+        {
+            Data();
+            Pardakht f = new Pardakht();
+            Ui.Run(() => f.Show());
+            TextBox customer = Get<TextBox>(f, "textBox5");
+            customer.Tag = 1;
+            customer.Text = "رضایی علی";
+            Date(f);
+            DevComponents.DotNetBar.TabControl tabs = Get<DevComponents.DotNetBar.TabControl>(f, "tabControl1");
+            tabs.SelectedTab = tabs.Tabs["bank"];
+            Get<ComboBox>(f, "comboBox2").SelectedIndex = 0;
+            Get<TextBox>(f, "nTextBox9").Text = "50000";
+            Click(f, "buttonX14");
+            Get<TextBox>(f, "nTextBox4").Text = "1000";
+            Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Click(f, "buttonX1");
+            f.Close();
+            long pk = Convert.ToInt64(MainAction.PublicSelect("select pk from pardakht").Rows[0][0]);
+            string vouchers = "select count(*) from shBody where sourcePK = " + pk + " and type in (28, 40)";
+            Assert.Equal(1L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from pardakhtBank").Rows[0][0]));
+            Assert.Equal(4L, Convert.ToInt64(MainAction.PublicSelect(vouchers).Rows[0][0]));
+
+            Pardakht again = new Pardakht(pk);
+            Ui.Run(() => again.Show());
+            Ui.Run(() => again.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, new object[] { again, EventArgs.Empty }));
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
+            Ui.Run(() => Get<ToolStripButton>(again, "toolStripButton3").PerformClick());
+            again.Close();
+            Assert.Empty(MainAction.PublicSelect("select * from pardakht").Rows);
+            Assert.Empty(MainAction.PublicSelect("select * from pardakhtBank").Rows);
+            Assert.Equal(0L, Convert.ToInt64(MainAction.PublicSelect(vouchers).Rows[0][0]));
+        }
+
         static void PickRow(DataGridView grid, string column, string value)
         {
             for (int i = 0; i < grid.Rows.Count; i++)

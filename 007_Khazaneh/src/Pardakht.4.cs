@@ -491,6 +491,8 @@ namespace Khazaneh
                                     Public.SodooreAsnad.Delete(pardakhtPK, Convert.ToInt32(Public.SourceType.PardakhtChequeOut), PublicVars.fpCode);
                                     Public.SodooreAsnad.Delete(pardakhtPK, Convert.ToInt32(Public.SourceType.PardakhtCheque), PublicVars.fpCode);
                                     Public.SodooreAsnad.Delete(pardakhtPK, Convert.ToInt32(Public.SourceType.ChequeOutReciveCost), PublicVars.fpCode);
+                                    Public.SodooreAsnad.Delete(pardakhtPK, 40, PublicVars.fpCode);
+                                    Public.SodooreAsnad.Delete(pardakhtPK, 68, PublicVars.fpCode);
 
                                     // Each customer cheque gets its own history row and loses its
                                     // Cheque-type documents. It is then set back to state 1 rather
@@ -574,7 +576,7 @@ namespace Khazaneh
                             else
                             {
                                 // This branch has no cheques, so only the voucher is logged and
-                                // removed. It has no pardakhtBank delete, unlike the branch above.
+                                // removed, with the bank rows.
                                 MainDB.UsersHistory.Reset();
                                 MainDB.UsersHistory.UsersHistory_date = Public.Class1.GetCurrentDate();
                                 MainDB.UsersHistory.UsersHistory_description = "حذف سند پرداخت به شماره  " + nTextBox5.SimpleText + " مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد مشتری" + nTextBox2.Text + "  اسناد خودمان " + nTextBox6.Text + " دریافت تخفیف " + nTextBox7.Text + " نام مشتری: " + textBox5.Text.Trim();
@@ -596,12 +598,15 @@ namespace Khazaneh
                                 Public.SodooreAsnad.Delete(pardakhtPK, Convert.ToInt32(Public.SourceType.PardakhtChequeOut), PublicVars.fpCode);
                                 Public.SodooreAsnad.Delete(pardakhtPK, Convert.ToInt32(Public.SourceType.PardakhtCheque), PublicVars.fpCode);
                                 Public.SodooreAsnad.Delete(pardakhtPK, Convert.ToInt32(Public.SourceType.ChequeOutReciveCost), PublicVars.fpCode);
+                                Public.SodooreAsnad.Delete(pardakhtPK, 40, PublicVars.fpCode);
+                                Public.SodooreAsnad.Delete(pardakhtPK, 68, PublicVars.fpCode);
 
                                 grid1.Rows.Clear();
                                 this.nTextBox2.Text = "0";
                                 grid2.Rows.Clear();
                                 this.nTextBox6.Text = "0";
                                 Public.Class1.DeleteImage(pardakhtPK, "pardakht", PublicVars.fpCode);
+                                MainAction.Execute("delete from pardakhtBank where pardakhtPK = @pk", PublicVars.publicConString, "@pk", pardakhtPK);
                                 MainAction.PublicIUD("delete from pardakht where pk = " + pardakhtPK);
                                 this.textBox2.Text = string.Empty;
                                 this.grid3.Rows.Clear();
