@@ -251,6 +251,25 @@ namespace Tests
         }
 
         [Fact]
+        public void SimpleA4LandscapeItemPrintsThatLayoutAndKeepsItAsTheDefault()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            Get<ComboBox>(f, "comboBox2").SelectedIndex = 0;
+            Click(f, "Simplea4LandscapePrint2");
+            Form preview = null;
+            foreach (Form o in Application.OpenForms)
+                if (o.Text.EndsWith("simplea4Landscape2.mrt"))
+                    preview = o;
+            Assert.NotNull(preview);
+            preview.Close();
+            Assert.Equal("simplea4Landscape2", MainAction.PublicSelect("select printType from settingKharidForoosh").Rows[0][0]);
+            Assert.True(Get<ToolStripMenuItem>(f, "Simplea4Landscape2").Checked);
+            f.Close();
+        }
+
+        [Fact]
         public void DebtorMenuShowsThePartysBalance()
         {
             Data();

@@ -589,6 +589,11 @@ namespace Kharidforoosh
 			MessageBox.Show("هیچ فاکتوری انتخاب نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
 
+		private void Simplea4LandscapePrint2_Click(object sender, EventArgs e)
+		{
+			simplea4Landscape2("defPrinter");
+		}
+
 		private void تنظیمپسزمینهToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			new SettingPrintWatermark(Name, "simplea5portrate").ShowDialog();

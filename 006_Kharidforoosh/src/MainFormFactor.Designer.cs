@@ -384,7 +384,7 @@ namespace Kharidforoosh
             this.Simplea4Landscape2.Name = "Simplea4Landscape2";
             this.Simplea4Landscape2.Text = "ساده A4 افقی";
             this.Simplea4LandscapePrint2.Name = "Simplea4LandscapePrint2";
-            this.Simplea4LandscapePrint2.Text = "Simplea4LandscapePrint2";
+            this.Simplea4LandscapePrint2.Text = "چاپ";
             this.تنظیمپسزمینهToolStripMenuItem3.Name = "تنظیمپسزمینهToolStripMenuItem3";
             this.تنظیمپسزمینهToolStripMenuItem3.Text = "تنظیمپسزمینه3";
             this.toolStripButton5.Name = "toolStripButton5";
@@ -1282,6 +1282,7 @@ namespace Kharidforoosh
             this.nTextBox3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.nTextBox3_KeyDown);
             this.simpleA4PortratePrintBtn.Click += new System.EventHandler(this.چاپToolStripMenuItem_Click_1);
             this.simpleA5PortratePrintBtn.Click += new System.EventHandler(this.چاپToolStripMenuItem_Click);
+            this.Simplea4LandscapePrint2.Click += new System.EventHandler(this.Simplea4LandscapePrint2_Click);
             this.textBox1.Enter += new System.EventHandler(this.textBox1_Enter);
             this.textBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox1_KeyDown);
             this.textBox1.Leave += new System.EventHandler(this.textBox1_Leave);
