@@ -139,6 +139,35 @@ namespace Tests
         }
 
         [Fact]
+        public void PurchaseSettlementPaysTheInvoiceAsAPurchase()
+        {
+            Data();
+            MainAction.PublicIUD("insert into bank1 (name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values ('bank', 1, 1, 0, 0, 0, 0, 0, 0)");
+            MainFormFactor f = NewInvoice("kharid", 101, 2, 1000);
+            Form settlement = null;
+            Ui.OnDialog = d => { if (d is BestankarList) settlement = d; };
+            Click(f, "toolStripButton2");
+            bool paid = false;
+            Ui.OnDialog = d =>
+            {
+                if (!(d is Khazaneh.Pardakht) || paid)
+                    return;
+                paid = true;
+                d.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { d, EventArgs.Empty });
+                Get<TextBox>(d, "nTextBox1").Text = "2000";
+                Get<ComboBox>(d, "comboBox4").SelectedIndex = 0;
+                Get<WindowsFormsControlLibrary1.Calendar>(d, "calendar1").SetDate("1403/06/15");
+                Ui.Run(() => Get<Button>(d, "buttonX1").PerformClick());
+            };
+            Ui.Run(() => typeof(BestankarList).GetMethod("Settle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settlement, null));
+            DataTable p = MainAction.PublicSelect("select relatedFactorSource, relatedFactorPK from pardakht");
+            Assert.True(p.Rows.Count == 1, string.Join(" | ", Ui.Shown));
+            Assert.Equal("kharid", p.Rows[0]["relatedFactorSource"]);
+            Assert.Equal(Count("select pk from factorHeader where factorType = 'kharid'"), Convert.ToInt64(p.Rows[0]["relatedFactorPK"]));
+            f.Close();
+        }
+
+        [Fact]
         public void InvoiceWithoutCustomerIsRefused()
         {
             Data();
@@ -216,6 +245,27 @@ namespace Tests
             DataTable h = MainAction.PublicSelect("select pk from factorHeader where factorType = 'kharid'");
             Assert.Equal(1, h.Rows.Count);
             Assert.Equal(1, Count("select count(*) from factorBody where headerCode = " + h.Rows[0]["pk"]));
+            // The copy gets the voucher that saving a purchase posts.
+            Assert.Equal(2000, Count("select sum(bestankar) from shBody where type = 5 and sourcePK = " + h.Rows[0]["pk"]));
+            f.Close();
+        }
+
+        [Fact]
+        public void SimpleA4LandscapeItemPrintsThatLayoutAndKeepsItAsTheDefault()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            Get<ComboBox>(f, "comboBox2").SelectedIndex = 0;
+            Click(f, "Simplea4LandscapePrint2");
+            Form preview = null;
+            foreach (Form o in Application.OpenForms)
+                if (o.Text.EndsWith("simplea4Landscape2.mrt"))
+                    preview = o;
+            Assert.NotNull(preview);
+            preview.Close();
+            Assert.Equal("simplea4Landscape2", MainAction.PublicSelect("select printType from settingKharidForoosh").Rows[0][0]);
+            Assert.True(Get<ToolStripMenuItem>(f, "Simplea4Landscape2").Checked);
             f.Close();
         }
 
