@@ -251,6 +251,19 @@ namespace Tests
         }
 
         [Fact]
+        public void InvoiceToolbarItemsAreNotDrawnOverEachOther()
+        {
+            TestDatabase.Start();
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
+            Ui.Run(() => form.Show());
+            ToolStripItem[] items = Field<ToolStrip>(form, "toolStrip1").Items.Cast<ToolStripItem>()
+                .Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available && i.Width > 0).ToArray();
+            foreach (ToolStripItem item in items)
+                Assert.DoesNotContain(items, other => other != item && other.Bounds.IntersectsWith(item.Bounds));
+            form.Close();
+        }
+
+        [Fact]
         public void InvoiceIsRefusedWhenAPartsLineHasNoWarehouseThoughItsServiceLineIsRight()
         {
             TestDatabase.Start();
