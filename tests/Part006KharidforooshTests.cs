@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Kharidforoosh;
@@ -94,6 +95,19 @@ namespace Tests
         }
 
         /// <summary>An unknown code typed in the product cell opens the picker; its choice replaces what was typed.</summary>
+        [Fact]
+        public void InvoiceToolbarItemsAreNotDrawnOverEachOther()
+        {
+            Data();
+            MainFormFactor f = new MainFormFactor("foroosh", "");
+            Ui.Run(() => f.Show());
+            ToolStripItem[] items = Get<ToolStrip>(f, "toolStrip1").Items.Cast<ToolStripItem>()
+                .Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available && i.Width > 0).ToArray();
+            foreach (ToolStripItem item in items)
+                Assert.DoesNotContain(items, other => other != item && other.Bounds.IntersectsWith(item.Bounds));
+            f.Close();
+        }
+
         [Fact]
         public void ProductPickedInThePickerFillsTheLine()
         {
