@@ -683,7 +683,7 @@ namespace Kharidforoosh
             this.toolStripButton15.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButton15.Name = "toolStripButton15";
             this.toolStripButton15.Size = new System.Drawing.Size(23, 28);
-            this.toolStripButton15.Text = "toolStripButton15";
+            this.toolStripButton15.Text = "سطر به بالا";
             this.toolStripButton15.Click += new System.EventHandler(this.toolStripButton15_Click);
             // 
             // toolStripButton16
@@ -693,7 +693,7 @@ namespace Kharidforoosh
             this.toolStripButton16.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButton16.Name = "toolStripButton16";
             this.toolStripButton16.Size = new System.Drawing.Size(23, 28);
-            this.toolStripButton16.Text = "toolStripButton16";
+            this.toolStripButton16.Text = "سطر به پایین";
             this.toolStripButton16.Click += new System.EventHandler(this.toolStripButton16_Click);
             // 
             // statusStrip1
