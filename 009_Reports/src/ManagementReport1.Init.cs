@@ -58,6 +58,20 @@ namespace Reports
                 box.AutoSize = true;
                 box.Text = box.Name;
             }
+            checkBox1.Text = "تخفیف ردیف";
+            checkBox2.Text = "تخفیف فاکتور";
+            checkBox3.Text = "ارزش افزوده";
+            checkBox4.Text = "کالا";
+            checkBox5.Text = "خدمات";
+            checkBox6.Text = "پیش فاکتور فروش";
+            checkBox7.Text = "دریافت امانی";
+            checkBox8.Text = "خرید";
+            checkBox9.Text = "فروش";
+            checkBox10.Text = "فاکتور تعمیرگاه";
+            checkBox11.Text = "صندوق";
+            checkBox12.Text = "برگشت از خرید";
+            checkBox13.Text = "برگشت از فروش";
+            checkBox14.Text = "برگشت خدمات";
             radioButton4.Text = "فاکتور";
             radioButton5.Text = "ردیف";
             radioButton4.Checked = true;
@@ -192,6 +206,10 @@ namespace Reports
             }
             checkBox19.Text = "کالا";
             checkBox18.Text = "خدمات";
+            checkBox20.Text = "نمایش مبلغ";
+            checkBox21.Text = "خطوط شبکه";
+            checkBox22.Text = "خطوط شبکه";
+            checkBox23.Text = "نمایش مبلغ";
             checkBox18.CheckedChanged += checkBox18_CheckedChanged;
             checkBox19.CheckedChanged += checkBox19_CheckedChanged;
             buttonX8.Text = "جمع";
