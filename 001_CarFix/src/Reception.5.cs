@@ -49,15 +49,15 @@ namespace CarFix
 
         private void Reception_Load(object sender, EventArgs e)
         {
-            combo1_Refresh();
-            combo2_Refresh();
-            combo4_Refresh();
-            combo5_Refresh();
-            combo7_Refresh();
-            combo8_Refresh();
-            combo9_Refresh();
-            if (IsDisposed)
-                return;
+            // A list that is not defined closes the form with its notice; the lists after it are not read.
+            Action[] refreshes = { combo1_Refresh, combo2_Refresh, combo4_Refresh, combo5_Refresh, combo7_Refresh, combo8_Refresh, combo9_Refresh };
+            ComboBox[] lists = { comboBox1, comboBox2, comboBox4, comboBox5, comboBox7, comboBox8, comboBox9 };
+            for (int i = 0; i < refreshes.Length; i++)
+            {
+                refreshes[i]();
+                if (IsDisposed || lists[i].Items.Count == 0)
+                    return;
+            }
             Grid1_Refresh();
             Grid2_Refresh();
             Grid3_Refresh();
@@ -65,6 +65,7 @@ namespace CarFix
             Grid5_Refresh();
             Grid6_Refresh();
             Grid8_Refresh();
+            GetGrid11Info(0);
             combo11_Refresh("select HAWorkTel,HAHomeTel,HAMobile,publicCode,pk,code,HAName,haFamily,HOName,haNationalCode,hoEqtesadiCode from contacts where (type = 'customer') and fpCode = " + PublicVars.fpCode + " order by HAFamily,HAName,HOName");
             vahedUsers = new string[grid7.Rows.Count];
             grid9.Visible = false;

@@ -930,6 +930,8 @@ namespace CarFix
             this.toolStripButton3.ButtonClick += this.toolStripButton3_ButtonClick;
             this.تنظیمپسزمینهToolStripMenuItem.Click += this.تنظیمپسزمینهToolStripMenuItem_Click;
             this.buttonX6.Click += this.buttonX6_Click;
+            this.buttonX1.Click += this.buttonX1_Click;
+            this.toolStripButton9.Click += this.toolStripButton9_Click;
             this.FormClosed += this.Reception_FormClosed;
             this.grid9.MouseDoubleClick += this.grid9_MouseDoubleClick;
             this.grid9.KeyDown += this.grid9_KeyDown;
