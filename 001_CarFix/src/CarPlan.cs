@@ -32,14 +32,18 @@ namespace CarFix
             }
             up.Location = new Point(410, 10);
             down.Location = new Point(10, 10);
-            if (downMS == null)
+            // The caller sets downMS and upMS after making the dialog, so they are read when it shows.
+            Load += (s, e) =>
             {
-                DataTable dt = Class1.GetImage(brandPK, "carbrand", PublicVars.fpCode);
-                if (dt.Rows.Count > 0 && dt.Rows[0]["image"] is byte[])
-                    downMS = (byte[])dt.Rows[0]["image"];
-            }
-            down.Image = ToImage(downMS);
-            up.Image = ToImage(upMS);
+                if (downMS == null)
+                {
+                    DataTable dt = Class1.GetImage(brandPK, "carbrand", PublicVars.fpCode);
+                    if (dt.Rows.Count > 0 && dt.Rows[0]["image"] is byte[])
+                        downMS = (byte[])dt.Rows[0]["image"];
+                }
+                down.Image = ToImage(downMS);
+                up.Image = ToImage(upMS);
+            };
             FormClosed += (s, e) =>
             {
                 downMS = ToBytes(down.Image) ?? downMS;

@@ -563,6 +563,11 @@ namespace CarFix
                     if (upMS != null)
                         CarPlan.upMS = upMS;
                     p.ShowDialog();
+                    // The marked pictures come back to this reception (saved and printed with it); the next
+                    // reception opens the dialog on its own pictures.
+                    downMS = CarPlan.downMS;
+                    upMS = CarPlan.upMS;
+                    CarPlan.downMS = CarPlan.upMS = null;
                 }
             }
             catch (Exception x)
