@@ -275,7 +275,7 @@ namespace CarFix
 
                         // Posts the warehouse accounting entries for the new header from its saved
                         // body lines, so it must run after all of them are inserted.
-                        Public.SodooreAsnad.HavalehAnbar(newKey, shenavarTbl,pubVar.fpCode);
+                        PostAnbar(newKey);
                         if (MessageBox.Show("آیا مایل هستید این سند چاپ شود ؟", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, MessageBoxOptions.RightAlign) == DialogResult.Yes)
                         {
                             printA4OnTime();
@@ -419,25 +419,25 @@ namespace CarFix
                         }
                     }
 
-                    // Entries of type 66 are also cleared for every key held in delPK, before the
+                    // Entries of its voucher type (AnbarType) are also cleared for every key held in delPK, before the
                     // current header's own entries are rebuilt.
                     for (int i = 0; i < delPK.Count; i++)
                     {
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 66, pubVar.fpCode);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), AnbarType, pubVar.fpCode);
                         ArrayList arr6 = new ArrayList();
-                        arr6.Add(66);
+                        arr6.Add(AnbarType);
                         Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(delPK[i]), arr6, pubVar.fpCode);
                     }
 
-                    // The warehouse entries of type 66 for this header are removed and then
-                    // rebuilt from the saved lines by HavalehAnbar. Because of this order,
+                    // The warehouse entries of its type for this header are removed and then
+                    // rebuilt from the saved lines by PostAnbar. Because of this order,
                     // repeated edits do not pile up duplicate entries.
-                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(newKey), 66, pubVar.fpCode);
+                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(newKey), AnbarType, pubVar.fpCode);
                     ArrayList arr5 = new ArrayList();
-                    arr5.Add(66);
+                    arr5.Add(AnbarType);
                     Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(newKey), arr5, pubVar.fpCode);
 
-                    Public.SodooreAsnad.HavalehAnbar(Convert.ToInt64(newKey), shenavarTbl, pubVar.fpCode);
+                    PostAnbar(Convert.ToInt64(newKey));
                     cliPub.SuccessMessage();
                     toolStripButton1.PerformClick();
                 }
@@ -602,7 +602,7 @@ namespace CarFix
         }
 
         /// <summary>
-        /// Deletes the whole document. The accounting entries of type 66 are removed first, then
+        /// Deletes the whole document. Its accounting entries (AnbarType) are removed first, then
         /// the body lines, then the header, so nothing is left pointing at a missing header.
         /// </summary>
         private void toolStripButton3_Click(object sender, EventArgs e)
@@ -651,12 +651,12 @@ namespace CarFix
 
                         for (int i = 0; i < delPK.Count; i++)
                         {
-                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 66, pubVar.fpCode);
-                            Public.SodooreAsnad.Delete(Convert.ToInt64(delPK[i]), 66, pubVar.fpCode);
+                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), AnbarType, pubVar.fpCode);
+                            Public.SodooreAsnad.Delete(Convert.ToInt64(delPK[i]), AnbarType, pubVar.fpCode);
                         }
 
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(firstPK), 66, pubVar.fpCode);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(firstPK), 66, pubVar.fpCode);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(firstPK), AnbarType, pubVar.fpCode);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(firstPK), AnbarType, pubVar.fpCode);
 
 
                         dbMan.MainAction.PublicIUD("delete from FactorBody where headerCode = " + firstPK + " and fpCode = " + pubVar.fpCode);

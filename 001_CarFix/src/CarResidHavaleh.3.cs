@@ -549,6 +549,7 @@ namespace CarFix
                                     grid1["littleUnitQuantity", i].Tag = Convert.ToInt64(grid1["littleUnitQuantity", i].Tag) + 1;
                                     grid1["littleUnitQuantity", i].Value = grid1["littleUnitQuantity", i].Tag.ToString();
                                     grid1["edited", i].Value = "1";
+                                    grid1_CellEndEdit(grid1, new DataGridViewCellEventArgs(grid1.Columns["littleUnitQuantity"].Index, i));
                                     break;
                                 }
                             }

@@ -81,6 +81,20 @@ namespace CarFix
             }
         }
 
+        /// <summary>The stock voucher of the document: a receipt ("residcarfix") is ResidAnbar (65), an issue HavalehAnbar (66).</summary>
+        private int AnbarType
+        {
+            get { return factorType == "residcarfix" ? 65 : 66; }
+        }
+
+        private void PostAnbar(long pk)
+        {
+            if (AnbarType == 65)
+                SodooreAsnad.ResidAnbar(pk, shenavarTbl, PublicVars.fpCode);
+            else
+                SodooreAsnad.HavalehAnbar(pk, shenavarTbl, PublicVars.fpCode);
+        }
+
         /// <summary>A quantity typed in a line goes to the cell's Tag, which the save reads, and the line's quantity is counted again.</summary>
         private void grid1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
