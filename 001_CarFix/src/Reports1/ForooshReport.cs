@@ -222,9 +222,10 @@ namespace CarFix.Reports1
 
                     DataTable dtlastMinForooshMaxPK = new DataTable();
                     // The highest pk in the history table is taken as the latest change of minimum
-                    // sale price. Its date and time are then read in a second query.
+                    // sale price. Its date and time are then read in a second query. A product with no
+                    // history gets one row holding NULL.
                     dtlastMinForooshMaxPK = Public.DBManagement.MainAction.PublicSelect("select max(pk) as maxPK from ProductsMinForooshPriceHistory where productPK =  " + dtKala.Rows[i]["productPK"] + " and fpCode = " + Public.PublicVars.fpCode);
-                    if (dtlastMinForooshMaxPK.Rows.Count > 0)
+                    if (dtlastMinForooshMaxPK.Rows.Count > 0 && dtlastMinForooshMaxPK.Rows[0]["maxPK"] != DBNull.Value)
                     {
                         DataTable dt = new DataTable();
                         dt = Public.DBManagement.MainAction.PublicSelect("select date,time from ProductsMinForooshPriceHistory where fpCode = " + Public.PublicVars.fpCode + " and pk = " + dtlastMinForooshMaxPK.Rows[0]["maxPK"]);
