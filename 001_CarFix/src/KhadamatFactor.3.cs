@@ -200,6 +200,15 @@ namespace CarFix
                 this.Text = this.Text + "-" + PublicVars.fpName + "-" + PublicVars.userName;
 
             }
+            // Opened with an invoice's pk (the invoice list, the kardex, a receipt, a statement), the form shows
+            // that invoice for edit.
+            if (dPK > 0)
+            {
+                factorPK = dPK;
+                nTextBox5.Tag = dPK;
+                status = "edit";
+                GetInfoFactor();
+            }
         }
 
         private void GetUnit()

@@ -59,7 +59,7 @@ namespace CarFix
                     this.nTextBox5.Tag = (dt.Rows[0]["headerpk"].ToString());
                     this.comboBox1.Text = string.Empty;
 
-                    if (comboBox1.Items.Count > 1)
+                    if (comboBox1.Items.Count > 0)
                     {
                         for (int i = 0; i < comboBox1.Items.Count; i++)
                         {
