@@ -713,9 +713,10 @@ namespace CarFix
             Public.Class1.SuccessMessage();
         }
 
+        /// <summary>Uploads the receptions made today to the CRM (EvsaLiaCreate), before a reception is picked.</summary>
         public static void EvsaLiaReceptionSubmit()
         {
-            
+            EvsaLiaCreate(0);
         }
         
     }

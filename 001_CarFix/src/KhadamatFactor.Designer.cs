@@ -1034,6 +1034,14 @@ namespace CarFix
 
 
                                         }
+                                        // The CRM gets the edited lines, and the invoice again when lines were added to it.
+                                        if (Public.PublicVars.customizeName.ToLower() == "evsalia")
+                                        {
+                                            EvsaLiaEdit(headerPK, "network", string.Empty);
+                                            if (evsaLiaDoInsert)
+                                                EvsaLia.EvsaLiaCreateFactor1(headerPK, "network", string.Empty);
+                                        }
+                                        evsaLiaDoInsert = false;
                                         Public.Class1.SuccessMessage();
                                     }
                                     else

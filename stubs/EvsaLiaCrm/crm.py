@@ -1,7 +1,8 @@
 # Stands in for the car-service CRM that CarFix.EvsaLia exchanges receptions and invoices with
 # (the real server can't be had): its FTP site, served by Debian's python3-pyftpdlib, and its web
 # service. The FTP site keeps each uploaded file in the data folder (reception/reception-insert/,
-# factor/factor-insert/, where the invoices file always stands). The receptions of each upload of
+# factor/factor-insert/ and factor/factor-update/, where the invoices files always stand, and
+# factor/factor-delete/); the invoice form logs in with its own account. The receptions of each upload of
 # reception-insert.txt are taken into cart_service.json, each under its id (a new one, the highest
 # plus one, when it has none). The web service answers .../NAME_json.php with DATA/NAME.json.
 # Run: /usr/bin/python3 crm.py DATA HTTP_PORT FTP_PORT  (settings evsaLiaServer and evsaLiaFtp)
@@ -17,9 +18,10 @@ from pyftpdlib.servers import FTPServer
 data = sys.argv[1]
 lock = threading.Lock()
 upload = os.path.join(data, "reception", "reception-insert", "reception-insert.txt")
-for folder in ("reception/reception-insert", "factor/factor-insert"):
+for folder in ("reception/reception-insert", "factor/factor-insert", "factor/factor-update", "factor/factor-delete"):
     os.makedirs(os.path.join(data, folder), exist_ok=True)
-open(os.path.join(data, "factor", "factor-insert", "factor-insert.txt"), "a").close()  # the invoices are appended to it
+for kind in ("insert", "update"):  # the invoices are appended to them
+    open(os.path.join(data, "factor", "factor-" + kind, "factor-" + kind + ".txt"), "a").close()
 
 
 def load(path):
@@ -69,6 +71,7 @@ class Ftp(FTPHandler):
 
 authorizer = DummyAuthorizer()
 authorizer.add_user("CRM_USER", "CRM_PASSWORD", data, perm="elradfmw")
+authorizer.add_user("FTP_USER", "FTP_PASSWORD", data, perm="elradfmw")
 Ftp.authorizer = authorizer
 ftp = FTPServer(("127.0.0.1", int(sys.argv[3])), Ftp)
 threading.Thread(target=ftp.serve_forever, daemon=True).start()
