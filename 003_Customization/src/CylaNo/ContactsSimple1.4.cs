@@ -150,7 +150,7 @@ namespace Customization.CylaNo
 
         private void نوبتدهیتعمیرگاهخودروToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CarNobatDehiSearch carNobatDehiSearch = new CarNobatDehiSearch("contactssimple");
+            CarFix.CarNobatDehiSearch carNobatDehiSearch = new CarFix.CarNobatDehiSearch("contactssimple");
             carNobatDehiSearch.ShowDialog();
         }
 

@@ -8,6 +8,7 @@ namespace Customization.CylaNo
         private System.ComponentModel.BackgroundWorker backgroundWorker2;
         private System.Windows.Forms.CheckedListBox checkedListBox1;
         long nobatDehiPK = 0;
+        private System.Windows.Forms.ToolStripMenuItem نوبتدهیتعمیرگاهخودروToolStripMenuItem;
 
         private void InitializeComponent()
         {
@@ -247,6 +248,9 @@ namespace Customization.CylaNo
             this.eToolStripMenuItem.Name = "eToolStripMenuItem";
             this.eToolStripMenuItem.Text = "eToolStripMenuItem";
             this.contextMenuStrip1.Items.Add(this.eToolStripMenuItem);
+            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("نوبت دهی تعمیرگاه خودرو");
+            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem.Click += this.نوبتدهیتعمیرگاهخودروToolStripMenuItem_Click;
+            this.contextMenuStrip1.Items.Add(this.نوبتدهیتعمیرگاهخودروToolStripMenuItem);
             this.tik.Name = "tik";
             this.tik.HeaderText = "tik";
             this.grid3.Columns.Add(this.tik);
