@@ -23,8 +23,9 @@ namespace CarFix
             }
         }
 
-        /// <summary>Puts the repairman picked in TamirkarList (tamirkarPK) on the current service line, and shows the reception
-        /// picked in ReceptionList (receptionPK) with its car and customer.</summary>
+        /// <summary>Puts the repairman picked in TamirkarList (tamirkarPK) on the current service line and the warehouse picked in
+        /// DepoSearch1 (depoPk) on the current parts line, and shows the reception picked in ReceptionList (receptionPK) with its
+        /// car and customer.</summary>
         private void KhadamatFactor_Activated(object sender, EventArgs e)
         {
             if (tamirkarPK > 0 && grid2.CurrentCell != null)
@@ -32,6 +33,13 @@ namespace CarFix
                 grid2["tamirkar", grid2.CurrentCell.RowIndex].Tag = tamirkarPK;
                 grid2["tamirkar", grid2.CurrentCell.RowIndex].Value = Class1.GetUserName(tamirkarPK);
                 tamirkarPK = 0;
+            }
+            if (!string.IsNullOrEmpty(depoPk) && grid1.CurrentCell != null && !grid1.Rows[grid1.CurrentCell.RowIndex].IsNewRow)
+            {
+                grid1["depo", grid1.CurrentCell.RowIndex].Value = depoName;
+                grid1["depo", grid1.CurrentCell.RowIndex].Tag = depoCode;
+                grid1["anbarPK", grid1.CurrentCell.RowIndex].Value = depoPk;
+                depoPk = null;
             }
             if (receptionPK <= 0)
                 return;
