@@ -79,6 +79,7 @@ namespace Tests
             Ui.Run(() => form.Show());
             Assert.True(form.IsDisposed || !form.Visible);
             Assert.Contains(Ui.Shown, s => s.Contains("نوع خودرو تعریف نشده است"));
+            Assert.Single(Ui.Shown);
         }
 
         [Fact]
@@ -211,27 +212,29 @@ namespace Tests
             form.Close();
         }
 
-        [Fact]
-        public void InvoiceOfAServiceIsSavedForItsCustomer()
+        /// <summary>Types a service line (code 7, quantity, price 50000) on the invoice's services grid, as a user does.</summary>
+        static void ServiceLine(CarFix.KhadamatFactor form, int row, string quantity)
         {
-            TestDatabase.Start();
-            long reception = Reception();
-            long customer = Convert.ToInt64(Scalar("select customerPK from carreception"));
-            long service = Insert("insert into products (code, name, type, salePrice, sahmSherkat, sahmPeymankar, fpCode) values (7, 'tune up', 2, 50000, 60, 40, 1)");
-            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
-            Ui.Run(() => form.Show());
-            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton1").PerformClick());
             DataGridView grid = Field<DataGridView>(form, "grid2");
-            Field<TextBox>(form, "nTextBox4").Text = "501";
-            Ui.Run(() => Handler(form, "nTextBox4_KeyDown", Enter));
             Field<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 1;
-            int row = 0;
-            foreach (string[] cell in new[] { new[] { "product1", "7" }, new[] { "littleUnitQuantity1", "2" }, new[] { "uniqPrice1", "50000" } })
+            foreach (string[] cell in new[] { new[] { "product1", "7" }, new[] { "littleUnitQuantity1", quantity }, new[] { "uniqPrice1", "50000" } })
             {
                 grid.CurrentCell = grid[cell[0], row];
                 grid[cell[0], row].Value = cell[1];
                 Ui.Run(() => Handler(form, "grid2_CellValidated", new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, row)));
-                }
+            }
+        }
+
+        /// <summary>A workshop invoice of reception 501 with a service line of 2 at 50000 (repairman 1), saved on the invoice form.</summary>
+        static CarFix.KhadamatFactor ServiceInvoice()
+        {
+            Insert("insert into products (code, name, type, salePrice, sahmSherkat, sahmPeymankar, fpCode) values (7, 'tune up', 2, 50000, 60, 40, 1)");
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
+            Ui.Run(() => form.Show());
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton1").PerformClick());
+            Field<TextBox>(form, "nTextBox4").Text = "501";
+            Ui.Run(() => Handler(form, "nTextBox4_KeyDown", Enter));
+            ServiceLine(form, 0, "2");
             // The repairman picked in TamirkarList goes on the service line.
             CarFix.KhadamatFactor.tamirkarPK = 1;
             Handler(form, "KhadamatFactor_Activated", EventArgs.Empty);
@@ -240,6 +243,17 @@ namespace Tests
             Ui.Answer = DialogResult.No;
             Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
             Ui.Answer = DialogResult.OK;
+            return form;
+        }
+
+        [Fact]
+        public void InvoiceOfAServiceIsSavedForItsCustomer()
+        {
+            TestDatabase.Start();
+            long reception = Reception();
+            long customer = Convert.ToInt64(Scalar("select customerPK from carreception"));
+            CarFix.KhadamatFactor form = ServiceInvoice();
+            long service = Convert.ToInt64(Scalar("select pk from products where code = 7"));
             Assert.Equal(customer, Convert.ToInt64(Scalar("select customerPK from factorHeader where factorType = 'carfix'")));
             Assert.Equal(service, Convert.ToInt64(Scalar("select productPK from factorBody where recordType = 'khadamat'")));
             Assert.Equal(100000L, Convert.ToInt64(Scalar("select totalPrice3 from factorBody")));
@@ -279,6 +293,26 @@ namespace Tests
         }
 
         [Fact]
+        public void PartsLineTakesTheWarehousePickedInTheList()
+        {
+            TestDatabase.Start();
+            Insert("insert into products (code, name, type, fpCode) values (11, 'filter', 1, 1)");
+            long depo = Insert("insert into depo (code, name, fpCode) values (3, 'main', 1)");
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor("carfix", "new");
+            Ui.Run(() => form.Show());
+            DataGridView parts = Field<DataGridView>(form, "grid1");
+            parts["product", 0].Value = "filter";
+            parts.CurrentCell = parts["depo", 0];
+            Ui.OnDialog = dialog => dialog.GetType().GetMethod("Accept", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null);
+            Ui.Run(() => new Public.DepoSearch1("KhadamatFactor", 0).ShowDialog());
+            Ui.OnDialog = null;
+            Handler(form, "KhadamatFactor_Activated", EventArgs.Empty);
+            Assert.Equal(depo.ToString(), Convert.ToString(parts["anbarPK", 0].Value));
+            Assert.Equal("main", parts["depo", 0].Value);
+            form.Close();
+        }
+
+        [Fact]
         public void InvoiceIsRefusedInTrialModeAfterAHundred()
         {
             TestDatabase.Start();
@@ -307,20 +341,28 @@ namespace Tests
             Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 10, 80, 800, 800, 1)", "@h", buy, "@p", filter);
             Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 3, 100, 300, 300, 1)", "@h", sale, "@p", filter);
             Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 5, 100, 500, 500, 1)", "@h", late, "@p", filter);
+            // A part whose minimum price never changed has no history.
+            long belt = Insert("insert into products (code, name, type, scale, minForooshPrice, buyPrice, fpCode) values (12, 'belt', 1, @s, 0, 10, 1)", "@s", scale);
+            Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 4, 10, 40, 40, 1)", "@h", buy, "@p", belt);
+            Insert("insert into factorBody (headerCode, productPK, depoPK, quantity, uniqPrice, totalPrice2, totalPrice3, fpCode) values (@h, @p, 1, 1, 20, 20, 20, 1)", "@h", sale, "@p", belt);
             CarFix.Reports1.ForooshReport form = new CarFix.Reports1.ForooshReport("1403/03/01", "1403/03/31");
             Ui.Shown.Clear();
             Ui.Run(() => form.Show());
             DataGridView grid = Field<DataGridView>(form, "grid1");
             Assert.Empty(Ui.Shown);
-            Assert.Equal(1, grid.Rows.Count);
-            Assert.Contains(grid.Rows[0].Cells.Cast<DataGridViewCell>(), c => Convert.ToString(c.Value) == "filter");
-            Assert.Contains(grid.Rows[0].Cells.Cast<DataGridViewCell>(), c => Convert.ToString(c.Value) == "3");
-            Assert.DoesNotContain(grid.Rows[0].Cells.Cast<DataGridViewCell>(), c => Convert.ToString(c.Value) == "8");
+            Assert.Equal(2, grid.Rows.Count);
+            DataGridViewCell[][] rows = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().ToArray()).ToArray();
+            Assert.Contains(rows, r => r.Any(c => Convert.ToString(c.Value) == "belt"));
+            DataGridViewCell[] row = rows.First(r => r.Any(c => Convert.ToString(c.Value) == "filter"));
+            Assert.Contains(row, c => Convert.ToString(c.Value) == "3");
+            Assert.DoesNotContain(row, c => Convert.ToString(c.Value) == "8");
             form.Close();
         }
 
         /// <summary>Starts the CRM stand-in (stubs/EvsaLiaCrm) on free ports and points evsaLiaServer and evsaLiaFtp at it
         /// (Mono keeps the read config in ConfigurationManager's configSystem).</summary>
+        static string crmData;
+
         static System.Diagnostics.Process StartCrm()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -338,7 +380,7 @@ namespace Tests
                 settings.Remove(i == 0 ? "evsaLiaServer" : "evsaLiaFtp");
                 settings.Add(i == 0 ? "evsaLiaServer" : "evsaLiaFtp", "127.0.0.1:" + ports[i]);
             }
-            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "crm-" + Guid.NewGuid().ToString("N"));
+            string data = crmData = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "crm-" + Guid.NewGuid().ToString("N"));
             var crm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3", System.IO.Path.Combine(root, "stubs/EvsaLiaCrm/crm.py") + " " + data + " " + ports[0] + " " + ports[1]) { UseShellExecute = false });
             for (int i = 0; i < 50; i++)
             {
@@ -391,6 +433,182 @@ namespace Tests
             Assert.Equal(7.0, chart.Totals[0][4]);
             Assert.Equal(40.0, chart.Totals[1][2]);
             Assert.Equal(0.0, chart.Totals[1][4]);
+        }
+
+        [Fact]
+        public void ReceptionIsSavedWithItsTicksAndServicesAndEditedInPlace()
+        {
+            TestDatabase.Start();
+            Reception();
+            long light = Insert("insert into Carcheragh (description, fpCode) values ('headlight', 1)");
+            long tool = Insert("insert into CarTools (description, fpCode) values ('jack', 1)");
+            long service = Insert("insert into products (code, name, type, fpCode) values (7, 'tune up', 2, 1)");
+            CarFix.Reception form = new CarFix.Reception();
+            Ui.Run(() => form.Show());
+            foreach (string list in new[] { "comboBox11", "comboBox1", "comboBox2", "comboBox4", "comboBox5", "comboBox7", "comboBox8", "comboBox9" })
+                Field<ComboBox>(form, list).SelectedIndex = 0;
+            Field<TextBox>(form, "textBox6").Text = "SH777";
+            Field<TextBox>(form, "nTextBox5").Text = "12000";
+            Field<DataGridView>(form, "grid1")["tik1", 0].Value = true;
+            Field<DataGridView>(form, "grid6")["tik6", 0].Value = true;
+            DataGridView services = Field<DataGridView>(form, "grid11");
+            services["tik11", 0].Value = true;
+            services["price11", 0].Value = "90000";
+            Ui.Run(() => Field<Button>(form, "buttonX1").PerformClick());
+            form.Close();
+            DataRow saved = MainAction.PublicSelect("select * from carreception where shasiNo = 'SH777'").Rows[0];
+            long pk = Convert.ToInt64(saved["pk"]);
+            Assert.Equal("502", saved["pCode"].ToString());
+            Assert.Equal(light, Convert.ToInt64(Scalar("select cheraghPK from CarCheraghSubmit where receptionpk = " + pk)));
+            Assert.Equal(tool, Convert.ToInt64(Scalar("select toolsPK from CarToolsSubmit where receptionpk = " + pk)));
+            Assert.Equal(90000.0, Convert.ToDouble(Scalar("select price from CarFixReceptionKarshenasKhadamat where khedmatPK = " + service + " and receptionPK = " + pk)));
+
+            CarFix.Reception again = new CarFix.Reception();
+            CarFix.Reception.receptionPK = pk;
+            CarFix.Reception.receptionCode = 502;
+            Ui.Run(() => { again.Show(); Handler(again, "Reception_Activated", EventArgs.Empty); });
+            Assert.Equal("SH777", Field<TextBox>(again, "textBox6").Text);
+            Assert.True(Convert.ToBoolean(Field<DataGridView>(again, "grid1")["tik1", 0].Value));
+            Assert.True(Convert.ToBoolean(Field<DataGridView>(again, "grid11")["tik11", 0].Value));
+            Field<TextBox>(again, "nTextBox5").Text = "15000";
+            Ui.Run(() => Field<ToolStripItem>(again, "toolStripButton9").PerformClick());
+            again.Close();
+            Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from carreception")));
+            Assert.Equal(15000L, Convert.ToInt64(Scalar("select karkardNow from carreception where pk = " + pk)));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from CarCheraghSubmit")));
+        }
+
+        [Fact]
+        public void CarPlanMarksComeBackToTheReceptionAndAreSavedWithIt()
+        {
+            TestDatabase.Start();
+            Reception();
+            CarFix.Reception form = new CarFix.Reception();
+            Ui.Run(() => form.Show());
+            Field<ComboBox>(form, "comboBox11").SelectedIndex = 0;
+            Field<ComboBox>(form, "comboBox2").SelectedIndex = 0;
+            Ui.OnDialog = dialog =>
+            {
+                PictureBox picture = dialog.Controls.OfType<PictureBox>().First();
+                dialog.GetType().GetMethod("Mark", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { picture, new MouseEventArgs(MouseButtons.Left, 1, 200, 200, 0) });
+            };
+            Ui.Run(() => Field<Button>(form, "buttonX6").PerformClick());
+            Ui.OnDialog = null;
+            byte[] marked = Field<byte[]>(form, "downMS");
+            Assert.NotNull(marked);
+            Ui.Run(() => Field<Button>(form, "buttonX1").PerformClick());
+            form.Close();
+            Assert.Equal(marked, (byte[])Scalar("select shematicDown from carreception where pCode = '502'"));
+        }
+
+        [Fact]
+        public void PartsReceiptCountsEachScanAndPostsAGoodsReceivedVoucher()
+        {
+            TestDatabase.Start();
+            Reception();
+            long unit = Insert("insert into productsUnits (name, fpCode) values ('piece', 1)");
+            long scale = Insert("insert into productsScale (littleUnit, bigScale, littleScale, fpCode) values (@u, 1, 1, 1)", "@u", unit);
+            Insert("insert into products (code, name, type, scale, barcode, buyPrice, fpCode) values (11, 'filter', 1, @s, '999', 50, 1)", "@s", scale);
+            Insert("insert into depo (code, name, fpCode) values (1, 'main', 1)");
+            CarFix.CarResidHavaleh form = new CarFix.CarResidHavaleh("residcarfix");
+            Ui.Run(() => form.Show());
+            Field<TextBox>(form, "nTextBox3").Text = "501";
+            Ui.Answer = DialogResult.No;
+            Ui.Run(() => Handler(form, "nTextBox3_KeyDown", Enter));
+            for (int scan = 0; scan < 2; scan++)
+            {
+                Field<TextBox>(form, "textBox2").Text = "999";
+                Ui.Run(() => Handler(form, "toolStripTextBox1_KeyDown", Enter));
+            }
+            Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            form.Close();
+            Assert.Equal(2.0, Convert.ToDouble(Scalar("select quantity from factorBody")));
+            long header = Convert.ToInt64(Scalar("select pk from factorHeader where factorType = 'residcarfix'"));
+            Assert.Equal(100.0, Convert.ToDouble(Scalar("select sum(bedehkar) from shBody where type = 65 and sourcePK = " + header)));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from shBody where type = 66")));
+        }
+
+        [Fact]
+        public void InvoiceOpenedWithItsPkIsShownAndSavedAsAnEdit()
+        {
+            TestDatabase.Start();
+            Reception();
+            ServiceInvoice().Close();
+            long invoice = Convert.ToInt64(Scalar("select pk from factorHeader where factorType = 'carfix'"));
+            CarFix.KhadamatFactor form = new CarFix.KhadamatFactor(invoice, "carfix");
+            Ui.Run(() => form.Show());
+            Assert.Equal("501", Field<TextBox>(form, "nTextBox4").Text);
+            Assert.Equal("tune up", Field<DataGridView>(form, "grid2")["product1", 0].Value);
+            ServiceLine(form, 0, "3");
+            Ui.Shown.Clear();
+            Ui.Answer = DialogResult.No;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            form.Close();
+            Assert.DoesNotContain(Ui.Shown, s => s.Contains("SQLite"));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from factorHeader")));
+            Assert.Equal(150000L, Convert.ToInt64(Scalar("select totalPrice3 from factorBody")));
+            DataRow[] voucher = MainAction.PublicSelect("select bestankar from shBody where sourcePK = " + invoice).Rows.Cast<DataRow>().ToArray();
+            Assert.Contains(voucher, r => Convert.ToDouble(r["bestankar"]) == 150000);
+            Assert.DoesNotContain(voucher, r => Convert.ToDouble(r["bestankar"]) == 100000);
+        }
+
+        [Fact]
+        public void CrmGetsTheDaysReceptionsAndTheEditedInvoiceUnderEvsaLia()
+        {
+            TestDatabase.Start();
+            long pk = Reception();
+            Insert("update carreception set userPK = 1, created = 1, createddate = @d", "@d", Class1.GetCurrentDate());
+            Insert("update settingPublic1 set customization = 1, customizationName = 'evsalia'");
+            using (var crm = StartCrm())
+            try
+            {
+                CarFix.CarResidHavaleh parts = new CarFix.CarResidHavaleh("havalehcarfix");
+                Ui.Run(() => parts.Show());
+                Ui.Shown.Clear();
+                Ui.Run(() => Field<Button>(parts, "buttonX2").PerformClick());
+                parts.Close();
+                Assert.Equal(502L, CarFix.EvsaLia.GetEvsaLiaCRMNewID());
+
+                ServiceInvoice().Close();
+                long invoice = Convert.ToInt64(Scalar("select pk from factorHeader where factorType = 'carfix'"));
+                CarFix.KhadamatFactor form = new CarFix.KhadamatFactor(invoice, "carfix");
+                Ui.Run(() => form.Show());
+                ServiceLine(form, 0, "3");
+                Ui.Answer = DialogResult.No;
+                Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+                Ui.Answer = DialogResult.OK;
+                form.Close();
+                string update = System.IO.File.ReadAllText(System.IO.Path.Combine(crmData, "factor/factor-update/factor-update.txt"));
+                Assert.Contains("\"receptionCode\":\"501\"", update);
+                Assert.Contains("\"totalPrice3\":150000", update);
+            }
+            finally
+            {
+                if (!crm.HasExited)
+                    crm.Kill();
+                crm.WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void ContactFormPicksAnAppointmentInTheWorkshopsPicker()
+        {
+            TestDatabase.Start();
+            Insert("insert into carfixNobatdehi (haname, haFamily, mobile, nationalCode, fpCode) values ('reza', 'karimi', '0912', '123', 1)");
+            Customization.CylaNo.ContactsSimple1 form = new Customization.CylaNo.ContactsSimple1();
+            Ui.Run(() => form.Show());
+            Form picker = null;
+            Ui.OnDialog = dialog => { picker = dialog; dialog.GetType().GetMethod("PickCurrent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null); };
+            Ui.Run(() => Field<ToolStripItem>(form, "نوبتدهیتعمیرگاهخودروToolStripMenuItem").PerformClick());
+            Ui.OnDialog = null;
+            Handler(form, "ContactsSimple1_Activated", EventArgs.Empty);
+            Assert.IsType<CarFix.CarNobatDehiSearch>(picker);
+            Assert.Equal("karimi", Field<TextBox>(form, "textBox10").Text);
+            Assert.Equal("123", Field<TextBox>(form, "textBox4").Text);
+            form.Close();
         }
     }
 }
