@@ -371,7 +371,7 @@ namespace Tests
             MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('تهران', " + fp + ", 1)");
             MainAction.PublicIUD("insert into kol (code, name, fpCode) values (1, 'حسابهای دریافتنی', " + fp + ")");
             MainAction.PublicIUD("insert into moeen (code, name, kolpk, fpCode) values (1, 'مشتریان', 1, " + fp + ")");
-            MainAction.PublicIUD("insert into contactsDefCodes (kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, 1, 0, 0, 0, 0, " + fp + ")");
+            MainAction.PublicIUD("update contactsDefCodes set kol = 1, moeen = 1");
             ContactsSimple1 f = new ContactsSimple1();
             Ui.Run(() => f.Show());
             Click(f, "toolStripButton1");

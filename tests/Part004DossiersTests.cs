@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Dossiers;
 using Dossiers.Contacts;
 using Dossiers.Product;
 using Public;
@@ -305,6 +307,105 @@ namespace Tests
             Form f = NewProduct(() => new Khadamat(), 4, "tuning");
             Run(() => f.Close());
             Assert.Equal(1, Count("select count(*) from products where name = 'tuning' and type = 4"));
+        }
+
+        /// <summary>Types rows into a list screen (Group1, Depo, Bank1 ...) and saves them.</summary>
+        static void List(NameList form, params string[] cells)
+        {
+            form.Show();
+            DataGridView grid = (DataGridView)form.Controls[0];
+            int row = grid.Rows.Add();
+            for (int i = 0; i < cells.Length; i++)
+                grid[i + 1, row].Value = cells[i];
+            ((Button)form.Controls[1]).PerformClick();
+            Run(() => form.Close());
+        }
+
+        /// <summary>A new good or service on its screen: its name, the seeded unit, the first brands.</summary>
+        static Form SaveProduct(Form form, string name, Action<Form> stock = null)
+        {
+            Run(() => form.Show());
+            Run(() => Click(form, "toolStripButton1"));
+            Get<Control>(form, "textBox1").Text = name;
+            Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
+            if (form is Products)
+            {
+                Get<ComboBox>(form, "comboBox3").SelectedIndex = 0;
+                Get<ComboBox>(form, "comboBox6").SelectedIndex = 0;
+            }
+            if (stock != null)
+                stock(form);
+            Run(() => Click(form, "toolStripButton2"));
+            return form;
+        }
+
+        [Fact]
+        public void ContactBankGoodAndServiceMadeOnTheirScreensPostEveryVoucherLineToAnAccount()
+        {
+            TestDatabase.Start();
+            List(new Group1(), "g1");
+            List(new Group2(), "g2", "1");
+            List(new ContactsVIP(), "vip");
+            List(new Dossiers.Depo.Depo(), "main", "1");
+            List(new Brand(), "b1", "1");
+            List(new Brand2(), "b2", "1");
+            List(new Dossiers.Khazaneh.Bank1(), "ملت", "1234", "5678", "شرکت");
+            Run(() => NewContact("Ali", "Rezaei", "").Close());
+            // The opening stock goes into the warehouse's cells as their validation leaves them (2 at 200,000).
+            Run(() => SaveProduct(new Products(), "hammer", form =>
+            {
+                var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
+                stock.Rows[0].Cells["quantity"].Value = "2";
+                stock.Rows[0].Cells["quantity"].Tag = 2;
+                stock.Rows[0].Cells["price"].Value = "200,000";
+                stock.Rows[0].Cells["price"].Tag = 200000;
+            }).Close());
+            Run(() => SaveProduct(new Khadamat(), "tuning").Close());
+            Assert.True(Count("select count(*) from factorBody where quantity = 2 and uniqPrice = 200000") == 1, string.Join(" | ", Ui.Shown));
+            long contact = Count("select pk from contacts where haName = 'Ali'");
+
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = Part006KharidforooshTests.Accept;
+            Kharidforoosh.MainFormFactor invoice = Part006KharidforooshTests.NewInvoice("foroosh", 1, 1, 300000, 2, 1, 50000);
+            Part006KharidforooshTests.Click(invoice, "toolStripButton2");
+            invoice.Close();
+            Ui.OnDialog = null;
+            Ui.Answer = DialogResult.OK;
+
+            Khazaneh.Daryaft receipt = new Khazaneh.Daryaft();
+            Run(() => receipt.Show());
+            Get<TextBox>(receipt, "textBox5").Tag = contact;
+            Get<TextBox>(receipt, "textBox5").Text = "Rezaei Ali";
+            Get<WindowsFormsControlLibrary1.Calendar>(receipt, "calendar1").SetDate("1403/06/15");
+            Get<TextBox>(receipt, "textBox2").Text = "1001";
+            Get<TextBox>(receipt, "textBox3").Text = "555";
+            Get<WindowsFormsControlLibrary1.Calendar>(receipt, "calendar2").SetDate("1403/08/01");
+            Get<ComboBox>(receipt, "comboBox1").SelectedIndex = 0;
+            Get<TextBox>(receipt, "nTextBox4").Text = "250000";
+            Run(() => receipt.GetType().GetMethod("nTextBox4_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(receipt, new object[] { receipt, new KeyPressEventArgs('\r') }));
+            Run(() => Click(receipt, "buttonX1"));
+            Run(() => receipt.Close());
+
+            Khazaneh.Pardakht payment = new Khazaneh.Pardakht();
+            Run(() => payment.Show());
+            Get<TextBox>(payment, "textBox5").Tag = contact;
+            Get<TextBox>(payment, "textBox5").Text = "Rezaei Ali";
+            Get<WindowsFormsControlLibrary1.Calendar>(payment, "calendar1").SetDate("1403/06/15");
+            var tabs = Get<DevComponents.DotNetBar.TabControl>(payment, "tabControl1");
+            tabs.SelectedTab = tabs.Tabs["bank"];
+            Get<ComboBox>(payment, "comboBox2").SelectedIndex = 0;
+            Get<TextBox>(payment, "nTextBox9").Text = "40000";
+            Run(() => Click(payment, "buttonX14"));
+            Run(() => Click(payment, "buttonX1"));
+            Run(() => payment.Close());
+
+            DataTable lines = MainAction.PublicSelect("select type, sum(bedehkar) as bed, sum(bestankar) as bes, sum(kol not in (select pk from kol)) as noAccount from shBody group by type order by type");
+            Assert.Equal(new[] { "2", "4", "28" }, lines.Rows.Cast<DataRow>().Select(r => r["type"].ToString()).ToArray());
+            foreach (DataRow r in lines.Rows)
+            {
+                Assert.Equal(0L, Convert.ToInt64(r["noAccount"]));
+                Assert.Equal(Convert.ToDouble(r["bed"]), Convert.ToDouble(r["bes"]));
+            }
         }
 
         [Fact]

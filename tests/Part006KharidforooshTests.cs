@@ -49,7 +49,7 @@ namespace Tests
         }
 
         /// <summary>Each picker a step opens takes its current (first) row; the password dialog gets the admin's (empty) password.</summary>
-        static void Accept(Form dialog)
+        internal static void Accept(Form dialog)
         {
             FieldInfo ok = dialog is PickerForm ? typeof(PickerForm).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance)
                 : dialog is GetPassword ? typeof(GetPassword).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance) : null;

@@ -114,7 +114,7 @@ namespace Tests
         public void DaryaftTakesCustomersChequesAndRefusesTheSameChequeTwice()
         {
             Data();
-            Sql("insert into asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 130, 131, 0, 0, 0, 0)");
+            Sql("update asnadDaryaftaniDefCodes set kol = 130, moeen = 131");
             Daryaft f = new Daryaft();
             Ui.Run(() => f.Show());
             TextBox customer = Get<TextBox>(f, "textBox5");
@@ -221,7 +221,7 @@ namespace Tests
         public void PardakhtDeletedWithACustomersChequeLeavesNoChequeToTheNextPayment()
         {
             Data();
-            Sql("insert into asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (1, 130, 131, 0, 0, 0, 0)");
+            Sql("update asnadDaryaftaniDefCodes set kol = 130, moeen = 131");
             Sql("insert into cheque (pk, number, hesab, price, state, dahandeh, bank, sarresidDate, fpCode) values (1, '2001', '555', 500000, 1, 1, 1, '1403/08/01', 1)");
             Payment("2001", "0");
             long first = Convert.ToInt64(MainAction.PublicSelect("select pk from pardakht").Rows[0][0]);

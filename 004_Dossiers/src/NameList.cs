@@ -58,7 +58,7 @@ namespace Dossiers
             }
         }
 
-        protected void SaveRows()
+        protected virtual void SaveRows()
         {
             grid.EndEdit();
             foreach (DataGridViewRow row in grid.Rows)

@@ -7,6 +7,7 @@ CREATE TABLE IF NOT EXISTS asnadPardakhtaniDefCodes (pk integer primary key, fpC
 CREATE TABLE IF NOT EXISTS AvaleDoreQuantityHistory (pk integer primary key, arzPK integer, arzPrice numeric, date text, depoPK integer, description text, fpCode integer, price integer, productPK integer, quantity text, uniqPriceArzi numeric, userPK integer);
 CREATE TABLE IF NOT EXISTS bank1 (pk integer primary key, benam text, cardNo text, fpCode integer, hesabNo text, kol integer, moeen integer, name text, name2 text, priority integer, tafsili1 integer, tafsili2 integer, tafsili3 integer, tafsili4 integer);
 CREATE TABLE IF NOT EXISTS bank2 (pk integer primary key, fpCode integer, name text);
+CREATE TABLE IF NOT EXISTS bankDefCodes (pk integer primary key, fpCode integer, kol integer, moeen integer, tafsili1 integer, tafsili2 integer, tafsili3 integer, tafsili4 integer);
 CREATE TABLE IF NOT EXISTS bargashtchequeCustomer (pk integer primary key, chequePK integer, date text, fpCode integer, shenavar text, time text);
 CREATE TABLE IF NOT EXISTS bargashtChequeUs (pk integer primary key, chequePK integer, date text, fpCode integer, shenavar text, time text);
 CREATE TABLE IF NOT EXISTS brand (pk integer primary key, code integer, fpCode integer, name text);

@@ -603,6 +603,7 @@ namespace Dossiers.Contacts
             this.grid2.Size = new System.Drawing.Size(700, 180);
             this.kolTextBox.Name = "kolTextBox";
             this.kolTextBox.Tag = "";
+            this.kolTextBox.Text = "0";
             this.lKol.Name = "lKol";
             this.lKol.Text = "lKol";
             this.lKol.AutoSize = true;
@@ -668,6 +669,7 @@ namespace Dossiers.Contacts
             this.label89.AutoSize = true;
             this.moeenTextBox.Name = "moeenTextBox";
             this.moeenTextBox.Tag = "";
+            this.moeenTextBox.Text = "0";
             this.nTextBox1.Name = "nTextBox1";
             this.nTextBox1.Text = "0";
             this.nTextBox2.Name = "nTextBox2";
@@ -693,12 +695,16 @@ namespace Dossiers.Contacts
             this.tabControl1.Size = new System.Drawing.Size(900, 450);
             this.tafsili1TextBox.Name = "tafsili1TextBox";
             this.tafsili1TextBox.Tag = "";
+            this.tafsili1TextBox.Text = "0";
             this.tafsili2TextBox.Name = "tafsili2TextBox";
             this.tafsili2TextBox.Tag = "";
+            this.tafsili2TextBox.Text = "0";
             this.tafsili3TextBox.Name = "tafsili3TextBox";
             this.tafsili3TextBox.Tag = "";
+            this.tafsili3TextBox.Text = "0";
             this.tafsili4TextBox.Name = "tafsili4TextBox";
             this.tafsili4TextBox.Tag = "";
+            this.tafsili4TextBox.Text = "0";
             this.telegramTxt.Name = "telegramTxt";
             this.textBox1.Name = "textBox1";
             this.textBox2.Name = "textBox2";

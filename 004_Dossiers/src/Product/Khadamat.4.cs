@@ -264,6 +264,7 @@ namespace Dossiers.Product
                         // The code treats xPK - 1 as the pk of the row just inserted. Visitor
                         // settings and similar-item links both use it.
                         long xPK = Class1.maxNumber("pk", "products", PublicVars.fpCode);
+                        Products.SubmitSHCoding(xPK - 1, newCode, textBox1.Text.Trim(), "khadamat");
 
                         productsVisitorSetting1.SetProductPK(xPK - 1);
                         productsVisitorSetting1.SaveData();
@@ -378,6 +379,7 @@ namespace Dossiers.Product
                         // separator whatever the Windows culture is. The row is chosen by the pk
                         // of grid1's current row and by fpCode.
                         MainAction.PublicIUD("update products set name ='" + textBox1.Text.Trim().Replace("'", "''") + "',serialNo = '" + textBox2.Text.Trim().Replace("'", "''") + "',scale = " + Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]) + ",[group] = " + newGroupCode + ",publicCode = " + publicCode1.SavePublicCode(textBox1.Text.Trim() + "%" + textBox2.Text.Trim(), "products") + ",af =  " + af1 + " ,barcode = '" + barcode.Replace("'", "''") + "',maliatCode = " + Convert.ToInt64(nTextBox14.SimpleText) + ",afMaliat = " + Convert.ToDouble(nTextBox12.SimpleText).ToString(CultureInfo.InvariantCulture) + ",afAvarez = " + Convert.ToDouble(nTextBox13.SimpleText).ToString(CultureInfo.InvariantCulture) + ",arzPK = " + currencyPK + ",minForooshPriceArz = " + minPriceArz + ",canSaveZeroPrice = " + canSaveZeroPrice + " , lastForooshTime = " + integerInput1.Value + " ,minforooshPrice = " + Convert.ToDouble(nTextBox2.SimpleText).ToString(CultureInfo.InvariantCulture) + ", description = '" + textBox5.Text.Trim().Replace("'", "''") + "',isGuarantee = " + af + " where fpCode = " + PublicVars.fpCode + " and pk = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + "");
+                        Products.SubmitSHCoding(Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value), Convert.ToInt64(nTextBox1.SimpleText), textBox1.Text.Trim(), "khadamat");
 
                         productsVisitorSetting1.SetProductPK(Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value));
                         productsVisitorSetting1.SaveData();

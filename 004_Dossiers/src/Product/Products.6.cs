@@ -456,6 +456,7 @@ namespace Dossiers.Product
                         // this lookup must run right after the Insert and before any other row is
                         // added to products.
                         var createdPK = Public.Class1.maxNumber("pk", "products", PublicVars.fpCode);
+                        SubmitSHCoding(createdPK - 1, newCode, textBox1.Text.Trim(), "products");
 
                         if (checkBox4.Checked == true)
                         {
@@ -795,6 +796,7 @@ namespace Dossiers.Product
                         // current culture cannot turn one value into two SQL tokens. Text goes
                         // through EscapeSqlText.
                         DBManagement.MainAction.PublicIUD("update products set name ='" + EscapeSqlText(textBox1.Text.Trim()) + "',serialNo = '" + EscapeSqlText(textBox2.Text.Trim()) + "',ns = " + SqlNumber(this.nTextBox3.SimpleText) + " , brand2PK = " + this.combo6PK[this.comboBox6.SelectedIndex] + " ,brandPK = " + this.combo3PK[this.comboBox3.SelectedIndex] + " ,scale = " + Convert.ToInt64(this.combo2PK[this.comboBox2.SelectedIndex]) + ",[group] = " + group + ",publicCode = " + publicCode1.SavePublicCode(textBox1.Text.Trim() + "%" + textBox2.Text.Trim(), "products") + ",af =  " + af + " ,defualtdepo = " + this.comboBox4.SelectedItem.Tag + ",buyPrice = " + SqlNumber(this.nTextBox4.SimpleText) + " ,barcode = '" + EscapeSqlText(barcode) + "',maliatCode = " + Convert.ToInt64(nTextBox14.SimpleText) + ",mfProductTypeCode = " + radDropDownList2.SelectedItem.Tag + ",afMaliat = " + SqlNumber(nTextBox12.SimpleText) + ",afAvarez = " + SqlNumber(nTextBox13.SimpleText) + ",lastKharidProductSood = " + SqlNumber(nTextBox11.SimpleText) + ",lastKharidProductSoodArzi = " + SqlNumber(nTextBox15.SimpleText) + ",arzPK = " + arzPK + ",minForooshPriceArz = " + minForooshPriceArz + ",forooshPercentLastKharid = " + SqlNumber(nTextBox8.SimpleText) + ", salePrice = " + SqlNumber(this.nTextBox5.SimpleText) + ",canSaveZeroPrice = " + cantSaveZero + " , lastForooshTime = " + integerInput1.Value + " ,minforooshPrice = " + SqlNumber(nTextBox2.SimpleText) + ", description = '" + EscapeSqlText(textBox5.Text.Trim()) + "',isGuarantee = " + isGuarantee + " where fpCode = " + PublicVars.fpCode + " and pk = " + this.grid1.Rows[this.grid1.CurrentCell.RowIndex].Cells["pk"].Value);
+                        SubmitSHCoding(Convert.ToInt64(this.grid1.Rows[this.grid1.CurrentCell.RowIndex].Cells["pk"].Value), Convert.ToInt64(this.nTextBox1.SimpleText), textBox1.Text.Trim(), "products");
                         productsVisitorSetting1.SetProductPK(Convert.ToInt64(this.grid1.Rows[this.grid1.CurrentCell.RowIndex].Cells["pk"].Value));
                         productsVisitorSetting1.SaveData();
 
