@@ -197,9 +197,15 @@ namespace Tests
             DataGridView prices = Field<DataGridView>(form, "grid3");
             prices["price", 0].Value = "150000";
             prices["price", 0].Tag = "150000";
+            // The sales account picked (the seeded kol 'فروش', pk 8) gets the service's own account under it.
+            form.GetType().GetField("wichCom", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, "foroosh");
+            CarFix.CarDossiers.Khadamat.kolPK = 8;
+            CarFix.CarDossiers.Khadamat.kolCode = 62;
+            Handler(form, "Khadamat_Activated", EventArgs.Empty);
             Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
             long service = Convert.ToInt64(Scalar("select pk from products where type = 2 and name = 'oil change'"));
             Assert.Equal(150000.0, Convert.ToDouble(Scalar("select price from carfixKhadamatPrice where khedmatPK = " + service)));
+            Assert.Equal("oil change", Scalar("select moeen.name from shCoding inner join moeen on moeen.pk = shCoding.forooshMoeen where shCoding.forooshKol = 8 and moeen.kolPK = 8 and productPK = " + service));
 
             for (int i = 0; i < 15; i++)
                 Insert("insert into products (code, name, type, fpCode) values (@c, 's', 2, 1)", "@c", 100 + i);

@@ -348,7 +348,7 @@ namespace CarFix.CarDossiers
                 fTafsili3 = 0; 
                 fTafsili4 = 0; 
             }
-            if (f == 2) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
+            if (f == 2) { dt = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol1.Tag) + " and fpCode = " + fpCode);
                 fKol = Convert.ToInt64(txtkol1.Tag); 
                 fMoeen = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 fTafsili1 = 0; 

@@ -118,6 +118,7 @@ namespace CarFix.CarDossiers
                         // khedmatPK 100. This only works if maxNumber's result sits exactly one
                         // above the pk of the row just inserted.
                         long max = Class1.maxNumber("pk", "products", PublicVars.fpCode);
+                        submitSHCoding(max - 1, PublicVars.fpCode);
 
                         for (int i = 0; i < grid3.Rows.Count; i++)
                         {
@@ -205,6 +206,7 @@ namespace CarFix.CarDossiers
                             ", salePrice = " +
                             salePriceValue +
                             " where fpCode = " + PublicVars.fpCode + " and code = " + codeValue);
+                        submitSHCoding(Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value), PublicVars.fpCode);
 
                         // A price history row is added only when the sale price differs from
                         // oldPrice. The product pk is read from grid1's current row, so the edit
