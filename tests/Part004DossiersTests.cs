@@ -209,7 +209,7 @@ namespace Tests
             long group = new Class1().CreateHesabGroup(1, "assets");
             Dossiers.Mali.HesabMng form = new Dossiers.Mali.HesabMng("new", "kol", group, 0);
             Run(() => form.Show());
-            Get<NumericTextBox.NTextBox>(form, "textBox1").Text = "12";
+            Get<NumericTextBox.NTextBox>(form, "textBox1").Text = "17";
             Get<TextBox>(form, "textBox2").Text = "cash";
             Run(() => Click(form, "buttonX1"));
             Assert.Equal(Count("select pk from kol where name = 'cash' and groupPK = " + group), Dossiers.Mali.Derakhtvareh.retPK);

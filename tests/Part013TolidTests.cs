@@ -45,8 +45,8 @@ namespace Tests
             Ui.OnDialog = null;
             Ui.Shown.Clear();
             Sql("insert into depo (pk, code, name, fpCode) values (1, 1, 'انبار مواد', 1)");
-            Sql("insert into productsUnits (pk, name, fpCode) values (1, 'کیلو', 1)");
-            Sql("insert into productsScale (pk, name, littleUnit, littleScale, thirdUnit, thirdScale, fpCode) values (1, 'کیلو', 1, 1, 1, 1, 1)");
+            Sql("insert or replace into productsUnits (pk, name, fpCode) values (1, 'کیلو', 1)");
+            Sql("insert or replace into productsScale (pk, name, littleUnit, littleScale, thirdUnit, thirdScale, fpCode) values (1, 'کیلو', 1, 1, 1, 1, 1)");
             Sql("insert into products (pk, code, name, serialNo, type, scale, defualtDepo, buyPrice, fpCode) values (10, 10, 'میز', '', 1, 1, 1, 0, 1), (11, 11, 'چوب', '', 1, 1, 1, 100, 1), (12, 12, 'پیچ', '', 1, 1, 1, 5, 1), (13, 13, 'تخته', '', 1, 1, 1, 80, 1)");
             Sql("insert into shCoding (productPK, fpCode, kharidKol, kharidMoeen) values (10, 1, 300, 301), (11, 1, 310, 311), (12, 1, 320, 321), (13, 1, 330, 331)");
         }
