@@ -49,3 +49,17 @@ INSERT INTO SanadType (pk, code, name) VALUES (2, 2, 'دریافت چک مشتر
 -- The CylaNo price coefficients of fiscal period 1, which CostCalculator reads as Rows[0] and no screen writes: euro rate 1, plain multipliers of 1, the 30 percent profit its name gives, the perimeter 2 x (width + length) and the covered floor area x surface factor.
 INSERT INTO dibatszarayeb (fpCode, euro, ironConstruction, zaribBenefit, zaribFabricPrice) VALUES (1, 1, 1, 1.3, 1);
 INSERT INTO cylaNoZarayeb (fpCode, zarib1CoveredFloor, zarib2CoveredFloor, zaribPerimeter) VALUES (1, 1, 0, 2);
+-- The parent accounts under which a saved bank account (bankDefCodes), contact (contactsDefCodes), product or service (each posting slot of the shCoding row of product 0) gets its own account, and the accounts of the cheques received and given, of fiscal period 1.
+INSERT INTO groups (pk, code, fpCode, name) VALUES (4, 2, 1, 'بدهی ها');
+INSERT INTO kol (pk, code, fpCode, groupPK, name) VALUES (4, 12, 1, 3, 'موجودی نزد بانک ها'), (5, 13, 1, 3, 'حساب های اشخاص'), (6, 14, 1, 3, 'اسناد دریافتنی'), (7, 21, 1, 4, 'اسناد پرداختنی');
+INSERT INTO kol (pk, code, fpCode, groupPK, name) VALUES (8, 62, 1, 1, 'فروش'), (9, 63, 1, 1, 'برگشت از فروش'), (10, 64, 1, 1, 'تخفیفات فروش'), (11, 65, 1, 1, 'تخفیفات برگشت از فروش');
+INSERT INTO kol (pk, code, fpCode, groupPK, name) VALUES (12, 82, 1, 2, 'خرید'), (13, 83, 1, 2, 'برگشت از خرید'), (14, 84, 1, 2, 'تخفیفات خرید'), (15, 85, 1, 2, 'تخفیفات برگشت از خرید');
+INSERT INTO kol (pk, code, fpCode, groupPK, name) VALUES (16, 22, 1, 4, 'ارزش افزوده فروش'), (17, 23, 1, 4, 'ارزش افزوده برگشت از فروش'), (18, 15, 1, 3, 'ارزش افزوده خرید'), (19, 16, 1, 3, 'ارزش افزوده برگشت از خرید');
+INSERT INTO bankDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) VALUES (1, 4, 0, 0, 0, 0, 0);
+INSERT INTO contactsDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) VALUES (1, 5, 0, 0, 0, 0, 0);
+INSERT INTO asnadDaryaftaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) VALUES (1, 6, 0, 0, 0, 0, 0);
+INSERT INTO asnadPardakhtaniDefCodes (fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) VALUES (1, 7, 0, 0, 0, 0, 0);
+INSERT INTO shCoding (productPK, fpCode, forooshKol, bForooshKol, tForooshKol, tbForooshKol, kharidKol, bkharidKol, tKharidKol, tbKharidKol, affKol, afbfKol, afkKol, afbkKol) VALUES (0, 1, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19);
+-- A product's unit: one scale whose big, little and third units are the same 'عدد'.
+INSERT INTO productsUnits (pk, fpCode, name) VALUES (1, 1, 'عدد');
+INSERT INTO productsScale (pk, fpCode, name, bigUnit, littleUnit, thirdUnit, bigScale, littleScale, thirdScale) VALUES (1, 1, 'عدد', 1, 1, 1, 1, 1, 1);
