@@ -267,6 +267,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductsSavesAnOpeningStockTypedAtTwoHundredThousandAUnit()
+        {
+            Form form = NewProduct(() => new Products(), 1, "pump");
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
+            foreach (string[] cell in new[] { new[] { "price", "200000" }, new[] { "quantity", "3" } })
+                Run(() =>
+                {
+                    stock.CurrentCell = stock[cell[0], 0];
+                    stock[cell[0], 0].Value = cell[1];
+                    typeof(DataGridView).GetMethod("OnCellValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(stock, new object[] { new DataGridViewCellEventArgs(stock.Columns[cell[0]].Index, 0) });
+                });
+            Ui.Shown.Clear();
+            Run(() => Click(form, "toolStripButton2"));
+            DataTable saved = MainAction.PublicSelect("select price, quantity from productsAvvaleDore where productPK = " + Count("select pk from products where name = 'pump'"));
+            Assert.True(saved.Rows.Count == 1, string.Join(" | ", Ui.Shown));
+            Assert.Equal(200000.0, Convert.ToDouble(saved.Rows[0]["price"]));
+            Assert.Equal(3.0, Convert.ToDouble(saved.Rows[0]["quantity"]));
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void ProductsRefusesTheSeventeenthGoodWithoutALock()
         {
             Form f = NewProduct(() => new Products(), 1, "over", 16);

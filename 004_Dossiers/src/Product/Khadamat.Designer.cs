@@ -559,7 +559,6 @@ namespace Dossiers.Product
             this.grid2.Enter += this.grid2_Enter;
             this.grid2.Leave += this.grid2_Leave;
             this.Shown += this.Products_Shown;
-            this.textBox1.DragDrop += this.textBox1_DragDrop;
             this.Load += this.Products_Load;
             this.ClientSize = new System.Drawing.Size(1000, 700);
             this.Controls.Add(flowPanel);

@@ -908,7 +908,6 @@ namespace Dossiers.Product
             this.nTextBox3.Leave += this.nTextBox3_Leave;
             this.checkBox2.CheckedChanged += this.checkBox2_CheckedChanged;
             this.toolStripButton14.Click += this.toolStripButton14_Click;
-            this.grid3.CellValidated += this.grid3_CellValidated;
             this.tabControlPanel5.Click += this.tabControlPanel5_Click;
             this.grid3.Click += this.grid3_Click;
             this.toolStripDropDownButton1.Click += this.toolStripDropDownButton1_Click;
@@ -924,7 +923,6 @@ namespace Dossiers.Product
             this.toolStripButton16.Click += this.toolStripButton16_Click;
             this.groupPanel4.VisibleChanged += this.groupPanel3_VisibleChanged;
             this.grid3.KeyDown += this.grid3_KeyDown;
-            this.textBox1.DragDrop += this.textBox1_DragDrop;
             this.Load += this.Products_Load;
             this.toolStripButton1.Click += this.toolStripButton1_Click;
             this.toolStripButton3.Click += this.toolStripButton3_Click;
