@@ -1245,6 +1245,7 @@ namespace Kharidforoosh
             this.comboBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.comboBox1_KeyDown);
             this.comboBox1.Leave += new System.EventHandler(this.comboBox1_Leave);
             this.comboBox1.TextChanged += new System.EventHandler(this.comboBox1_TextChanged);
+            this.comboBox1.TextChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
             this.comboBox2.Enter += new System.EventHandler(this.comboBox2_Enter);
             this.comboBox2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.comboBox2_KeyDown);
             this.comboBox2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox2_KeyPress);
@@ -1326,7 +1327,6 @@ namespace Kharidforoosh
             this.معرفیانبارToolStripMenuItem.Click += new System.EventHandler(this.معرفیانبارToolStripMenuItem_Click);
             this.معرفیکالاToolStripMenuItem.Click += new System.EventHandler(this.معرفیکالاToolStripMenuItem_Click);
             this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem.Click += new System.EventHandler(this.وضعیتبدهکارییابستانکاریشخصToolStripMenuItem_Click);
-            this.Load += new System.EventHandler(this.MainForm_Load);
             this.ClientSize = new System.Drawing.Size(1100, 650);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.toolStrip2);
