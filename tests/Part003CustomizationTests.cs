@@ -146,7 +146,7 @@ namespace Tests
             Ui.Answer = DialogResult.Yes;
             try
             {
-                Ui.Run(() => Call(f, "ConvertToForooshBtn_Click", f, EventArgs.Empty));
+                Click(f, "ConvertToForooshBtn");
             }
             finally
             {

@@ -107,41 +107,6 @@ namespace Customization.CylaNo
             return double.TryParse(box.SimpleText, out value) ? value : 0;
         }
 
-        /// <summary>Shows the shown invoice in the layout named by the print button.</summary>
-        private void PrintShown(Action<long, string, long, string, int> print)
-        {
-            if (comboBox2.SelectedIndex < 0 || status == "new")
-            {
-                return;
-            }
-            print(combo2PK[comboBox2.SelectedIndex], "show", PublicVars.fpCode, "mainformfactor", 1);
-        }
-
-        private void simpleA5PortratePrintBtn_Click(object sender, EventArgs e)
-        {
-            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA5Portrate(pk, t, fp, f, c));
-        }
-
-        private void simpleA4PortratePrintBtn_Click(object sender, EventArgs e)
-        {
-            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA4Portrate(pk, t, fp, f, c));
-        }
-
-        private void simpleA5PortratePrintWithSerialBtn_Click(object sender, EventArgs e)
-        {
-            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA5PortrateWithSerial(pk, t, fp, f, c));
-        }
-
-        private void simpleA5PortrateWithSerialBtnLandScape1_Click(object sender, EventArgs e)
-        {
-            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA5PortrateWithSerialLandscape(pk, t, fp, f, c));
-        }
-
-        private void Simplea4LandscapePrint2_Click(object sender, EventArgs e)
-        {
-            PrintShown((pk, t, fp, f, c) => CommonHelpers.PrintFactorSimpleA4Landscape2(pk, t, fp, f, c));
-        }
-
         /// <summary>
         /// A picture of the invoice: imageSource names the box, and the gallery hands the chosen
         /// code back through imageCode, which MainForm_Activated shows when the form is active again.
