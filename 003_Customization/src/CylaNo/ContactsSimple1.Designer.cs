@@ -7,6 +7,7 @@ namespace Customization.CylaNo
     {
         private System.ComponentModel.BackgroundWorker backgroundWorker2;
         private System.Windows.Forms.CheckedListBox checkedListBox1;
+        private System.Windows.Forms.ToolStripMenuItem نوبتدهیتعمیرگاهخودروToolStripMenuItem;
         long nobatDehiPK = 0;
 
         private void InitializeComponent()
@@ -735,6 +736,16 @@ namespace Customization.CylaNo
             this.toolStripButton16.Click += this.toolStripButton16_Click;
             this.Activated += this.ContactsSimple1_Activated;
             this.grid1.CellClick += (s, e) => grid1_Select();
+            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem.Name = "نوبتدهیتعمیرگاهخودروToolStripMenuItem";
+            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem.Text = "نوبت دهی تعمیرگاه خودرو";
+            this.contextMenuStrip1.Items.Add(this.نوبتدهیتعمیرگاهخودروToolStripMenuItem);
+            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem.Click += this.نوبتدهیتعمیرگاهخودروToolStripMenuItem_Click;
+            this.مشاهدهتاریخچهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.مشاهدهتاریخچهToolStripMenuItem.Name = "مشاهدهتاریخچهToolStripMenuItem";
+            this.مشاهدهتاریخچهToolStripMenuItem.Text = "مشاهده تاریخچه";
+            this.contextMenuStrip1.Items.Add(this.مشاهدهتاریخچهToolStripMenuItem);
+            this.مشاهدهتاریخچهToolStripMenuItem.Click += this.مشاهدهتاریخچهToolStripMenuItem_Click;
             flow.BringToFront();
             this.ClientSize = new System.Drawing.Size(1100, 700);
             this.Name = "ContactsSimple1";
