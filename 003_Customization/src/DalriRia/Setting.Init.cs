@@ -755,6 +755,16 @@ namespace Customization.DalriRia
             this.radDropDownList2.SelectedIndex = 0;
             this.Load += this.Setting_Load;
             this.toolStripMenuItem1.Click += this.toolStripMenuItem1_Click;
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem.Name = "کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem";
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem.Text = "کالاهای انتخاب شده را غیرفعال کن";
+            this.contextMenuStrip1.Items.Add(this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem);
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem.Click += this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem_Click;
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem.Name = "کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem";
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem.Text = "کالاهای انتخاب شده را به گروه های خاصی اختصاص بده";
+            this.contextMenuStrip1.Items.Add(this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem);
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem.Click += this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem_Click;
             this.brandModelTxt.Click += this.brandModelTxt_Click;
             this.brandModelTxt.TextChanged += this.brandModelTxt_TextChanged;
             this.toolStripButton5.Click += this.toolStripButton5_Click;

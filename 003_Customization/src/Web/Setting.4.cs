@@ -168,7 +168,7 @@ namespace Customization.Web
                 for (int i = 0; i < grid4.Rows.Count; i++)
                 {
                     // A row stays visible when its name or its value contains the trimmed text.
-                    if ((grid4["name4", i].Value.ToString().Contains(propertySearchBox.Text.Trim()))||(grid4["value4", i].Value.ToString().Contains(propertySearchBox.Text.Trim())))
+                    if ((Convert.ToString(grid4["name4", i].Value).Contains(propertySearchBox.Text.Trim()))||(Convert.ToString(grid4["value4", i].Value).Contains(propertySearchBox.Text.Trim())))
                     {
                         grid4.Rows[i].Visible = true;
                     }
