@@ -770,6 +770,16 @@ namespace Customization.DalriRia
             // Under Mono the items that come back from the overflow when the form is shown stay at the drop-down's place until the strip is laid out again.
             this.Shown += (s, e) => this.toolStrip4.PerformLayout();
             this.toolStripMenuItem1.Click += this.toolStripMenuItem1_Click;
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem.Name = "کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem";
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem.Text = "کالاهای انتخاب شده را غیرفعال کن";
+            this.contextMenuStrip1.Items.Add(this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem);
+            this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem.Click += this.کالاهایانتخابشدهراغیرفعالکنToolStripMenuItem_Click;
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem.Name = "کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem";
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem.Text = "کالاهای انتخاب شده را به گروه های خاصی اختصاص بده";
+            this.contextMenuStrip1.Items.Add(this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem);
+            this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem.Click += this.کالاهایانتخابشدهرابهگروههایخاصیاختصاصبدهToolStripMenuItem_Click;
             this.brandModelTxt.Click += this.brandModelTxt_Click;
             this.brandModelTxt.TextChanged += this.brandModelTxt_TextChanged;
             this.toolStripButton5.Click += this.toolStripButton5_Click;
