@@ -9,7 +9,6 @@ namespace Customization.CylaNo
         private System.Windows.Forms.CheckedListBox checkedListBox1;
         private System.Windows.Forms.ToolStripMenuItem نوبتدهیتعمیرگاهخودروToolStripMenuItem;
         long nobatDehiPK = 0;
-        private System.Windows.Forms.ToolStripMenuItem نوبتدهیتعمیرگاهخودروToolStripMenuItem;
 
         private void InitializeComponent()
         {
@@ -249,9 +248,6 @@ namespace Customization.CylaNo
             this.eToolStripMenuItem.Name = "eToolStripMenuItem";
             this.eToolStripMenuItem.Text = "ثبت تاریخچه جدید";
             this.contextMenuStrip1.Items.Add(this.eToolStripMenuItem);
-            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("نوبت دهی تعمیرگاه خودرو");
-            this.نوبتدهیتعمیرگاهخودروToolStripMenuItem.Click += this.نوبتدهیتعمیرگاهخودروToolStripMenuItem_Click;
-            this.contextMenuStrip1.Items.Add(this.نوبتدهیتعمیرگاهخودروToolStripMenuItem);
             this.tik.Name = "tik";
             this.tik.HeaderText = "tik";
             this.grid3.Columns.Add(this.tik);

@@ -1620,7 +1620,7 @@ namespace Customization.Web
             this.toolStripMenuItem1.Click += this.toolStripMenuItem1_Click_1;
             this.اینویژگیراویژگیاصلیکنToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.اینویژگیراویژگیاصلیکنToolStripMenuItem.Name = "اینویژگیراویژگیاصلیکنToolStripMenuItem";
-            this.اینویژگیراویژگیاصلیکنToolStripMenuItem.Text = "این ویژگی را ویژگی اصلی کن";
+            this.اینویژگیراویژگیاصلیکنToolStripMenuItem.Text = "حذف ویژگی اصلی";
             this.contextMenuStrip1.Items.Add(this.اینویژگیراویژگیاصلیکنToolStripMenuItem);
             this.اینویژگیراویژگیاصلیکنToolStripMenuItem.Click += this.اینویژگیراویژگیاصلیکنToolStripMenuItem_Click;
             this.toolStripButton7.Click += this.toolStripButton7_Click;
