@@ -12,6 +12,7 @@ namespace Public
         {
             { "CylaNoMainFormFactor", "Customization.CylaNo.MainFormFactor.hasPermitToDeleteFactor" },
             { "MainFormFactor", "Kharidforoosh.MainFormFactor.hasPermitToDeleteFactor" },
+            { "KhadamatFactor", "CarFix.KhadamatFactor.hasPermitToDeleteFactor" },
             { "editFactor", "Kharidforoosh.MainFormFactor.hasPermitToEditFactor" },
             { "pardakht", "Khazaneh.Pardakht.hasPermitToDeleteFactor" },
             { "daryaft", "Khazaneh.Daryaft.hasPermitToDeleteFactor" },

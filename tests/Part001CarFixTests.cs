@@ -607,6 +607,41 @@ namespace Tests
         }
 
         [Fact]
+        public void InvoiceIsDeletedWithItsLinesVouchersAndLinksAndTheCrmGetsItsDeleteFilesUnderEvsaLia()
+        {
+            TestDatabase.Start();
+            Reception();
+            Insert("update settingPublic1 set customization = 1, customizationName = 'evsalia'");
+            using (var crm = StartCrm())
+            try
+            {
+                ServiceInvoice().Close();
+                long invoice = Convert.ToInt64(Scalar("select pk from factorHeader where factorType = 'carfix'"));
+                long line = Convert.ToInt64(Scalar("select pk from factorBody"));
+                CarFix.KhadamatFactor form = new CarFix.KhadamatFactor(invoice, "carfix");
+                Ui.Run(() => form.Show());
+                Ui.Shown.Clear();
+                Ui.Answer = DialogResult.Yes;
+                Ui.OnDialog = d => { if (d is GetPassword) Field<Button>(d, "buttonX1").PerformClick(); };
+                Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton3").PerformClick());
+                Ui.OnDialog = null;
+                Ui.Answer = DialogResult.OK;
+                form.Close();
+                Assert.Contains(Ui.Shown, s => s.StartsWith("GetPassword"));
+                Assert.DoesNotContain(Ui.Shown, s => s.Contains("SQLite"));
+                foreach (string table in new[] { "factorHeader", "factorBody", "CarFactorReceptionAssign", "CarFactorKhadamatInfo", "shBody", "shHeader" })
+                    Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from " + table)));
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(crmData, "factor/factor-delete/" + line)));
+            }
+            finally
+            {
+                if (!crm.HasExited)
+                    crm.Kill();
+                crm.WaitForExit();
+            }
+        }
+
+        [Fact]
         public void ContactFormPicksAnAppointmentInTheWorkshopsPicker()
         {
             TestDatabase.Start();

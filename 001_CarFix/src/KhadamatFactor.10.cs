@@ -494,7 +494,7 @@ namespace CarFix
             this.toolStripButton1.Name = "toolStripButton1";
             this.toolStripButton1.Text = "جدید";
             this.toolStripButton3.Name = "toolStripButton3";
-            this.toolStripButton3.Text = "toolStripButton3";
+            this.toolStripButton3.Text = "حذف";
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Text = "ثبت";
             this.toolStripButton5.Name = "toolStripButton5";
@@ -1075,6 +1075,7 @@ namespace CarFix
             this.toolStripButton1.Click += this.toolStripButton1_Click;
             this.grid2.CellValidated += this.grid2_CellValidated;
             this.toolStripButton2.Click += this.toolStripButton2_Click;
+            this.toolStripButton3.Click += this.toolStripButton3_Click;
             this.nTextBox4.KeyDown += this.nTextBox4_KeyDown;
             this.Activated += this.KhadamatFactor_Activated;
             this.Controls.Add(this.comboBoxEx1);

@@ -48,6 +48,42 @@ namespace CarFix
             receptionPK = 0;
         }
 
+        /// <summary>Deletes the loaded invoice after the access check, the question and the password: under the evsalia customization the
+        /// CRM is told first, then its vouchers, its parts-document, service and reception links, its lines and header go.</summary>
+        private void toolStripButton3_Click(object sender, EventArgs e)
+        {
+            if (!Class1.HasAccessIUD("khadamatfactordel"))
+            {
+                MessageBox.Show("کاربر گرامی ، شما مجاز به انجام این عمل نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (headerPK == 0 || MessageBox.Show("آیا مطمئن هستید که می خواهید این سند را حذف کنید؟", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            new GetPassword("KhadamatFactor", 0).ShowDialog();
+            if (!hasPermitToDeleteFactor)
+                return;
+            hasPermitToDeleteFactor = false;
+            if (PublicVars.customizeName.ToLower() == "evsalia")
+                EvsaLiaDelete();
+            System.Collections.ArrayList types = new System.Collections.ArrayList { 4, 8, 12, 16, 20, 44, 49, 58, 59, 62 };
+            foreach (int type in types)
+                SodooreAsnad.DeleteShenavar(headerPK, type, PublicVars.fpCode);
+            SodooreAsnad.DeleteWithSomeType(headerPK, types, PublicVars.fpCode);
+            MainDB.UsersHistory.Reset();
+            MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
+            MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
+            MainDB.UsersHistory.UsersHistory_description = "حذف فاکتور قطعات و خدمات تعمیرگاه شماره " + nTextBox5.SimpleText;
+            MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
+            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+            MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
+            MainDB.UsersHistory.UsersHistory_source = "carKhadamatFactor";
+            MainDB.UsersHistory.Insert(PublicVars.publicConString);
+            MainAction.Execute("update factorHeader set active = 1 where pk in (select rhPK from factorRH where factorPK = @pk); delete from factorRH where factorPK = @pk; delete from sd2Factor where factorPK = @pk;"
+                + " delete from CarFactorKhadamatInfo where factorPK = @pk; delete from CarFactorReceptionAssign where factorPK = @pk", PublicVars.publicConString, "@pk", headerPK);
+            CommonHelpers.DeleteFactor(headerPK, PublicVars.fpCode);
+            toolStripButton1.PerformClick();
+        }
+
         /// <summary>Each filled parts line (all but the new-row slot) needs a product, a warehouse and a quantity above 0; the first fault is shown and checkDataStatus stays false.</summary>
         private void CheckDataGrid1()
         {
