@@ -307,12 +307,15 @@ namespace Tests
             list.CurrentCell = list[1, 0];
             form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
-            foreach (string[] cell in new[] { new[] { "price", "200000" }, new[] { "quantity", "3" } })
+            // Typed as a user types: the cell's editor gets the text and the next cell is entered.
+            foreach (string[] cell in new[] { new[] { "price", "200000", "quantity" }, new[] { "quantity", "3", "arz" } })
                 Run(() =>
                 {
                     stock.CurrentCell = stock[cell[0], 0];
-                    stock[cell[0], 0].Value = cell[1];
-                    typeof(DataGridView).GetMethod("OnCellValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(stock, new object[] { new DataGridViewCellEventArgs(stock.Columns[cell[0]].Index, 0) });
+                    stock.BeginEdit(true);
+                    stock.EditingControl.Text = cell[1];
+                    stock.NotifyCurrentCellDirty(true);
+                    stock.CurrentCell = stock[cell[2], 0];
                 });
             Ui.Shown.Clear();
             Run(() => Click(form, "toolStripButton2"));

@@ -1,5 +1,6 @@
-// Stands in for the Telerik WinControls RadGridView: a Windows Forms DataGridView that gives its
-// rows, columns, current row and column, master template and events under the grid's own names.
+// Stands in for the Telerik WinControls RadGridView: a Windows Forms DataGridView (with the Mono mends of the
+// DataGridViewX stand-in) that gives its rows, columns, current row and column, master template and events under
+// the grid's own names.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +10,7 @@ using Telerik.WinControls.Data;
 
 namespace Telerik.WinControls.UI
 {
-    public class RadGridView : DataGridView
+    public class RadGridView : DevComponents.DotNetBar.Controls.DataGridViewX
     {
         private DataGridViewRow lastRow;
 
