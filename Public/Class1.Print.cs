@@ -67,7 +67,8 @@ namespace Public
             return new DataTable[] { header, body };
         }
 
-        /// <summary>Prints an invoice with a layout: its own template in print\KharidForoosh, or the customized one (printCustomize row);
+        /// <summary>Prints an invoice with a layout: its own template in print\KharidForoosh, or the customized one (printCustomize row),
+        /// with the font its print menu keeps (the A5 layouts' fonts are kept without "simple");
         /// printType "directprint" prints, "preview" shows, "jpg" saves a picture of the invoice to outputPath + ".jpg".</summary>
         static void PrintFactor(string layout, long factorPK, string printType, long fpCode, string sourceForm, int copies, bool customize, long printCustomizePK, string outputPath, bool watermark, string printerName)
         {
@@ -94,6 +95,7 @@ namespace Public
                 SetWMPic(sourceForm, layout, report);
                 SetWMText(sourceForm, layout, report);
             }
+            SetPrintFont(sourceForm, layout.StartsWith("simplea5") ? layout.Substring(6) : layout, report, false);
             report.Compile();
             report.RegData(data[0]);
             report.RegData(data[1]);

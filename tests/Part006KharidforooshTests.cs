@@ -372,5 +372,48 @@ namespace Tests
             Assert.False(Get<DevComponents.DotNetBar.ButtonX>(f, "buttonX1").Enabled);
             f.Close();
         }
+
+        /// <summary>The watermark and the font saved from the sales invoice's print menu (A5 portrait) are on the print made after a save.</summary>
+        [Fact]
+        public void FontAndWatermarkSavedFromThePrintMenuReachTheInvoicesPrint()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            long pk = Count("select pk from factorHeader where factorType = 'foroosh'");
+            Ui.OnDialog = d =>
+            {
+                if (d is SettingPrintWatermark)
+                {
+                    Get<TextBox>(d, "textBox1").Text = "رونوشت";
+                    using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 4))
+                    using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                    {
+                        bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                        d.GetType().GetField("picture", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(d, ms.ToArray());
+                    }
+                    Get<Button>(d, "buttonX3").PerformClick();
+                }
+                if (d is SettingPrintFonts)
+                {
+                    Get<NumericUpDown>(d, "numericUpDown1").Value = 14;
+                    Get<Button>(d, "buttonX1").PerformClick();
+                }
+            };
+            Click(f, "تنظیمپسزمینهToolStripMenuItem");
+            Click(f, "تنظیمقلمToolStripMenuItem");
+            MainFormFactor.printOnTime(pk, "", 1);
+            Form print = null;
+            foreach (Form open in Application.OpenForms)
+                if (open is Stimulsoft.Report.Preview.StiPreviewForm)
+                    print = open;
+            string listing = print.Controls[0].Controls[0].Controls[0].Text;
+            Assert.Contains("wmText = رونوشت", listing);
+            Assert.Contains("wmPicture = System.Drawing.Bitmap", listing);
+            Assert.Contains("font = [Font: ", listing);
+            Assert.Contains("Size=14", listing);
+            print.Close();
+            f.Close();
+        }
     }
 }

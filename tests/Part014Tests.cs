@@ -389,5 +389,31 @@ namespace Tests
             }
             Assert.Contains("لطفا آدرس فرستنده و گیرنده را وارد نمائید", Ui.Shown);
         }
+
+        /// <summary>The print header set from the quick pre-invoice's print menu is kept for its layout.</summary>
+        [Fact]
+        public void QuickProFormaPrintHeaderIsKept()
+        {
+            TestDatabase.Start();
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Ui.OnDialog = f =>
+                {
+                    Get<TextBox>(f, "textBox1").Text = "فروشگاه نمونه";
+                    Get<Button>(f, "buttonX1").PerformClick();
+                };
+                try
+                {
+                    Ui.Run(() => Call(p, "toolStripMenuItem3_Click", null, EventArgs.Empty));
+                }
+                finally
+                {
+                    Ui.OnDialog = null;
+                }
+            }
+            Assert.Equal("فروشگاه نمونه", MainAction.PublicSelect("select headerText from settingPrintHeader where layout = 'simplea5portrate'").Rows[0][0]);
+        }
     }
 }

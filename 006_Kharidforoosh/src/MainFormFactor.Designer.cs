@@ -1333,7 +1333,7 @@ namespace Kharidforoosh
             this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.statusStrip1);
             this.KeyPreview = true;
-            this.Name = "MainForm";
+            this.Name = "MainFormFactor";
             this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "فاکتور";
