@@ -489,5 +489,31 @@ namespace Tests
             Assert.Single(vouchers.Rows);
             Assert.Equal(70.0, Convert.ToDouble(vouchers.Rows[0]["bedehkar"]));
         }
+
+        /// <summary>A picture attached to a voucher through تصاویر is still there after the voucher is opened and saved again.</summary>
+        [Fact]
+        public void PicturesOfAVoucherSurviveAnEdit()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            NewVoucher(form, "1403/02/10", new object[] { 1L, 11L, "دریافت نقد", 1000, 0 }, new object[] { 2L, 21L, "فروش نقدی", 0, 1000 });
+            byte[] picture = { 1, 2, 3, 250 };
+            Ui.OnDialog = d =>
+            {
+                DataRow row = Public.ImageList.tbl.NewRow();
+                row["image"] = picture;
+                Public.ImageList.tbl.Rows.Add(row);
+            };
+            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton24").PerformClick());
+            Ui.OnDialog = null;
+            Save(form);
+            long pk = Convert.ToInt64(Select("select max(pk) as pk from shHeader").Rows[0]["pk"]);
+            Load(form, pk);
+            Save(form);
+            DataTable images = Class1.GetImage(pk, "sanadhesabdari", PublicVars.fpCode);
+            Assert.Single(images.Rows);
+            Assert.Equal(picture, images.Rows[0]["image"]);
+            form.Close();
+        }
     }
 }
