@@ -392,5 +392,33 @@ namespace Tests
             Assert.Equal(40.0, chart.Totals[1][2]);
             Assert.Equal(0.0, chart.Totals[1][4]);
         }
+
+        /// <summary>The user picked with a reception's user button shows in that button's field when the reception is active again.</summary>
+        [Fact]
+        public void UserPickedWithAReceptionsUserButtonShowsInItsField()
+        {
+            TestDatabase.Start();
+            Reception();
+            CarFix.Reception form = new CarFix.Reception();
+            Ui.Run(() => form.Show());
+            Button button = Field<Button>(form, "buttonX9");
+            button.Focus();
+            Ui.OnDialog = d => ((Button)typeof(PickerForm).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).PerformClick();
+            try
+            {
+                Ui.Run(() => button.PerformClick());
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+            // Windows gives the focus back to the button when the dialog closes; Xvfb without a window manager does not.
+            button.Focus();
+            Handler(form, "Reception_Activated", EventArgs.Empty);
+            Assert.Equal(1L, Convert.ToInt64(Field<Label>(form, "label55").Tag));
+            Assert.Equal(Public.Class1.GetUserName(1), Field<Label>(form, "label55").Text);
+            Assert.Equal("label54", Field<Label>(form, "label54").Text);
+            form.Close();
+        }
     }
 }

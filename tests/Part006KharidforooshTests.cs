@@ -415,5 +415,39 @@ namespace Tests
             print.Close();
             f.Close();
         }
+
+        /// <summary>The repairman picked with F5 on a service return's line is kept on the line, and his share of it goes back on voucher 61.</summary>
+        [Fact]
+        public void RepairmanPickedOnAServiceReturnTakesBackHisShare()
+        {
+            Data();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into products (code, name, type, scale, sahmSherkat, sahmPeymankar, fpCode) values (7, 'تعمیر موتور', 2, 1, 60, 40, " + fp + ")");
+            MainAction.PublicIUD("insert into contacts (code, HAName, HAFamily, type, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (2, 'مدیر', 'سیستم', 'personel', 3, 31, 0, 0, 0, 0, " + fp + ")");
+            MainFormFactor f = new MainFormFactor("bkhadamatcarfix", "");
+            Ui.Run(() => f.Show());
+            MainFormFactor.customerPK = 1;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
+            Enter(f, "product", 0, "7");
+            Enter(f, "littleUnitQuantity", 0, "2");
+            Enter(f, "uniqPrice", 0, "50000");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Assert.True(grid.Columns["user"].Visible);
+            grid.CurrentCell = grid["user", 0];
+            Ui.OnDialog = d => typeof(CarFix.CarListForm).GetMethod("PickCurrent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, null);
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Ui.OnDialog = Accept;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Assert.Equal(1L, Convert.ToInt64(grid["user", 0].Tag));
+            Click(f, "toolStripButton2");
+            long pk = Count("select pk from factorHeader where factorType = 'bkhadamatcarfix'");
+            Assert.Equal(1L, Count("select carFixUserPK from factorBody where headerCode = " + pk));
+            DataTable share = MainAction.PublicSelect("select * from shBody where type = 61 and sourcePK = " + pk + " and bedehkar > 0");
+            Assert.Equal(1, share.Rows.Count);
+            Assert.Equal(40000.0, Convert.ToDouble(share.Rows[0]["bedehkar"]));
+            Assert.Equal(31L, Convert.ToInt64(share.Rows[0]["moeen"]));
+            f.Close();
+        }
     }
 }

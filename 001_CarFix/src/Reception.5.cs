@@ -70,7 +70,8 @@ namespace CarFix
             grid9.Visible = false;
         }
 
-        /// <summary>Shows the reception a caller or the reception list chose, and selects a customer just added.</summary>
+        /// <summary>Shows the reception a caller or the reception list chose, selects a customer just added, and puts the user
+        /// picked with a user button (buttonX8-11) in that button's field, the button still focused deciding as in QC.</summary>
         private void Reception_Activated(object sender, EventArgs e)
         {
             if (receptionPK > 0)
@@ -83,6 +84,18 @@ namespace CarFix
             {
                 FindCustomer(newCustomerPK);
                 newCustomerPK = 0;
+            }
+            if (userPK != 0)
+            {
+                Label[] fields = { label54, label55, label59, label52 };
+                Control[] buttons = { buttonX8, buttonX9, buttonX10, buttonX11 };
+                for (int i = 0; i < buttons.Length; i++)
+                    if (buttons[i].Focused)
+                    {
+                        fields[i].Tag = userPK;
+                        fields[i].Text = Class1.GetUserName(userPK);
+                    }
+                userPK = 0;
             }
         }
 

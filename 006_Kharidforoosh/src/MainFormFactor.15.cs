@@ -27,8 +27,9 @@ namespace Kharidforoosh
         private string exType = string.Empty;
         private long factorHeaderPKForSession = 0;
 
-        /// <summary>Written by the pickers and dialogs this form opens (GetPassword, ArzSelect, CustomerSelect, DepoSearch1, ProductSearch1, GetDoubleValue, PriceList1).</summary>
+        /// <summary>Written by the pickers and dialogs this form opens (GetPassword, ArzSelect, CustomerSelect, DepoSearch1, ProductSearch1, GetDoubleValue, PriceList1, TamirkarList).</summary>
         public static bool hasPermitToEditFactor;
+        public static long tamirkarPK;
         public static long arzPK;
         public static string arzName;
         public static long customerPK;
@@ -58,6 +59,7 @@ namespace Kharidforoosh
             }
             Text = title;
             if (factorType == "foroosh" || factorType == "bkharid") depoOutBtn.Visible = true;
+            user.Visible = factorType == "bkhadamatcarfix";
             RefreshFactorsList();
             comboBox3.SelectedIndex = 0;
             comboBox5.SelectedIndex = 0;
@@ -97,7 +99,7 @@ namespace Kharidforoosh
             ApplyPicks();
         }
 
-        /// <summary>Puts the product, warehouse, discount or price chosen in a picker into the current row.</summary>
+        /// <summary>Puts the product, warehouse, discount, price or repairman chosen in a picker into the current row.</summary>
         private void ApplyPicks()
         {
             if (grid1.CurrentCell == null)
@@ -133,6 +135,12 @@ namespace Kharidforoosh
                 grid1["uniqPrice", row].Tag = uPrice;
                 grid1["uniqPrice", row].Value = Class1.money(uPrice.ToString());
                 uPrice = 0;
+            }
+            if (tamirkarPK > 0)
+            {
+                grid1["user", row].Tag = tamirkarPK;
+                grid1["user", row].Value = Class1.GetUserName(tamirkarPK);
+                tamirkarPK = 0;
             }
         }
 
