@@ -449,5 +449,29 @@ namespace Tests
             Assert.Equal(31L, Convert.ToInt64(share.Rows[0]["moeen"]));
             f.Close();
         }
+
+        /// <summary>An opened sale shows the line-return tick; a ticked line with its quantity makes a sales return on save and stays ticked.</summary>
+        [Fact]
+        public void LineTickedAsReturnedOnAnOpenedSaleMakesASalesReturn()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 3, 1000);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Assert.False(grid.Columns["bforooshM"].Visible);
+            Click(f, "toolStripButton2");
+            f.Close();
+            long pk = Count("select pk from factorHeader where factorType = 'foroosh'");
+            f = new MainFormFactor(pk, "foroosh");
+            Ui.Run(() => f.Show());
+            grid = Get<DataGridView>(f, "grid1");
+            Assert.True(grid.Columns["bforooshM"].Visible && grid.Columns["bforooshMQuantity"].Visible);
+            Enter(f, "bforooshM", 0, true);
+            Enter(f, "bforooshMQuantity", 0, "1");
+            Click(f, "toolStripButton2");
+            Assert.Equal(1L, Count("select bforooshM from factorBody where headerCode = " + pk));
+            long back = Count("select pk from factorHeader where factorType = 'bforoosh' and relatedFactor = '" + pk + "'");
+            Assert.Equal(1.0, Convert.ToDouble(MainAction.PublicSelect("select quantity from factorBody where headerCode = " + back).Rows[0][0]));
+            f.Close();
+        }
     }
 }

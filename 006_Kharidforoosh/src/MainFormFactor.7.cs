@@ -424,6 +424,7 @@ namespace Kharidforoosh
             #endregion
 
             pictureBox1.Visible = false;
+            bforooshM.Visible = bforooshMQuantity.Visible = false;
 
             radDropDownList1.SelectedIndex = 0;
             radDropDownList2.SelectedIndex = 0;

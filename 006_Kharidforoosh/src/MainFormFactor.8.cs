@@ -51,8 +51,9 @@ namespace Kharidforoosh
                 label21.Tag = "0";
                 label21.Text = string.Empty;
                 // Set before the data is loaded, so even the no-body branch leaves the form in
-                // edit mode.
+                // edit mode. An opened sale shows its line-return tick and quantity.
                 status = "edit";
+                bforooshM.Visible = bforooshMQuantity.Visible = factorType == "foroosh";
                 DataTable tbl = new DataTable();
 
                 // Pending row deletions from the previous document are dropped so they cannot be
