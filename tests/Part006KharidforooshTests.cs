@@ -473,5 +473,27 @@ namespace Tests
             Assert.Equal(1.0, Convert.ToDouble(MainAction.PublicSelect("select quantity from factorBody where headerCode = " + back).Rows[0][0]));
             f.Close();
         }
+
+        /// <summary>A discount typed as an amount on a line counts in the line's amount at once, and the line is saved with it.</summary>
+        [Fact]
+        public void LineDiscountTypedAsAnAmountCountsAtOnce()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["takhfifPrice", 0];
+            Call(f, "combo1ExShow");
+            Get<ComboBox>(f, "comboBoxEx1").SelectedIndex = 1;
+            Call(f, "comboBoxEx1_MouseDoubleClick", null, null);
+            Enter(f, "takhfifPrice", 0, "200");
+            Assert.Equal(1800.0, Convert.ToDouble(grid["totalPrice2", 0].Tag));
+            Click(f, "toolStripButton2");
+            DataRow b = MainAction.PublicSelect("select * from factorBody").Rows[0];
+            Assert.Equal(200.0, Convert.ToDouble(b["takhfifPrice"]));
+            Assert.Equal(1L, Convert.ToInt64(b["takhfifType"]));
+            Assert.Equal(1800.0, Convert.ToDouble(b["totalPrice2"]));
+            Assert.Equal(1800.0, Convert.ToDouble(b["totalPrice3"]));
+            f.Close();
+        }
     }
 }

@@ -1535,6 +1535,64 @@ namespace Kharidforoosh
                             }
                         }
                     }
+                    // The "-1" default goes into both Tag and Value. The discount steps only act
+                    // on "1" and "2".
+                    if (grid1["takhfiftype", grid1.CurrentCell.RowIndex].Tag == null)
+                    {
+                        grid1["takhfiftype", e.RowIndex].Tag = "-1";
+                        grid1["takhfiftype", e.RowIndex].Value = "-1";
+                    }
+
+                    if (grid1["takhfifPrice", e.RowIndex].Value != null)
+                    {
+                        // Type "0" forces the discount to zero in both Value and Tag.
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "0")
+                        {
+                            grid1["takhfifprice", e.RowIndex].Value = "0";
+                            grid1["takhfifprice", e.RowIndex].Tag = "0";
+                        }
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "1")
+                        {
+                            // For amount discounts, a Value without a comma is raw typed input: it
+                            // is copied to Tag and shown through Class1.money. A Value that
+                            // already has a comma is taken as already formatted, and Tag stays as
+                            // it was.
+                            if (!grid1["takhfifprice", e.RowIndex].Value.ToString().Contains(","))
+                            {
+                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
+                                grid1["takhfifprice", e.RowIndex].Value = Class1.money(grid1["takhfifprice", e.RowIndex].Tag.ToString());
+                            }
+                            else
+                            {
+                            }
+                        }
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
+                        {
+                            if (Class1.IsNumber(grid1["takhfifprice", e.RowIndex].Value.ToString()) == true)
+                            {
+                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
+                                // Percent discounts keep the bare number in Tag and show it with a
+                                // trailing " % " in Value. The arithmetic below reads only Tag.
+                                grid1["takhfifprice", e.RowIndex].Value = grid1["takhfifprice", e.RowIndex].Value + " % ";
+                            }
+                            else
+                            {
+                            }
+                        }
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
+                        {
+                            // A percent discount above 100 is cleared. This runs after the typed
+                            // value reached the Tag and before totalPrice2 is computed below, so
+                            // the cleared value counts at once.
+                            if (Convert.ToInt16(grid1["takhfifprice", e.RowIndex].Tag) > 100)
+                            {
+                                grid1["takhfifPrice", e.RowIndex].Tag = "0";
+                                grid1["takhfifPrice", e.RowIndex].Value = "0";
+                            }
+                        }
+
+                    }
+
                     #region calculate total price
                     // totalPrice2 is totalPrice1 less the discount. takhfifType "1" treats
                     // takhfifPrice as an amount; "2" treats it as a percent of totalPrice1.
@@ -1555,7 +1613,7 @@ namespace Kharidforoosh
                             if (grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag.ToString() != "0")
                             {
                                 // Any other takhfifType, including the "-1" default written
-                                // further down, leaves totalPrice2 as it was.
+                                // above, leaves totalPrice2 as it was.
                                 if (grid1["takhfifType", grid1.CurrentCell.RowIndex].Value.ToString() == "1")
                                 {
                                     grid1["totalPrice2", grid1.CurrentCell.RowIndex].Tag = Convert.ToDouble(grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag) - Convert.ToDouble(grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag);
@@ -1585,65 +1643,6 @@ namespace Kharidforoosh
                     catch
                     {
                     }
-                    // The "-1" default goes into both Tag and Value. The discount steps only act
-                    // on "1" and "2".
-                    if (grid1["takhfiftype", grid1.CurrentCell.RowIndex].Tag == null)
-                    {
-                        grid1["takhfiftype", e.RowIndex].Tag = "-1";
-                        grid1["takhfiftype", e.RowIndex].Value = "-1";
-                    }
-
-                    if (grid1["takhfifPrice", e.RowIndex].Value != null)
-                    {
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
-                        {
-                            // A percent discount above 100 is cleared. This runs after totalPrice2
-                            // was computed above, so the cleared value takes effect the next time
-                            // the row is recomputed.
-                            if (Convert.ToInt16(grid1["takhfifprice", e.RowIndex].Tag) > 100)
-                            {
-                                grid1["takhfifPrice", e.RowIndex].Tag = "0";
-                                grid1["takhfifPrice", e.RowIndex].Value = "0";
-                            }
-                        }
-
-                        // Type "0" forces the discount to zero in both Value and Tag.
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "0")
-                        {
-                            grid1["takhfifprice", e.RowIndex].Value = "0";
-                            grid1["takhfifprice", e.RowIndex].Tag = "0";
-                        }
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "1")
-                        {
-                            // For amount discounts, a Value without a comma is raw typed input: it
-                            // is copied to Tag and shown through Class1.money. A Value that
-                            // already has a comma is taken as already formatted, and Tag stays as
-                            // it was.
-                            if (!grid1["takhfifprice", e.RowIndex].Value.ToString().Contains(","))
-                            {
-                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
-                                grid1["takhfifprice", e.RowIndex].Value = Class1.money(grid1["takhfifprice", e.RowIndex].Tag.ToString());
-                            }
-                            else
-                            {
-                            }
-                        }
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
-                        {
-                            if (Class1.IsNumber(grid1["takhfifprice", e.RowIndex].Value.ToString()) == true)
-                            {
-                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
-                                // Percent discounts keep the bare number in Tag and show it with a
-                                // trailing " % " in Value. The arithmetic above reads only Tag.
-                                grid1["takhfifprice", e.RowIndex].Value = grid1["takhfifprice", e.RowIndex].Value + " % ";
-                            }
-                            else
-                            {
-                            }
-                        }
-
-                    }
-
                     // Gives the extra cost a zero Tag and Value before the totalPrice3 sums read
                     // it.
                     if (grid1["hazineh", grid1.CurrentCell.RowIndex].Tag == null)
