@@ -436,5 +436,128 @@ namespace Tests
             Assert.False(Get<DevComponents.DotNetBar.ButtonX>(f, "buttonX1").Enabled);
             f.Close();
         }
+
+        /// <summary>The watermark and the font saved from the sales invoice's print menu (A5 portrait) are on the print made after a save.</summary>
+        [Fact]
+        public void FontAndWatermarkSavedFromThePrintMenuReachTheInvoicesPrint()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            long pk = Count("select pk from factorHeader where factorType = 'foroosh'");
+            Ui.OnDialog = d =>
+            {
+                if (d is SettingPrintWatermark)
+                {
+                    Get<TextBox>(d, "textBox1").Text = "رونوشت";
+                    using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 4))
+                    using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                    {
+                        bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                        d.GetType().GetField("picture", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(d, ms.ToArray());
+                    }
+                    Get<Button>(d, "buttonX3").PerformClick();
+                }
+                if (d is SettingPrintFonts)
+                {
+                    Get<NumericUpDown>(d, "numericUpDown1").Value = 14;
+                    Get<Button>(d, "buttonX1").PerformClick();
+                }
+            };
+            Click(f, "تنظیمپسزمینهToolStripMenuItem");
+            Click(f, "تنظیمقلمToolStripMenuItem");
+            MainFormFactor.printOnTime(pk, "", 1);
+            Form print = null;
+            foreach (Form open in Application.OpenForms)
+                if (open is Stimulsoft.Report.Preview.StiPreviewForm)
+                    print = open;
+            string listing = print.Controls[0].Controls[0].Controls[0].Text;
+            Assert.Contains("wmText = رونوشت", listing);
+            Assert.Contains("wmPicture = System.Drawing.Bitmap", listing);
+            Assert.Contains("font = [Font: ", listing);
+            Assert.Contains("Size=14", listing);
+            print.Close();
+            f.Close();
+        }
+
+        /// <summary>The repairman picked with F5 on a service return's line is kept on the line, and his share of it goes back on voucher 61.</summary>
+        [Fact]
+        public void RepairmanPickedOnAServiceReturnTakesBackHisShare()
+        {
+            Data();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into products (code, name, type, scale, sahmSherkat, sahmPeymankar, fpCode) values (7, 'تعمیر موتور', 2, 1, 60, 40, " + fp + ")");
+            MainAction.PublicIUD("insert into contacts (code, HAName, HAFamily, type, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (2, 'مدیر', 'سیستم', 'personel', 3, 31, 0, 0, 0, 0, " + fp + ")");
+            MainFormFactor f = new MainFormFactor("bkhadamatcarfix", "");
+            Ui.Run(() => f.Show());
+            MainFormFactor.customerPK = 1;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
+            Enter(f, "product", 0, "7");
+            Enter(f, "littleUnitQuantity", 0, "2");
+            Enter(f, "uniqPrice", 0, "50000");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Assert.True(grid.Columns["user"].Visible);
+            grid.CurrentCell = grid["user", 0];
+            Ui.OnDialog = d => typeof(CarFix.CarListForm).GetMethod("PickCurrent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, null);
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Ui.OnDialog = Accept;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Assert.Equal(1L, Convert.ToInt64(grid["user", 0].Tag));
+            Click(f, "toolStripButton2");
+            long pk = Count("select pk from factorHeader where factorType = 'bkhadamatcarfix'");
+            Assert.Equal(1L, Count("select carFixUserPK from factorBody where headerCode = " + pk));
+            DataTable share = MainAction.PublicSelect("select * from shBody where type = 61 and sourcePK = " + pk + " and bedehkar > 0");
+            Assert.Equal(1, share.Rows.Count);
+            Assert.Equal(40000.0, Convert.ToDouble(share.Rows[0]["bedehkar"]));
+            Assert.Equal(31L, Convert.ToInt64(share.Rows[0]["moeen"]));
+            f.Close();
+        }
+
+        /// <summary>An opened sale shows the line-return tick; a ticked line with its quantity makes a sales return on save and stays ticked.</summary>
+        [Fact]
+        public void LineTickedAsReturnedOnAnOpenedSaleMakesASalesReturn()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 3, 1000);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Assert.False(grid.Columns["bforooshM"].Visible);
+            Click(f, "toolStripButton2");
+            f.Close();
+            long pk = Count("select pk from factorHeader where factorType = 'foroosh'");
+            f = new MainFormFactor(pk, "foroosh");
+            Ui.Run(() => f.Show());
+            grid = Get<DataGridView>(f, "grid1");
+            Assert.True(grid.Columns["bforooshM"].Visible && grid.Columns["bforooshMQuantity"].Visible);
+            Enter(f, "bforooshM", 0, true);
+            Enter(f, "bforooshMQuantity", 0, "1");
+            Click(f, "toolStripButton2");
+            Assert.Equal(1L, Count("select bforooshM from factorBody where headerCode = " + pk));
+            long back = Count("select pk from factorHeader where factorType = 'bforoosh' and relatedFactor = '" + pk + "'");
+            Assert.Equal(1.0, Convert.ToDouble(MainAction.PublicSelect("select quantity from factorBody where headerCode = " + back).Rows[0][0]));
+            f.Close();
+        }
+
+        /// <summary>A discount typed as an amount on a line counts in the line's amount at once, and the line is saved with it.</summary>
+        [Fact]
+        public void LineDiscountTypedAsAnAmountCountsAtOnce()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["takhfifPrice", 0];
+            Call(f, "combo1ExShow");
+            Get<ComboBox>(f, "comboBoxEx1").SelectedIndex = 1;
+            Call(f, "comboBoxEx1_MouseDoubleClick", null, null);
+            Enter(f, "takhfifPrice", 0, "200");
+            Assert.Equal(1800.0, Convert.ToDouble(grid["totalPrice2", 0].Tag));
+            Click(f, "toolStripButton2");
+            DataRow b = MainAction.PublicSelect("select * from factorBody").Rows[0];
+            Assert.Equal(200.0, Convert.ToDouble(b["takhfifPrice"]));
+            Assert.Equal(1L, Convert.ToInt64(b["takhfifType"]));
+            Assert.Equal(1800.0, Convert.ToDouble(b["totalPrice2"]));
+            Assert.Equal(1800.0, Convert.ToDouble(b["totalPrice3"]));
+            f.Close();
+        }
     }
 }
