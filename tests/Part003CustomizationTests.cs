@@ -475,9 +475,8 @@ namespace Tests
             long fp = PublicVars.fpCode;
             MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('سایت', " + fp + ")");
             MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('خریداران', " + fp + ", 1)");
-            MainAction.PublicIUD("insert into kol (pk, code, name, fpCode) values (4, 13, 'حسابهای دریافتنی', " + fp + "), (5, 41, 'فروش', " + fp + ")");
-            MainAction.PublicIUD("insert into contactsDefCodes (kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (4, 0, 0, 0, 0, 0, " + fp + ")");
-            MainAction.PublicIUD("insert into shCoding (productPK, fpCode, forooshKol) values (1, " + fp + ", 5), (2, " + fp + ", 5)");
+            // The goods' sales account is the seeded kol 8 (فروش); the contacts' parent, kol 5, is seeded too.
+            MainAction.PublicIUD("insert into shCoding (productPK, fpCode, forooshKol) values (1, " + fp + ", 8), (2, " + fp + ", 8)");
             Data();
             MainAction.PublicIUD("update products set minForooshPrice = 2000, salePrice = 2000 where code = 101");
             MainAction.PublicIUD("update products set minForooshPrice = 2500, salePrice = 2500 where code = 102");
@@ -557,7 +556,7 @@ namespace Tests
             Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
             long pk = ImportShopOrder(f, shop);
             DataTable v = MainAction.PublicSelect("select kol, sum(bedehkar), sum(bestankar) from shBody where sourcePK = " + pk + " group by kol order by kol");
-            Assert.Equal(new[] { "4:6500:0", "5:0:6500" }, v.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2]));
+            Assert.Equal(new[] { "5:6500:0", "8:0:6500" }, v.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2]));
         }
 
         [Fact]
