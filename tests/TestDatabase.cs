@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace Tests
 {
@@ -7,6 +10,10 @@ namespace Tests
     {
         public static string Start()
         {
+            // The forms the last test left open are disposed on this thread, and what they leave is finalized now (Ui.Settle).
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                form.Dispose();
+            Ui.Settle();
             string file = Path.Combine(Path.GetTempPath(), "enterprise-test-" + System.Guid.NewGuid().ToString("N") + ".db");
             MainForm.Program.Start(file);
             return file;

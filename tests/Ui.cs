@@ -48,7 +48,17 @@ namespace Tests
                 // Mono fails when it finalizes a dialog that was never disposed.
                 foreach (Form form in closed)
                     form.Dispose();
+                Settle();
             }
+        }
+
+        /// <summary>Finalizes now, while the test waits and nothing draws, what the forms left to the collector: Mono runs
+        /// finalizers on a thread of its own (each new form leaves it the Graphics it was measured with, and fonts, images,
+        /// tool strip text boxes), and libgdiplus, cairo and pango are not safe for that while a test draws.</summary>
+        public static void Settle()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         static IEnumerable<Form> GetOpenForms()
