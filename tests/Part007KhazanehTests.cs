@@ -197,7 +197,8 @@ namespace Tests
             again.Close();
         }
 
-        static Pardakht Payment(string chequeNumber, string cash)
+        /// <summary>A new payment form for contact 1, dated.</summary>
+        static Pardakht NewPayment()
         {
             Pardakht f = new Pardakht();
             Ui.Run(() => f.Show());
@@ -205,6 +206,24 @@ namespace Tests
             customer.Tag = 1;
             customer.Text = "رضایی علی";
             Date(f);
+            return f;
+        }
+
+        /// <summary>Opens the saved payment and deletes it from its toolbar, answering yes and the password.</summary>
+        static void DeletePayment(long pk)
+        {
+            Pardakht again = new Pardakht(pk);
+            Ui.Run(() => again.Show());
+            Ui.Run(() => again.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, new object[] { again, EventArgs.Empty }));
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
+            Ui.Run(() => Get<ToolStripButton>(again, "toolStripButton3").PerformClick());
+            again.Close();
+        }
+
+        static Pardakht Payment(string chequeNumber, string cash)
+        {
+            Pardakht f = NewPayment();
             if (chequeNumber != null)
             {
                 Get<TextBox>(f, "textBox2").Text = chequeNumber;
@@ -227,13 +246,7 @@ namespace Tests
             long first = Convert.ToInt64(MainAction.PublicSelect("select pk from pardakht").Rows[0][0]);
             Assert.Equal("5", MainAction.PublicSelect("select state from cheque").Rows[0][0].ToString());
 
-            Pardakht again = new Pardakht(first);
-            Ui.Run(() => again.Show());
-            Ui.Run(() => again.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, new object[] { again, EventArgs.Empty }));
-            Ui.Answer = DialogResult.Yes;
-            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
-            Ui.Run(() => Get<ToolStripButton>(again, "toolStripButton3").PerformClick());
-            again.Close();
+            DeletePayment(first);
             Assert.Empty(MainAction.PublicSelect("select * from pardakht").Rows);
             Assert.Equal("1", MainAction.PublicSelect("select state from cheque").Rows[0][0].ToString());
 
@@ -248,12 +261,7 @@ namespace Tests
         public void PardakhtByBankWithADiscountIsDeletedWithItsBankRowsAndVouchers()
         {
             Data();
-            Pardakht f = new Pardakht();
-            Ui.Run(() => f.Show());
-            TextBox customer = Get<TextBox>(f, "textBox5");
-            customer.Tag = 1;
-            customer.Text = "رضایی علی";
-            Date(f);
+            Pardakht f = NewPayment();
             DevComponents.DotNetBar.TabControl tabs = Get<DevComponents.DotNetBar.TabControl>(f, "tabControl1");
             tabs.SelectedTab = tabs.Tabs["bank"];
             Get<ComboBox>(f, "comboBox2").SelectedIndex = 0;
@@ -268,13 +276,7 @@ namespace Tests
             Assert.Equal(1L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from pardakhtBank").Rows[0][0]));
             Assert.Equal(4L, Convert.ToInt64(MainAction.PublicSelect(vouchers).Rows[0][0]));
 
-            Pardakht again = new Pardakht(pk);
-            Ui.Run(() => again.Show());
-            Ui.Run(() => again.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(again, new object[] { again, EventArgs.Empty }));
-            Ui.Answer = DialogResult.Yes;
-            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
-            Ui.Run(() => Get<ToolStripButton>(again, "toolStripButton3").PerformClick());
-            again.Close();
+            DeletePayment(pk);
             Assert.Empty(MainAction.PublicSelect("select * from pardakht").Rows);
             Assert.Empty(MainAction.PublicSelect("select * from pardakhtBank").Rows);
             Assert.Equal(0L, Convert.ToInt64(MainAction.PublicSelect(vouchers).Rows[0][0]));
