@@ -84,7 +84,7 @@ namespace Dossiers.Contacts
             }
         }
 
-        /// <summary>Starts a new contact, with the default account codes of contacts.</summary>
+        /// <summary>Starts a new contact, with the default account codes of contacts and the next free code in the level below their last.</summary>
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             status = "new";
@@ -94,6 +94,9 @@ namespace Dossiers.Contacts
             TextBox[] boxes = { kolTextBox, moeenTextBox, tafsili1TextBox, tafsili2TextBox, tafsili3TextBox, tafsili4TextBox };
             for (int i = 0; i < levels.Length; i++)
                 Code(boxes[i], levels[i], dc.Rows.Count > 0 ? dc.Rows[0][levels[i]] : 0);
+            int last = Array.FindLastIndex(boxes, b => Number(b.Tag) != 0), next = Math.Min(last + 1, 5);
+            if (last >= 0)
+                boxes[next].Text = (last == 0 ? Class1.maxNumberMoeen(Number(kolTextBox.Tag), PublicVars.fpCode) : Class1.maxNumberWithFpCode("code", levels[next], PublicVars.fpCode)).ToString();
             codeTxt.Text = Class1.maxNumber("code", "contacts", PublicVars.fpCode).ToString();
             publicCode1.setNewNumber();
             textBox1.Focus();
