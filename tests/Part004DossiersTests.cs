@@ -186,6 +186,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ContactsSimple1GivesEachNewCustomerTheNextMoeenUnderTheDefaultKol()
+        {
+            ContactLists();
+            ContactsSimple1 form = new ContactsSimple1("customer");
+            Run(() => form.Show());
+            foreach (string name in new[] { "Ali", "Sara" })
+            {
+                Click(form, "toolStripButton1");
+                Get<TextBox>(form, "textBox1").Text = name;
+                Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
+                Run(() => Click(form, "buttonX1"));
+            }
+            DataTable moeen = MainAction.PublicSelect("select moeen.code, moeen.name from contacts join moeen on moeen.pk = contacts.moeen and moeen.kolPK = contacts.kol where contacts.kol = (select kol from contactsDefCodes) order by contacts.code");
+            Assert.Equal(new[] { "1 Ali", "2 Sara" }, moeen.Rows.Cast<DataRow>().Select(r => r["code"] + " " + r["name"]).ToArray());
+            Run(() => form.Close());
+        }
+
+        [Fact]
         public void ContactsSimple1EditsAChosenCustomer()
         {
             ContactLists();
@@ -323,6 +341,33 @@ namespace Tests
             Assert.True(saved.Rows.Count == 1, string.Join(" | ", Ui.Shown));
             Assert.Equal(200000.0, Convert.ToDouble(saved.Rows[0]["price"]));
             Assert.Equal(3.0, Convert.ToDouble(saved.Rows[0]["quantity"]));
+            Run(() => form.Close());
+        }
+
+        [Fact]
+        public void ProductsListsTheFeaturesOfItsFeaturesDialogAndSavesATickedCombinationOnAGood()
+        {
+            Form form = NewProduct(() => new Products(), 1, "shirt");
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Ui.OnDialog = dialog =>
+            {
+                DataGridView grid = (DataGridView)dialog.Controls[0];
+                foreach (string[] row in new[] { new[] { "Red", "Color" }, new[] { "Blue", "Color" }, new[] { "XL", "Size" } })
+                    grid.Rows.Add(null, row[0], row[1]);
+                ((Button)dialog.Controls[1]).PerformClick();
+            };
+            Ui.Run(() => Click(form, "toolStripDropDownButton2"));
+            Ui.OnDialog = null;
+            DataGridView features = Get<DataGridView>(form, "grid7");
+            Assert.Equal(new[] { "Color Blue", "Color Red", "Size XL" }, features.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["group7"].Value + " " + r.Cells["feature7"].Value).ToArray());
+            features["tik7", 1].Value = features["tik7", 2].Value = true;
+            Get<Control>(form, "nTextBox16").Text = "1000";
+            Get<DevComponents.DotNetBar.TabControl>(form, "tabControl2").SelectedTab = Get<DevComponents.DotNetBar.TabItem>(form, "tabItem1");
+            Run(() => Click(form, "buttonX7"));
+            Run(() => Click(form, "toolStripButton2"));
+            Assert.Equal("-" + features["pk7", 1].Value + "-" + features["pk7", 2].Value, MainAction.PublicSelect("select featurePK from ProductFeatures").Rows[0][0]);
             Run(() => form.Close());
         }
 
