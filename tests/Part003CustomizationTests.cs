@@ -486,13 +486,12 @@ namespace Tests
             return PublicVars.publicConStringDalriRia;
         }
 
-        /// <summary>Saves the login owner/pw typed in the two boxes with the listed trade, then reopens the screen.</summary>
+        /// <summary>Saves the login owner/pw typed in the two boxes, the trade list untouched, then reopens the screen.</summary>
         static T SaveShopSettings<T>(Func<T> open, string userBox, string passwordBox) where T : Form
         {
             T f = open();
             Get<TextBox>(f, userBox).Text = "owner";
             Get<TextBox>(f, passwordBox).Text = "pw";
-            Ui.Run(() => Get<ComboBox>(f, "radDropDownList2").SelectedIndex = 0);
             Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
             Ui.Run(() => f.Close());
             f = open();

@@ -798,6 +798,8 @@ namespace Customization.WordPress
             this.radDropDownList9.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "منتقل نشده", Value = "nottransfered", Tag = "nottransfered" });
             this.radDropDownList9.SelectedIndex = 0;
             this.Load += this.Setting_Load;
+            // The first trade is chosen only after Setting_Load has chosen the saved one, which starts the price update.
+            this.Load += (s, e) => { if (this.radDropDownList2.SelectedIndex < 0) this.radDropDownList2.SelectedIndex = 0; };
             // Under Mono the items that come back from the overflow when the form is shown stay at the drop-down's place until the strip is laid out again.
             this.Shown += (s, e) => this.toolStrip4.PerformLayout();
             this.backgroundWorker1.DoWork += this.backgroundWorker1_DoWork;
