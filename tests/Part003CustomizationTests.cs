@@ -548,6 +548,7 @@ namespace Tests
                 return s;
             };
             Customization.WordPress.Setting f = SaveShopSettings(open, "textBox4", "textBox3");
+            Assert.Equal(FlowDirection.RightToLeft, f.Controls.OfType<FlowLayoutPanel>().Single().FlowDirection);
             SendShopProducts(f, shop);
             Ui.Run(() => f.Close());
             MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");

@@ -211,6 +211,7 @@ namespace Customization.WordPress
             this.SuspendLayout();
             flow.Dock = System.Windows.Forms.DockStyle.Fill;
             flow.AutoScroll = true;
+            flow.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
             this.Controls.Add(flow);
             this.toolStrip4.Dock = System.Windows.Forms.DockStyle.Top;
             this.Controls.Add(this.toolStrip4);
