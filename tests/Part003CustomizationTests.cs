@@ -568,11 +568,17 @@ namespace Tests
             {
                 Customization.DalriRia.Setting s = new Customization.DalriRia.Setting();
                 Ui.Run(() => s.Show());
+                while (Get<BackgroundWorker>(s, "backgroundWorker1").IsBusy)
+                    Application.DoEvents();
                 return s;
             };
             Customization.DalriRia.Setting f = SaveShopSettings(open, "textBox1", "textBox2");
             Assert.Equal("caryadaki", MainAction.PublicSelect("select senf from settingDalriRia").Rows[0][0].ToString());
             SendShopProducts(f, shop);
+            Ui.Run(() => f.Close());
+            MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");
+            f = open();
+            Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
             ImportShopOrder(f, shop);
         }
     }

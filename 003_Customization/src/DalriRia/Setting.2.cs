@@ -252,6 +252,19 @@ namespace Customization.DalriRia
         }
 
         /// <summary>
+        /// Runs on the worker thread: brings the shop's products up to date (Public.UpdateDalriRia) with this form's
+        /// connection and FTP details, as the WordPress screen does.
+        /// </summary>
+        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        {
+            Public.UpdateDalriRia.conString = conStringWeb;
+            Public.UpdateDalriRia.ftpUserName = ftpUserName;
+            Public.UpdateDalriRia.ftpPassword = ftpPassword;
+            Public.UpdateDalriRia.ftpHost = "ftp://" + ftpHost + "/" + ftpFolder + "/wwwroot/";
+            Public.UpdateDalriRia.DoUpdate();
+        }
+
+        /// <summary>
         /// Reloads through backgroundWorker1 only once a website connection string is set.
         /// RunWorkerAsync throws if the worker is still busy, and the empty catch swallows that, so
         /// a quick second change is silently ignored.

@@ -752,7 +752,6 @@ namespace Customization.DalriRia
             this.tabItem4.Text = "tabItem4";
             this.superTabControl1.Tabs.Add(this.tabItem4);
             this.radDropDownList2.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "caryadaki", Value = "caryadaki", Tag = "caryadaki" });
-            this.radDropDownList2.SelectedIndex = 0;
             this.radDropDownList5.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "همه", Value = "all", Tag = "all" });
             this.radDropDownList5.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "حواله", Value = "havaleh", Tag = "havaleh" });
             this.radDropDownList5.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "درگاه", Value = "dargah", Tag = "dargah" });
@@ -762,6 +761,9 @@ namespace Customization.DalriRia
             this.radDropDownList9.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "منتقل نشده", Value = "nottransfered", Tag = "nottransfered" });
             this.radDropDownList9.SelectedIndex = 0;
             this.Load += this.Setting_Load;
+            // The first trade is chosen only after Setting_Load has chosen the saved one, which starts the price update.
+            this.Load += (s, e) => { if (this.radDropDownList2.SelectedIndex < 0) this.radDropDownList2.SelectedIndex = 0; };
+            this.backgroundWorker1.DoWork += this.backgroundWorker1_DoWork;
             this.buttonX1.Click += this.buttonX1_Click;
             this.buttonX4.Click += this.buttonX4_Click;
             this.buttonX5.Click += this.buttonX5_Click;
