@@ -486,13 +486,12 @@ namespace Tests
             return PublicVars.publicConStringDalriRia;
         }
 
-        /// <summary>Saves the login owner/pw typed in the two boxes with the listed trade, then reopens the screen.</summary>
+        /// <summary>Saves the login owner/pw typed in the two boxes, the trade list untouched, then reopens the screen.</summary>
         static T SaveShopSettings<T>(Func<T> open, string userBox, string passwordBox) where T : Form
         {
             T f = open();
             Get<TextBox>(f, userBox).Text = "owner";
             Get<TextBox>(f, passwordBox).Text = "pw";
-            Ui.Run(() => Get<ComboBox>(f, "radDropDownList2").SelectedIndex = 0);
             Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
             Ui.Run(() => f.Close());
             f = open();
@@ -549,6 +548,7 @@ namespace Tests
                 return s;
             };
             Customization.WordPress.Setting f = SaveShopSettings(open, "textBox4", "textBox3");
+            Assert.Equal(FlowDirection.RightToLeft, f.Controls.OfType<FlowLayoutPanel>().Single().FlowDirection);
             SendShopProducts(f, shop);
             Ui.Run(() => f.Close());
             MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");
@@ -568,11 +568,17 @@ namespace Tests
             {
                 Customization.DalriRia.Setting s = new Customization.DalriRia.Setting();
                 Ui.Run(() => s.Show());
+                while (Get<BackgroundWorker>(s, "backgroundWorker1").IsBusy)
+                    Application.DoEvents();
                 return s;
             };
             Customization.DalriRia.Setting f = SaveShopSettings(open, "textBox1", "textBox2");
             Assert.Equal("caryadaki", MainAction.PublicSelect("select senf from settingDalriRia").Rows[0][0].ToString());
             SendShopProducts(f, shop);
+            Ui.Run(() => f.Close());
+            MainAction.PublicIUD("update products set salePrice = 2200 where code = 101");
+            f = open();
+            Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
             ImportShopOrder(f, shop);
         }
     }
