@@ -194,6 +194,7 @@ namespace Customization.DalriRia
             this.SuspendLayout();
             flow.Dock = System.Windows.Forms.DockStyle.Fill;
             flow.AutoScroll = true;
+            flow.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
             this.Controls.Add(flow);
             this.toolStrip4.Dock = System.Windows.Forms.DockStyle.Top;
             this.Controls.Add(this.toolStrip4);
