@@ -511,6 +511,42 @@ namespace Tests
             Assert.Equal(70.0, Convert.ToDouble(vouchers.Rows[0]["bedehkar"]));
         }
 
+        /// <summary>Floating tags of the lines: a line's dialog closed without تائید leaves that line's tags (not the last accepted
+        /// line's), and the toolbar's شناور writes only its ticked rows on each line, as the header keeps them.</summary>
+        [Fact]
+        public void FloatingTagsOfALineAndOfTheToolbarKeepOnlyWhatIsTicked()
+        {
+            Start();
+            Sql("insert into contacts (pk, haname, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, 'الف', 1, 11, 0, 0, 0, 0, 1), (2, 'ب', 2, 21, 0, 0, 0, 0, 1)");
+            SanadHesabdari form = Open();
+            NewVoucher(form, "1403/02/10", new object[] { 1L, 11L, "الف", 1000, 0 }, new object[] { 2L, 21L, "ب", 0, 600 }, new object[] { 3L, 0L, "صندوق", 0, 400 });
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            for (int i = 0; i < 3; i++)
+                Call(form, "SetShenavarElementsRow", i);
+            Assert.Equal("sandoq:1", grid1["shenavarText", 2].Value);
+            Action<Form> untick = d =>
+            {
+                DataTable tags = (DataTable)Get<DataGridView>(d, "grid1").DataSource;
+                tags.Select("group = 'ashkhas' and pk = 2")[0]["tik"] = false;
+                Get<Button>(d, "buttonX1").PerformClick();
+            };
+            Ui.OnDialog = untick;
+            Ui.Run(() => Call(form, "grid1_CellContentClick", grid1, new DataGridViewCellEventArgs(grid1.Columns["shenavar"].Index, 1)));
+            Ui.OnDialog = null;
+            Ui.Run(() => Call(form, "grid1_CellContentClick", grid1, new DataGridViewCellEventArgs(grid1.Columns["shenavar"].Index, 2)));
+            Assert.Equal("", grid1["shenavarText", 1].Value);
+            Assert.Equal("sandoq:1", grid1["shenavarText", 2].Value);
+            Ui.OnDialog = untick;
+            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton30").PerformClick());
+            Ui.OnDialog = null;
+            Save(form);
+            long pk = Convert.ToInt64(Select("select max(pk) as pk from shHeader").Rows[0]["pk"]);
+            Assert.Equal("ashkhas:1,sandoq:1", Select("select shenavar from shHeader where pk = @pk", "@pk", pk).Rows[0]["shenavar"]);
+            DataTable lines = Select("select shenavar from shBody where headerPK = @pk order by radif", "@pk", pk);
+            Assert.Equal(new[] { "ashkhas:1,sandoq:1", "ashkhas:1,sandoq:1", "sandoq:1,ashkhas:1" }, lines.Rows.Cast<DataRow>().Select(r => r["shenavar"].ToString()));
+            form.Close();
+        }
+
         /// <summary>A picture attached to a voucher through تصاویر is still there after the voucher is opened and saved again.</summary>
         [Fact]
         public void PicturesOfAVoucherSurviveAnEdit()

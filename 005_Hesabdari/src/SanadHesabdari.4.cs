@@ -605,7 +605,7 @@ namespace Hesabdari
 
         /// <summary>
         /// Opens the shenavar dialog on the table built from the current lines. When the dialog
-        /// closes, every entry left in shenavarTbl is written into every real line's string, and
+        /// closes, every ticked entry of shenavarTbl is written into every real line's string, and
         /// each line is marked as edited.
         /// </summary>
         private void toolStripButton30_Click(object sender, EventArgs e)
@@ -628,6 +628,9 @@ namespace Hesabdari
                 {
                     for (int ii = 0 ; ii < shenavarTbl.Rows.Count ; ii++)
                     {
+                        // Unticked rows are left out, as MakeShenavarToString does for the header.
+                        if (shenavarTbl.Rows[ii]["tik"].Equals(false))
+                            continue;
                         if (shenavarTbl.Rows[ii]["group"].ToString() == "ashkhas")
                         {
                             // This calls ToString on the cell value with no null check. A line

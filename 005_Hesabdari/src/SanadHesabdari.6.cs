@@ -53,11 +53,12 @@ namespace Hesabdari
                     }
 
                     Public.Shenavar shenavarForm = new Public.Shenavar(tblpr, "SanadHesabdariLine");
+                    shenavarTblLine = new DataTable();
                     shenavarForm.ShowDialog();
 
-                    // shenavarTblLine is static and is read here, not returned by the dialog; a
-                    // Rows.Count of zero leaves the line untouched. The static table outlives each
-                    // dialog, so this check assumes it already exists when the dialog closes.
+                    // shenavarTblLine is static and is read here, not returned by the dialog, which
+                    // sets it only when accepted; emptied before the dialog opens, a Rows.Count of
+                    // zero (closed without accepting) leaves the line untouched.
                     if (shenavarTblLine.Rows.Count > 0)
                     {
 
