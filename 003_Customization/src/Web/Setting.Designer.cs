@@ -389,7 +389,6 @@ namespace Customization.Web
             this.SuspendLayout();
             flow.Dock = System.Windows.Forms.DockStyle.Fill;
             flow.AutoScroll = true;
-            flow.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
             this.Controls.Add(flow);
             this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
             this.Controls.Add(this.toolStrip1);
