@@ -152,6 +152,20 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>A cost typed after the lines, as the last step before the save, is priced and posted with the invoice.</summary>
+        [Fact]
+        public void CostTypedLastIsSavedAndPosted()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Get<ComboBox>(f, "comboBox5").SelectedIndex = 1;
+            Get<TextBox>(f, "nTextBox4").Text = "50";
+            Click(f, "toolStripButton2");
+            Assert.Equal(50.0, Convert.ToDouble(MainAction.PublicSelect("select hazinehPrice from factorHeader where factorType = 'foroosh'").Rows[0][0]));
+            Assert.Equal(50, Count("select sum(bestankar) from shBody where type = 49"));
+            f.Close();
+        }
+
         [Fact]
         public void PurchaseSettlementPaysTheInvoiceAsAPurchase()
         {

@@ -29,6 +29,8 @@ namespace Kharidforoosh
                     grid1.EndEdit();
                     grid1.CurrentCell = grid1["product", 0];
                 }
+                // Mono's grid raises no CellValidated for the move above when no cell was edited: the totals take a cost typed last.
+                CalculateTotalPrice();
                 DataTable dtPrevDatedUsers = new DataTable();
                 dtPrevDatedUsers = Public.DBManagement.MainAction.PublicSelect("select * from PrevDateUsers where fpCode = " + fpCode1);
                 if (dtPrevDatedUsers.Rows.Count == 0)
