@@ -443,5 +443,37 @@ namespace Tests
             }
             Assert.Equal("فروشگاه نمونه", MainAction.PublicSelect("select headerText from settingPrintHeader where layout = 'simplea5portrate'").Rows[0][0]);
         }
+
+        /// <summary>The watermark set from the pre-invoice's print menu (A5 portrait) is on its print, in the pre-invoice opened from the statement.</summary>
+        [Fact]
+        public void ProFormaWatermarkReachesItsPrint()
+        {
+            TestDatabase.Start();
+            long pk = Insert("insert into factorHeader (code, fpCode, factorType, customerPK) values (1, 1, 'pishfactorquick', " + Contact("علی") + ")");
+            Ui.OnDialog = d =>
+            {
+                Get<TextBox>(d, "textBox1").Text = "PRE-WM";
+                Get<Button>(d, "buttonX3").PerformClick();
+            };
+            Form print = null;
+            using (PishFactorForoosh f = new PishFactorForoosh(pk))
+            {
+                PishFactorQuick p = Get<PishFactorQuick>(f, "pishFactorQuick1");
+                try
+                {
+                    Ui.Run(() => Call(p, "تنظیمپسزمینهToolStripMenuItem_Click", null, EventArgs.Empty));
+                }
+                finally
+                {
+                    Ui.OnDialog = null;
+                }
+                Call(p, "simpleA5PortratePrintBtn_Click", null, EventArgs.Empty);
+                foreach (Form open in Application.OpenForms)
+                    if (open is Stimulsoft.Report.Preview.StiPreviewForm)
+                        print = open;
+            }
+            Assert.Contains("wmText = PRE-WM", print.Controls[0].Controls[0].Controls[0].Text);
+            print.Close();
+        }
     }
 }

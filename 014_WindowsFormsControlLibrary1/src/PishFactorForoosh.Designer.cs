@@ -9,7 +9,7 @@ namespace WindowsFormsControlLibrary1
 
         private void InitializeComponent()
         {
-            pishFactorQuick1 = new KF.PishFactorQuick { Name = "pishFactorQuick1", Dock = DockStyle.Fill };
+            pishFactorQuick1 = new KF.PishFactorQuick { Dock = DockStyle.Fill };
             SuspendLayout();
             Controls.Add(pishFactorQuick1);
             ClientSize = new Size(1000, 560);

@@ -244,7 +244,7 @@ namespace WindowsFormsControlLibrary1.KF
             Controls.Add(toolStrip1);
             grid4.BringToFront();
             grid3.BringToFront();
-            Name = "PishFactorQuick";
+            Name = "MainFormFactor"; // the name its prints read their watermark under
             RightToLeft = RightToLeft.Yes;
             Size = new Size(1000, 560);
             KeyPress += PishFactorQuick_KeyPress;
