@@ -552,6 +552,23 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>The discount-type picker F5 opens on a line takes the keys: its Return is not taken for the grid.</summary>
+        [Fact]
+        public void DiscountTypePickerTakesItsReturn()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.Focus());
+            grid.CurrentCell = grid["takhfifPrice", 0];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            ComboBox picker = Get<ComboBox>(f, "comboBoxEx1");
+            Message key = Message.Create(picker.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            Assert.True(picker.Focused);
+            Assert.False(picker.PreProcessMessage(ref key));
+            f.Close();
+        }
+
         /// <summary>A discount typed as an amount on a line counts in the line's amount at once, and the line is saved with it.</summary>
         [Fact]
         public void LineDiscountTypedAsAnAmountCountsAtOnce()

@@ -795,7 +795,8 @@ namespace Kharidforoosh
             this.grid1.Name = "grid1";
             this.grid1.ContextMenuStrip = this.contextMenuStrip1;
             this.grid1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
-            this.grid1.Controls.Add(this.comboBoxEx1);
+            // The discount-type picker stands beside the grid, as combo1ExShow places it: as a child of the grid, Mono raises the grid's Enter when it takes the focus, and the form then takes its keys for the grid.
+            this.tabControlPanel1.Controls.Add(this.comboBoxEx1);
             // Mono gives a text box a menu of its own, which it shows before the form's.
             this.comboBox1.ContextMenu = this.nTextBox1.ContextMenu = null;
             this.comboBox1.ContextMenuStrip = this.contextMenuStrip2;
