@@ -569,6 +569,22 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>VAT chosen in a line's box counts in the line as the user leaves the box.</summary>
+        [Fact]
+        public void VatChosenOnALineCountsAtOnce()
+        {
+            Data();
+            MainAction.PublicIUD("update products set afMaliat = 9, afAvarez = 0");
+            MainFormFactor f = NewInvoice("foroosh", 101, 3, 500);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["af", 0];
+            grid.BeginEdit(true);
+            ((ComboBox)grid.EditingControl).SelectedIndex = 0;
+            Ui.Run(() => grid.CurrentCell = grid["afPrice", 0]);
+            Assert.Equal(1635.0, Convert.ToDouble(grid["totalPrice3", 0].Tag));
+            f.Close();
+        }
+
         /// <summary>A discount typed as an amount on a line counts in the line's amount at once, and the line is saved with it.</summary>
         [Fact]
         public void LineDiscountTypedAsAnAmountCountsAtOnce()

@@ -62,8 +62,10 @@ namespace DevComponents.DotNetBar.Controls
                 return;
             }
             DataGridViewCell cell = base[e.ColumnIndex, e.RowIndex];
-            object typed = cell.ParseFormattedValue(editor.EditingControlFormattedValue, cell.InheritedStyle, null, null);
-            if (editor.EditingControlValueChanged)
+            // Mono's combo box editor keeps neither the item chosen nor that it changed; its text is the choice.
+            ComboBox combo = editor as ComboBox;
+            object typed = cell.ParseFormattedValue(combo != null ? combo.Text : editor.EditingControlFormattedValue, cell.InheritedStyle, null, null);
+            if (editor.EditingControlValueChanged || combo != null && !Equals(typed, cell.Value))
                 cell.Value = typed;
             base.OnCellValidated(e);
             object value = cell.Value;
