@@ -566,6 +566,14 @@ namespace Tests
             Message key = Message.Create(picker.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
             Assert.True(picker.Focused);
             Assert.False(picker.PreProcessMessage(ref key));
+            // The second Return on amount asks the amount; the line counts it at once.
+            picker.SelectedIndex = 1;
+            Ui.Run(() => Call(f, "comboBoxEx1_KeyDown", picker, new KeyEventArgs(Keys.Return)));
+            Ui.OnDialog = d => { Get<TextBox>(d, "textBox1").Text = "200"; Get<Button>(d, "buttonX1").PerformClick(); };
+            Ui.Run(() => Call(f, "comboBoxEx1_KeyDown", picker, new KeyEventArgs(Keys.Return)));
+            Ui.OnDialog = null;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Assert.Equal(1800.0, Convert.ToDouble(grid["totalPrice2", 0].Tag));
             f.Close();
         }
 

@@ -124,8 +124,10 @@ namespace Kharidforoosh
                 depoCode = string.Empty;
                 depoName = string.Empty;
             }
+            bool priced = uPrice > 0;
             if (!string.IsNullOrEmpty(takhfifValue) && Class1.IsNumber(takhfifValue) && Convert.ToDouble(takhfifValue) > 0)
             {
+                priced = true;
                 grid1["takhfifPrice", row].Tag = takhfifValue;
                 grid1["takhfifPrice", row].Value = Class1.money(takhfifValue);
                 takhfifValue = "0";
@@ -142,6 +144,9 @@ namespace Kharidforoosh
                 grid1["user", row].Value = Class1.GetUserName(tamirkarPK);
                 tamirkarPK = 0;
             }
+            // A discount or price put in the row is counted as .NET does when the cell is left; Mono's grid validates only an edited cell.
+            if (priced)
+                grid1_CellValidated(grid1, new DataGridViewCellEventArgs(grid1.CurrentCell.ColumnIndex, row));
         }
 
         /// <summary>Fills the invoice number list of this type.</summary>
