@@ -249,6 +249,14 @@ namespace Tests
         }
 
         /// <summary>A fresh database with a warehouse, a unit, two brands, a group and a price type of the type, and a new good named name saved on form at price (the price type's).</summary>
+        /// <summary>Opens the first good of the list in the form, as a click on its row does.</summary>
+        static void OpenFirstGood(Form form)
+        {
+            DataGridView list = Get<DataGridView>(form, "grid1");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        }
+
         static Form NewProduct(Func<Form> create, int type, string name, int existing = 0, string price = "0")
         {
             TestDatabase.Start();
@@ -304,9 +312,7 @@ namespace Tests
         public void ProductsAddsToTheOpeningStockThroughItsPanel()
         {
             Form form = NewProduct(() => new Products(), 1, "nail");
-            DataGridView list = Get<DataGridView>(form, "grid1");
-            list.CurrentCell = list[1, 0];
-            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            OpenFirstGood(form);
             var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
             stock.CurrentRow = stock.Rows[0];
             Click(form, "toolStripDropDownButton1");
@@ -321,9 +327,7 @@ namespace Tests
         public void ProductsSavesAnOpeningStockTypedAtTwoHundredThousandAUnit()
         {
             Form form = NewProduct(() => new Products(), 1, "pump");
-            DataGridView list = Get<DataGridView>(form, "grid1");
-            list.CurrentCell = list[1, 0];
-            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            OpenFirstGood(form);
             var stock = Get<Telerik.WinControls.UI.RadGridView>(form, "grid3");
             // Typed as a user types: the cell's editor gets the text and the next cell is entered.
             foreach (string[] cell in new[] { new[] { "price", "200000", "quantity" }, new[] { "quantity", "3", "arz" } })
@@ -348,9 +352,7 @@ namespace Tests
         public void ProductsListsTheFeaturesOfItsFeaturesDialogAndSavesATickedCombinationOnAGood()
         {
             Form form = NewProduct(() => new Products(), 1, "shirt");
-            DataGridView list = Get<DataGridView>(form, "grid1");
-            list.CurrentCell = list[1, 0];
-            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            OpenFirstGood(form);
             Ui.OnDialog = dialog =>
             {
                 DataGridView grid = (DataGridView)dialog.Controls[0];
@@ -515,9 +517,7 @@ namespace Tests
         public void KhadamatSavesAChangedPriceOnAnEdit()
         {
             Form form = NewProduct(() => new Khadamat(), 4, "wash", 0, "100");
-            DataGridView list = Get<DataGridView>(form, "grid1");
-            list.CurrentCell = list[1, 0];
-            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            OpenFirstGood(form);
             SetPrice(form, "120");
             Run(() => Click(form, "toolStripButton2"));
             Run(() => form.Close());
