@@ -177,7 +177,6 @@ namespace Tests
             Get<TextBox>(form, "textBox1").Text = "Sara";
             Get<TextBox>(form, "textBox10").Text = "Karimi";
             Get<TextBox>(form, "textBox7").Text = "09121234567";
-            Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
             Ui.Shown.Clear();
             Run(() => Click(form, "buttonX1"));
             Assert.True(Count("select count(*) from contacts where haName = 'Sara' and type = 'customer'") == 1, string.Join(" | ", Ui.Shown));
@@ -195,7 +194,6 @@ namespace Tests
             {
                 Click(form, "toolStripButton1");
                 Get<TextBox>(form, "textBox1").Text = name;
-                Get<ComboBox>(form, "comboBoxEx5").SelectedIndex = 0;
                 Run(() => Click(form, "buttonX1"));
             }
             DataTable moeen = MainAction.PublicSelect("select moeen.code, moeen.name from contacts join moeen on moeen.pk = contacts.moeen and moeen.kolPK = contacts.kol where contacts.kol = (select kol from contactsDefCodes) order by contacts.code");

@@ -84,11 +84,12 @@ namespace Dossiers.Contacts
             }
         }
 
-        /// <summary>Starts a new contact, with the default account codes of contacts and the next free code in the level below their last.</summary>
+        /// <summary>Starts a new contact of the first kind (customer), with the default account codes of contacts and the next free code in the level below their last.</summary>
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             status = "new";
             ItemsClear();
+            comboBoxEx5.SelectedIndex = 0;
             DataTable dc = MainAction.PublicSelectParams("select * from contactsDefCodes where fpCode = @fp", "@fp", PublicVars.fpCode);
             string[] levels = { "kol", "moeen", "tafsili1", "tafsili2", "tafsili3", "tafsili4" };
             TextBox[] boxes = { kolTextBox, moeenTextBox, tafsili1TextBox, tafsili2TextBox, tafsili3TextBox, tafsili4TextBox };
