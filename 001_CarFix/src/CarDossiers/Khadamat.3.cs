@@ -206,11 +206,10 @@ namespace CarFix.CarDossiers
                             ", salePrice = " +
                             salePriceValue +
                             " where fpCode = " + PublicVars.fpCode + " and code = " + codeValue);
-                        submitSHCoding(Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value), PublicVars.fpCode);
+                        submitSHCoding(Convert.ToInt64(inbox.Rows[0]["pk"]), PublicVars.fpCode);
 
                         // A price history row is added only when the sale price differs from
-                        // oldPrice. The product pk is read from grid1's current row, so the edit
-                        // depends on that row being the service that was loaded into the form.
+                        // oldPrice. The product pk is taken from the row found by code above.
                         if (oldPrice != Convert.ToDouble(nTextBox5.SimpleText))
                         {
                             DBManagement.MainDB.ProductsMinForooshPriceHistory.Reset();
@@ -218,7 +217,7 @@ namespace CarFix.CarDossiers
                             DBManagement.MainDB.ProductsMinForooshPriceHistory.ProductsMinForooshPriceHistory_fpCode = PublicVars.fpCode;
                             DBManagement.MainDB.ProductsMinForooshPriceHistory.ProductsMinForooshPriceHistory_price = Convert.ToDouble(nTextBox5.SimpleText);
                             DBManagement.MainDB.ProductsMinForooshPriceHistory.ProductsMinForooshPriceHistory_productPK =
-                                Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value);
+                                Convert.ToInt64(inbox.Rows[0]["pk"]);
                             DBManagement.MainDB.ProductsMinForooshPriceHistory.ProductsMinForooshPriceHistory_time = Class1.GetCurrentTime();
                             DBManagement.MainDB.ProductsMinForooshPriceHistory.Insert(PublicVars.publicConString);
                         }
@@ -228,7 +227,7 @@ namespace CarFix.CarDossiers
                         // grid3. A model whose price cell is empty or zero therefore loses its
                         // saved price. This is not done in one transaction: if an insert fails
                         // after the delete, the remaining prices are missing.
-                        DBManagement.MainAction.PublicIUD("delete from carfixKhadamatPrice where khedmatpk = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value +
+                        DBManagement.MainAction.PublicIUD("delete from carfixKhadamatPrice where khedmatpk = " + Convert.ToInt64(inbox.Rows[0]["pk"]).ToString(CultureInfo.InvariantCulture) +
                             " and fpCode = " + PublicVars.fpCode);
                         for (int i = 0; i < grid3.Rows.Count; i++)
                         {
@@ -241,7 +240,7 @@ namespace CarFix.CarDossiers
                                     {
                                         DBManagement.MainDB.CarfixKhadamatPrice.Reset();
                                         DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_fpCode = PublicVars.fpCode;
-                                        DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_khedmatPK = Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value);
+                                        DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_khedmatPK = Convert.ToInt64(inbox.Rows[0]["pk"]);
                                         DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_price = Convert.ToDouble(grid3["price", i].Tag);
                                         DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_modelPK = Convert.ToInt64(grid3["pk3", i].Value);
                                         DBManagement.MainDB.CarfixKhadamatPrice.Insert(PublicVars.publicConString);
