@@ -363,8 +363,8 @@ namespace CarFix
                     // new save does.
                     dbMan.MainAction.PublicIUD("update factorHeader set  userpk = " + combo1PK[comboBox1.SelectedIndex] + ", code = " + Convert.ToInt64(nTextBox1.SimpleText) + ",darkhastCode = " + Convert.ToInt64(nTextBox2.SimpleText) + ", date = '" + (calendar2.GetDate() + " " + calendar2.Tag).Replace("'", "''") + "',defDepo = " + radDropDownList1.SelectedItem.Tag + " where fpCode = " + pubVar.fpCode + " and code = " + firstFactorNo + " and factortype = '" + factorType + "'");
                     dt1 = new DataTable();
-                    dt1 = dbMan.MainAction.PublicSelect("select pk from factorHeader where fpCode = " + pubVar.fpCode + " and code = " + firstFactorNo + " and factorType = '" + factorType + "'");
-                    // Throws if no header matches the original number and type. The outer catch
+                    dt1 = dbMan.MainAction.PublicSelect("select pk from factorHeader where fpCode = " + pubVar.fpCode + " and code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and factorType = '" + factorType + "'");
+                    // Throws if no header matches the saved number and type. The outer catch
                     // then shows the error, but the history row and any line deletes already
                     // written are kept.
                     newKey = Convert.ToInt64(dt1.Rows[0]["pk"]);
@@ -567,9 +567,8 @@ namespace CarFix
 
                 for (int i = 0; i < grid1.Rows.Count - 1; i++)
                 {
-                    // Throws a NullReferenceException if any of the three cells is empty, since
-                    // the exception is not caught here.
-                    if (grid1["product", i].Value.ToString().Contains(toolStripButton10.Text.Trim()) || grid1["depo", i].Value.ToString().Contains(toolStripButton10.Text.Trim()) || grid1["unit", i].Value.ToString().Contains(toolStripButton10.Text.Trim()))
+                    // An empty cell is read as empty text and does not match the filter.
+                    if (Convert.ToString(grid1["product", i].Value).Contains(toolStripButton10.Text.Trim()) || Convert.ToString(grid1["depo", i].Value).Contains(toolStripButton10.Text.Trim()) || Convert.ToString(grid1["unit", i].Value).Contains(toolStripButton10.Text.Trim()))
                     {
                         grid1.Rows[i].Visible = true;
                     }
