@@ -277,11 +277,11 @@ namespace CarFix
                 {
                     DataRow dr1 = dt1.NewRow();
                     dr1["code"] = grid1["code", k].Value.ToString();
-                    dr1["name"] = grid1["product", k].Value.ToString() + Environment.NewLine + grid1["serial", k].Value.ToString();
+                    dr1["name"] = grid1["product", k].Value.ToString() + Environment.NewLine + Convert.ToString(grid1["serial", k].Value);
                     dr1["unit"] = grid1["unit", k].Value.ToString();
                     dr1["bigunitquantity"] = Convert.ToDouble(grid1["bigunitquantity", k].Tag);
                     dr1["littleunitquantity"] = Convert.ToDouble(grid1["littleunitquantity", k].Tag);
-                    dr1["description"] = grid1["description", k].Value.ToString();
+                    dr1["description"] = Convert.ToString(grid1["description", k].Value);
                     dt1.Rows.Add(dr1);
                 }
                 Stimulsoft.Report.StiReport report1 = new Stimulsoft.Report.StiReport();
@@ -308,8 +308,9 @@ namespace CarFix
                 report1["name"] = nTextBox4.Text.Trim();
                 stiViewerControl1.Report.Show(this);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
