@@ -17,6 +17,7 @@ namespace CarFix
         private void GetInfo()
         {
             System.Data.DataTable dt = new System.Data.DataTable();
+            bool invoiceLocked = false;
             // Loads the header only when it matches the current fpCode and dPK and is not of type
             // 'pishfactorforooshcarfix'. With no match, the form keeps its current contents and
             // only the back-dating check below runs.
@@ -122,6 +123,7 @@ namespace CarFix
                     // document from being treated as the one being edited or deleted.
                     firstPK = dPK;
                     dPK = 0;
+                    invoiceLocked = true;
                     MessageBox.Show("  کاربر گرامی ، برای این حواله فاکتور صادر شده است ، بنابراین قابل تغییر یا حذف نیست", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                     toolStripButton2.Enabled = false;
                     toolStripButton3.Enabled = false;
@@ -129,7 +131,8 @@ namespace CarFix
             }
             #region AccessUsersControl
             // This runs after the invoice check, so either branch here can change the button state
-            // set above. Any exception, such as a date that fails to convert, is swallowed and
+            // set above, but a document locked by an invoice is never re-enabled. Any exception,
+            // such as a date that fails to convert, is swallowed and
             // leaves the buttons as they were.
             try
             {
@@ -139,8 +142,11 @@ namespace CarFix
                 // applies.
                 if (dtx.Rows.Count == 0)
                 {
-                    toolStripButton2.Enabled = true;
-                    toolStripButton3.Enabled = true;
+                    if (!invoiceLocked)
+                    {
+                        toolStripButton2.Enabled = true;
+                        toolStripButton3.Enabled = true;
+                    }
                 }
                 else
                 {
