@@ -452,9 +452,13 @@ namespace CarFix
                 strShowSMS1 = JsonConvert.SerializeObject(listItem);
 
                 // An empty existing file takes the serialized array as it is.
-                if (strShowSMS == string.Empty)
+                if (strShowSMS == string.Empty || strShowSMS == "[]")
                 {
                     strShowSMS1 = JsonConvert.SerializeObject(listItem);
+                }
+                else if (listItem.Length == 0)
+                {
+                    strShowSMS1 = strShowSMS;
                 }
                 else
                 {
