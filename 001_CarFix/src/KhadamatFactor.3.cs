@@ -36,7 +36,7 @@ namespace CarFix
                             // Adds percent × line total ÷ 100 in whole numbers, so the fraction is
                             // dropped before adding: 15% of 1,999 gives 299, not 299.85. Several
                             // matching discount rows for the same product add up on one line.
-                            grid1["takhfifat", i].Tag = Convert.ToInt64(grid1["takhfifat", i].Tag) + Convert.ToInt64(takhfifatProductTbl.Rows[j]["percent"]) * Convert.ToInt64(grid1["totalPrice2", i].Tag) / 100;
+                            grid1["takhfifat", i].Tag = Convert.ToInt64(grid1["takhfifat", i].Tag) + (long)(Convert.ToDouble(takhfifatProductTbl.Rows[j]["percent"]) * Convert.ToInt64(grid1["totalPrice2", i].Tag) / 100);
                             grid1["takhfifat", i].Value = Public.Class1.money(grid1["takhfifat", i].Tag.ToString());
 
                             grid1["totalPrice23", i].Tag = Convert.ToDouble(grid1["totalPrice2", i].Tag) - Convert.ToDouble(grid1["takhfifat", i].Tag);
@@ -72,7 +72,7 @@ namespace CarFix
                         {
                             // Same rule as for parts: whole-number percentage of the service line
                             // total, with matches adding up.
-                            grid2["takhfifat1", i].Tag = Convert.ToInt64(grid2["takhfifat1", i].Tag) + Convert.ToInt64(takhfifatKhadamatTbl.Rows[j]["percent"]) * Convert.ToInt64(grid2["totalPrice2_1", i].Tag) / 100;
+                            grid2["takhfifat1", i].Tag = Convert.ToInt64(grid2["takhfifat1", i].Tag) + (long)(Convert.ToDouble(takhfifatKhadamatTbl.Rows[j]["percent"]) * Convert.ToInt64(grid2["totalPrice2_1", i].Tag) / 100);
                             grid2["takhfifat1", i].Value = Public.Class1.money(grid2["takhfifat1", i].Tag.ToString());
 
                             grid2["totalPrice23_1", i].Tag = Convert.ToDouble(grid2["totalPrice2_1", i].Tag) - Convert.ToDouble(grid2["takhfifat1", i].Tag);
