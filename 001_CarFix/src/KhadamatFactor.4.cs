@@ -37,9 +37,9 @@ namespace CarFix
             // count. Inside the try blocks, a missing settings row silently skips those steps.
             table_Setting=Public.DBManagement.MainAction.PublicSelect("select * from settingkharidforoosh where fpCode = " + Public.PublicVars.fpCode);
             DataTable kala_table=new DataTable();
-            // The product row is loaded once, using the kalaPK the row had when the handler began.
-            // If the product cell is resolved further down, kala_table still describes the
-            // previous product, or holds no rows, until the next validation.
+            // The product row is loaded using the kalaPK the row had when the handler began.
+            // If the product cell is resolved further down, kala_table is loaded again in the
+            // zero-price step.
             kala_table=Public.DBManagement.MainAction.PublicSelect("select * from products where pk = " + SqlNumber(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value) +" and fpCode = " + Public.PublicVars.fpCode );
             try
             {
@@ -460,6 +460,7 @@ namespace CarFix
                 {
                     if (grid1["kalaPK", grid1.CurrentCell.RowIndex].Value != null)
                     {
+                        kala_table = Public.DBManagement.MainAction.PublicSelect("select * from products where pk = " + SqlNumber(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value) + " and fpCode = " + Public.PublicVars.fpCode);
                        if(table_Setting.Rows[0]["zeroPrice"].ToString()=="1")
                         {
                             grid1["canSaveZeroPrice", grid1.CurrentCell.RowIndex].Value="1";
@@ -832,7 +833,7 @@ namespace CarFix
                         // "0.0" is therefore taken as non-zero and goes to the scale lookup.
                         if (grid1["bigunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
                         {
-                            if (grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
+                            if (grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value != null && grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
                             {
                                 // Compares against a single space and not against empty. An empty
                                 // product name still runs the scale query, which returns no rows
@@ -1119,10 +1120,10 @@ namespace CarFix
                 {
                     if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
                     {
-                        // A percentage above 100 resets the discount to 0. Convert.ToInt16 throws
-                        // on text that is not a whole number, such as "12.5" or a Tag still
-                        // carrying " % ", and that throw ends the handler.
-                        if (Convert.ToInt16(grid1["takhfifprice", e.RowIndex].Tag) > 100)
+                        // A percentage above 100 resets the discount to 0. Convert.ToDouble throws
+                        // on text that is not a number, such as a Tag still carrying " % ", and
+                        // that throw ends the handler.
+                        if (Convert.ToDouble(grid1["takhfifprice", e.RowIndex].Tag) > 100)
                         {
                             grid1["takhfifPrice", e.RowIndex].Tag = "0";
                             grid1["takhfifPrice", e.RowIndex].Value = "0";
@@ -1136,10 +1137,10 @@ namespace CarFix
                     }
                     if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "1")
                     {
-                        // A value without a comma is taken to be raw input. It is copied to Tag
-                        // and formatted. A value that already contains a comma is assumed to be
-                        // formatted and is left alone, so a formatted amount is never parsed
-                        // twice.
+                        // Tag always takes the amount with commas removed. A value without a comma
+                        // is taken to be raw input and is formatted. A value that already contains
+                        // a comma is assumed to be formatted, and its display text is left alone.
+                        grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value.ToString().Replace(",", "");
                         if (!grid1["takhfifprice", e.RowIndex].Value.ToString().Contains(","))
                         {
                             grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
@@ -1275,8 +1276,7 @@ namespace CarFix
                                     
                                 }
                             }
-                            // At a rate of 0, afPrice and totalPrice3 are left with their earlier
-                            // values.
+                            // At a rate of 0, afPrice is zero and totalPrice3 equals totalPrice23.
                             if (wd > 0)
                             {
                                 double wc = (Convert.ToDouble(grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag) * wd) / 100;
@@ -1287,6 +1287,14 @@ namespace CarFix
                                 grid1["afpercent", grid1.CurrentCell.RowIndex].Value = wd;
 
 
+                            }
+                            else
+                            {
+                                grid1["afpercent", grid1.CurrentCell.RowIndex].Value = "0";
+                                grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = "0";
+                                grid1["afPrice", grid1.CurrentCell.RowIndex].Value = "0";
+                                grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag = grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag;
+                                grid1["totalPrice3", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag.ToString());
                             }
                         }
                         else
@@ -1571,12 +1579,11 @@ namespace CarFix
                                                 string visitor_code = string.Empty;
                                                 DataTable dataSource2 = new DataTable();
                                                 dataSource2 = Public.DBManagement.MainAction.PublicSelect("select * from visitors where productPk = " + SqlNumber(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value) + " and fpCode = " + Public.PublicVars.fpCode);
-                                                if (dataSource2.Rows.Count > 1)
+                                                if (dataSource2.Rows.Count > 0)
                                                 {
                                                     // "%" marks each entry. With two agents the Tag is
-                                                    // "%a-b-c-d%e-f-g-h%". With one agent or none, both
-                                                    // stay empty, so "many" with a single agent assigns
-                                                    // nobody.
+                                                    // "%a-b-c-d%e-f-g-h%". With no agent, both stay
+                                                    // empty.
                                                     visitor_tag = "%";
                                                     visitor_code = "%";
                                                     for (int i = 0; i < dataSource2.Rows.Count; i++)
