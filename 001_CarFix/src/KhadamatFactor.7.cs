@@ -142,7 +142,7 @@ namespace CarFix
 
                     this.DeSelectGrid3();
                     System.Data.DataTable tblSDFactor = new System.Data.DataTable();
-                    tblSDFactor = Public.DBManagement.MainAction.PublicSelect("select * from sd2Factor where factorPK = " + factorPK + " and fpCode = " + Public.PublicVars.fpCode);
+                    tblSDFactor = Public.DBManagement.MainAction.PublicSelect("select * from sd2Factor where factorPK = " + headerPK + " and fpCode = " + Public.PublicVars.fpCode);
                     if (tblSDFactor.Rows.Count > 0)
                     {
                         for (int rowTblSDFactor = 0; rowTblSDFactor < tblSDFactor.Rows.Count; rowTblSDFactor++)
