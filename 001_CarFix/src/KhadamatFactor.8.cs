@@ -19,7 +19,6 @@ namespace CarFix
         {
             DataTable tblCheck = new DataTable();
             DataTable tblNew = new DataTable();
-            tblNew = MainAction.PublicSelect("select * from products where pk = " + SqlNumber(grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value) + " and fpCode = " + PublicVars.fpCode);
             try
             {
                 grid2["edited1", grid2.CurrentCell.RowIndex].Value = "1";
@@ -141,7 +140,7 @@ namespace CarFix
                             if (dtReadKharidForooshSetting.Rows[0]["afcalc"].ToString() == "2")
                             {
                                 DataTable dtProduct = new DataTable();
-                                dtProduct = Public.DBManagement.MainAction.PublicSelect("select af from products where pk = " + grid1["kalapk", grid1.CurrentCell.RowIndex].Value + " and fpCode = " + Public.PublicVars.fpCode);
+                                dtProduct = Public.DBManagement.MainAction.PublicSelect("select af from products where pk = " + grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value + " and fpCode = " + Public.PublicVars.fpCode);
                                 if (dtProduct.Rows.Count < 1)
                                 {
                                 }
@@ -181,7 +180,7 @@ namespace CarFix
                             if (dtReadKharidForooshSetting.Rows[0]["afcalc"].ToString() == "2")
                             {
                                 DataTable dtProduct = new DataTable();
-                                dtProduct = Public.DBManagement.MainAction.PublicSelect("select af from products where pk = " + grid1["kalapk", grid1.CurrentCell.RowIndex].Value + " and fpCode = " + Public.PublicVars.fpCode);
+                                dtProduct = Public.DBManagement.MainAction.PublicSelect("select af from products where pk = " + grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value + " and fpCode = " + Public.PublicVars.fpCode);
                                 if (dtProduct.Rows.Count < 1)
                                 {
                                 }
@@ -636,6 +635,7 @@ namespace CarFix
                     }
                     if (grid2["takhfiftype1", e.RowIndex].Value.ToString() == "1")
                     {
+                        grid2["takhfifprice1", e.RowIndex].Tag = grid2["takhfifprice1", e.RowIndex].Value.ToString().Replace(",", "");
                         if (!grid2["takhfifprice1", e.RowIndex].Value.ToString().Contains(","))
                         {
                             grid2["takhfifprice1", e.RowIndex].Tag = grid2["takhfifprice1", e.RowIndex].Value;
@@ -730,6 +730,7 @@ namespace CarFix
                 //---------------- Calc AF ---------------------------------------//
                 try
                 {
+                    tblNew = MainAction.PublicSelect("select * from products where pk = " + SqlNumber(grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value) + " and fpCode = " + PublicVars.fpCode);
                     if (grid2["af1", grid2.CurrentCell.RowIndex].Value == null)
                     {
                         try
@@ -800,6 +801,14 @@ namespace CarFix
                                 grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag = Convert.ToDouble(grid2["totalPrice23_1", grid2.CurrentCell.RowIndex].Tag) + Math.Round(af);
                                 grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Value = Public.Class1.money(grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag.ToString());
                                 grid2["afpercent1", grid2.CurrentCell.RowIndex].Value = percentAf;
+                            }
+                            else
+                            {
+                                grid2["afpercent1", grid2.CurrentCell.RowIndex].Value = "0";
+                                grid2["afPrice1", grid2.CurrentCell.RowIndex].Tag = "0";
+                                grid2["afPrice1", grid2.CurrentCell.RowIndex].Value = "0";
+                                grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag = grid2["totalPrice23_1", grid2.CurrentCell.RowIndex].Tag;
+                                grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Value = Public.Class1.money(grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag.ToString());
                             }
                         }
                         else
