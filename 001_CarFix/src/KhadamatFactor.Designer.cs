@@ -130,6 +130,7 @@ namespace CarFix
                             hashAcc = c.BedBesQuickFromRoot(combo1PK[comboBox1.SelectedIndex], Public.PublicVars.fpCode, Public.PublicVars.publicConString
                                                           , "1300/01/01 00:00:00", "1450/01/01 00:00:00");
                             lastBedehi = Convert.ToDouble(hashAcc[combo1PK[comboBox1.SelectedIndex]]);
+                            bool newSaved = false;
                             #region "New"
                             //----------------New----------------
                             IsGrid1Empty();
@@ -241,7 +242,7 @@ namespace CarFix
                                                 }
                                                 Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_code = Convert.ToInt64(nTextBox5.SimpleText);
                                                 Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_customerPK = combo1PK[comboBox1.SelectedIndex];
-                                                if (calendar2.Tag.ToString() == null)
+                                                if (calendar2.Tag == null)
                                                 {
                                                     Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_date = calendar2.GetDate() + " " + Public.Class1.GetCurrentTime();
                                                     Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Public.Class1.GetCurrentTime();
@@ -313,6 +314,7 @@ namespace CarFix
                                                 dtHeader = Public.DBManagement.MainAction.PublicSelect("select pk from factorHeader where factorType = '" + factorType + "' and fpCode = "
                                                             + Public.PublicVars.fpCode + " and code = " + Convert.ToInt64(nTextBox5.SimpleText));
                                                 long lastHeaderPK = Convert.ToInt64(dtHeader.Rows[0]["pk"]);
+                                                headerPK = lastHeaderPK;
 
                                                 //---------------------------------
                                                 if (factorType != "pishfactorforooshcarfix")
@@ -524,6 +526,7 @@ namespace CarFix
                                                 //-------------------
                                                 SendSMSNew(lastHeaderPK);
                                                 public1.SendSMSCarfixFactorUserKarkard(lastHeaderPK);
+                                                newSaved = true;
                                                 Public.Class1.SuccessMessage();
                                             }
                                             else
@@ -723,7 +726,7 @@ namespace CarFix
                                                         }
                                                         Public.DBManagement.MainDB.FactorBody.FactorBody_description = grid1["description", i].Value.ToString();
                                                         Public.DBManagement.MainDB.FactorBody.FactorBody_mostarName = grid1["mostarName", i].Value.ToString();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_visitors = grid1["visitor", i].Tag.ToString();
+                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_visitors = Convert.ToString(grid1["visitor", i].Tag);
                                                         Public.DBManagement.MainDB.FactorBody.FactorBody_mostarPK = Convert.ToInt64(grid1["mostarName", i].Tag);
                                                         Public.DBManagement.MainDB.FactorBody.FactorBody_headerCode = headerPK;
                                                         Public.DBManagement.MainDB.FactorBody.FactorBody_afPart1Percent = Convert.ToDouble(grid1["afPart1Percent", i].Value);
@@ -1056,7 +1059,7 @@ namespace CarFix
                             }
                             //-----------------End Edit--------------------
                             #endregion
-                            if (status == "new")
+                            if (status == "new" && newSaved)
                             {
                                 System.Data.DataTable dtS = new System.Data.DataTable();
                                 dtS = Public.DBManagement.MainAction.PublicSelect("select sendPriceToDaryaft from settingKhazaneh where fpCode = " + Public.PublicVars.fpCode);
