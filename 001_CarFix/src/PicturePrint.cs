@@ -48,11 +48,21 @@ namespace CarFix
                 {
                     for (int i = 0; i < tmp.Rows.Count; i++)
                     {
+                        Image img;
+                        try
+                        {
+                            img = Image.FromFile(tmp.Rows[i]["fileName"].ToString());
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(tmp.Rows[i]["fileName"].ToString() + "\n" + ex.Message);
+                            continue;
+                        }
                         radGridView1.Rows.AddNew();
                         // The hidden "address" column keeps the file path, because the report is
                         // given a path rather than the loaded image.
                         radGridView1.Rows[radGridView1.Rows.Count - 1].Cells["picture"].Value =
-                            Image.FromFile(tmp.Rows[i]["fileName"].ToString());
+                            img;
                         radGridView1.Rows[radGridView1.Rows.Count - 1].Cells["address"].Value = tmp.Rows[i]["fileName"].ToString();
                         // Row height is fixed so that each thumbnail is visible in the zoomed
                         // image column.
