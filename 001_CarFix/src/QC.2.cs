@@ -185,6 +185,8 @@ namespace CarFix
         }
         private void Grid2_Select()
         {
+            if (grid2.CurrentCell == null)
+                return;
             nTextBox1.Tag = grid2["pk2", grid2.CurrentCell.RowIndex].Value;
             nTextBox1.Text = grid2["code2", grid2.CurrentCell.RowIndex].Value.ToString();
             GetReceptionInfo();
