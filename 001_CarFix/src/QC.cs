@@ -70,17 +70,17 @@ namespace CarFix
                         calendar4.SetDate( DtQC.Rows[0]["callCustomerDate"].ToString());
                     }
 
-                    // Stored times have the form "HH:MM". The first two characters fill the hour
-                    // box, so "09:30" gives "09".
+                    // Stored times have the form "HH:MM". The part before the colon fills the hour
+                    // box, so "09:30" gives "09" and "9:30" gives "9".
                     if (DtQC.Rows[0]["CallCustomerTime"].ToString().Length > 2)
                     {
-                        maskedTextBox9.Text = DtQC.Rows[0]["CallCustomerTime"].ToString().Substring(0, 2);
+                        maskedTextBox9.Text = DtQC.Rows[0]["CallCustomerTime"].ToString().Split(':')[0];
                     }
-                    // The minutes start after the colon at index 3, so "09:30" gives "30" for the
+                    // The minutes follow the colon, so "09:30" gives "30" for the
                     // minute box.
                     if (DtQC.Rows[0]["CallCustomerTime"].ToString().Length > 3)
                     {
-                        maskedTextBox8.Text = DtQC.Rows[0]["CallCustomerTime"].ToString().Substring(3, 2);
+                        maskedTextBox8.Text = DtQC.Rows[0]["CallCustomerTime"].ToString().Split(':')[1];
                     }
 
 
@@ -92,11 +92,11 @@ namespace CarFix
 
                     if (DtQC.Rows[0]["changeTahvilTime"].ToString().Length > 2)
                     {
-                        maskedTextBox10.Text = DtQC.Rows[0]["changeTahvilTime"].ToString().Substring(0, 2);
+                        maskedTextBox10.Text = DtQC.Rows[0]["changeTahvilTime"].ToString().Split(':')[0];
                     }
                     if (DtQC.Rows[0]["changeTahvilTime"].ToString().Length > 3)
                     {
-                        maskedTextBox7.Text = DtQC.Rows[0]["changeTahvilTime"].ToString().Substring(3, 2);
+                        maskedTextBox7.Text = DtQC.Rows[0]["changeTahvilTime"].ToString().Split(':')[1];
                     }
 
                     
@@ -120,11 +120,11 @@ namespace CarFix
 
                     if (DtQC.Rows[0]["peygiriTime"].ToString().Length > 2)
                     {
-                        maskedTextBox2.Text = DtQC.Rows[0]["peygiriTime"].ToString().Substring(0, 2);
+                        maskedTextBox2.Text = DtQC.Rows[0]["peygiriTime"].ToString().Split(':')[0];
                     }
                     if (DtQC.Rows[0]["peygiriTime"].ToString().Length > 3)
                     {
-                        maskedTextBox1.Text = DtQC.Rows[0]["peygiriTime"].ToString().Substring(3, 2);
+                        maskedTextBox1.Text = DtQC.Rows[0]["peygiriTime"].ToString().Split(':')[1];
                     }
 
                     textBox9.Text = DtQC.Rows[0]["anotherWorks"].ToString();
@@ -155,12 +155,12 @@ namespace CarFix
 
                     if (DtQC.Rows[0]["endTime"].ToString().Length > 2)
                     {
-                        maskedTextBox4.Text = DtQC.Rows[0]["endTime"].ToString().Substring(0, 2);
+                        maskedTextBox4.Text = DtQC.Rows[0]["endTime"].ToString().Split(':')[0];
                     }
 
                     if (DtQC.Rows[0]["endTime"].ToString().Length > 3)
                     {
-                        maskedTextBox3.Text = DtQC.Rows[0]["endTime"].ToString().Substring(3, 2);
+                        maskedTextBox3.Text = DtQC.Rows[0]["endTime"].ToString().Split(':')[1];
                     }
 
                     textBox13.Text = DtQC.Rows[0]["tahvilParking"].ToString();
@@ -174,12 +174,12 @@ namespace CarFix
 
                     if (DtQC.Rows[0]["tahvilTime"].ToString().Length > 2)
                     {
-                        maskedTextBox6.Text = DtQC.Rows[0]["tahvilTime"].ToString().Substring(0, 2);
+                        maskedTextBox6.Text = DtQC.Rows[0]["tahvilTime"].ToString().Split(':')[0];
                     }
 
                     if (DtQC.Rows[0]["tahvilTime"].ToString().Length > 3)
                     {
-                        maskedTextBox5.Text = DtQC.Rows[0]["tahvilTime"].ToString().Substring(3, 2);
+                        maskedTextBox5.Text = DtQC.Rows[0]["tahvilTime"].ToString().Split(':')[1];
                     }
                     nTextBox2.Text = DtQC.Rows[0]["tahvilKarkard"].ToString();
                 }
@@ -668,7 +668,7 @@ namespace CarFix
                     Public.DBManagement.MainDB.CarQC.CarQC_anotherPrice = Convert.ToDouble(nTextBox5.SimpleText);
                     Public.DBManagement.MainDB.CarQC.CarQC_anotherProducts = textBox6.Text.Trim();
                     Public.DBManagement.MainDB.CarQC.CarQC_anotherWorks = textBox9.Text.Trim();
-                    if (this.textBox7.Tag == string.Empty || this.label54.Tag == null)
+                    if (this.textBox7.Tag == string.Empty || this.textBox7.Tag == null)
                     {
                         Public.DBManagement.MainDB.CarQC.CarQC_callCustomerCallerUser = 0;
                     }
