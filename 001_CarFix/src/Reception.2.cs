@@ -278,15 +278,19 @@ namespace CarFix
                                 }
                         }
                     }
-                    // In current-year mode the carBimeh lookups still run, but the match below
-                    // uses the stored bimehPK directly. Line 254 reads dtPublicCode.Rows[0], so a
-                    // missing carBimeh row raises here.
+                    // In current-year mode the carBimeh lookups still run when bimehPK is set, but
+                    // the match below uses the stored bimehPK directly. dtpk is read only when a
+                    // carBimeh row was found.
                     if (settingSefaresh.Rows[0]["receptionCustomerHistory"].ToString() == "1")
                     {
                         DataTable dtPublicCode = new DataTable();
                         DataTable dtpk = new DataTable();
-                        dtPublicCode = Public.DBManagement.MainAction.PublicSelect("select publicCode from carBimeh where pk = " + dt.Rows[0]["bimehPK"]);
-                        dtpk = Public.DBManagement.MainAction.PublicSelect("select pk from carBimeh where publicCode = "+dtPublicCode.Rows[0]["publicCode"] +" and fpCode ="+Public.PublicVars.fpCode);
+                        if (dt.Rows[0]["bimehPK"].ToString() != string.Empty)
+                        {
+                            dtPublicCode = Public.DBManagement.MainAction.PublicSelect("select publicCode from carBimeh where pk = " + dt.Rows[0]["bimehPK"]);
+                            if (dtPublicCode.Rows.Count > 0)
+                                dtpk = Public.DBManagement.MainAction.PublicSelect("select pk from carBimeh where publicCode = "+dtPublicCode.Rows[0]["publicCode"] +" and fpCode ="+Public.PublicVars.fpCode);
+                        }
                         for (int i = 0; i < comboBox9.Items.Count; i++)
                             if (combo9PK[i].ToString() == dt.Rows[dt.Rows.Count - 1]["bimehPK"].ToString())
                             {
