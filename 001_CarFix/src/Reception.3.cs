@@ -39,9 +39,9 @@ namespace CarFix
         {
             // Up/Down fire before the grid moves the current cell, so the text shows the row being
             // left, not the row being reached.
-            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)))
+            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && grid1.CurrentCell != null)
             {
-                this.textBox11.Text = grid1["description1", grid1.CurrentCell.RowIndex].Value.ToString();
+                this.textBox11.Text = Convert.ToString(grid1["description1", grid1.CurrentCell.RowIndex].Value);
             }
             // F5 opens the item list editor modally and reloads the grid after it closes, so new
             // or edited items show up at once.
@@ -94,9 +94,9 @@ namespace CarFix
 
         private void grid2_KeyDown(object sender, KeyEventArgs e)
         {
-            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)))
+            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && grid2.CurrentCell != null)
             {
-                this.textBox11.Text = grid2["description2", grid2.CurrentCell.RowIndex].Value.ToString();
+                this.textBox11.Text = Convert.ToString(grid2["description2", grid2.CurrentCell.RowIndex].Value);
             }
             if ((e.KeyCode == Keys.F5))
             {
@@ -139,9 +139,9 @@ namespace CarFix
         
         private void grid3_KeyDown(object sender, KeyEventArgs e)
         {
-            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)))
+            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && grid3.CurrentCell != null)
             {
-                this.textBox11.Text = grid3["description3", grid3.CurrentCell.RowIndex].Value.ToString();
+                this.textBox11.Text = Convert.ToString(grid3["description3", grid3.CurrentCell.RowIndex].Value);
             }
             if ((e.KeyCode == Keys.F5))
             {
@@ -185,9 +185,9 @@ namespace CarFix
         
         private void grid4_KeyDown(object sender, KeyEventArgs e)
         {
-            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)))
+            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && grid4.CurrentCell != null)
             {
-                this.textBox11.Text = grid4["description4", grid4.CurrentCell.RowIndex].Value.ToString();
+                this.textBox11.Text = Convert.ToString(grid4["description4", grid4.CurrentCell.RowIndex].Value);
             }
             if ((e.KeyCode == Keys.F5))
             {
@@ -230,9 +230,9 @@ namespace CarFix
        
         private void grid5_KeyDown(object sender, KeyEventArgs e)
         {
-            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)))
+            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && grid5.CurrentCell != null)
             {
-                this.textBox11.Text = grid5["description5", grid5.CurrentCell.RowIndex].Value.ToString();
+                this.textBox11.Text = Convert.ToString(grid5["description5", grid5.CurrentCell.RowIndex].Value);
             }
             if ((e.KeyCode == Keys.F5))
             {
@@ -398,6 +398,9 @@ namespace CarFix
         private void label39_Click(object sender, EventArgs e)
         {
             label39.BackColor = Color.White;
+            label40.BackColor = Color.White;
+            label41.BackColor = Color.White;
+            label42.BackColor = Color.White;
             label39.BackColor = Color.Red;
             fuelStatus = 1;
         }
@@ -405,20 +408,27 @@ namespace CarFix
         private void label40_Click(object sender, EventArgs e)
         {
             label39.BackColor = Color.White;
+            label41.BackColor = Color.White;
+            label42.BackColor = Color.White;
+            label40.BackColor = Color.Red;
             fuelStatus = 2;
         }
 
         private void label41_Click(object sender, EventArgs e)
         {
             label39.BackColor = Color.White;
-            label39.BackColor = Color.Red;
+            label40.BackColor = Color.White;
+            label42.BackColor = Color.White;
+            label41.BackColor = Color.Red;
             fuelStatus = 3;
         }
 
         private void label42_Click(object sender, EventArgs e)
         {
             label39.BackColor = Color.White;
-            label39.BackColor = Color.Red;
+            label40.BackColor = Color.White;
+            label41.BackColor = Color.White;
+            label42.BackColor = Color.Red;
             fuelStatus = 4;
         }
 
@@ -427,9 +437,9 @@ namespace CarFix
 
         private void dataGridViewX1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)))
+            if (((e.KeyCode == Keys.Up) || (e.KeyCode == Keys.Down)) && grid8.CurrentCell != null)
             {
-                this.textBox11.Text = grid8["description8", grid8.CurrentCell.RowIndex].Value.ToString();
+                this.textBox11.Text = Convert.ToString(grid8["description8", grid8.CurrentCell.RowIndex].Value);
             }
             if ((e.KeyCode == Keys.F5))
             {
@@ -663,14 +673,14 @@ dt.Rows[0]["sourcePattern"].ToString() + ".mrt",
                 try
                 {
                     MemoryStream ms = new MemoryStream(downMS);
-                    report["image"] = System.Drawing.Image.FromStream(ms);
+                    report["image"] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
                     ms.Dispose();
                 }
                 catch { }
                 try
                 {
                     MemoryStream ms = new MemoryStream(upMS);
-                    report["upImage"] = System.Drawing.Image.FromStream(ms);
+                    report["upImage"] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
                     ms.Dispose();
                 }
                 catch (Exception)
@@ -742,7 +752,7 @@ dt.Rows[0]["sourcePattern"].ToString() + ".mrt",
                     {
                         byte[] imageData = (byte[])dt3.Rows[0]["printLogo"];
                         MemoryStream ms = new MemoryStream(imageData);
-                        report["logo"] = System.Drawing.Image.FromStream(ms);
+                        report["logo"] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
                         ms.Dispose();
                     }
                     catch
