@@ -775,8 +775,15 @@ namespace CarFix
         private void toolStripMenuItem3_Click(object sender, EventArgs e)
         {
             // nTextBox1 must hold a number that fits in Int64. Otherwise Convert throws here,
-            // before the print method and its error handling are reached.
-            PrintReception5(System.Convert.ToInt64(nTextBox1.SimpleText));
+            // and the error is shown as a message without printing.
+            try
+            {
+                PrintReception5(System.Convert.ToInt64(nTextBox1.SimpleText));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         private void toolStripMenuItem4_Click(object sender, EventArgs e)
@@ -963,6 +970,9 @@ namespace CarFix
         {
             // On leaving the grid, the current cell is put back on the name column of the same row
             // before vahedUsersDefine runs.
+            // With no rows there is no current cell and no user list to keep, so nothing is done.
+            if (grid10.CurrentCell == null)
+                return;
             grid10.CurrentCell = grid10["name10", grid10.CurrentCell.RowIndex];
             vahedUsersDefine();
         }
