@@ -851,7 +851,9 @@ namespace CarFix
             // a byte array; a null or non-binary value there throws here, and nothing in this
             // method catches it.
             MemoryStream ms = new MemoryStream((byte[])imageTbl.Rows[ind]["image"]);
-            System.Drawing.Image img = System.Drawing.Image.FromStream(ms);
+            System.Drawing.Image src = System.Drawing.Image.FromStream(ms);
+            System.Drawing.Image img = new Bitmap(src);
+            src.Dispose();
             pictureBox1.Image = img;
             ms.Dispose();
         }
