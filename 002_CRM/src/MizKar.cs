@@ -381,14 +381,14 @@ namespace CRM
                 leadDefine.ShowDialog();
                 Grid1_Refresh(CustomerSearchBox.Text.Trim());
             }
-            if (grid1["type1", grid1.CurrentCell.RowIndex].Tag.ToString() == "customer")
+            else if (grid1["type1", grid1.CurrentCell.RowIndex].Tag.ToString() == "customer")
             {
                 Dossiers.Contacts.ContactsSimple1 contactsSimple = new Dossiers.Contacts.ContactsSimple1("customer");
                 Dossiers.Contacts.ContactsSimple1.contactPK = Convert.ToInt64(grid1["pk1", grid1.CurrentCell.RowIndex].Value);
                 contactsSimple.ShowDialog();
                 Grid1_Refresh(CustomerSearchBox.Text.Trim());
             }
-            if (grid1["type1", grid1.CurrentCell.RowIndex].Tag.ToString() == "shenasaee")
+            else if (grid1["type1", grid1.CurrentCell.RowIndex].Tag.ToString() == "shenasaee")
             {
                 Dossiers.Contacts.ContactsSimple1 contactsSimple = new Dossiers.Contacts.ContactsSimple1("shenasaee");
                 Dossiers.Contacts.ContactsSimple1.shenasaeePK = Convert.ToInt64(grid1["pk1", grid1.CurrentCell.RowIndex].Value);
@@ -447,6 +447,8 @@ namespace CRM
 
         private void grid1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            if (grid1.CurrentCell == null)
+                return;
             Grid1_Select();
         }
 
