@@ -516,9 +516,8 @@ namespace Customization.CylaNo
                         // update, and only that second result goes into the history text.
                         historySubmitOld1 = Public.CommonHelpers.HistorySubmit("contacts", Convert.ToInt64(grid1["pk", grid1.CurrentCell.RowIndex].Value), "new");
 
-                        // The ledger columns are written as 0 unless codeChanges is set or the
-                        // codes are renamed below. An edit that does neither clears all six ledger
-                        // codes on the row.
+                        // The ledger columns are written from the codes held in the Tags, so an
+                        // edit that neither sets codeChanges nor renames keeps the row's codes.
                         long kolNew = 0, moeenNew = 0, tafsili1New = 0, tafsili2New = 0, tafsili3New = 0, tafsili4New = 0;
                         if (kolTextBox.Tag == string.Empty)
                         {
@@ -544,6 +543,7 @@ namespace Customization.CylaNo
                         {
                             tafsili4TextBox.Tag = 0;
                         }
+                        kolNew = Convert.ToInt64(kolTextBox.Tag); moeenNew = Convert.ToInt64(moeenTextBox.Tag); tafsili1New = Convert.ToInt64(tafsili1TextBox.Tag); tafsili2New = Convert.ToInt64(tafsili2TextBox.Tag); tafsili3New = Convert.ToInt64(tafsili3TextBox.Tag); tafsili4New = Convert.ToInt64(tafsili4TextBox.Tag);
                         if (codeChanges)
                         {
                             kolNew = Convert.ToInt64(kolTextBox.Tag); moeenNew = Convert.ToInt64(moeenTextBox.Tag); tafsili1New = Convert.ToInt64(tafsili1TextBox.Tag); tafsili2New = Convert.ToInt64(tafsili2TextBox.Tag); tafsili3New = Convert.ToInt64(tafsili3TextBox.Tag); tafsili4New = Convert.ToInt64(tafsili4TextBox.Tag);
