@@ -276,6 +276,8 @@ namespace Customization.CylaNo
             // Opening with a letter pk and contact 0 edits an existing letter. buttonX3 passes 0
             // and a contact pk, which creates a new letter for that contact. grid1_Select then
             // refreshes the list afterward.
+            if (grid6.CurrentCell == null)
+                return;
             var newEditByContact = new NewEditByContact(Convert.ToInt64(grid6["pk6", grid6.CurrentCell.RowIndex].Value), 0L);
             newEditByContact.ShowDialog();
             grid1_Select();
