@@ -195,7 +195,7 @@ namespace Customization.CylaNo
                         {
                             // A zero unit price counts as missing, just like a null one. Prices
                             // must be non-zero unless zero prices are allowed.
-                            if (grid1["uniqPrice", i].Tag == null || Convert.ToDouble(grid1["uniqPrice", i].Tag) == 0)//بررسی مبلغ واحد فاکتور
+                            if (grid1["uniqPrice", i].Tag == null || grid1["uniqPrice", i].Tag.ToString() == string.Empty || Convert.ToDouble(grid1["uniqPrice", i].Tag) == 0)//بررسی مبلغ واحد فاکتور
                             {
                                 MessageBox.Show(" مبلغ واحد در خط شماره  " + rCount + " وارد نشده است ", "توجه",
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -237,7 +237,7 @@ namespace Customization.CylaNo
 
                         if (Convert.ToInt16(grid1["canSaveZeroPrice", i].Value) == 0)
                         {
-                            if (grid1["totalPrice1", i].Tag == null || Convert.ToDouble(grid1["totalPrice1", i].Tag) == 0)//بررسی وارد شدن جمع ریالی
+                            if (grid1["totalPrice1", i].Tag == null || grid1["totalPrice1", i].Tag.ToString() == string.Empty || Convert.ToDouble(grid1["totalPrice1", i].Tag) == 0)//بررسی وارد شدن جمع ریالی
                             {
                                 MessageBox.Show(" مبلغ کل در خط شماره  " + rCount + " وارد نشده است ", "توجه",
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
