@@ -16,8 +16,9 @@ namespace Customization.CylaNo
     public partial class MainFormFactor : System.Windows.Forms.Form
     {
          /// <summary>
-         /// Key handler for the grid's editing control. For the price and cost columns, each typed
-         /// character is appended to the cell's Tag as raw text, and the Value shows that text
+         /// Key handler for the grid's editing control. For the price and cost columns, a typed
+         /// digit or point is appended to the cell's Tag as raw text and backspace takes the last
+         /// one off (ApplyTypedKey); the Value shows that text
          /// formatted by CommonHelpers.money. The formatted Value is never parsed back; Tag alone
          /// holds what was typed. Any exception, such as having no current cell, is swallowed, so a
          /// keystroke never raises an error.
@@ -30,9 +31,9 @@ namespace Customization.CylaNo
                  //uniqPrice
                  if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name.ToLower() == "uniqprice")
                  {
-                     // A fresh cell has a null Tag, and null plus a string gives just the typed
+                     // A fresh cell has a null Tag, so the first key gives just the typed
                      // character. Typing 1 and then 2 leaves Tag as "1" and then "12".
-                     grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag + e.KeyChar.ToString();
+                     grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = ApplyTypedKey(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag, e.KeyChar);
                      grid1["uniqPrice", grid1.CurrentCell.RowIndex].Value = CommonHelpers.money(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag.ToString());
                      // EndEdit commits the cell, so the editing control does not write its own
                      // text over the Value built from Tag.
@@ -41,21 +42,21 @@ namespace Customization.CylaNo
 
                  if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name.ToLower() == "hazineh")
                  {
-                     grid1["hazineh", grid1.CurrentCell.RowIndex].Tag = grid1["hazineh", grid1.CurrentCell.RowIndex].Tag + e.KeyChar.ToString();
+                     grid1["hazineh", grid1.CurrentCell.RowIndex].Tag = ApplyTypedKey(grid1["hazineh", grid1.CurrentCell.RowIndex].Tag, e.KeyChar);
                      grid1["hazineh", grid1.CurrentCell.RowIndex].Value = CommonHelpers.money(grid1["hazineh", grid1.CurrentCell.RowIndex].Tag.ToString());
                      grid1.EndEdit();
                  }
 
                  if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name.ToLower() == "uniqpricearzi")
                  {
-                     grid1["uniqPriceArzi", grid1.CurrentCell.RowIndex].Tag = grid1["uniqPriceArzi", grid1.CurrentCell.RowIndex].Tag + e.KeyChar.ToString();
+                     grid1["uniqPriceArzi", grid1.CurrentCell.RowIndex].Tag = ApplyTypedKey(grid1["uniqPriceArzi", grid1.CurrentCell.RowIndex].Tag, e.KeyChar);
                      grid1["uniqPriceArzi", grid1.CurrentCell.RowIndex].Value = CommonHelpers.money(grid1["uniqPriceArzi", grid1.CurrentCell.RowIndex].Tag.ToString());
                      grid1.EndEdit();
                  }
 
                  if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name.ToLower() == "arzprice")
                  {
-                     grid1["arzPrice", grid1.CurrentCell.RowIndex].Tag = grid1["arzPrice", grid1.CurrentCell.RowIndex].Tag + e.KeyChar.ToString();
+                     grid1["arzPrice", grid1.CurrentCell.RowIndex].Tag = ApplyTypedKey(grid1["arzPrice", grid1.CurrentCell.RowIndex].Tag, e.KeyChar);
                      grid1["arzPrice", grid1.CurrentCell.RowIndex].Value = CommonHelpers.money(grid1["arzPrice", grid1.CurrentCell.RowIndex].Tag.ToString());
                      grid1.EndEdit();
                  }
@@ -109,6 +110,16 @@ namespace Customization.CylaNo
              {
              }
          }
+
+        private static string ApplyTypedKey(object tag, char key)
+        {
+            string text = tag == null ? string.Empty : tag.ToString();
+            if (key == (char)8)
+            {
+                return text.Length > 0 ? text.Substring(0, text.Length - 1) : text;
+            }
+            return char.IsDigit(key) || key == '.' ? text + key : text;
+        }
 
         private void چاپToolStripMenuItem_Click_2(object sender, EventArgs e)
         {
@@ -448,6 +459,10 @@ namespace Customization.CylaNo
                     qtyKol = global::Reports.Cardex.Cardex.CardexQuickNoDepo(Convert.ToInt64(dt.Rows[i]["pk"]), "1300/01/01", "1450/01/01", Public.PublicVars.fpCode);
                     if(qtyKol>0)
                     {
+                            if (j >= grid1.Rows.Count - 1)
+                            {
+                                grid1.Rows.Add();
+                            }
                             grid1["product", j].Value = dt.Rows[i]["code"] + " " + dt.Rows[i]["name"];
                             grid1["product", j].Tag = dt.Rows[i]["code"];
                             grid1["kalapk", j].Value = dt.Rows[i]["pk"];
@@ -695,6 +710,11 @@ namespace Customization.CylaNo
             DataTable dt = new DataTable();
             // The invoice code is looked up from the selected pk within the current fpCode, and
             // the history is opened by that code and factorType.
+            if (comboBox2.SelectedIndex == -1)
+            {
+                MessageBox.Show("هیچ فاکتوری انتخاب نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             dt = Public.DBManagement.MainAction.PublicSelect("select Code from factorHeader where pk = " + combo2PK[comboBox2.SelectedIndex] + " and fpCode = " + PublicVars.fpCode);
             if (dt.Rows.Count > 0)
             {
