@@ -34,6 +34,7 @@ namespace Customization.CylaNo
 
             // comboBox3 picks the discount mode: 0 for none, 1 for a fixed amount, 2 for a
             // percentage.
+            label7.Tag = "0";
             if (comboBox3.SelectedIndex == 0)
             {
                 label8.Tag = "0";
@@ -89,6 +90,8 @@ namespace Customization.CylaNo
 
             // comboBox5 picks the addition mode: 1 for a fixed amount, 2 for a percentage of the
             // discounted total.
+            label25.Tag = "0";
+            label25.Text = "0";
             if (comboBox5.SelectedIndex == 1)
             {
                 try
@@ -403,6 +406,7 @@ namespace Customization.CylaNo
             // are checked.
             if (depoOuta4ToolStripMenuItem.Checked == true)
             {
+                address = string.Empty;
                 try
                 {
                     DataTable tb2 = new DataTable();
@@ -697,7 +701,7 @@ namespace Customization.CylaNo
 
                     // totalRow − 2 is the last invoice row, since the grid's final row stays at
                     // the bottom.
-                    if (rowIndex == totalRow - 2)
+                    if (rowIndex >= totalRow - 2)
                     {
                         return;
                     }
