@@ -583,7 +583,7 @@ namespace Customization.CylaNo {
             // This runs after the stored visibility settings and after the showSZ check, so for
             // service invoices it overrides both and hides the listed columns, inputs, labels and
             // toolbar buttons.
-            if (factorType.ToLower() == "bkhadamatcarfix") {
+            if ((factorType ?? string.Empty).ToLower() == "bkhadamatcarfix") {
                 grid1.Columns["depo"].Visible = false;
                 grid1.Columns["mostarName"].Visible = false;
                 grid1.Columns["kalaCode"].Visible = false;
