@@ -828,6 +828,51 @@ namespace Customization.CylaNo
                             }
                         }
                     }
+                    if (grid1["takhfiftype", grid1.CurrentCell.RowIndex].Tag == null)
+                    {
+                        grid1["takhfiftype", e.RowIndex].Tag = "-1";
+                        grid1["takhfiftype", e.RowIndex].Value = "-1";
+                    }
+
+
+                    if (grid1["takhfifPrice", e.RowIndex].Value != null)
+                    {
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "0")
+                        {
+                            grid1["takhfifprice", e.RowIndex].Value = "0";
+                            grid1["takhfifprice", e.RowIndex].Tag = "0";
+                        }
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "1")
+                        {
+                            if (!grid1["takhfifprice", e.RowIndex].Value.ToString().Contains(","))
+                            {
+                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
+                                grid1["takhfifprice", e.RowIndex].Value = CommonHelpers.money(grid1["takhfifprice", e.RowIndex].Tag.ToString());
+                            }
+                            else
+                            {
+                            }
+                        }
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
+                        {
+                            if (CommonHelpers.IsNumber(grid1["takhfifprice", e.RowIndex].Value.ToString()))
+                            {
+                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
+                                grid1["takhfifprice", e.RowIndex].Value = grid1["takhfifprice", e.RowIndex].Value + " % ";
+                            }
+                            else
+                            {
+                            }
+                        }
+                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
+                        {
+                            if (Convert.ToDouble(grid1["takhfifprice", e.RowIndex].Tag) > 100)
+                            {
+                                grid1["takhfifPrice", e.RowIndex].Tag = "0";
+                                grid1["takhfifPrice", e.RowIndex].Value = "0";
+                            }
+                        }
+                    }
                     try
                     {
                         if (grid1["totalPrice2", grid1.CurrentCell.RowIndex].Value == null)
@@ -870,52 +915,6 @@ namespace Customization.CylaNo
                     }
                     catch
                     {
-                    }
-                    if (grid1["takhfiftype", grid1.CurrentCell.RowIndex].Tag == null)
-                    {
-                        grid1["takhfiftype", e.RowIndex].Tag = "-1";
-                        grid1["takhfiftype", e.RowIndex].Value = "-1";
-                    }
-
-
-                    if (grid1["takhfifPrice", e.RowIndex].Value != null)
-                    {
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
-                        {
-                            if (Convert.ToInt16(grid1["takhfifprice", e.RowIndex].Tag) > 100)
-                            {
-                                grid1["takhfifPrice", e.RowIndex].Tag = "0";
-                                grid1["takhfifPrice", e.RowIndex].Value = "0";
-                            }
-                        }
-
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "0")
-                        {
-                            grid1["takhfifprice", e.RowIndex].Value = "0";
-                            grid1["takhfifprice", e.RowIndex].Tag = "0";
-                        }
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "1")
-                        {
-                            if (!grid1["takhfifprice", e.RowIndex].Value.ToString().Contains(","))
-                            {
-                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
-                                grid1["takhfifprice", e.RowIndex].Value = CommonHelpers.money(grid1["takhfifprice", e.RowIndex].Tag.ToString());
-                            }
-                            else
-                            {
-                            }
-                        }
-                        if (grid1["takhfiftype", e.RowIndex].Value.ToString() == "2")
-                        {
-                            if (CommonHelpers.IsNumber(grid1["takhfifprice", e.RowIndex].Value.ToString()))
-                            {
-                                grid1["takhfifprice", e.RowIndex].Tag = grid1["takhfifprice", e.RowIndex].Value;
-                                grid1["takhfifprice", e.RowIndex].Value = grid1["takhfifprice", e.RowIndex].Value + " % ";
-                            }
-                            else
-                            {
-                            }
-                        }
                     }
 
 
@@ -967,7 +966,7 @@ namespace Customization.CylaNo
                             val = Convert.ToDouble(table18.Rows[0]["part1"]) + Convert.ToDouble(table18.Rows[0]["part2"]);
                             table18.Dispose();
                         }
-                        if (val > 0.0)
+                        if (val >= 0.0)
                         {
                             double mhr = (Convert.ToDouble(grid1["totalPrice2", grid1.CurrentCell.RowIndex].Tag) * val) / 100.0;
                             grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = mhr;
@@ -996,7 +995,7 @@ namespace Customization.CylaNo
                     }
                     if (((grid1.Columns[e.ColumnIndex].Name.ToLower() == "hazineh") || (grid1.Columns[e.ColumnIndex].Name.ToLower() == "afprice")) || (grid1.Columns[e.ColumnIndex].Name.ToLower() == "takhfifprice"))
                     {
-                        double num = Convert.ToDouble(grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag) / Convert.ToDouble(grid1["quan", grid1.CurrentCell.RowIndex].Value);
+                        double num = Convert.ToString(grid1["takhfifType", grid1.CurrentCell.RowIndex].Value) == "2" ? (Convert.ToDouble(grid1["UniqPrice", grid1.CurrentCell.RowIndex].Tag) * Convert.ToDouble(grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag)) / 100 : Convert.ToDouble(grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag) / Convert.ToDouble(grid1["quan", grid1.CurrentCell.RowIndex].Value);
                         double num2 = Convert.ToDouble(grid1["afPrice", grid1.CurrentCell.RowIndex].Tag) / Convert.ToDouble(grid1["quan", grid1.CurrentCell.RowIndex].Value);
                         double num3 = Convert.ToDouble(grid1["hazineh", grid1.CurrentCell.RowIndex].Tag) / Convert.ToDouble(grid1["quan", grid1.CurrentCell.RowIndex].Value);
                         grid1["btUniqPrice", grid1.CurrentCell.RowIndex].Tag = Math.Round((double)(((Convert.ToDouble(grid1["UniqPrice", grid1.CurrentCell.RowIndex].Tag) - num) + num2) + num3));
