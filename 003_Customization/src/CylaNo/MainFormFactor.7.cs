@@ -43,8 +43,10 @@ namespace Customization.CylaNo
 
                 label21.Tag = "0";
                 label21.Text = string.Empty;
+                string previousStatus = status;
                 status = "edit";
                 DataTable factorTbl = new DataTable();
+                bool rhLocked = false;
                 // Deleted-row keys belong to the previously shown invoice. Keeping them would let
                 // a later save act on rows of a different invoice.
                 deletedRowsPK.Clear();
@@ -103,12 +105,10 @@ namespace Customization.CylaNo
                              " where factorHeader.fpCode = " + Public.PublicVars.fpCode +
                              " and  factorHeader.factorType = '" + safeFactorType + "' and  factorHeader.pk = " + this.combo2PK[comboBox2.SelectedIndex] + " order by factorBody.radif,factorBody.pk");
                 }
-                // The key is taken from the combo before knowing whether the query returned rows.
-                // An invoice with no matching lines still becomes the current header, while the
-                // form keeps the previous values.
-                this.headerPK = this.combo2PK[comboBox2.SelectedIndex];
+                // The key is taken from the combo only once the query has returned rows.
                 if (factorTbl.Rows.Count > 0)
                 {
+                    this.headerPK = this.combo2PK[comboBox2.SelectedIndex];
                     DataTable tblz57 = new DataTable();
                     tblz57 = Public.DBManagement.MainAction.PublicSelect("select * from factorRH where factorPK = " + this.headerPK + " and fpCode = " + Public.PublicVars.fpCode);
                     // Rows in factorRH mean warehouse receipt or dispatch documents were issued
@@ -120,6 +120,7 @@ namespace Customization.CylaNo
                         if (Public.CommonHelpers.UserCanEditRH(Convert.ToInt64(Public.PublicVars.userPK)) == false)
                         {
                             toolStripStatusLabel1.Text = "این فاکتور از قسمت رسید و حواله صادر شده است ";
+                            rhLocked = true;
                             groupPanel1.Enabled = false;
                             toolStripButton2.Enabled = false;
                             toolStripButton3.Enabled = false;
@@ -173,12 +174,16 @@ namespace Customization.CylaNo
                     nTextBox3.Text = factorTbl.Rows[0]["basecode"].ToString();
                     comboBox1.Tag = factorTbl.Rows[0]["customerPK"].ToString();
                     comboBox1.Text = factorTbl.Rows[0]["contactCode"].ToString() + " - " + factorTbl.Rows[0]["hafamily"].ToString() + " " + factorTbl.Rows[0]["haName"].ToString() + " " + factorTbl.Rows[0]["hoName"].ToString();
-                    // A project key of zero or less means no project. textBox2 is then left as it
-                    // was, not cleared.
+                    // A project key of zero or less means no project. textBox2 is then cleared.
                     if (Convert.ToInt64(factorTbl.Rows[0]["projectPK"]) > 0)
                     {
                         textBox2.Tag = factorTbl.Rows[0]["projectPK"];
                         textBox2.Text = Public.CommonHelpers.GetProjectName(Convert.ToInt64(factorTbl.Rows[0]["projectPK"]));
+                    }
+                    else
+                    {
+                        textBox2.Tag = factorTbl.Rows[0]["projectPK"];
+                        textBox2.Text = string.Empty;
                     }
                     calendar2.SetDate(factorTbl.Rows[0]["date"].ToString());
                     time1.SetTime(factorTbl.Rows[0]["time"].ToString());
@@ -310,16 +315,27 @@ namespace Customization.CylaNo
                     }
                     else
                     {
-                        // With no extra header row, only these fields are reset. The lighting B
-                        // field, the remaining rich text boxes, the cost fields and the picture
-                        // Tags keep whatever the previous invoice left.
+                        // With no extra header row, these fields are reset.
                         nTextBox5.Text = "0.0";
                         nTextBox6.Text = "0.0";
+                        nTextBox7.Text = "0.0";
+                        this.nTextBox26.Text = "0.0";
+                        this.nTextBox8.Text = "0.0";
+                        this.nTextBox9.Text = "0.0";
+                        this.nTextBox10.Text = "0.0";
+                        this.nTextBox11.Text = "0.0";
+                        this.nTextBox12.Text = "0.0";
+                        this.nTextBox13.Text = "0.0";
+                        this.nTextBox19.Text = "0.0";
+                        this.nTextBox18.Text = "0.0";
                         richTextBoxEx2.Text = "";
                         richTextBoxEx3.Text = "";
                         richTextBoxEx1.Text = "";
                         richTextBoxEx4.Text = "";
                         richTextBoxEx5.Text = "";
+                        richTextBoxEx6.Text = "";
+                        richTextBoxEx7.Text = "";
+                        richTextBoxEx8.Text = "";
                         textBox6.Text = "";
                         textBox7.Text = "";
                         textBox8.Text = "";
@@ -330,6 +346,9 @@ namespace Customization.CylaNo
                         pictureBox1.Image = null;
                         pictureBox2.Image = null;
                         pictureBox3.Image = null;
+                        pictureBox1.Tag = 0;
+                        pictureBox2.Tag = 0;
+                        pictureBox3.Tag = 0;
                     }
 
                     ashkhasName = factorTbl.Rows[0]["ashkhasName"].ToString();
@@ -481,13 +500,16 @@ namespace Customization.CylaNo
                     /*
                      * No result
                      */
+                    status = previousStatus;
+                    dontDoActions = false;
+                    return;
                 }
-                // Save and delete are turned back on here even if the lock above turned them off,
-                // then turned off again only when the user may not change this date. A failed date
-                // conversion leaves them on.
+                // Delete, and save unless the lock above turned it off, are turned back on here,
+                // then turned off again when the user may not change this date. A failed date
+                // conversion turns them off.
                 try
                 {
-                    toolStripButton2.Enabled = true;
+                    toolStripButton2.Enabled = !rhLocked;
                     toolStripButton3.Enabled = true;
                     if (Public.CommonHelpers.UsrtCanModifyPreviousDate(Public.CommonHelpers.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)) == false)
                     {
@@ -495,7 +517,11 @@ namespace Customization.CylaNo
                         toolStripButton3.Enabled = false;
                     }
                 }
-                catch { }
+                catch
+                {
+                    toolStripButton2.Enabled = false;
+                    toolStripButton3.Enabled = false;
+                }
                 // Totals are computed after every cell has been filled, and before dontDoActions
                 // is cleared.
                 CalculateTotalPrice();
@@ -549,15 +575,14 @@ namespace Customization.CylaNo
         {
             DataTable quickTb = new DataTable();
             quickTb = Public.DBManagement.MainAction.PublicSelect("select * from cardexQuick where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + pPK + " and depoPK = " + dPK);
-            // With no balance row yet, the quantity is stored as it is, whatever the type, so the
-            // first entry is never subtracted.
+            // With no balance row yet, the quantity is stored with the sign its type gives it.
             if (quickTb.Rows.Count < 1)
             {
                 Public.DBManagement.MainDB.CardexQuick.Reset();
                 Public.DBManagement.MainDB.CardexQuick.CardexQuick_fpCode = Public.PublicVars.fpCode;
                 Public.DBManagement.MainDB.CardexQuick.CardexQuick_productPK = pPK;
                 Public.DBManagement.MainDB.CardexQuick.CardexQuick_depoPK = dPK;
-                Public.DBManagement.MainDB.CardexQuick.CardexQuick_remainQuantity = quantity;
+                Public.DBManagement.MainDB.CardexQuick.CardexQuick_remainQuantity = (factorType == "foroosh" || factorType == "bkharid" || factorType == "pamani") ? -quantity : quantity;
                 Public.DBManagement.MainDB.CardexQuick.Insert(Public.PublicVars.publicConString);
             }
             else
@@ -578,9 +603,8 @@ namespace Customization.CylaNo
                 if (factorType == "damani")
                     remainQuantity += quantity;
 
-                // The double is put into the SQL through its default ToString, which follows the
-                // current culture's decimal separator.
-                Public.DBManagement.MainAction.PublicIUD("update cardexQuick set remainQuantity = " + remainQuantity + " where productPK = " + pPK + " and depoPK = " + dPK + " and fpCode = " + Public.PublicVars.fpCode);
+                // The double is put into the SQL with the invariant culture's decimal separator.
+                Public.DBManagement.MainAction.PublicIUD("update cardexQuick set remainQuantity = " + remainQuantity.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where productPK = " + pPK + " and depoPK = " + dPK + " and fpCode = " + Public.PublicVars.fpCode);
 
             }
         }
