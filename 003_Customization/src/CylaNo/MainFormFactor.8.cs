@@ -22,7 +22,7 @@ namespace Customization.CylaNo
 
             int help = 0;
 
-            if (Convert.ToDouble(nTextBox4.SimpleText) <= 0)
+            if (nTextBox4.Text == String.Empty || Convert.ToDouble(nTextBox4.SimpleText) <= 0)
             {
                 comboBox5.SelectedIndex = 0;
             }
@@ -1195,7 +1195,7 @@ namespace Customization.CylaNo
                                                 dtFactorHeaderPK =
                                                 DBManagement.MainAction.PublicSelect(
                                                     "select pk from factorHeader where fpCode = " + PublicVars.fpCode + " and " +
-                                                    "code = " + nTextBox1.SimpleText + " and " +
+                                                    "code = " + firstFactorNo + " and " +
                                                     "factortype = '" + factorType + "'");
 
                                                 DataTable dtTotalBases = new DataTable();
@@ -1253,7 +1253,7 @@ namespace Customization.CylaNo
                                                 dtFactorHeaderPK =
                                                 DBManagement.MainAction.PublicSelect(
                                                     "select pk from factorHeader where fpCode = " + PublicVars.fpCode + " and " +
-                                                    "code = " + nTextBox1.SimpleText + " and " +
+                                                    "code = " + firstFactorNo + " and " +
                                                     "factortype = '" + factorType + "'");
 
                                                 DataTable dtTotalBases = new DataTable();
@@ -1338,7 +1338,7 @@ namespace Customization.CylaNo
                             DataTable dtExistedRecord = new DataTable();
                             dtExistedRecord =
                                 DBManagement.MainAction.PublicSelect(
-                                    "select pk from norvofenTsfactorHeader where headerPK = " + dtHeaderPK.Rows[0]["pk"] + " and fpCode = " + PublicVars.fpCode);
+                                    "select pk from cylaNoFactorHeader where headerPK = " + dtHeaderPK.Rows[0]["pk"] + " and fpCode = " + PublicVars.fpCode);
                             if (dtExistedRecord.Rows.Count < 1)
                             {
                                 DBManagement.MainDB.CylaNoFactorHeader.Reset();
@@ -1471,7 +1471,7 @@ namespace Customization.CylaNo
                                 {
                                     pictureBox3.Tag = 0;
                                 }
-                                DBManagement.MainAction.PublicIUD("update norvofenTsfactorHeader set noorpardazi = " + SqlNumberLiteral(nTextBox5.SimpleText) + " , " +
+                                DBManagement.MainAction.PublicIUD("update cylaNoFactorHeader set noorpardazi = " + SqlNumberLiteral(nTextBox5.SimpleText) + " , " +
                                     "hamlnasb = " + SqlNumberLiteral(nTextBox6.SimpleText) + ",pishFactorCode = '" + textBox6.Text.Trim().Replace("'", "''") + "' ,noorpardaziB = " + SqlNumberLiteral(nTextBox7.SimpleText) + ",pCode = '" + textBox7.Text.Trim().Replace("'", "''") + "' " +
                                     ",subject = '" + textBox8.Text.Trim().Replace("'", "''") + "' ,mPerson = '" + textBox9.Text.Trim().Replace("'", "''") + "' ,tahiyeh = '" + textBox10.Text.Trim().Replace("'", "''") +
                                     "' ,taeed = '" + textBox11.Text.Trim().Replace("'", "''") + "' ,information = '" + richTextBoxEx2.Text.Replace("'", "''") + "' ,pardakht = '" + richTextBoxEx3.Text.Trim().Replace("'", "''") +
@@ -1522,6 +1522,7 @@ namespace Customization.CylaNo
                         {
                             DBManagement.MainDB.FactorRH.Reset();
 
+                            DBManagement.MainDB.FactorRH.FactorRH_factorPK = headerPK;
                             DBManagement.MainDB.FactorRH.FactorRH_fpCode = PublicVars.fpCode;
                             DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK);
                             DBManagement.MainDB.FactorRH.Insert(PublicVars.publicConString);
@@ -1622,7 +1623,7 @@ namespace Customization.CylaNo
                                     DBManagement.MainDB.FactorBody.FactorBody_unitPK =
                                         Convert.ToInt64(grid1["vahedPK", k].Value);
                                     DBManagement.MainDB.FactorBody.FactorBody_quantity =
-                                        Convert.ToInt64(grid1["quan", k].Value);
+                                        Convert.ToDouble(grid1["quan", k].Value);
                                     DBManagement.MainDB.FactorBody.FactorBody_hazineh =
                                         Convert.ToDouble(grid1["hazineh", k].Tag);
                                     DBManagement.MainDB.FactorBody.FactorBody_totalPrice25 =
@@ -1714,7 +1715,7 @@ namespace Customization.CylaNo
                                     DataTable existEdadit = new DataTable();
                                     existEdadit =
                                         DBManagement.MainAction.PublicSelect(
-                                            "select * from dibatsfactorBody where bodyPK = " + Convert.ToInt64(grid1["pk", k].Value) + " and fpCode = " + PublicVars.fpCode);
+                                            "select * from cylaNoFactorBody where bodyPK = " + Convert.ToInt64(grid1["pk", k].Value) + " and fpCode = " + PublicVars.fpCode);
                                     if (existEdadit.Rows.Count < 1)
                                     {
                                         DBManagement.MainDB.CylaNoFactorBody.Reset();
@@ -1841,6 +1842,7 @@ namespace Customization.CylaNo
                             tmp.Add(16);
                             tmp.Add(20);
                             tmp.Add(49);
+                            tmp.Add(44);
 
                             SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 4, PublicVars.fpCode);
                             SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 8, PublicVars.fpCode);
@@ -1848,6 +1850,7 @@ namespace Customization.CylaNo
                             SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 16, PublicVars.fpCode);
                             SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 20, PublicVars.fpCode);
                             SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 49, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 44, PublicVars.fpCode);
 
                             SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), tmp, PublicVars.fpCode);
                         }
