@@ -198,7 +198,7 @@ namespace Customization.CylaNo {
                     {
                         // In strict mode a unit price of zero counts as missing, the same as no
                         // price at all.
-                        if (grid1["uniqPrice", i].Tag == null || Convert.ToDouble(grid1["uniqPrice", i].Tag) == 0)
+                        if (grid1["uniqPrice", i].Tag == null || grid1["uniqPrice", i].Tag.ToString() == string.Empty || Convert.ToDouble(grid1["uniqPrice", i].Tag) == 0)
                         {
                             MessageBox.Show(" مبلغ واحد در خط شماره  " + rowNumber + " وارد نشده است ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             grid1.Rows[i].Cells["uniqPrice"].Selected = true;
