@@ -188,9 +188,8 @@ namespace Customization.CylaNo
 
 
 
-            // Rows 9 to 12 are read only in the af- branches. They supply only the parent key in
-            // the tafsili2 to tafsili4 lookups. The kol, moeen and lower tafsili keys in those
-            // branches still come from row 1.
+            // Rows 9 to 12 hold the parents of the af- slots, aff, afbf, afk and afbk. They are read
+            // when those slots are 2 to 6.
             if (txtkol9.Text == string.Empty)
                 txtkol9.Text = "0";
 
@@ -923,7 +922,7 @@ namespace Customization.CylaNo
 
 
 
-            // aff slot. From here on, the stored parent keys are all read from row 1 Tags.
+            // aff slot: the stored parent keys are read from row 9 Tags.
             if (aff == 1)
             {
                 temptable = MainAction.PublicSelect("select pk from kol where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
@@ -935,11 +934,11 @@ namespace Customization.CylaNo
                 affTafsili3 = 0;
                 affTafsili4 = 0;
             }
-            // At this level the pk found in the tafsili1 table is what goes into affMoeen.
+            // The moeen lookup is limited to the kol in txtkol9.Tag.
             if (aff == 2)
             {
-                temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
+                temptable = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol9.Tag) + " and fpCode = " + PublicVars.fpCode);
+                affKol = Convert.ToInt64(txtkol9.Tag);
                 affMoeen = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 affTafsili1 = 0;
@@ -948,12 +947,12 @@ namespace Customization.CylaNo
                 affTafsili4 = 0;
             }
 
-            // affKol and affMoeen come from txtkol1 and txtMoeen1.
+            // affKol and affMoeen come from txtkol9 and txtMoeen9.
             if (aff == 3)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag);
+                affKol = Convert.ToInt64(txtkol9.Tag);
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag);
                 affTafsili1 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 affTafsili2 = 0;
@@ -963,49 +962,46 @@ namespace Customization.CylaNo
 
 
 
-            // The query parent is txtTafsili1_9.Tag, but affTafsili1 is stored from
-            // txtTafsili1_1.Tag. The two are not compared.
+            // The query parent is txtTafsili1_9.Tag, the same key stored as affTafsili1.
             if (aff == 4)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_9.Tag) + " and fpCode = " + PublicVars.fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                affTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                affKol = Convert.ToInt64(txtkol9.Tag);
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag);
+                affTafsili1 = Convert.ToInt64(txtTafsili1_9.Tag);
                 affTafsili2 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 affTafsili3 = 0;
                 affTafsili4 = 0;
             }
-            // The query parent comes from row 9. The stored tafsili1 and tafsili2 keys come from
-            // row 1.
+            // The query parent and the stored tafsili1 and tafsili2 keys come from row 9.
             if (aff == 5)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_9.Tag) + " and fpCode = " + PublicVars.fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                affTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                affTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
+                affKol = Convert.ToInt64(txtkol9.Tag);
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag);
+                affTafsili1 = Convert.ToInt64(txtTafsili1_9.Tag);
+                affTafsili2 = Convert.ToInt64(txtTafsili2_9.Tag);
                 affTafsili3 = Convert.ToInt64(temptable.Rows[0]["pk"]);
                 affTafsili4 = 0;
             }
 
-            // The query parent is txtTafsili3_9.Tag. All stored parents come from row 1.
+            // The query parent is txtTafsili3_9.Tag. All stored parents come from row 9.
             if (aff == 6)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_9.Tag) + " and fpCode = " + PublicVars.fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                affTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                affTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                affTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                affKol = Convert.ToInt64(txtkol9.Tag);
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag);
+                affTafsili1 = Convert.ToInt64(txtTafsili1_9.Tag);
+                affTafsili2 = Convert.ToInt64(txtTafsili2_9.Tag);
+                affTafsili3 = Convert.ToInt64(txtTafsili3_9.Tag);
                 affTafsili4 = Convert.ToInt64(temptable.Rows[0]["pk"]);
             }
 
 
 
 
-            // afbf slot: same layout as aff. Query parents come from row 10 and stored parents
-            // from row 1.
+            // afbf slot: same layout as aff. Query parents and stored parents come from row 10.
             if (afbf == 1)
             {
                 temptable = MainAction.PublicSelect("select pk from kol where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
@@ -1017,11 +1013,11 @@ namespace Customization.CylaNo
                 afbfTafsili3 = 0;
                 afbfTafsili4 = 0;
             }
-            // The pk from the tafsili1 table is stored as afbfMoeen.
+            // The moeen lookup is limited to the kol in txtkol10.Tag.
             if (afbf == 2)
             {
-                temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
+                temptable = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol10.Tag) + " and fpCode = " + PublicVars.fpCode);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
                 afbfMoeen = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afbfTafsili1 = 0;
@@ -1030,12 +1026,12 @@ namespace Customization.CylaNo
                 afbfTafsili4 = 0;
             }
 
-            // Kol and moeen come from row 1 Tags.
+            // Kol and moeen come from row 10 Tags.
             if (afbf == 3)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag);
                 afbfTafsili1 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afbfTafsili2 = 0;
@@ -1045,46 +1041,46 @@ namespace Customization.CylaNo
 
 
 
-            // This queries under txtTafsili1_10.Tag and stores txtTafsili1_1.Tag as tafsili1.
+            // This queries under txtTafsili1_10.Tag and stores it as tafsili1.
             if (afbf == 4)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_10.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbfTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag);
+                afbfTafsili1 = Convert.ToInt64(txtTafsili1_10.Tag);
                 afbfTafsili2 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afbfTafsili3 = 0;
                 afbfTafsili4 = 0;
             }
-            // This queries under txtTafsili2_10.Tag. Stored parents come from row 1.
+            // This queries under txtTafsili2_10.Tag. Stored parents come from row 10.
             if (afbf == 5)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_10.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbfTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbfTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag);
+                afbfTafsili1 = Convert.ToInt64(txtTafsili1_10.Tag);
+                afbfTafsili2 = Convert.ToInt64(txtTafsili2_10.Tag);
                 afbfTafsili3 = Convert.ToInt64(temptable.Rows[0]["pk"]);
                 afbfTafsili4 = 0;
             }
 
-            // This queries under txtTafsili3_10.Tag. Stored parents come from row 1.
+            // This queries under txtTafsili3_10.Tag. Stored parents come from row 10.
             if (afbf == 6)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_10.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbfTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbfTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                afbfTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag);
+                afbfTafsili1 = Convert.ToInt64(txtTafsili1_10.Tag);
+                afbfTafsili2 = Convert.ToInt64(txtTafsili2_10.Tag);
+                afbfTafsili3 = Convert.ToInt64(txtTafsili3_10.Tag);
                 afbfTafsili4 = Convert.ToInt64(temptable.Rows[0]["pk"]);
             }
 
 
 
 
-            // afk slot: query parents come from row 11 and stored parents from row 1.
+            // afk slot: query parents and stored parents come from row 11.
             if (afk == 1)
             {
                 temptable = MainAction.PublicSelect("select pk from kol where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
@@ -1096,11 +1092,11 @@ namespace Customization.CylaNo
                 afkTafsili3 = 0;
                 afkTafsili4 = 0;
             }
-            // The pk from the tafsili1 table is stored as afkMoeen.
+            // The moeen lookup is limited to the kol in txtkol11.Tag.
             if (afk == 2)
             {
-                temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
+                temptable = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol11.Tag) + " and fpCode = " + PublicVars.fpCode);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
                 afkMoeen = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afkTafsili1 = 0;
@@ -1109,12 +1105,12 @@ namespace Customization.CylaNo
                 afkTafsili4 = 0;
             }
 
-            // Kol and moeen come from row 1 Tags.
+            // Kol and moeen come from row 11 Tags.
             if (afk == 3)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag);
                 afkTafsili1 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afkTafsili2 = 0;
@@ -1124,46 +1120,46 @@ namespace Customization.CylaNo
 
 
 
-            // This queries under txtTafsili1_11.Tag and stores txtTafsili1_1.Tag.
+            // This queries under txtTafsili1_11.Tag and stores it.
             if (afk == 4)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_11.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag);
+                afkTafsili1 = Convert.ToInt64(txtTafsili1_11.Tag);
                 afkTafsili2 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afkTafsili3 = 0;
                 afkTafsili4 = 0;
             }
-            // This queries under txtTafsili2_11.Tag. Stored parents come from row 1.
+            // This queries under txtTafsili2_11.Tag. Stored parents come from row 11.
             if (afk == 5)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_11.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag);
+                afkTafsili1 = Convert.ToInt64(txtTafsili1_11.Tag);
+                afkTafsili2 = Convert.ToInt64(txtTafsili2_11.Tag);
                 afkTafsili3 = Convert.ToInt64(temptable.Rows[0]["pk"]);
                 afkTafsili4 = 0;
             }
 
-            // This queries under txtTafsili3_11.Tag. Stored parents come from row 1.
+            // This queries under txtTafsili3_11.Tag. Stored parents come from row 11.
             if (afk == 6)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_11.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                afkTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag);
+                afkTafsili1 = Convert.ToInt64(txtTafsili1_11.Tag);
+                afkTafsili2 = Convert.ToInt64(txtTafsili2_11.Tag);
+                afkTafsili3 = Convert.ToInt64(txtTafsili3_11.Tag);
                 afkTafsili4 = Convert.ToInt64(temptable.Rows[0]["pk"]);
             }
 
 
 
 
-            // afbk slot: query parents come from row 12 and stored parents from row 1.
+            // afbk slot: query parents and stored parents come from row 12.
             if (afbk == 1)
             {
                 temptable = MainAction.PublicSelect("select pk from kol where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
@@ -1175,11 +1171,11 @@ namespace Customization.CylaNo
                 afbkTafsili3 = 0;
                 afbkTafsili4 = 0;
             }
-            // The pk from the tafsili1 table is stored as afbkMoeen.
+            // The moeen lookup is limited to the kol in txtkol12.Tag.
             if (afbk == 2)
             {
-                temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
+                temptable = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol12.Tag) + " and fpCode = " + PublicVars.fpCode);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
                 afbkMoeen = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afbkTafsili1 = 0;
@@ -1188,12 +1184,12 @@ namespace Customization.CylaNo
                 afbkTafsili4 = 0;
             }
 
-            // Kol and moeen come from row 1 Tags.
+            // Kol and moeen come from row 12 Tags.
             if (afbk == 3)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + PublicVars.fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
                 afbkTafsili1 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afbkTafsili2 = 0;
@@ -1203,39 +1199,39 @@ namespace Customization.CylaNo
 
 
 
-            // This queries under txtTafsili1_12.Tag and stores txtTafsili1_1.Tag.
+            // This queries under txtTafsili1_12.Tag and stores it.
             if (afbk == 4)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_12.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
+                afbkTafsili1 = Convert.ToInt64(txtTafsili1_12.Tag);
                 afbkTafsili2 = Convert.ToInt64(temptable.Rows[0]["pk"]);
 
                 afbkTafsili3 = 0;
                 afbkTafsili4 = 0;
             }
-            // This queries under txtTafsili2_12.Tag. Stored parents come from row 1.
+            // This queries under txtTafsili2_12.Tag. Stored parents come from row 12.
             if (afbk == 5)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_12.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
+                afbkTafsili1 = Convert.ToInt64(txtTafsili1_12.Tag);
+                afbkTafsili2 = Convert.ToInt64(txtTafsili2_12.Tag);
                 afbkTafsili3 = Convert.ToInt64(temptable.Rows[0]["pk"]);
                 afbkTafsili4 = 0;
             }
 
-            // This queries under txtTafsili3_12.Tag. Stored parents come from row 1.
+            // This queries under txtTafsili3_12.Tag. Stored parents come from row 12.
             if (afbk == 6)
             {
                 temptable = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_12.Tag) + " and fpCode = " + PublicVars.fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                afbkTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
+                afbkTafsili1 = Convert.ToInt64(txtTafsili1_12.Tag);
+                afbkTafsili2 = Convert.ToInt64(txtTafsili2_12.Tag);
+                afbkTafsili3 = Convert.ToInt64(txtTafsili3_12.Tag);
                 afbkTafsili4 = Convert.ToInt64(temptable.Rows[0]["pk"]);
             }
 
