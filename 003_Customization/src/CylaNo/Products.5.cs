@@ -236,8 +236,8 @@ namespace Customization.CylaNo
 				// wichCom records which posting row opened the code picker, for example "foroosh"
 				// in buttonX1_Click_1. The twelve blocks differ only in the suffix of the text
 				// boxes they fill. The Tag of each box holds the PK, and the hover handlers read
-				// that PK back. wichCom is never reset here, so each activation rewrites the same
-				// row from the current static PKs.
+				// that PK back. wichCom is reset after these blocks, so a later activation does
+				// not rewrite the same row again.
 				if (this.wichCom == "foroosh")
 				{
 					this.txtkol1.Text = CommonHelpers.GetKolCode(Products.kolPK, PublicVars.fpCode);
@@ -420,6 +420,7 @@ namespace Customization.CylaNo
 					this.txtTafsili3_12.Tag = Products.tafsili3PK.ToString();
 					this.txtTafsili4_12.Tag = Products.tafsili4PK.ToString();
 				}
+				this.wichCom = "";
 				// dPK asks the form to jump to a given product once. beNew is cleared only when
 				// that product is found in the grid. dPK is reset either way, so a key that is not
 				// found is simply dropped.
