@@ -172,9 +172,11 @@ namespace Customization.CylaNo
         {
             if (CommonHelpers.HasAccess("oneview"))
             {
-                // Unlike the card above, this does not check the row count. With an empty grid1,
-                // CurrentRow is null and this line throws.
-                new OneView(Convert.ToInt64(this.grid1.Rows[this.grid1.CurrentRow.Index].Cells["pk"].Value)).Show();
+                // With an empty grid1, CurrentRow is null and nothing is opened.
+                if (this.grid1.CurrentRow != null)
+                {
+                    new OneView(Convert.ToInt64(this.grid1.Rows[this.grid1.CurrentRow.Index].Cells["pk"].Value)).Show();
+                }
             }
             else
             {
@@ -367,15 +369,15 @@ namespace Customization.CylaNo
         /// </summary>
         private void toolStripButton12_Click(object sender, EventArgs e)
         {
+            System.Globalization.CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
             try
             {
                 // This first instance is replaced at line 305 and never closed, so each run leaves
                 // one extra Excel instance running.
                 Microsoft.Office.Interop.Excel.Application application = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 object missing = Type.Missing;
-                System.Globalization.CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
                 // Switches to en-US before calling Excel. The earlier culture is stored in
-                // currentCulture but not restored here.
+                // currentCulture and restored at the end.
                 Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
                 application = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 Microsoft.Office.Interop.Excel.Workbook workbook = application.Workbooks.Add(missing);
@@ -395,6 +397,10 @@ namespace Customization.CylaNo
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = currentCulture;
             }
         }
 
@@ -429,61 +435,73 @@ namespace Customization.CylaNo
             System.Globalization.CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             application = new Microsoft.Office.Interop.Excel.ApplicationClass();
-            // The file is opened read-only.
-            workbook = application.Workbooks.Open("e:\\dd2.xls", 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
-            Microsoft.Office.Interop.Excel.Worksheet worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[1];
-            Microsoft.Office.Interop.Excel.Range usedRange = worksheet.UsedRange;
-            for (int i = 1; i <= usedRange.Rows.Count; i++)
+            try
             {
-                try
+                // The file is opened read-only.
+                workbook = application.Workbooks.Open("e:\\dd2.xls", 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
+                Microsoft.Office.Interop.Excel.Worksheet worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[1];
+                Microsoft.Office.Interop.Excel.Range usedRange = worksheet.UsedRange;
+                for (int i = 1; i <= usedRange.Rows.Count; i++)
                 {
-                    // The cast to string throws for a numeric cell. The catch then shows the
-                    // message together with the row number, and the import continues with the next
-                    // row.
-                    if ((string)(usedRange.Cells[i, 3] as Microsoft.Office.Interop.Excel.Range).Value2 != null)
+                    try
                     {
-                        MainDB.Products.Reset();
-                        MainDB.Products.Products_af = (short)1;
-                        MainDB.Products.Products_avaleDoreQuantity = 0.0;
-                        MainDB.Products.Products_avaleDoreUniqPrice = 0.0;
-                        MainDB.Products.Products_barCode = "";
-                        MainDB.Products.Products_brand2PK = 3L;
-                        MainDB.Products.Products_brandPK = 5L;
-                        MainDB.Products.Products_buyPrice = 0.0;
-                        // A new code is taken for each row from the current highest code in
-                        // products for this company.
-                        MainDB.Products.Products_code = CommonHelpers.maxNumber("code", "products", PublicVars.fpCode);
-                        MainDB.Products.Products_defualtDepo = 0x40L;
-                        MainDB.Products.Products_depo = 0x40L;
-                        MainDB.Products.Products_description = "";
-                        MainDB.Products.Products_FPCode = PublicVars.fpCode;
-                        MainDB.Products.Products_group = 0L;
-                        MainDB.Products.Products_isGuarantee = (short)2;
-                        MainDB.Products.Products_minForooshPrice = 0.0;
-                        MainDB.Products.Products_name = (usedRange.Cells[i, 3] as Microsoft.Office.Interop.Excel.Range).Value2.ToString().Trim();
-                        MainDB.Products.Products_ns = 0.0;
-                        MainDB.Products.Products_sahmPeymankar = 0.0;
-                        MainDB.Products.Products_sahmSherkat = 100.0;
-                        MainDB.Products.Products_salePrice = 0.0;
-                        MainDB.Products.Products_scale = 0x33L;
-                        // A missing serial number is stored as an empty string, not as null.
-                        if ((usedRange.Cells[i, 2] as Microsoft.Office.Interop.Excel.Range).Value2 != null)
+                        // The cast to string throws for a numeric cell. The catch then shows the
+                        // message together with the row number, and the import continues with the next
+                        // row.
+                        if ((string)(usedRange.Cells[i, 3] as Microsoft.Office.Interop.Excel.Range).Value2 != null)
                         {
-                            MainDB.Products.Products_serialNo = (usedRange.Cells[i, 2] as Microsoft.Office.Interop.Excel.Range).Value2.ToString().Trim();
+                            MainDB.Products.Reset();
+                            MainDB.Products.Products_af = (short)1;
+                            MainDB.Products.Products_avaleDoreQuantity = 0.0;
+                            MainDB.Products.Products_avaleDoreUniqPrice = 0.0;
+                            MainDB.Products.Products_barCode = "";
+                            MainDB.Products.Products_brand2PK = 3L;
+                            MainDB.Products.Products_brandPK = 5L;
+                            MainDB.Products.Products_buyPrice = 0.0;
+                            // A new code is taken for each row from the current highest code in
+                            // products for this company.
+                            MainDB.Products.Products_code = CommonHelpers.maxNumber("code", "products", PublicVars.fpCode);
+                            MainDB.Products.Products_defualtDepo = 0x40L;
+                            MainDB.Products.Products_depo = 0x40L;
+                            MainDB.Products.Products_description = "";
+                            MainDB.Products.Products_FPCode = PublicVars.fpCode;
+                            MainDB.Products.Products_group = 0L;
+                            MainDB.Products.Products_isGuarantee = (short)2;
+                            MainDB.Products.Products_minForooshPrice = 0.0;
+                            MainDB.Products.Products_name = (usedRange.Cells[i, 3] as Microsoft.Office.Interop.Excel.Range).Value2.ToString().Trim();
+                            MainDB.Products.Products_ns = 0.0;
+                            MainDB.Products.Products_sahmPeymankar = 0.0;
+                            MainDB.Products.Products_sahmSherkat = 100.0;
+                            MainDB.Products.Products_salePrice = 0.0;
+                            MainDB.Products.Products_scale = 0x33L;
+                            // A missing serial number is stored as an empty string, not as null.
+                            if ((usedRange.Cells[i, 2] as Microsoft.Office.Interop.Excel.Range).Value2 != null)
+                            {
+                                MainDB.Products.Products_serialNo = (usedRange.Cells[i, 2] as Microsoft.Office.Interop.Excel.Range).Value2.ToString().Trim();
+                            }
+                            else
+                            {
+                                MainDB.Products.Products_serialNo = "";
+                            }
+                            MainDB.Products.Products_type = 1L;
+                            MainDB.Products.Products_vahedPK = 0L;
+                            MainDB.Products.Insert(PublicVars.publicConString);
                         }
-                        else
-                        {
-                            MainDB.Products.Products_serialNo = "";
-                        }
-                        MainDB.Products.Products_type = 1L;
-                        MainDB.Products.Products_vahedPK = 0L;
-                        MainDB.Products.Insert(PublicVars.publicConString);
+                    }
+                    catch (Exception exception)
+                    {
+                        MessageBox.Show(exception.Message + " - " + i);
                     }
                 }
-                catch (Exception exception)
-                {
-                    MessageBox.Show(exception.Message + " - " + i);
-                }
+            }
+            finally
+            {
+                // The workbook is closed, Excel quit and the caller's culture put back, whether
+                // the import ran or failed.
+                if (workbook != null)
+                    workbook.Close(false, Type.Missing, Type.Missing);
+                application.Quit();
+                Thread.CurrentThread.CurrentCulture = currentCulture;
             }
         }
 
