@@ -36,7 +36,7 @@ namespace Customization.CylaNo
                         // When a product is refused, the code increments i and continues, so the
                         // while re-tests the next row's tick. That row then goes through the same
                         // checks without leaving this loop.
-                        while (Convert.ToBoolean(grid1.Rows[i].Cells["tik1"].Value) == true)
+                        while (i < grid1.Rows.Count && Convert.ToBoolean(grid1.Rows[i].Cells["tik1"].Value) == true)
                         {
                             // getInfo and every query below read the product from
                             // grid1.CurrentRow, so the current row must be moved to row i first.
@@ -174,7 +174,11 @@ namespace Customization.CylaNo
                     Public.CommonHelpers.SuccessMessage();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                try { grid1_Refresh(); } catch { }
+            }
         }
 
         void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
@@ -601,7 +605,7 @@ namespace Customization.CylaNo
             if (e.KeyCode == Keys.Up)
             {
                 // Up on the first row moves focus back to the search box.
-                if (grid1.CurrentRow.Index == 0)
+                if (grid1.CurrentRow != null && grid1.CurrentRow.Index == 0)
                     textBox4.Focus();
             }
 
@@ -665,7 +669,7 @@ namespace Customization.CylaNo
                 grid5.Rows.Clear();
                 grid5.Columns.Clear();
                 DataTable dtLenght = new DataTable();
-                dtLenght = Public.DBManagement.MainAction.PublicSelect("select * from dibatslength where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " order by [order]");
+                dtLenght = Public.DBManagement.MainAction.PublicSelect("select * from cylanoLength where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " order by [order]");
 
                 // With no lengths, or no widths, the grid is left empty or with columns only, and
                 // no values are loaded.
@@ -677,7 +681,7 @@ namespace Customization.CylaNo
                 for (int l = 0; l < dtLenght.Rows.Count; l++)
                     grid5.Columns.Add(dtLenght.Rows[l]["pk"].ToString(), dtLenght.Rows[l]["length"].ToString());
 
-                dtLenght = Public.DBManagement.MainAction.PublicSelect("select * from dibatswidth where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " order by [order]");
+                dtLenght = Public.DBManagement.MainAction.PublicSelect("select * from cylanoWidth where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " order by [order]");
                 if (dtLenght.Rows.Count < 1)
                     return;
 
