@@ -385,17 +385,12 @@ namespace Customization.DalriRia
                 }
                 else
                 {
-                    CommonHelpers.CreateContact(contactGroup1PK, contactGroup2PK, CommonHelpers.maxNumber("code", "contacts", Public.PublicVars.fpCode),
+                    contactPKWeb = CommonHelpers.CreateContact(contactGroup1PK, contactGroup2PK, CommonHelpers.maxNumber("code", "contacts", Public.PublicVars.fpCode),
                         dt_contact.Rows[0]["name"].ToString(), "", "", "", dt_contact.Rows[0]["address"].ToString(), "", "",
                         dt_contact.Rows[0]["mobile"].ToString(), "", "", 0, "", "", 0, "", "customer", "", "male", "", "",
                         "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
                         "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
                         "", "", "", "", "", "", "", "", "", "", Public.PublicVars.fpCode);
-                    // Takes the new contact's pk as the next max number minus one. This holds only
-                    // when maxNumber returns max + 1 and no other insert into contacts happens in
-                    // between. For example, with a max pk of 120 after the insert, maxNumber gives
-                    // 121 and this yields 120.
-                    contactPKWeb = CommonHelpers.maxNumber("pk", "contacts", Public.PublicVars.fpCode) - 1;
                 }
             }
             return contactPKWeb;
@@ -467,6 +462,10 @@ namespace Customization.DalriRia
                         // Rows[0] is read further down for webSiteFactorPK, so an order missing on
                         // the website throws and stops the whole loop.
                         factorHeaderWeb = DBManagement.MainAction.PublicSelectWithConString("select * from factorHeader where pk = " + Convert.ToInt64(grid6["pk6", i].Value), conStringWeb);
+                        if (factorHeaderWeb.Rows.Count > 0 && factorHeaderWeb.Rows[0]["winfactorPK"] != DBNull.Value && Convert.ToInt64(factorHeaderWeb.Rows[0]["winfactorPK"]) > 0)
+                        {
+                            continue;
+                        }
 
                         DataTable factorBodyWeb = new DataTable();
                         // Joined with products so that pkHesabdari, the accounting-side product
