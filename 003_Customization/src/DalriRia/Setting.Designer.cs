@@ -17,7 +17,7 @@ namespace Customization.DalriRia
 
         private void button1_Click(object sender, System.EventArgs e)
         {
-            for (int i = 1734; i < grid1.Rows.Count; i++)
+            for (int i = 0; i < grid1.Rows.Count; i++)
             {
                 grid1.CurrentCell = grid1["code", i];
                 Grid1_Select();
