@@ -463,7 +463,7 @@ namespace Customization.DalriRia
                     // Each property row is first reset to white, tag "0" and an empty value. It
                     // then takes the first matching property row; the break stops later duplicates
                     // from overwriting it.
-                    if (dtProperty.Rows.Count > 0)
+                    if (grid4.Rows.Count > 0)
                     {
                         for (int j = 0; j < grid4.Rows.Count; j++)
                         {
@@ -520,7 +520,6 @@ namespace Customization.DalriRia
                                 li.ImageAlignment = System.Drawing.ContentAlignment.MiddleCenter;
                                 li.Image = resizeImage(x, new Size(180, 180));
                                 this.radListView1.Items.Add(li);
-                                li.Dispose();
                             }
                             DataRow newProductImage = ProductImages.NewRow();
                             // index is the position in the joined result, not the position in
