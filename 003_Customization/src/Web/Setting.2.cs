@@ -150,9 +150,9 @@ namespace Customization.Web
                 }
 
                 // With no "variables" row, the static "<type>.png" image is shown. A Tag of 0
-                // marks that no gallery image is chosen. When a "val" of "0" reaches the else
-                // branch, it looks up imageGallery pk 0.
-                if (dt2.Rows.Count == 0)
+                // marks that no gallery image is chosen. A "val" of "0" is handled the same
+                // way.
+                if (dt2.Rows.Count == 0 || dt2.Rows[0]["val"].ToString() == "0")
                 {
                     CommonHelpers c11 = new CommonHelpers();
                     byte[] filecontent11;
@@ -443,11 +443,11 @@ namespace Customization.Web
                     MainAction.PublicIUDWithConString("update tools set toolRadif = " + grid2["Radif2", grid2.CurrentCell.RowIndex - 1].Value + " where pk = " + grid2["pk2", grid2.CurrentCell.RowIndex].Value, conStringWeb);
                     MainAction.PublicIUDWithConString("update tools set toolRadif = " + grid2["Radif2", grid2.CurrentCell.RowIndex].Value + " where pk = " + grid2["pk2", grid2.CurrentCell.RowIndex - 1].Value, conStringWeb);
 
-                    // The grid values are moved by plus and minus one rather than swapped. They
-                    // only match the database when the two neighbours differ by exactly 1, for
-                    // example 3 and 4 becoming 4 and 3.
-                    grid2["radif2", grid2.CurrentCell.RowIndex - 1].Value = Convert.ToInt16(grid2["radif2", grid2.CurrentCell.RowIndex - 1].Value) + 1;
-                    grid2["radif2", grid2.CurrentCell.RowIndex].Value = Convert.ToInt16(grid2["radif2", grid2.CurrentCell.RowIndex].Value) - 1;
+                    // The grid values are swapped the same way, so they keep matching the
+                    // database, for example 3 and 4 becoming 4 and 3.
+                    object upRadif = grid2["radif2", grid2.CurrentCell.RowIndex - 1].Value;
+                    grid2["radif2", grid2.CurrentCell.RowIndex - 1].Value = grid2["radif2", grid2.CurrentCell.RowIndex].Value;
+                    grid2["radif2", grid2.CurrentCell.RowIndex].Value = upRadif;
 
 
                     DataGridViewRowCollection dgrc = grid2.Rows;
@@ -531,10 +531,11 @@ namespace Customization.Web
                     MainAction.PublicIUDWithConString("update tools set toolRadif = " + grid2["Radif2", grid2.CurrentCell.RowIndex].Value + " where pk = " + grid2["pk2", grid2.CurrentCell.RowIndex + 1].Value, conStringWeb);
 
 
-                    // As in the move up case, this assumes the neighbouring order values differ by
-                    // exactly 1.
-                    grid2["radif2", grid2.CurrentCell.RowIndex + 1].Value = Convert.ToInt16(grid2["radif2", grid2.CurrentCell.RowIndex + 1].Value) - 1;
-                    grid2["radif2", grid2.CurrentCell.RowIndex].Value = Convert.ToInt16(grid2["radif2", grid2.CurrentCell.RowIndex].Value) + 1;
+                    // As in the move up case, the grid order values are swapped to match the
+                    // database.
+                    object downRadif = grid2["radif2", grid2.CurrentCell.RowIndex + 1].Value;
+                    grid2["radif2", grid2.CurrentCell.RowIndex + 1].Value = grid2["radif2", grid2.CurrentCell.RowIndex].Value;
+                    grid2["radif2", grid2.CurrentCell.RowIndex].Value = downRadif;
 
 
 
