@@ -169,6 +169,7 @@ namespace Customization.Web
                         // Both the file name and the row it renames depend on this offset, so
                         // changing the helper's return changes which row gets renamed.
                         long pkProductImage = CommonHelpers.maxNumberWithConString("pk","ProductImages",conStringWeb);
+                        ProductImages.Rows[i]["pkWeb"] = pkProductImage - 1;
 
                         Public.DBManagement.MainAction.PublicIUDWithConString("update ProductImages set fileName = '" + (pkProductImage - 1) + System.IO.Path.GetExtension(ProductImages.Rows[i]["fileName"].ToString()).Replace("'", "''") + "' where pk = " + (pkProductImage-1).ToString(),conStringWeb);
                         
@@ -223,7 +224,7 @@ namespace Customization.Web
                 {
                     // This runs for every row, including new rows and rows just deleted or dropped
                     // after a failed upload. Their pkweb may not match a live ProductImages key,
-                    // in which case the update touches nothing or some other row.
+                    // in which case the update touches nothing.
                     Public.DBManagement.MainAction.PublicIUDWithConString("update ProductImages set alttext = '" + ProductImages.Rows[i]["alttext"].ToString().Replace("'", "''") + "' where pk = " + ProductImages.Rows[i]["pkweb"],conStringWeb);
                 }
 
