@@ -169,7 +169,10 @@ namespace Customization.Web
 
         private void buttonX13_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             colorTxt.BackColor = colorDialog1.Color;
             // The mask removes the alpha byte and "X6" pads the result to six hex digits. For
             // example, 0xFFFF0000 becomes "FF0000" and 0xFF000080 becomes "000080".
