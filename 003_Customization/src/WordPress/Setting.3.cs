@@ -262,8 +262,7 @@ namespace Customization.WordPress
                 }
                 else
                 {
-                    CommonHelpers.CreateContact(contactGroup1PK, contactGroup2PK, CommonHelpers.maxNumber("code", "contacts", Public.PublicVars.fpCode), dt1.Rows[0]["name"].ToString(), "", "", "", dt1.Rows[0]["address"].ToString(), "", "", dt1.Rows[0]["mobile"].ToString(), "", "", 0, "", "", 0, "", "customer", "", "male", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", Public.PublicVars.fpCode);
-                    returnValue = CommonHelpers.maxNumber("pk", "contacts", Public.PublicVars.fpCode) - 1;
+                    returnValue = CommonHelpers.CreateContact(contactGroup1PK, contactGroup2PK, CommonHelpers.maxNumber("code", "contacts", Public.PublicVars.fpCode), dt1.Rows[0]["name"].ToString(), "", "", "", dt1.Rows[0]["address"].ToString(), "", "", dt1.Rows[0]["mobile"].ToString(), "", "", 0, "", "", 0, "", "customer", "", "male", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", Public.PublicVars.fpCode);
                 }
             }
 
@@ -324,6 +323,10 @@ namespace Customization.WordPress
                         var dtWin = new DataTable();
                         var webFactorPK = Convert.ToInt64(this.grid6["pk6", i].Value);
                         dtWin = Public.DBManagement.MainAction.PublicSelectWithConString("select * from factorHeader where pk = " + webFactorPK, this.conStringWeb);
+                        if (dtWin.Rows.Count > 0 && dtWin.Rows[0]["winfactorPK"] != DBNull.Value && Convert.ToInt64(dtWin.Rows[0]["winfactorPK"]) > 0)
+                        {
+                            continue;
+                        }
 
                         var dtHeader = new DataTable();
                         dtHeader = Public.DBManagement.MainAction.PublicSelectWithConString("select * from factorBody inner join products on factorBody.productPK = products.pk where headerpk = " + webFactorPK, this.conStringWeb);
