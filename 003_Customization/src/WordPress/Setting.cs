@@ -478,7 +478,7 @@ namespace Customization.WordPress
 
                     DataTable gtd = new DataTable();
                     gtd = Public.DBManagement.MainAction.PublicSelectWithConString("select * from ProductToProperty where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
-                    if (ttd.Rows.Count > 0)
+                    if (this.grid4.Rows.Count > 0)
                     {
                         for (int j = 0; j < this.grid4.Rows.Count; j++)
                         {
@@ -529,7 +529,6 @@ namespace Customization.WordPress
                                 r1.ImageAlignment = System.Drawing.ContentAlignment.MiddleCenter;
                                 r1.Image = resizeImage(actualImage, new System.Drawing.Size(180, 180));
                                 this.radListView1.Items.Add(r1);
-                                r1.Dispose();
                             }
 
                             DataRow newRow = this.ProductImages.NewRow();
