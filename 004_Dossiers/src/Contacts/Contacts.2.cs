@@ -302,8 +302,8 @@ namespace Dossiers.Contacts
                 if (TXTHAMobile.Text.Contains("-"))
                 {
                     string[] mobiles = TXTHAMobile.Text.Split('-');
-                    // Each pass replaces isExistContacts rather than adding to it. Only the result
-                    // for the last non-empty part reaches the message below.
+                    // Each pass adds its matches to isExistContacts, so the results for every
+                    // non-empty part reach the message below.
                     for (int i = 0; i < mobiles.Length; i++)
                     {
                         // Empty parts from doubled or trailing dashes are skipped. For example,
@@ -314,14 +314,14 @@ namespace Dossiers.Contacts
                             // current record to exclude from the match.
                             if (status == "new")
                             {
-                                isExistContacts = clsPublic.CheckMobileExistInContacts(0, mobiles[i], Public.PublicVars.fpCode);
+                                isExistContacts.AddRange(clsPublic.CheckMobileExistInContacts(0, mobiles[i], Public.PublicVars.fpCode));
                             }
                             if (status == "edit")
                             {
                                 // In "edit" mode the key comes from the pk11 cell of grid11's
                                 // current row. This needs a current cell and a numeric pk11 value,
                                 // or it throws.
-                                isExistContacts = clsPublic.CheckMobileExistInContacts(Convert.ToInt64(grid11["pk11", grid11.CurrentCell.RowIndex].Value), mobiles[i], Public.PublicVars.fpCode);
+                                isExistContacts.AddRange(clsPublic.CheckMobileExistInContacts(Convert.ToInt64(grid11["pk11", grid11.CurrentCell.RowIndex].Value), mobiles[i], Public.PublicVars.fpCode));
                             }
                         }
                     }
