@@ -777,6 +777,7 @@ namespace Dossiers.Contacts
         }
 
         void Grid11_Select() {
+            if (grid11.CurrentCell == null) return;
             for (int i = 0; i < radCheckedDropDownList1.Items.Count; i++)
             {
                 ((RadCheckedListDataItem)radCheckedDropDownList1.Items[i]).Checked = false;
