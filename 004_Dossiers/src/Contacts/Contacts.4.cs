@@ -209,7 +209,8 @@ namespace Dossiers.Contacts
                 }
                 else
                 {
-                    if (Convert.ToDouble(kolTextBox.Text.Trim()) == 0)
+                    double kolCode;
+                    if (!double.TryParse(kolTextBox.Text.Trim(), out kolCode) || kolCode == 0)
                     {
                         Public.KolSelect kol = new Public.KolSelect("Contacts");
                         kol.ShowDialog();
@@ -519,9 +520,9 @@ namespace Dossiers.Contacts
             {
                 System.Data.DataTable dt = new System.Data.DataTable();
 
-                // The code lookup only fills Tag when it is empty; the pk query below then reloads
-                // the name from that Tag, so a Tag left from an earlier code keeps its pk here
-                // even after the text changes.
+                // Tag is looked up again from the code on every edit; the pk query below then
+                // reloads the name from that Tag.
+                kolTextBox.Tag = null;
                 if (kolTextBox.Tag == null || kolTextBox.Tag.ToString() == string.Empty)
                 {
                     if (kolTextBox.Text != string.Empty)
@@ -537,11 +538,9 @@ namespace Dossiers.Contacts
                 // codeChanges is set on every non-empty edit of any of the six code boxes, whether
                 // or not the code is found; clearing a box does not set it.
                 codeChanges = true;
-                // This compares references, not text. It is true for the pk object set a few lines
-                // above, for a Tag loaded elsewhere as a different string instance, and for a null
-                // Tag, which would put an empty pk into the query. Only the exact string.Empty
-                // instance takes the else branch.
-                if (kolTextBox.Tag != (object)string.Empty)
+                // A Tag holding a pk reloads the name by pk; a null or empty Tag falls back to the
+                // code query.
+                if (kolTextBox.Tag != null && kolTextBox.Tag.ToString() != string.Empty)
                 {
                     dt = MainAction.PublicSelect("select name,pk from kol where pk = " + kolTextBox.Tag + " and fpCode = " + PublicVars.fpCode);
                 }
@@ -553,8 +552,8 @@ namespace Dossiers.Contacts
                 if (dt.Rows.Count < 1)
                 {
                     lKol.Text = string.Empty;
-                    // An unknown code leaves Tag as string.Empty, and the next level's queries put
-                    // that Tag straight into their where clause.
+                    // An unknown code leaves Tag as string.Empty, and the next level's queries then
+                    // match no row.
                     kolTextBox.Tag = string.Empty;
                     kolTextBox.ForeColor = Color.Red;
                 }
@@ -578,7 +577,7 @@ namespace Dossiers.Contacts
                 System.Data.DataTable dt = new System.Data.DataTable();
                 // The moeen lookup is scoped to the kol pk held in kolTextBox.Tag, so a moeen code
                 // resolves only under the kol picked before it.
-                dt = MainAction.PublicSelect("select name,pk from moeen where code = " + SqlCode(moeenTextBox.Text.Trim()) + " and kolpk = " + kolTextBox.Tag + " and fpCode = " + PublicVars.fpCode);
+                dt = MainAction.PublicSelect("select name,pk from moeen where code = " + SqlCode(moeenTextBox.Text.Trim()) + " and kolpk = " + SqlCode(Convert.ToString(kolTextBox.Tag)) + " and fpCode = " + PublicVars.fpCode);
                 if (dt.Rows.Count < 1)
                 {
                     lMoeen.Text = string.Empty;
@@ -607,7 +606,7 @@ namespace Dossiers.Contacts
                 // A tafsili1 code resolves only when tafsili1Related links it to the moeen in
                 // moeenTextBox.Tag; the same pattern scopes each tafsili level to the one above
                 // it.
-                dt = MainAction.PublicSelect("select name,tafsili1.pk from tafsili1 inner join tafsili1Related on tafsili1.pk = tafsili1related.tafsili1PK where tafsili1related.moeenpk = " + moeenTextBox.Tag + " and code = " + SqlCode(tafsili1TextBox.Text.Trim()) + " and tafsili1.fpCode = " + PublicVars.fpCode);
+                dt = MainAction.PublicSelect("select name,tafsili1.pk from tafsili1 inner join tafsili1Related on tafsili1.pk = tafsili1related.tafsili1PK where tafsili1related.moeenpk = " + SqlCode(Convert.ToString(moeenTextBox.Tag)) + " and code = " + SqlCode(tafsili1TextBox.Text.Trim()) + " and tafsili1.fpCode = " + PublicVars.fpCode);
                 if (dt.Rows.Count < 1)
                 {
                     lTafsili1.Text = string.Empty;
@@ -633,7 +632,7 @@ namespace Dossiers.Contacts
             {
                 codeChanges = true;
                 System.Data.DataTable dt = new System.Data.DataTable();
-                dt = MainAction.PublicSelect("select name,tafsili2.pk from tafsili2 inner join tafsili2Related on tafsili2.pk = tafsili2related.tafsili2PK where tafsili2related.tafsili1pk = " + tafsili1TextBox.Tag + " and code = " + SqlCode(tafsili2TextBox.Text.Trim()) + " and tafsili2.fpCode = " + PublicVars.fpCode);
+                dt = MainAction.PublicSelect("select name,tafsili2.pk from tafsili2 inner join tafsili2Related on tafsili2.pk = tafsili2related.tafsili2PK where tafsili2related.tafsili1pk = " + SqlCode(Convert.ToString(tafsili1TextBox.Tag)) + " and code = " + SqlCode(tafsili2TextBox.Text.Trim()) + " and tafsili2.fpCode = " + PublicVars.fpCode);
                 if (dt.Rows.Count < 1)
                 {
                     lTafsili2.Text = string.Empty;
@@ -659,7 +658,7 @@ namespace Dossiers.Contacts
             {
                 codeChanges = true;
                 System.Data.DataTable dt = new System.Data.DataTable();
-                dt = MainAction.PublicSelect("select name,tafsili3.pk from tafsili3 inner join tafsili3Related on tafsili3.pk = tafsili3related.tafsili3PK where tafsili3related.tafsili2pk = " + tafsili2TextBox.Tag + " and code = " + SqlCode(tafsili3TextBox.Text.Trim()) + " and tafsili3.fpCode = " + PublicVars.fpCode);
+                dt = MainAction.PublicSelect("select name,tafsili3.pk from tafsili3 inner join tafsili3Related on tafsili3.pk = tafsili3related.tafsili3PK where tafsili3related.tafsili2pk = " + SqlCode(Convert.ToString(tafsili2TextBox.Tag)) + " and code = " + SqlCode(tafsili3TextBox.Text.Trim()) + " and tafsili3.fpCode = " + PublicVars.fpCode);
                 if (dt.Rows.Count < 1)
                 {
                     lTafsili3.Text = string.Empty;
@@ -685,7 +684,7 @@ namespace Dossiers.Contacts
             {
                 codeChanges = true;
                 System.Data.DataTable dt = new System.Data.DataTable();
-                dt = MainAction.PublicSelect("select name,tafsili4.pk from tafsili4 inner join tafsili4Related on tafsili4.pk = tafsili4related.tafsili4PK where tafsili4related.tafsili3pk = " + tafsili3TextBox.Tag + " and code = " + SqlCode(tafsili4TextBox.Text.Trim()) + " and tafsili4.fpCode = " + PublicVars.fpCode);
+                dt = MainAction.PublicSelect("select name,tafsili4.pk from tafsili4 inner join tafsili4Related on tafsili4.pk = tafsili4related.tafsili4PK where tafsili4related.tafsili3pk = " + SqlCode(Convert.ToString(tafsili3TextBox.Tag)) + " and code = " + SqlCode(tafsili4TextBox.Text.Trim()) + " and tafsili4.fpCode = " + PublicVars.fpCode);
                 if (dt.Rows.Count < 1)
                 {
                     lTafsili4.Text = string.Empty;
