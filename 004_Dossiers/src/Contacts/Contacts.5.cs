@@ -359,6 +359,7 @@ namespace Dossiers.Contacts
                     MessageBox.Show(ex.Message + " - " + i.ToString());
                 } 
             }
+            Thread.CurrentThread.CurrentCulture = oldCI;
         }
 
         #endregion
