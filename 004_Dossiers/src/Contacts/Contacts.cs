@@ -556,8 +556,8 @@ namespace Dossiers.Contacts
                             DBManagement.MainDB.Contacts.contacts_type = "shoraka";
 
                         // CheckDataValidity returns the messages for invalid fields, and an empty
-                        // list means the row may be inserted. The steps after this block still run
-                        // when validation fails.
+                        // list means the row may be inserted. A failed validation shows the
+                        // messages and returns before the steps after this block.
                         List<string> fieldsValResult = new List<string>();
                         fieldsValResult = DBManagement.MainDB.Contacts.CheckDataValidity("contacts");
                         if (fieldsValResult.Count == 0)
@@ -571,6 +571,7 @@ namespace Dossiers.Contacts
                         {
                             r = false;
                             MessageBox.Show(_method.CreateFieldsValidityMessage(fieldsValResult), "توجه", MessageBoxButtons.OK, MessageBoxIcon.Warning,MessageBoxDefaultButton.Button1,MessageBoxOptions.RightAlign);
+                            return;
                         }
 
                         contactPK = Public.Class1.maxNumber("pk", "contacts", PublicVars.fpCode) - 1;
@@ -915,10 +916,9 @@ namespace Dossiers.Contacts
 
                         string hesabdariChanges = string.Empty;
                         // The ms1 to ms6 values are written to the contact's kol through tafsili4
-                        // columns. They stay 0, which clears the account link, unless one of the
-                        // blocks below fills them from the Tags.
+                        // columns. They start from the Tags of the selected accounts.
                         long ms1, ms2, ms3, ms4, ms5, ms6;
-                        ms1 = 0; ms2 = 0; ms3 = 0; ms4 = 0; ms5 = 0; ms6 = 0;
+                        ms1 = Convert.ToInt64(kolTextBox.Tag); ms2 = Convert.ToInt64(moeenTextBox.Tag); ms3 = Convert.ToInt64(tafsili1TextBox.Tag); ms4 = Convert.ToInt64(tafsili2TextBox.Tag); ms5 = Convert.ToInt64(tafsili3TextBox.Tag); ms6 = Convert.ToInt64(tafsili4TextBox.Tag);
 
                         // When codeChanges is set, the selected accounts are marked systemic and
                         // their ids are stored on the contact.
@@ -1264,11 +1264,11 @@ namespace Dossiers.Contacts
                                 DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshCode = amoozeshPK;
                                 DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_fpCode = PublicVars.fpCode;
                                 DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_contactPK = contactPK;
-                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshEndDate = dataGridViewX2["grdPajhooheshEnddate", i].Value.ToString();
-                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshInstitueName = dataGridViewX2["grdPajhooheshInstitueName", i].Value.ToString();
-                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshName = dataGridViewX2["grdPajhooheshNAME", i].Value.ToString();
-                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshNomreh = dataGridViewX2["grdPajhooheshNomreh", i].Value.ToString();
-                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshStartDate = dataGridViewX2["grdPajhooheshstartdate", i].Value.ToString();
+                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshEndDate = dataGridViewX2["grdAmoozeshEnddate", i].Value.ToString();
+                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshInstitueName = dataGridViewX2["grdAmoozeshInstitueName", i].Value.ToString();
+                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshName = dataGridViewX2["grdAmoozeshNAME", i].Value.ToString();
+                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshNomreh = dataGridViewX2["grdAmoozeshNomreh", i].Value.ToString();
+                                DBManagement.MainDB.ContactsHAAmoozesh.ContactsHAAmoozesh_HAAmoozeshStartDate = dataGridViewX2["grdAmoozeshStartdate", i].Value.ToString();
                                 DBManagement.MainDB.ContactsHAAmoozesh.Insert(PublicVars.publicConString);
                             }
                         }
