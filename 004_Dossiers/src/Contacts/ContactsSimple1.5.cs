@@ -376,7 +376,8 @@ namespace Dossiers.Contacts
                 else
                 {
                     // Text that counts as zero opens the picker, the same as an empty field.
-                    if (Convert.ToDouble(kolTextBox.Text.Trim()) == 0)
+                    double kolValue;
+                    if (!double.TryParse(kolTextBox.Text.Trim(), out kolValue) || kolValue == 0)
                     {
                         KolSelect kolSelect = new KolSelect("ContactsSimple1");
                         kolSelect.ShowDialog();
@@ -417,8 +418,9 @@ namespace Dossiers.Contacts
             {
                 codeChanges = true;
                 DataTable dtKol = new DataTable();
-                // An empty Tag means no kol has been resolved yet. The code is resolved to a pk
-                // first, so the query below has a pk to look up by.
+                // Tag is emptied so the typed code, not an earlier pk, decides the kol. The code is
+                // resolved to a pk first, so the query below has a pk to look up by.
+                kolTextBox.Tag = string.Empty;
                 if (kolTextBox.Tag == null || kolTextBox.Tag.ToString() == string.Empty)
                 {
                     if (kolTextBox.Text != string.Empty)
@@ -470,7 +472,7 @@ namespace Dossiers.Contacts
                 DataTable dtMoeen = new DataTable();
                 // moeen codes are resolved only under the kol pk held in kolTextBox.Tag, so kol
                 // has to be resolved before this lookup can match.
-                dtMoeen = MainAction.PublicSelect("select name,pk from moeen where code = " + SqlCode(moeenTextBox.Text) + " and kolpk = " + kolTextBox.Tag +" and fpCode = " + PublicVars.fpCode);
+                dtMoeen = MainAction.PublicSelect("select name,pk from moeen where code = " + SqlCode(moeenTextBox.Text) + " and kolpk = " + SqlCode(Convert.ToString(kolTextBox.Tag)) +" and fpCode = " + PublicVars.fpCode);
                 if (dtMoeen.Rows.Count < 1)
                 {
                     lMoeen.Text = string.Empty;
@@ -497,7 +499,7 @@ namespace Dossiers.Contacts
                 DataTable dtTafsili1 = new DataTable();
                 // A tafsili1 code counts only when tafsili1Related links it to the current moeen
                 // pk. The same code under another moeen shows red and leaves Tag empty.
-                dtTafsili1 = MainAction.PublicSelect("select name,tafsili1.pk from tafsili1 inner join tafsili1Related on tafsili1.pk = tafsili1related.tafsili1PK where tafsili1related.moeenpk = " + moeenTextBox.Tag + " and code = " + SqlCode(tafsili1TextBox.Text) + " and tafsili1.fpCode = " + PublicVars.fpCode);
+                dtTafsili1 = MainAction.PublicSelect("select name,tafsili1.pk from tafsili1 inner join tafsili1Related on tafsili1.pk = tafsili1related.tafsili1PK where tafsili1related.moeenpk = " + SqlCode(Convert.ToString(moeenTextBox.Tag)) + " and code = " + SqlCode(tafsili1TextBox.Text) + " and tafsili1.fpCode = " + PublicVars.fpCode);
                 if (dtTafsili1.Rows.Count < 1)
                 {
                     lTafsili1.Text = string.Empty;
@@ -524,7 +526,7 @@ namespace Dossiers.Contacts
                 DataTable dtTafsili2 = new DataTable();
                 // Resolved through tafsili2Related against the tafsili1 pk in tafsili1TextBox.Tag,
                 // so tafsili1 has to be resolved first.
-                dtTafsili2 = MainAction.PublicSelect("select name,tafsili2.pk from tafsili2 inner join tafsili2Related on tafsili2.pk = tafsili2related.tafsili2PK where tafsili2related.tafsili1pk = " + tafsili1TextBox.Tag + " and code = " + SqlCode(tafsili2TextBox.Text) + " and tafsili2.fpCode = " + PublicVars.fpCode);
+                dtTafsili2 = MainAction.PublicSelect("select name,tafsili2.pk from tafsili2 inner join tafsili2Related on tafsili2.pk = tafsili2related.tafsili2PK where tafsili2related.tafsili1pk = " + SqlCode(Convert.ToString(tafsili1TextBox.Tag)) + " and code = " + SqlCode(tafsili2TextBox.Text) + " and tafsili2.fpCode = " + PublicVars.fpCode);
                 if (dtTafsili2.Rows.Count < 1)
                 {
                     lTafsili2.Text = string.Empty;
@@ -550,7 +552,7 @@ namespace Dossiers.Contacts
                 codeChanges = true;
                 DataTable dtTafsili3 = new DataTable();
                 // Resolved through tafsili3Related against the tafsili2 pk in tafsili2TextBox.Tag.
-                dtTafsili3 = MainAction.PublicSelect("select name,tafsili3.pk from tafsili3 inner join tafsili3Related on tafsili3.pk = tafsili3related.tafsili3PK where tafsili3related.tafsili2pk = " + tafsili2TextBox.Tag + " and code = " + SqlCode(tafsili3TextBox.Text) + " and tafsili3.fpCode = " + PublicVars.fpCode);
+                dtTafsili3 = MainAction.PublicSelect("select name,tafsili3.pk from tafsili3 inner join tafsili3Related on tafsili3.pk = tafsili3related.tafsili3PK where tafsili3related.tafsili2pk = " + SqlCode(Convert.ToString(tafsili2TextBox.Tag)) + " and code = " + SqlCode(tafsili3TextBox.Text) + " and tafsili3.fpCode = " + PublicVars.fpCode);
                 if (dtTafsili3.Rows.Count < 1)
                 {
                     lTafsili3.Text = string.Empty;
@@ -576,7 +578,7 @@ namespace Dossiers.Contacts
                 codeChanges = true;
                 DataTable dtTafsili4 = new DataTable();
                 // Resolved through tafsili4Related against the tafsili3 pk in tafsili3TextBox.Tag.
-                dtTafsili4 = MainAction.PublicSelect("select name,tafsili4.pk from tafsili4 inner join tafsili4Related on tafsili4.pk = tafsili4related.tafsili4PK where tafsili4related.tafsili3pk = " + tafsili3TextBox.Tag + " and code = " + SqlCode(tafsili4TextBox.Text) + " and tafsili4.fpCode = " + PublicVars.fpCode);
+                dtTafsili4 = MainAction.PublicSelect("select name,tafsili4.pk from tafsili4 inner join tafsili4Related on tafsili4.pk = tafsili4related.tafsili4PK where tafsili4related.tafsili3pk = " + SqlCode(Convert.ToString(tafsili3TextBox.Tag)) + " and code = " + SqlCode(tafsili4TextBox.Text) + " and tafsili4.fpCode = " + PublicVars.fpCode);
                 if (dtTafsili4.Rows.Count < 1)
                 {
                     lTafsili4.Text = String.Empty;
@@ -693,6 +695,7 @@ namespace Dossiers.Contacts
                     MessageBox.Show(i.ToString());
                 }
             }
+            System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
         }
 
         private void textBox12_KeyDown(object sender, KeyEventArgs e)
