@@ -681,6 +681,7 @@ namespace Dossiers.Contacts
                         {
                             resultIsOk = false;
                             MessageBox.Show(funs.CreateFieldsValidityMessage(errList), "توجه", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                            return;
                         }
 
                         #region لینک شدن حسابداری به شخص
@@ -866,12 +867,12 @@ namespace Dossiers.Contacts
 
                         string malicode = string.Empty;
 
-                        long mkolpk = 0;
-                        long mmoeenpk = 0;
-                        long mtafsili1pk = 0;
-                        long mtafsili2pk = 0;
-                        long mtafsili3pk = 0;
-                        long mtafsili4pk = 0;
+                        long mkolpk = oldKolPK;
+                        long mmoeenpk = oldMoeenPK;
+                        long mtafsili1pk = oldTafsili1PK;
+                        long mtafsili2pk = oldTafsili2PK;
+                        long mtafsili3pk = oldTafsili3PK;
+                        long mtafsili4pk = oldTafsili4PK;
 
 
 
@@ -1137,6 +1138,7 @@ namespace Dossiers.Contacts
                 #endregion grid refresh
 
                 #region finalize
+                string savedStatus = status;
 
                 #region if result is ok
                 if (resultIsOk)
@@ -1168,7 +1170,7 @@ namespace Dossiers.Contacts
                 #region get new contact
                 if (GetNewContactSource != string.Empty)
                 {
-                    if (status == "new")
+                    if (savedStatus == "new")
                     {
                         GetNewContactAction(GetNewContactOldPK, maxCode);
                     }
