@@ -562,10 +562,10 @@ namespace Dossiers.Mali
             {
                 if (hesabType == "group")
                 {
-                    // This parse comes before any empty check. If the code box is empty or not a
-                    // number, Convert.ToInt64 throws here, so the later empty and zero checks are
-                    // never reached.
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    // This comparison comes before any empty check. An empty or non-numeric code
+                    // becomes NULL through CodeForQuery, finds no row, and is then handled by the
+                    // checks that follow.
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         dataTable1 = mainAction.PublicSelectThread("select * from groups where code = " + CodeForQuery(textBox1.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         if (dataTable1.Rows.Count > 0)
@@ -606,7 +606,7 @@ namespace Dossiers.Mali
                 }
                 if (hesabType == "kol")
                 {
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         dataTable1 = mainAction.PublicSelectThread("select * from kol where code = " + CodeForQuery(textBox1.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         if (dataTable1.Rows.Count > 0)
@@ -643,7 +643,7 @@ namespace Dossiers.Mali
                 }
                 if (hesabType == "moeen")
                 {
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         // Matching the new-mode rule, moeen checks the changed code only against
                         // siblings under the same kol.
@@ -682,7 +682,7 @@ namespace Dossiers.Mali
                 }
                 if (hesabType == "tafsili1")
                 {
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         dataTable1 = mainAction.PublicSelectThread("select * from tafsili1 where code = " + CodeForQuery(textBox1.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         if (dataTable1.Rows.Count > 0)
@@ -719,7 +719,7 @@ namespace Dossiers.Mali
                 }
                 if (hesabType == "tafsili2")
                 {
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         dataTable1 = mainAction.PublicSelectThread("select * from tafsili2 where code = " + CodeForQuery(textBox1.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         if (dataTable1.Rows.Count > 0)
@@ -756,7 +756,7 @@ namespace Dossiers.Mali
                 }
                 if (hesabType == "tafsili3")
                 {
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         dataTable1 = mainAction.PublicSelectThread("select * from tafsili3 where code = " + CodeForQuery(textBox1.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         if (dataTable1.Rows.Count > 0)
@@ -793,7 +793,7 @@ namespace Dossiers.Mali
                 }
                 if (hesabType == "tafsili4")
                 {
-                    if (firstCode != Convert.ToInt64(textBox1.SimpleText.Trim()))
+                    if (CodeForQuery(textBox1.SimpleText) != firstCode.ToString())
                     {
                         dataTable1 = mainAction.PublicSelectThread("select * from tafsili4 where code = " + CodeForQuery(textBox1.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         if (dataTable1.Rows.Count > 0)
