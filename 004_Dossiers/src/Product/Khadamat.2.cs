@@ -280,7 +280,9 @@ namespace Dossiers.Product
                 }
 
                 // With no row ticked, the current row is ticked, so a single-row delete goes
-                // through the same loop as a multi-row one.
+                // through the same loop as a multi-row one. An empty list has nothing to delete.
+                if (grid1.CurrentCell == null)
+                    return;
                 if (!Class1.GridHasTik(grid1, "tik1"))
                     grid1.Rows[grid1.CurrentCell.RowIndex].Cells["tik1"].Value = true;
 
@@ -425,7 +427,11 @@ namespace Dossiers.Product
                     Class1.SuccessMessage();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                grid1_Refresh("");
+            }
         }
 
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
