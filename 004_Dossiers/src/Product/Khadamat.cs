@@ -627,7 +627,7 @@ namespace Dossiers.Product
             // is at the start of the text.
             if (textBox1.SelectionStart > 0 && textBox1.Text.ToString().Substring(textBox1.SelectionStart - 1, 1) != " ")
             {
-                textBox1.Select(textBox1.SelectionStart, 1);
+                textBox1.Select(textBox1.SelectionStart, 0);
                 // The space is inserted through the clipboard, so whatever the clipboard held
                 // before a drop is replaced by a single space.
                 Clipboard.SetText(" ");
@@ -652,12 +652,13 @@ namespace Dossiers.Product
 
                 #region CheckSetting
 
-                // Close does not end this method. Every step below still runs after the message,
-                // inside the same try block.
+                // Close is requested here, and the rest of this handler is skipped so no list is
+                // loaded.
                 if (!Class1.HasAccess("khadamat"))
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     Close();
+                    return;
                 }
 
                 #endregion
