@@ -243,7 +243,7 @@ namespace Dossiers.Product
             }
             else
             {
-                for (int i = 0; i < mfGroupCode.Count; ++i)
+                for (int i = mfGroupCode.Count - 1; i >= 0; --i)
                 {
                     if (mfGroupCode[i].ToString() == treeNode.Tag.ToString())
                     {
@@ -492,9 +492,11 @@ namespace Dossiers.Product
             Microsoft.Office.Interop.Excel.Worksheet Xsheet;
             Microsoft.Office.Interop.Excel.Range rng;
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            // Switches the thread culture to en-US before any workbook call, and it stays that way
-            // afterwards. The caller's culture is saved in culture.
+            // Switches the thread culture to en-US before any workbook call. The caller's culture
+            // is saved in culture and restored at the end.
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
             wb = excel.Workbooks.Open("e:\\dravirix.xlsm", 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
             Xsheet = (Microsoft.Office.Interop.Excel.Worksheet)(wb.Worksheets[1]);
             rng = Xsheet.UsedRange;
@@ -536,7 +538,7 @@ namespace Dossiers.Product
                         Public.DBManagement.MainDB.ProductsAvvaleDore.Reset();
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_arzPrice = 0;
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_depoPK = 83;
-                        Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_fpCode = 13;
+                        Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_fpCode = Public.PublicVars.fpCode;
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_price = pricet;
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_productPK = Convert.ToInt64(dt.Rows[0]["pk"]);
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_quantity = Convert.ToDouble((rng.Cells[i, 5] as Microsoft.Office.Interop.Excel.Range).Value2);
@@ -554,7 +556,7 @@ namespace Dossiers.Product
                         Public.DBManagement.MainDB.ProductsAvvaleDore.Reset();
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_arzPrice = 0;
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_depoPK = 84;
-                        Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_fpCode = 13;
+                        Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_fpCode = Public.PublicVars.fpCode;
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_price = pricet;
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_productPK = Convert.ToInt64(dt.Rows[0]["pk"]);
                         Public.DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_quantity = Convert.ToDouble((rng.Cells[i, 4] as Microsoft.Office.Interop.Excel.Range).Value2);
@@ -574,6 +576,14 @@ namespace Dossiers.Product
             if (derma.Count > 1)
             {
                 MessageBox.Show(derma[1]);
+            }
+            }
+            finally
+            {
+                if (wb != null)
+                    wb.Close(false, Type.Missing, Type.Missing);
+                excel.Quit();
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 
