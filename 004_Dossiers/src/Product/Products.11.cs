@@ -178,6 +178,7 @@ namespace Dossiers.Product
         private void toolStripButton12_Click(object sender, EventArgs e)
         {
             
+            System.Globalization.CultureInfo currentCI = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
 
@@ -191,7 +192,7 @@ namespace Dossiers.Product
 
                 // The thread culture is switched to en-US before calling Excel so the interop
                 // calls run under that culture. The previous culture is stored in currentCI.
-                System.Globalization.CultureInfo currentCI = System.Threading.Thread.CurrentThread.CurrentCulture;
+                currentCI = System.Threading.Thread.CurrentThread.CurrentCulture;
 
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
 
@@ -218,6 +219,10 @@ namespace Dossiers.Product
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = currentCI;
             }
         }
         private void buttonX17_Click(object sender, EventArgs e)
@@ -459,7 +464,8 @@ namespace Dossiers.Product
                     grid3.Rows[e.RowIndex].Cells["uniqpricearzi"].Value = "0";
                 }
 
-                if (Convert.ToDouble(grid3.Rows[e.RowIndex].Cells["arzPrice"].Value) > 0 && Convert.ToDouble(grid3.Rows[e.RowIndex].Cells["uniqpricearzi"].Value) > 0)
+                double arzPriceValue, uniqPriceArziValue;
+                if (double.TryParse(Convert.ToString(grid3.Rows[e.RowIndex].Cells["arzPrice"].Value), out arzPriceValue) && double.TryParse(Convert.ToString(grid3.Rows[e.RowIndex].Cells["uniqpricearzi"].Value), out uniqPriceArziValue) && arzPriceValue > 0 && uniqPriceArziValue > 0)
                 {
                     grid3.Rows[e.RowIndex].Cells["uniqPrice"].Value = Convert.ToDouble(grid3.Rows[e.RowIndex].Cells["arzPrice"].Value) * Convert.ToDouble(grid3.Rows[e.RowIndex].Cells["uniqpricearzi"].Value);
                     grid3.Rows[e.RowIndex].Cells["Price"].Tag = Convert.ToDouble(grid3.Rows[e.RowIndex].Cells["uniqPrice"].Value);
