@@ -18,10 +18,16 @@ namespace Dossiers.Product
         {
             if (e.KeyCode == Keys.Return)
             {
+                object oldQuantityTag = null;
+                object oldQuantityValue = null;
+                bool quantityRead = false;
                 try
                 {
                     if (Convert.ToDouble(nTextBox9.SimpleText) > 0)
                     {
+                        oldQuantityTag = grid3.Rows[grid3.CurrentCell.RowIndex].Cells["quantity"].Tag;
+                        oldQuantityValue = grid3.Rows[grid3.CurrentCell.RowIndex].Cells["quantity"].Value;
+                        quantityRead = true;
                         if (groupPanel4.Tag.ToString() == "-")
                         {
                             // Tag keeps the raw numeric result, and Value keeps the Class1.money
@@ -81,7 +87,15 @@ namespace Dossiers.Product
                     groupPanel4.Visible = false;
                     grid3.Focus();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    if (quantityRead)
+                    {
+                        grid3.Rows[grid3.CurrentCell.RowIndex].Cells["quantity"].Tag = oldQuantityTag;
+                        grid3.Rows[grid3.CurrentCell.RowIndex].Cells["quantity"].Value = oldQuantityValue;
+                        System.Windows.Forms.MessageBox.Show(ex.Message);
+                    }
+                }
 
 
 
