@@ -270,7 +270,7 @@ namespace Dossiers.Product
             if (textBox1.SelectionStart > 0 &&
                 (textBox1.Text.ToString()).Substring(textBox1.SelectionStart - 1, 1) != " ")
             {
-                textBox1.Select(textBox1.SelectionStart, 1);
+                textBox1.Select(textBox1.SelectionStart, 0);
                 Clipboard.SetText(" ");
                 textBox1.Paste();
             }
@@ -307,13 +307,14 @@ namespace Dossiers.Product
             {
                 textBox1.DragDrop += textBox1_DragDrop;
                 Text = Text + "-" + PublicVars.fpName + "-" + PublicVars.userName;
-                // Close is requested here, but the rest of this handler still runs and loads every
-                // list.
+                // Close is requested here, and the rest of this handler is skipped so no list is
+                // loaded.
                 if (!Class1.HasAccess("Products"))
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK,
                         MessageBoxIcon.Information);
                     Close();
+                    return;
                 }
                 brand31.StartGetInfo();
                 PublicVars.GetProductsListFont();
