@@ -84,7 +84,7 @@ namespace Dossiers.Product
             }
             if (e.KeyCode == Keys.Up)
             {
-                if (grid1.CurrentCell.RowIndex == 0)
+                if (grid1.CurrentCell != null && grid1.CurrentCell.RowIndex == 0)
                 {
                     textBox4.Focus();
                 }
