@@ -188,7 +188,7 @@ namespace Dossiers.Product
 
         private void grid5_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && grid5.CurrentCell != null && !grid5.Rows[grid5.CurrentCell.RowIndex].IsNewRow)
             {
                 grid5.Rows.RemoveAt(grid5.CurrentCell.RowIndex);
             }
@@ -320,6 +320,10 @@ namespace Dossiers.Product
         /// </summary>
         private void grid3_CurrentRowChanged(object sender, CurrentRowChangedEventArgs e)
         {
+            if (grid3.CurrentRow == null || grid3.CurrentRow.Index < 0)
+            {
+                return;
+            }
             lastQuantity = Convert.ToDouble(grid3.Rows[grid3.CurrentRow.Index].Cells["quantity"].Tag);
             lastPrice = Convert.ToDouble(grid3.Rows[grid3.CurrentRow.Index].Cells["price"].Tag);
             lastDepo = Convert.ToDouble(grid3.Rows[grid3.CurrentRow.Index].Cells["pk"].Value);
