@@ -748,7 +748,7 @@ namespace Dossiers.Product
                         {
                             // The Tag of the selected currency item is converted to Int64 and
                             // passed as the currency key.
-                            if (this.radDropDownList1.SelectedIndex != -1)
+                            if (this.radDropDownList1.SelectedIndex != -1 && this.grid1.CurrentCell != null)
                             {
                                 // Math.Round with no mode uses banker's rounding to a whole
                                 // number, so 12.5 becomes 12 and 13.5 becomes 14.
