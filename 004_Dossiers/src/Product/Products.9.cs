@@ -100,7 +100,8 @@ namespace Dossiers.Product
             if (MessageBox.Show("آیا مطمئن هستید؟", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                    MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign) == DialogResult.Yes)
             {
-                grid8.Rows.RemoveAt(grid8.CurrentCell.RowIndex);
+                if (grid8.CurrentCell != null)
+                    grid8.Rows.RemoveAt(grid8.CurrentCell.RowIndex);
             }
         }
 
