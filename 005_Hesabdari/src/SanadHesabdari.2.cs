@@ -230,7 +230,7 @@ namespace Hesabdari
                                         //---------------------
 
                                         dbt = new DataTable();
-                                        dbt = DBManagement.MainAction.PublicSelect("select pk from shheader where hesabdariCode = " + nTextBox1.SimpleText + " and fpCode = " + PublicVars.fpCode);
+                                        dbt = DBManagement.MainAction.PublicSelect("select pk from shheader where hesabdariCode = " + nTextBox1.SimpleText + " and fpCode = " + PublicVars.fpCode + " order by pk desc");
 
                                         //-------------------
                                         for (int i = 0; i < grid1.Rows.Count - 1; i++)
@@ -507,7 +507,7 @@ namespace Hesabdari
                                                                     shenavarText = Public.Class1.MakeShenavarToString(shenavarTbl);
                                                                 }
                                                             }
-                                                            DBManagement.MainAction.PublicIUD(@"update shbody set shenavar = '" + shenavarText.Replace("'", "''") + "', radif = " + i + ", bedBes = "+bedBes+", status = " + status + ", kol =" + grid1["kol", i].Tag + " , moeen = " + grid1["moeen", i].Tag + " ,tafsili1 = " + grid1["tafsili1", i].Tag + " ,tafsili2 = " + grid1["tafsili2", i].Tag + ", tafsili3 = " + grid1["tafsili3", i].Tag + ", tafsili4 = " + grid1["tafsili4", i].Tag + " ,description = '" + grid1["description", i].Value.ToString().Trim().Replace("'", "''") + "', atf ='" + Convert.ToString(grid1["atf", i].Tag).Replace("'", "''") + "',bedehkar = " + grid1["bedehkar", i].Tag + " ,bestankar = " + grid1["bestankar", i].Tag + " where pk = " + grid1["pk", i].Value + " and fpCode = " + PublicVars.fpCode);
+                                                            DBManagement.MainAction.PublicIUD(@"update shbody set shenavar = '" + shenavarText.Replace("'", "''") + "', radif = " + i + ", bedBes = "+bedBes+", status = " + status + ", kol =" + grid1["kol", i].Tag + " , moeen = " + grid1["moeen", i].Tag + " ,tafsili1 = " + grid1["tafsili1", i].Tag + " ,tafsili2 = " + grid1["tafsili2", i].Tag + ", tafsili3 = " + grid1["tafsili3", i].Tag + ", tafsili4 = " + grid1["tafsili4", i].Tag + " ,description = '" + grid1["description", i].Value.ToString().Trim().Replace("'", "''") + "', atf ='" + Convert.ToString(grid1["atf", i].Value).Replace("'", "''") + "',bedehkar = " + grid1["bedehkar", i].Tag + " ,bestankar = " + grid1["bestankar", i].Tag + " where pk = " + grid1["pk", i].Value + " and fpCode = " + PublicVars.fpCode);
                                                         }
                                                     }
                                                 }
@@ -530,7 +530,9 @@ namespace Hesabdari
                                                 return;
                                             }
                                             //--------------------------------
-                                            DBManagement.MainAction.PublicIUD(@"update shheader set status = " + status + ", code = " + nTextBox1.SimpleText + ", description = '" + textBox1.Text.Trim().Replace("'", "''") + "',date = '" + calendar2.GetDate() + "' where pk = " + grid2["pk1", grid2.CurrentCell.RowIndex].Value + "");
+                                            DBManagement.MainAction.PublicIUD(@"update shheader set status = " + status + ", code = " + nTextBox1.SimpleText + ", description = '" + textBox1.Text.Trim().Replace("'", "''") + "',shenavar = '" + Public.Class1.MakeShenavarToString(shenavarTbl).Replace("'", "''") + "',date = '" + calendar2.GetDate() + "' where pk = " + grid2["pk1", grid2.CurrentCell.RowIndex].Value + "");
+                                            //ذخیره عکس
+                                            Public.Class1.SaveImage(imageTbl, Convert.ToInt64(nTextBox1.Tag), "sanadhesabdari", PublicVars.fpCode, "edit");
                                             //----------------------------------
                                             DBManagement.MainAction.PublicIUD("update shbody set status = " + status + " where headerpk = " + nTextBox1.Tag + " and fpCode = " + PublicVars.fpCode);
                                             //ویرایش بدن سند
@@ -630,7 +632,7 @@ namespace Hesabdari
                                                                     shenavarText = Public.Class1.MakeShenavarToString(shenavarTbl);
                                                                 }
                                                             }
-                                                            DBManagement.MainAction.PublicIUD(@"update shbody set shenavar = '" + shenavarText.Replace("'", "''") + "',  radif = " + i + ", status = " + status + ", kol =" + grid1["kol", i].Tag + " , moeen = " + grid1["moeen", i].Tag + " ,tafsili1 = " + grid1["tafsili1", i].Tag + " ,tafsili2 = " + grid1["tafsili2", i].Tag + ", tafsili3 = " + grid1["tafsili3", i].Tag + ", tafsili4 = " + grid1["tafsili4", i].Tag + " ,description = '" + Convert.ToString(grid1["description", i].Value).Replace("'", "''") + "', atf ='" + Convert.ToString(grid1["atf", i].Tag).Replace("'", "''") + "',bedehkar = " + grid1["bedehkar", i].Tag + " ,bestankar = " + grid1["bestankar", i].Tag + " where pk = " + grid1["pk", i].Value + " and fpCode = " + PublicVars.fpCode);
+                                                            DBManagement.MainAction.PublicIUD(@"update shbody set shenavar = '" + shenavarText.Replace("'", "''") + "',  radif = " + i + ", bedBes = " + (Convert.ToDouble(grid1["bedehkar", i].Tag) == 0 ? 2 : 1) + ", status = " + status + ", kol =" + grid1["kol", i].Tag + " , moeen = " + grid1["moeen", i].Tag + " ,tafsili1 = " + grid1["tafsili1", i].Tag + " ,tafsili2 = " + grid1["tafsili2", i].Tag + ", tafsili3 = " + grid1["tafsili3", i].Tag + ", tafsili4 = " + grid1["tafsili4", i].Tag + " ,description = '" + Convert.ToString(grid1["description", i].Value).Replace("'", "''") + "', atf ='" + Convert.ToString(grid1["atf", i].Value).Replace("'", "''") + "',bedehkar = " + grid1["bedehkar", i].Tag + " ,bestankar = " + grid1["bestankar", i].Tag + " where pk = " + grid1["pk", i].Value + " and fpCode = " + PublicVars.fpCode);
                                                         }
                                                     }
                                                 }
