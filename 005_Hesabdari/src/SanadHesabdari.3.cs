@@ -88,7 +88,7 @@ namespace Hesabdari
             {
                 // isLoadingSanad and dontDoAnything stay set while the grid is being filled, so
                 // other handlers can skip their work during the load. The inner catch resets
-                // isLoadingSanad but leaves dontDoAnything true when loading fails.
+                // isLoadingSanad and dontDoAnything when loading fails.
                 isLoadingSanad = true;
                 try
                 {
@@ -192,7 +192,8 @@ namespace Hesabdari
                             long tafsili4Code = 0;
                             // All grid rows are created in one call, then filled by index. The
                             // grid row count must therefore equal the number of lines returned.
-                            grid1.Rows.Add(shB1.Rows.Count);
+                            if (shB1.Rows.Count > 0)
+                                grid1.Rows.Add(shB1.Rows.Count);
                             for (int i = 0; i < shB1.Rows.Count; i++) {
                                 long kolCode = 0;
                                 DataTable kolDt = new DataTable();
@@ -330,6 +331,7 @@ namespace Hesabdari
                 }
                 catch
                 {
+                    dontDoAnything = false;
                     isLoadingSanad = false;
                     SetRadif();
                 }
