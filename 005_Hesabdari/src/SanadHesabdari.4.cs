@@ -530,20 +530,19 @@ namespace Hesabdari
                     // The last grid row is skipped. The line is counted before the test, so when
                     // rowNumber equals Rows.Count the loop is on the final row, which is the
                     // grid's blank new-entry row. With 5 rows, rows 1 to 4 are processed and row 5
-                    // is skipped.
-                    if (rowNumber != grid1.Rows.Count)
+                    // is skipped, and so is a line without a kol, as in SetShenavarElementsRow.
+                    if (rowNumber != grid1.Rows.Count && Convert.ToString(dr.Cells["kol"].Tag) != string.Empty)
                     {
                         for (int i = 0; i < dtAshkhas.Rows.Count; i++)
                         {
-                            // Unlike SetShenavarElementsRow, empty code levels are not filled with
-                            // "0" here. A line with a null Tag at any level throws, and the catch
-                            // shows the row number.
-                            if (dr.Cells["kol"].Tag.ToString() == dtAshkhas.Rows[i]["kol"].ToString() &&
-                                dr.Cells["moeen"].Tag.ToString() == dtAshkhas.Rows[i]["moeen"].ToString() &&
-                                dr.Cells["tafsili1"].Tag.ToString() == dtAshkhas.Rows[i]["tafsili1"].ToString() &&
-                                dr.Cells["tafsili2"].Tag.ToString() == dtAshkhas.Rows[i]["tafsili2"].ToString() &&
-                                dr.Cells["tafsili3"].Tag.ToString() == dtAshkhas.Rows[i]["tafsili3"].ToString() &&
-                                dr.Cells["tafsili4"].Tag.ToString() == dtAshkhas.Rows[i]["tafsili4"].ToString())
+                            // As in SetShenavarElementsRow, a lower level with a null or empty
+                            // Tag is compared as "0" here, but the grid itself is not changed.
+                            if (CodeLevel(dr.Cells["kol"]) == dtAshkhas.Rows[i]["kol"].ToString() &&
+                                CodeLevel(dr.Cells["moeen"]) == dtAshkhas.Rows[i]["moeen"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili1"]) == dtAshkhas.Rows[i]["tafsili1"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili2"]) == dtAshkhas.Rows[i]["tafsili2"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili3"]) == dtAshkhas.Rows[i]["tafsili3"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili4"]) == dtAshkhas.Rows[i]["tafsili4"].ToString())
                             {
                                 // A person's display name is first name, family name and a third
                                 // name joined by spaces and then trimmed. Missing parts therefore
@@ -556,12 +555,12 @@ namespace Hesabdari
                         }
                         for (int i = 0; i < dtBank.Rows.Count; i++)
                         {
-                            if (dr.Cells["kol"].Tag.ToString() == dtBank.Rows[i]["kol"].ToString() &&
-                                dr.Cells["moeen"].Tag.ToString() == dtBank.Rows[i]["moeen"].ToString() &&
-                                dr.Cells["tafsili1"].Tag.ToString() == dtBank.Rows[i]["tafsili1"].ToString() &&
-                                dr.Cells["tafsili2"].Tag.ToString() == dtBank.Rows[i]["tafsili2"].ToString() &&
-                                dr.Cells["tafsili3"].Tag.ToString() == dtBank.Rows[i]["tafsili3"].ToString() &&
-                                dr.Cells["tafsili4"].Tag.ToString() == dtBank.Rows[i]["tafsili4"].ToString())
+                            if (CodeLevel(dr.Cells["kol"]) == dtBank.Rows[i]["kol"].ToString() &&
+                                CodeLevel(dr.Cells["moeen"]) == dtBank.Rows[i]["moeen"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili1"]) == dtBank.Rows[i]["tafsili1"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili2"]) == dtBank.Rows[i]["tafsili2"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili3"]) == dtBank.Rows[i]["tafsili3"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili4"]) == dtBank.Rows[i]["tafsili4"].ToString())
                             {
                                 shenavarTbl = cls.AddanItemToShenavar(shenavarTbl,Class1.ShenavarGroups.Bank,
                                     dtBank.Rows[i]["name"].ToString().Trim(),
@@ -570,12 +569,12 @@ namespace Hesabdari
                         }
                         for (int i = 0; i < dtSandoq.Rows.Count; i++)
                         {
-                            if (dr.Cells["kol"].Tag.ToString() == dtSandoq.Rows[i]["kol"].ToString() &&
-                                dr.Cells["moeen"].Tag.ToString() == dtSandoq.Rows[i]["moeen"].ToString() &&
-                                dr.Cells["tafsili1"].Tag.ToString() == dtSandoq.Rows[i]["tafsili1"].ToString() &&
-                                dr.Cells["tafsili2"].Tag.ToString() == dtSandoq.Rows[i]["tafsili2"].ToString() &&
-                                dr.Cells["tafsili3"].Tag.ToString() == dtSandoq.Rows[i]["tafsili3"].ToString() &&
-                                dr.Cells["tafsili4"].Tag.ToString() == dtSandoq.Rows[i]["tafsili4"].ToString())
+                            if (CodeLevel(dr.Cells["kol"]) == dtSandoq.Rows[i]["kol"].ToString() &&
+                                CodeLevel(dr.Cells["moeen"]) == dtSandoq.Rows[i]["moeen"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili1"]) == dtSandoq.Rows[i]["tafsili1"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili2"]) == dtSandoq.Rows[i]["tafsili2"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili3"]) == dtSandoq.Rows[i]["tafsili3"].ToString() &&
+                                CodeLevel(dr.Cells["tafsili4"]) == dtSandoq.Rows[i]["tafsili4"].ToString())
                             {
                                 shenavarTbl = cls.AddanItemToShenavar(shenavarTbl , Class1.ShenavarGroups.Sandoq ,
                                     dtSandoq.Rows[i]["name"].ToString().Trim() ,
@@ -598,6 +597,11 @@ namespace Hesabdari
                 MessageBox.Show( ex.Message + " | " + rowNumber);
             }
 
+        }
+
+        private static string CodeLevel(DataGridViewCell cell)
+        {
+            return Convert.ToString(cell.Tag) == string.Empty ? "0" : cell.Tag.ToString();
         }
 
         #endregion
@@ -633,50 +637,49 @@ namespace Hesabdari
                             continue;
                         if (shenavarTbl.Rows[ii]["group"].ToString() == "ashkhas")
                         {
-                            // This calls ToString on the cell value with no null check. A line
-                            // whose shenavarText is null throws, and the catch stops the loop for
-                            // that line and all remaining lines.
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.Ashkhas , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            // A null shenavarText is read as an empty string, so a new line
+                            // starts a fresh list.
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.Ashkhas , shenavarTbl.Rows[ii]["pk"].ToString() , "");
 
                         }
 
 
                         else if (shenavarTbl.Rows[ii]["group"].ToString() == "bank")
                         {
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.Bank , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.Bank , shenavarTbl.Rows[ii]["pk"].ToString() , "");
 
                         }
 
                         else if (shenavarTbl.Rows[ii]["group"].ToString() == "sandoq")
                         {
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.Sandoq , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.Sandoq , shenavarTbl.Rows[ii]["pk"].ToString() , "");
 
                         }
 
                         else if (shenavarTbl.Rows[ii]["group"].ToString() == "anbar")
                         {
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.Anbar , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.Anbar , shenavarTbl.Rows[ii]["pk"].ToString() , "");
 
                         }
                         else if (shenavarTbl.Rows[ii]["group"].ToString() == "project")
                         {
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.Project , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.Project , shenavarTbl.Rows[ii]["pk"].ToString() , "");
 
                         }
                         else if (shenavarTbl.Rows[ii]["group"].ToString().ToLower() == "costcenter")
                         {
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.costcenter , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.costcenter , shenavarTbl.Rows[ii]["pk"].ToString() , "");
                         }
 
                         else if (shenavarTbl.Rows[ii]["group"].ToString().ToLower() == "daramadcenter")
                         {
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.DaramadCenter , shenavarTbl.Rows[ii]["pk"].ToString() , "");
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.DaramadCenter , shenavarTbl.Rows[ii]["pk"].ToString() , "");
                         }
                         else
                         {
                             // Group names not handled above are passed with the DaramadCenter
                             // group, and their raw group name is given as the last argument.
-                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(grid1["shenavarText" , i].Value.ToString() , Class1.ShenavarGroups.DaramadCenter , shenavarTbl.Rows[ii]["pk"].ToString() , shenavarTbl.Rows[ii]["group"].ToString());
+                            grid1["shenavarText" , i].Value = cls.AddanItemtoShenavarString(Convert.ToString(grid1["shenavarText" , i].Value) , Class1.ShenavarGroups.DaramadCenter , shenavarTbl.Rows[ii]["pk"].ToString() , shenavarTbl.Rows[ii]["group"].ToString());
 
                         }
                         
