@@ -49,7 +49,7 @@ namespace Hesabdari
                 // This lists every voucher of the fiscal period up to shLevel, not just the
                 // requested one, so the user can move between them. The requested one is then
                 // selected below.
-                this.query = "SELECT mabna,SanadType.name AS typeName,shheader.code as sanadCode ,SHHeader.pk, SHHeader.code, SHHeader.date, SHHeader.description, SHHeader.status, SHHeader.type, SHHeader.fpCode," + "SanadType.pk AS Expr1, SanadType.code AS Expr2, SanadType.name FROM SHHeader INNER JOIN SanadType ON SanadType.code = SHHeader.type WHERE " + "(SHHeader.fpCode = " + Public.PublicVars.fpCode + ") and shheader.status <= " + shLevel + " ORDER BY SHHeader.code, SHHeader.date";
+                this.query = "SELECT mabna,SanadType.name AS typeName,shheader.code as sanadCode ,SHHeader.pk, SHHeader.code, SHHeader.date, SHHeader.description, SHHeader.status, SHHeader.type, SHHeader.fpCode," + "SanadType.pk AS Expr1, SanadType.code AS Expr2, SanadType.name FROM SHHeader INNER JOIN SanadType ON SanadType.code = SHHeader.type WHERE " + "(SHHeader.fpCode = " + Public.PublicVars.fpCode + ")" + (this.shLevel == 0 ? string.Empty : " and shheader.status <= " + shLevel) + " ORDER BY SHHeader.code, SHHeader.date";
                 grid2_Refresh(query);
                 this.grid2.Focus();
                 for (int row = 0; row < this.grid2.Rows.Count; row++) {
@@ -77,7 +77,7 @@ namespace Hesabdari
                     }
                 }
                 condition += ")";
-                this.query = "SELECT mabna,SanadType.name AS typeName,shheader.code as sanadCode ,SHHeader.pk, SHHeader.code, SHHeader.date, SHHeader.description, SHHeader.status, SHHeader.type, SHHeader.fpCode," + "SanadType.pk AS Expr1, SanadType.code AS Expr2, SanadType.name FROM SHHeader INNER JOIN SanadType ON SanadType.code = SHHeader.type WHERE " + "(SHHeader.fpCode = " + Public.PublicVars.fpCode + ") and " + condition + " and shheader.status <= " + shLevel + " ORDER BY SHHeader.code, SHHeader.date";
+                this.query = "SELECT mabna,SanadType.name AS typeName,shheader.code as sanadCode ,SHHeader.pk, SHHeader.code, SHHeader.date, SHHeader.description, SHHeader.status, SHHeader.type, SHHeader.fpCode," + "SanadType.pk AS Expr1, SanadType.code AS Expr2, SanadType.name FROM SHHeader INNER JOIN SanadType ON SanadType.code = SHHeader.type WHERE " + "(SHHeader.fpCode = " + Public.PublicVars.fpCode + ") and " + condition + (this.shLevel == 0 ? string.Empty : " and shheader.status <= " + shLevel) + " ORDER BY SHHeader.code, SHHeader.date";
                 grid2_Refresh(this.query);
                 // With no matching rows, the first row is not selected and details are not loaded.
                 // The key list is still cleared.
