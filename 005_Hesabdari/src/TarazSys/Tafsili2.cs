@@ -131,6 +131,7 @@ namespace Hesabdari.TarazSys
             {
                 table = MainAction.PublicSelect("SELECT shheader.fpCode,shbody.tafsili2,shbody.tafsili1,tafsili2.code, tafsili2.name, SUM(SHBody.bedehkar) AS totalBed, SUM(SHBody.bestankar) AS totalBes, SHBody.kol,shbody.moeen FROM SHBody INNER JOIN SHHeader ON SHBody.headerPK = SHHeader.pk INNER JOIN  tafsili2 ON tafsili2.pk = SHBody.tafsili2 WHERE shheader.fpCode = " + PublicVars.fpCode + this.mainQuery + " and " + this.shenavarQuery + " and (shbody.kol = " + this.kolPK + ") and (shbody.moeen = " + this.moeenPK + ") and (shbody.tafsili1 = " + this.tafsili1PK + ") and (SHHeader.date >= '" + this.firstDate + "') AND (SHHeader.date <= '" + this.secondDate + "') " + str + " GROUP BY SHBody.tafsili2, tafsili2.code,shheader.fpCode, tafsili2.name,shbody.kol,shbody.moeen,shbody.tafsili1 order by tafsili2.name");
             }
+            this.grid1.Rows.Clear();
             if (table.Rows.Count >= 1)
             {
                 string str2 = "0";
@@ -311,7 +312,7 @@ namespace Hesabdari.TarazSys
                     MessageBox.Show(ex.Message);
                 }
             }
-            if ((e.KeyCode == Keys.Up) && (this.grid1.CurrentCell.RowIndex == 0))
+            if ((e.KeyCode == Keys.Up) && (this.grid1.CurrentCell != null) && (this.grid1.CurrentCell.RowIndex == 0))
             {
                 this.toolStripButton5.Focus();
             }
@@ -898,6 +899,10 @@ namespace Hesabdari.TarazSys
 
         private void NextLevel()
         {
+            if (this.grid1.CurrentCell == null)
+            {
+                return;
+            }
             DataTable table = new DataTable();
             table = MainAction.PublicSelect("select * from shbody inner join shheader on shbody.headerPK = shheader.pk where shheader.fpCode = " + PublicVars.fpCode + " and shbody.kol = " + this.kolPK + " and shbody.moeen = " + this.moeenPK + " and shbody.tafsili1 = " + this.tafsili1PK + " and shbody.tafsili2 = " + this.grid1["code", this.grid1.CurrentCell.RowIndex].Tag.ToString() + " and shbody.tafsili3 > 0 and shheader.date >='" + this.firstDate + "' and shheader.date <='" + this.secondDate + "'");
             if (table.Rows.Count < 1)
