@@ -200,9 +200,9 @@ namespace Kharidforoosh
                     else
                     {
                         this.label11.Text = dtble.Rows[0]["time"].ToString();
-                        this.maskedTextBox1.Text = dtble.Rows[0]["date"].ToString().Substring(0, 2);
-                        this.maskedTextBox2.Text = dtble.Rows[0]["date"].ToString().Substring(2, 2);
-                        this.maskedTextBox3.Text = dtble.Rows[0]["date"].ToString().Substring(5, 2);
+                        this.maskedTextBox1.Text = dtble.Rows[0]["time"].ToString().Substring(0, 2);
+                        this.maskedTextBox2.Text = dtble.Rows[0]["time"].ToString().Substring(3, 2);
+                        this.maskedTextBox3.Text = dtble.Rows[0]["time"].ToString().Substring(6, 2);
                     }
                 }
 
