@@ -1129,7 +1129,7 @@ namespace Kharidforoosh
                                                     if (Convert.ToDouble(dt.Rows[0]["saqfForoosh"]) > 0)
                                                     {
                                                         DataTable dtheaderpk = new DataTable();
-                                                        dtheaderpk = Public.DBManagement.MainAction.PublicSelect("select pk from factorHeader where fpCode = " + fpCode1 + " and code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and factortype = '" + factorType + "'");
+                                                        dtheaderpk = Public.DBManagement.MainAction.PublicSelect("select pk from factorHeader where fpCode = " + fpCode1 + " and code = " + firstFactorNo + " and factortype = '" + factorType + "'");
                                                         DataTable dtfactorbody = new DataTable();
                                                         dtfactorbody = Public.DBManagement.MainAction.PublicSelect("select sum(totalPrice3) as totalPrice from factorBody where headerCode = " + dtheaderpk.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                                                         if (Math.Abs(bedbess) - Convert.ToDouble(dtfactorbody.Rows[0]["totalPrice"]) + Convert.ToDouble(label9.Tag) > Convert.ToDouble(dt.Rows[0]["saqfForoosh"]))
@@ -1167,7 +1167,7 @@ namespace Kharidforoosh
                                                     if (Convert.ToDouble(dt.Rows[0]["saqfForoosh"]) > 0)
                                                     {
                                                         DataTable dtheaderpk = new DataTable();
-                                                        dtheaderpk = Public.DBManagement.MainAction.PublicSelect("select pk from factorHeader where fpCode = " + fpCode1 + " and code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and factortype = '" + factorType + "'");
+                                                        dtheaderpk = Public.DBManagement.MainAction.PublicSelect("select pk from factorHeader where fpCode = " + fpCode1 + " and code = " + firstFactorNo + " and factortype = '" + factorType + "'");
                                                         DataTable dtfactorbody = new DataTable();
                                                         dtfactorbody = Public.DBManagement.MainAction.PublicSelect("select sum(totalPrice3) as totalPrice from factorBody where headerCode = " + dtheaderpk.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                                                         if (Math.Abs(bedbess) - Convert.ToDouble(dtfactorbody.Rows[0]["totalPrice"]) + Convert.ToDouble(label9.Tag) > Convert.ToDouble(dt.Rows[0]["saqfForoosh"]))
@@ -1244,6 +1244,7 @@ namespace Kharidforoosh
                                     if (residHavalehPK > 0)
                                     {
                                         Public.DBManagement.MainDB.FactorRH.Reset();
+                                        Public.DBManagement.MainDB.FactorRH.FactorRH_factorPK = headerPK;
                                         Public.DBManagement.MainDB.FactorRH.FactorRH_fpCode = fpCode1;
                                         Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK);
                                         Public.DBManagement.MainDB.FactorRH.Insert(Public.PublicVars.publicConString);
@@ -1731,6 +1732,7 @@ namespace Kharidforoosh
                                             prArray.Add(16);
                                             prArray.Add(20);
                                             prArray.Add(49);
+                                            prArray.Add(44);
                                             prArray.Add(59);
 
                                             Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 4, fpCode1);
@@ -1739,6 +1741,7 @@ namespace Kharidforoosh
                                             Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 16, fpCode1);
                                             Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 20, fpCode1);
                                             Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 49, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 44, fpCode1);
                                             Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 59, fpCode1);
                                             Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), prArray, fpCode1);
                                         }
