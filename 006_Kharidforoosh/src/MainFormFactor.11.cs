@@ -193,9 +193,9 @@ namespace Kharidforoosh
                         if (Convert.ToInt16(grid1["canSaveZeroPrice", i].Value) == 0)
                         {
                             // A zero unit price counts as missing when zero prices are not
-                            // allowed. The null test comes first, so a null Tag never reaches the
-                            // conversion.
-                            if (grid1["uniqPrice", i].Tag == null || Convert.ToDouble(grid1["uniqPrice", i].Tag) == 0)
+                            // allowed. The null and empty tests come first, so such a Tag never
+                            // reaches the conversion.
+                            if (grid1["uniqPrice", i].Tag == null || grid1["uniqPrice", i].Tag.ToString() == string.Empty || Convert.ToDouble(grid1["uniqPrice", i].Tag) == 0)
                             {
                                 MessageBox.Show(" مبلغ واحد در خط شماره  " + radif1 + " وارد نشده است ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 grid1.Rows[i].Cells["uniqPrice"].Selected = true;
@@ -242,7 +242,7 @@ namespace Kharidforoosh
                         #region مبلغ کل ربوط نشده
                         if (Convert.ToInt16(grid1["canSaveZeroPrice", i].Value) == 0)
                         {
-                            if (grid1["totalPrice1", i].Tag == null || Convert.ToDouble(grid1["totalPrice1", i].Tag) == 0)
+                            if (grid1["totalPrice1", i].Tag == null || grid1["totalPrice1", i].Tag.ToString() == string.Empty || Convert.ToDouble(grid1["totalPrice1", i].Tag) == 0)
                             {
                                 MessageBox.Show(" مبلغ کل در خط شماره  " + radif1 + " وارد نشده است ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 grid1.Rows[i].Cells["totalPrice1"].Selected = true;
@@ -500,7 +500,7 @@ namespace Kharidforoosh
 
             DataTable table = new DataTable();
 
-            if (comboBox1.Tag != string.Empty)
+            if (comboBox1.Tag != string.Empty && comboBox1.Tag != null)
             {
                 if (Convert.ToInt64(comboBox1.Tag) > 0)
                 {
