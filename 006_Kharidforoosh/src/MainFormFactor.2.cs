@@ -291,6 +291,7 @@ namespace Kharidforoosh
                 {
                     label8.Tag = label6.Tag;
                     label8.Text = label6.Text;
+                    label7.Tag = "0";
                 }
             }
             else if (comboBox3.SelectedIndex == 2)
@@ -313,6 +314,7 @@ namespace Kharidforoosh
                 {
                     label8.Tag = label6.Tag;
                     label8.Text = label6.Text;
+                    label7.Tag = "0";
                 }
             }
             // This needs label7.Tag to be numeric. Every branch above that completes normally sets
@@ -320,7 +322,7 @@ namespace Kharidforoosh
             totalPrice3Total2 -= (Convert.ToDouble(label7.Tag));
             // label25 holds the added amount: index 1 is a fixed amount and index 2 a percentage
             // of the total after discount. For example, 9% of 190000 gives 17100. For any other
-            // index, label25.Tag is left as it was.
+            // index, label25.Tag is reset to 0.
             if (comboBox5.SelectedIndex == 1)
             {
                 try
@@ -362,6 +364,11 @@ namespace Kharidforoosh
                     label25.Tag = "0";
                     label25.Text = "0";
                 }
+            }
+            else
+            {
+                label25.Tag = "0";
+                label25.Text = "0";
             }
             totalPrice3Total2 += Convert.ToDouble(label25.Tag);
 
