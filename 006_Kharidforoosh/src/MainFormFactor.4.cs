@@ -42,7 +42,7 @@ namespace Kharidforoosh
                     // Tag numbers.
                     if (grid1["bigunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
                     {
-                        if (grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
+                        if (grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value != null && grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
                         {
                             // A product shown as a single space is skipped, and the row keeps its
                             // previous quantity and total.
