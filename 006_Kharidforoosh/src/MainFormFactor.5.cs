@@ -561,11 +561,15 @@ namespace Kharidforoosh
                     // Without the forooshmaxprice right, the price may not exceed mabnaUniqPrice,
                     // the base that the price lookups store. Without both rights, the two clamps
                     // pin the price to that base. A base that is null, empty or "0" disables both.
-                    // Example: a base of 5000 turns a Tag of 5400 into 5000. Both clamps read the
-                    // uniqPrice Tag as it stands at this point, before the Tag is refreshed from
-                    // the typed Value and before the price lookup further down.
+                    // Example: a base of 5000 turns a Tag of 5400 into 5000. When the price column
+                    // itself is validated, the Tag is first taken from the typed Value; otherwise
+                    // both clamps read the Tag as it stands, before the price lookup further down.
                     if (factorType == "foroosh" || factorType == "bkharid" || factorType == "pishfactorforoosh")
                     {
+                        if (grid1.Columns[e.ColumnIndex].Name.ToLower() == "uniqprice" && grid1["UniqPrice", e.RowIndex].Value != null && Class1.IsNumber(grid1["UniqPrice", e.RowIndex].Value.ToString().Replace(",", "")))
+                        {
+                            grid1["UniqPrice", e.RowIndex].Tag = grid1["UniqPrice", e.RowIndex].Value.ToString().Replace(",", "");
+                        }
                         if (Class1.HasAccessIUD("forooshmaxprice") == false)
                         {
                             if (grid1["mabnaUniqPrice", e.RowIndex].Value != null)
@@ -1264,8 +1268,8 @@ namespace Kharidforoosh
                     try
                     {
                         // Three cases follow: no big unit quantity at all; a little unit Value
-                        // other than "0" (compared as text); or little units of "0", with or
-                        // without big units.
+                        // other than "0" (compared as text); or little units of "0" or empty,
+                        // with or without big units.
                         if (grid1["bigunitQuantity", grid1.CurrentCell.RowIndex].Value == null)
                         {
                             grid1["bigunitQuantity", grid1.CurrentCell.RowIndex].Tag = "0";
@@ -1279,7 +1283,7 @@ namespace Kharidforoosh
                             grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag = Convert.ToDouble(grid1["littleUnitQuantity", grid1.CurrentCell.RowIndex].Tag) * Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag);
                             grid1["totalPrice1", grid1.CurrentCell.RowIndex].Value = Class1.money(grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag.ToString());
                         }
-                        else if (grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
+                        else if (grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value != null && grid1["littleunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
                         {
                             if (grid1["product", grid1.CurrentCell.RowIndex].Value.ToString() != " ")
                             {
@@ -1306,8 +1310,8 @@ namespace Kharidforoosh
                         }
                         else
                         {
-                            // The little unit Value is "0". The scale is used only if big units
-                            // were entered; otherwise quan falls back to the little unit Tag.
+                            // The little unit Value is "0" or empty. The scale is used only if big
+                            // units were entered; otherwise quan falls back to the little unit Tag.
                             if (grid1["bigunitQuantity", grid1.CurrentCell.RowIndex].Value.ToString() != "0")
                             {
                                 DataTable tblScale = new DataTable();
@@ -1584,7 +1588,7 @@ namespace Kharidforoosh
                             // A percent discount above 100 is cleared. This runs after the typed
                             // value reached the Tag and before totalPrice2 is computed below, so
                             // the cleared value counts at once.
-                            if (Convert.ToInt16(grid1["takhfifprice", e.RowIndex].Tag) > 100)
+                            if (Convert.ToDouble(grid1["takhfifprice", e.RowIndex].Tag) > 100)
                             {
                                 grid1["takhfifPrice", e.RowIndex].Tag = "0";
                                 grid1["takhfifPrice", e.RowIndex].Value = "0";
@@ -1745,9 +1749,9 @@ namespace Kharidforoosh
                             }
                             #endregion
                             #region calcute
-                            // With a zero rate nothing is written here, so afPrice, totalPrice25
-                            // and totalPrice3 keep whatever they held before this edit.
-                            if (percent > 0)
+                            // A zero rate writes a zero afPrice and carries totalPrice2 through
+                            // to totalPrice25 and totalPrice3.
+                            if (percent >= 0)
                             {
                                 double shekl = Convert.ToDouble(grid1["totalPrice2", grid1.CurrentCell.RowIndex].Tag) * percent / 100;
                                 grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = shekl;
