@@ -137,12 +137,12 @@ namespace Kharidforoosh
                         {
                             if (Class1.SetTakhfifAccess(Convert.ToInt64(PublicVars.userPK)) == true)
                             {
-                                combo1ExShow();
+                                wichFocus = "takhfifprice";
                             }
                         }
                         else
                         {
-                            combo1ExShow();
+                            wichFocus = "takhfifprice";
                         }
                     }
 
