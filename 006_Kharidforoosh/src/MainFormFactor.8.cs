@@ -19,8 +19,8 @@ namespace Kharidforoosh
         /// </summary>
         private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Any exception in the reload is swallowed by the empty catch at the end, so a failure
-            // can leave the form half filled and dontDoActions still true.
+            // Any exception in the reload is reported by the catch at the end, which also clears
+            // dontDoActions, though a failure can leave the form half filled.
             try
             {
                 bool HavalehStatus = true;
@@ -45,8 +45,8 @@ namespace Kharidforoosh
                 #endregion
                 Class1 c = new Class1();
                 // Stays true until near the end so that the grid and combo events raised while
-                // fields are filled do not run their own recalculations. It is cleared only on the
-                // normal path, never by the outer catch.
+                // fields are filled do not run their own recalculations. It is cleared on the
+                // normal path and by the outer catch.
                 dontDoActions = true;
                 label21.Tag = "0";
                 label21.Text = string.Empty;
@@ -59,13 +59,12 @@ namespace Kharidforoosh
                 // Pending row deletions from the previous document are dropped so they cannot be
                 // applied to the invoice being loaded.
                 deletedRowsPK.Clear();
-                // This factor type has no unit, warehouse, currency or feature joins. The loop
-                // below fills those cells with 0 for it instead of reading columns this query does
-                // not return.
+                // This factor type has no unit or warehouse joins. The loop below fills those
+                // cells with 0 for it instead of reading columns this query does not return.
                 if (factorType == "bkhadamatcarfix")
                 {
-                    tbl = MainAction.PublicSelect("select * ,factorBody.tahvil as factorTahvil,contacts.haHometel,contacts.haMobile,contacts.HAHomeAddress,contacts.HAWorkAddress,contacts.HOMainOfficeAddress,contacts.HOMainOfficeeTel,contacts.haNationalCode,contacts.hoEqtesadiCode,factorbody.description as bodydescription ,factorbody.afprice as bodyafprice,factorbody.afpercent as bodyafPercent,contacts.code as contactCode ,factorHeader.pk as headerPK ,products.pk as productPK,products.name as productName,products.code as ProductCode ,products.type as productType,factorbody.pk as bodypk " +
-                                                          " FROM FactorHeader INNER JOIN  FactorBody ON FactorHeader.pk = FactorBody.headerCode INNER JOIN  Contacts ON FactorHeader.customerPK = Contacts.PK INNER JOIN  Products ON FactorBody.productPK = Products.pk " +
+                    tbl = MainAction.PublicSelect("select * ,factorBody.featurePK as fePK,ProductFeatures.featurePK as featureText,factorBody.tahvil as factorTahvil,contacts.haHometel,contacts.haMobile,contacts.HAHomeAddress,contacts.HAWorkAddress,contacts.HOMainOfficeAddress,contacts.HOMainOfficeeTel,contacts.haNationalCode,contacts.hoEqtesadiCode,factorbody.description as bodydescription ,factorbody.afprice as bodyafprice,factorbody.afpercent as bodyafPercent,contacts.code as contactCode ,factorHeader.pk as headerPK ,arz.name as arzName,arz.pk as arzPK1,products.pk as productPK,products.name as productName,products.code as ProductCode ,products.type as productType,factorbody.pk as bodypk " +
+                                                          " FROM FactorHeader INNER JOIN  FactorBody ON FactorHeader.pk = FactorBody.headerCode INNER JOIN  Contacts ON FactorHeader.customerPK = Contacts.PK INNER JOIN  Products ON FactorBody.productPK = Products.pk left join ProductFeatures on ProductFeatures.pk = factorBody.featurePK left join arz on arz.pk = factorBody.arzPK " +
                                                           " where factorHeader.fpCode = " + fpCode1 + " and  factorHeader.factorType = '" + factorType + "' and  factorHeader.pk = " + combo2PK[comboBox2.SelectedIndex] + " order by factorBody.radif,factorBody.pk");
                 }
                 else
@@ -161,7 +160,7 @@ namespace Kharidforoosh
                     textBox2.Text = tbl.Rows[0]["HaMobile"].ToString() + " " + tbl.Rows[0]["HaHomeTel"].ToString() + " " + tbl.Rows[0]["HOMainOfficeeTel"].ToString();
                     textBox2.Text = textBox2.Text.Trim();
                     // The stored discount type is used directly as the combo index. A value
-                    // outside the item range throws, and the outer catch swallows it.
+                    // outside the item range throws, and the outer catch reports it.
                     comboBox3.SelectedIndex = Convert.ToInt16(tbl.Rows[0]["takhfifTypeAll"]);
                     nTextBox2.Text = tbl.Rows[0]["takhfifPriceAll"].ToString();
                     ashkhasName = tbl.Rows[0]["ashkhasName"].ToString();
@@ -619,9 +618,10 @@ namespace Kharidforoosh
                 tblPardakht.Dispose();
                 tbl.Dispose();
             }
-            catch
+            catch (Exception ex)
             {
-
+                dontDoActions = false;
+                MessageBox.Show(ex.Message);
             }
         }
 
