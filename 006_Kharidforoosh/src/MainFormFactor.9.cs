@@ -12,15 +12,15 @@ namespace Kharidforoosh
         {
             System.Data.DataTable tblProudctCardexQuick = new System.Data.DataTable();
             tblProudctCardexQuick = Public.DBManagement.MainAction.PublicSelect("select * from cardexQuick where fpCode = " + fpCode1 + " and productPK = " + pPK + " and depoPK = " + dPK + "");
-            // A new row stores quantity as given, whatever factorType is, so a first sale records
-            // a positive balance.
+            // A new row stores quantity negated for "foroosh", "bkharid" and "pamani", and as given
+            // otherwise.
             if (tblProudctCardexQuick.Rows.Count<1)
             {
                 Public.DBManagement.MainDB.CardexQuick.Reset();
                 Public.DBManagement.MainDB.CardexQuick.CardexQuick_fpCode = fpCode1;
                 Public.DBManagement.MainDB.CardexQuick.CardexQuick_productPK = pPK;
                 Public.DBManagement.MainDB.CardexQuick.CardexQuick_depoPK =dPK;
-                Public.DBManagement.MainDB.CardexQuick.CardexQuick_remainQuantity = quantity;
+                Public.DBManagement.MainDB.CardexQuick.CardexQuick_remainQuantity = (factorType == "foroosh" || factorType == "bkharid" || factorType == "pamani") ? -quantity : quantity;
                 Public.DBManagement.MainDB.CardexQuick.Insert(Public.PublicVars.publicConString);
             }
             else
@@ -54,7 +54,7 @@ namespace Kharidforoosh
                 }
                 // The update uses the same three keys as the select, so every matching row gets
                 // the value computed from the first one.
-                Public.DBManagement.MainAction.PublicIUD("update cardexQuick set remainQuantity = " + remainQuantity + " where productPK = " + pPK + " and depoPK = " + dPK + " and fpCode = " + fpCode1);
+                Public.DBManagement.MainAction.PublicIUD("update cardexQuick set remainQuantity = " + remainQuantity.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where productPK = " + pPK + " and depoPK = " + dPK + " and fpCode = " + fpCode1);
             }
             tblProudctCardexQuick.Dispose();
         }
