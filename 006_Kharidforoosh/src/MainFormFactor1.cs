@@ -118,6 +118,7 @@ namespace Kharidforoosh
                 comboBox1.Text = Public.Class1.GetCustomerName(contactPKInCurrentFpCode);
                 for (int i = 0; i < dtG.Rows.Count; i++)
                 {
+                    if (dtG.Rows[i]["productPK"] == DBNull.Value) continue;
                     // The product is looked up again through its key in the current fpCode, and
                     // name, code, serial and PK come from that lookup rather than from the joined
                     // row; dtG2.Rows[0] throws if no match exists.
