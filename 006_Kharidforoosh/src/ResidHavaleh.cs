@@ -212,9 +212,8 @@ namespace Kharidforoosh
                             MainDB.FactorBody.FactorBody_bigUnitquantity = Convert.ToDouble(grid1["bigUnitQuantity", i].Value);
 
                             MainDB.FactorBody.FactorBody_depoPK = Convert.ToInt64(grid1["anbarPK", i].Value);
-                            // Value.ToString() throws on a null description. Only the edit path
-                            // below replaces a null with "".
-                            MainDB.FactorBody.FactorBody_description = grid1["description", i].Value.ToString();
+                            // Convert.ToString stores a null description as "".
+                            MainDB.FactorBody.FactorBody_description = Convert.ToString(grid1["description", i].Value);
                             MainDB.FactorBody.FactorBody_fpCode = PublicVars.fpCode;
                             MainDB.FactorBody.FactorBody_headerCode = factorHeaderPK;
                             MainDB.FactorBody.FactorBody_littleUnitQuantity = Convert.ToDouble(grid1["littleUnitQuantity", i].Value);
@@ -348,9 +347,9 @@ namespace Kharidforoosh
 
                          dt = new DataTable();
                          dt = MainAction.PublicSelect("select pk from factorHeader where fpCode = " + PublicVars.fpCode
-                             + " and code = " + Convert.ToInt64(firstFactorNo) + " and factorType = '" + factorType.Replace("'", "''") + "'");
+                             + " and code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and factorType = '" + factorType.Replace("'", "''") + "'");
 
-                         // Reads the header pk after the update using the old number. Rows[0]
+                         // Reads the header pk after the update using the new number. Rows[0]
                          // throws if no header matched.
                          long factorHeaderPK = Convert.ToInt64(dt.Rows[0]["pk"]);
                          long factorBodyPK = 0;
@@ -385,10 +384,8 @@ namespace Kharidforoosh
 
                                      MainDB.FactorBody.FactorBody_unitPK = Convert.ToInt64(grid1["vahedPK", i].Value);
 
-                                     // Quantity is converted with ToInt64 here, so a fractional
-                                     // value is rounded before it is stored. The update path below
-                                     // keeps it as a double.
-                                     MainDB.FactorBody.FactorBody_quantity = Convert.ToInt64(grid1["quan", i].Value);
+                                     // Quantity is kept as a double, as in the update path below.
+                                     MainDB.FactorBody.FactorBody_quantity = Convert.ToDouble(grid1["quan", i].Value);
 
                                      MainDB.FactorBody.FactorBody_fpCode = PublicVars.fpCode;
 
@@ -640,15 +637,15 @@ namespace Kharidforoosh
                     toolStripButton10.Select(toolStripButton10.Text.Length, 1);
                 }
 
-                // The trailing new-entry row is never hidden. A null in any searched cell throws,
-                // because ToString is called on the value.
+                // The trailing new-entry row is never hidden. A null in a searched cell is read
+                // as an empty string.
                 for (int i = 0; i < grid1.Rows.Count-1; i++)
                 {
 
-                    if (grid1["product", i].Value.ToString().Contains(toolStripButton10.Text.Trim()) ||
-                        grid1["depo", i].Value.ToString().Contains(toolStripButton10.Text.Trim()) ||
-                        grid1["unit", i].Value.ToString().Contains(toolStripButton10.Text.Trim()) ||
-                        grid1["serial", i].Value.ToString().Contains(toolStripButton10.Text.Trim()))
+                    if (Convert.ToString(grid1["product", i].Value).Contains(toolStripButton10.Text.Trim()) ||
+                        Convert.ToString(grid1["depo", i].Value).Contains(toolStripButton10.Text.Trim()) ||
+                        Convert.ToString(grid1["unit", i].Value).Contains(toolStripButton10.Text.Trim()) ||
+                        Convert.ToString(grid1["serial", i].Value).Contains(toolStripButton10.Text.Trim()))
                     {
 
                         grid1.Rows[i].Visible = true;
