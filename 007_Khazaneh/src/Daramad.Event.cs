@@ -195,8 +195,7 @@ namespace Khazaneh
                         }
                         // The customer path takes its debit-side accounts from the contacts row
                         // for customerPK in this period. If no such contact exists, nothing is
-                        // inserted and nothing is logged. The success message and the voucher loop
-                        // still run afterwards.
+                        // inserted and nothing is logged, and the save stops there.
                         if (radioButton1.Checked)
                         {
                             DataTable dtContacts = new DataTable();
@@ -206,6 +205,8 @@ namespace Khazaneh
                                     customerPK + " and fpCode = " + PublicVars.fpCode);
                             if (dtContacts.Rows.Count < 1)
                             {
+                                price = 0;
+                                return;
                             }
                             else
                             {
@@ -313,6 +314,18 @@ namespace Khazaneh
                     // from it each time.
                     if (status == "edit")
                     {
+                        // The customer contact and the typed values are checked before anything
+                        // is removed, so the old record stays when they cannot be used.
+                        if (radioButton1.Checked &&
+                            MainAction.PublicSelectParams("select pk from contacts where pk = @pk and fpCode = @fp",
+                                                          "@pk", customerPK, "@fp", PublicVars.fpCode).Rows.Count < 1)
+                        {
+                            price = 0;
+                            return;
+                        }
+                        Convert.ToInt64(nTextBox5.SimpleText);
+                        Convert.ToDouble(nTextBox1.SimpleText);
+
                         // With an empty grid1 there is nothing to remove, and edit simply inserts
                         // a new record.
                         if (grid1.Rows.Count > 0)
@@ -434,26 +447,26 @@ namespace Khazaneh
                                 MainDB.Daramad.Daramad_varizName =
                                     grid3["name3", grid3.CurrentCell.RowIndex].Value.ToString();
                                 // In this customer branch of edit mode, the income account from
-                                // grid2 fills the bed fields and the contact's accounts fill the
-                                // bes fields. The new branch's customer case does the reverse.
+                                // grid2 fills the bes fields and the contact's accounts fill the
+                                // bed fields, as in the new branch's customer case.
                                 // Check both branches together before changing either mapping.
-                                MainDB.Daramad.Daramad_bedKol = Convert.ToInt64(grid2["kol2", grid2.CurrentCell.RowIndex].Value);
-                                MainDB.Daramad.Daramad_bedMoeen =
+                                MainDB.Daramad.Daramad_besKol = Convert.ToInt64(grid2["kol2", grid2.CurrentCell.RowIndex].Value);
+                                MainDB.Daramad.Daramad_besMoeen =
                                     Convert.ToInt64(grid2["moeen2", grid2.CurrentCell.RowIndex].Value);
-                                MainDB.Daramad.Daramad_bedTafsili1 =
+                                MainDB.Daramad.Daramad_besTafsili1 =
                                     Convert.ToInt64(grid2["tafsili1_2", grid2.CurrentCell.RowIndex].Value);
-                                MainDB.Daramad.Daramad_bedTafsili2 =
+                                MainDB.Daramad.Daramad_besTafsili2 =
                                     Convert.ToInt64(grid2["tafsili2_2", grid2.CurrentCell.RowIndex].Value);
-                                MainDB.Daramad.Daramad_bedTafsili3 =
+                                MainDB.Daramad.Daramad_besTafsili3 =
                                     Convert.ToInt64(grid2["tafsili3_2", grid2.CurrentCell.RowIndex].Value);
-                                MainDB.Daramad.Daramad_bedTafsili4 =
+                                MainDB.Daramad.Daramad_besTafsili4 =
                                     Convert.ToInt64(grid2["tafsili4_2", grid2.CurrentCell.RowIndex].Value);
-                                MainDB.Daramad.Daramad_besKol = Convert.ToInt64(dtContacts.Rows[0]["kol"]);
-                                MainDB.Daramad.Daramad_besMoeen = Convert.ToInt64(dtContacts.Rows[0]["moeen"]);
-                                MainDB.Daramad.Daramad_besTafsili1 = Convert.ToInt64(dtContacts.Rows[0]["tafsili1"]);
-                                MainDB.Daramad.Daramad_besTafsili2 = Convert.ToInt64(dtContacts.Rows[0]["tafsili2"]);
-                                MainDB.Daramad.Daramad_besTafsili3 = Convert.ToInt64(dtContacts.Rows[0]["tafsili3"]);
-                                MainDB.Daramad.Daramad_besTafsili4 = Convert.ToInt64(dtContacts.Rows[0]["tafsili4"]);
+                                MainDB.Daramad.Daramad_bedKol = Convert.ToInt64(dtContacts.Rows[0]["kol"]);
+                                MainDB.Daramad.Daramad_bedMoeen = Convert.ToInt64(dtContacts.Rows[0]["moeen"]);
+                                MainDB.Daramad.Daramad_bedTafsili1 = Convert.ToInt64(dtContacts.Rows[0]["tafsili1"]);
+                                MainDB.Daramad.Daramad_bedTafsili2 = Convert.ToInt64(dtContacts.Rows[0]["tafsili2"]);
+                                MainDB.Daramad.Daramad_bedTafsili3 = Convert.ToInt64(dtContacts.Rows[0]["tafsili3"]);
+                                MainDB.Daramad.Daramad_bedTafsili4 = Convert.ToInt64(dtContacts.Rows[0]["tafsili4"]);
                                 MainDB.Daramad.Daramad_daryaftPK = daryaftPK;
                                 MainDB.Daramad.Daramad_shenavar = Class1.MakeShenavarToString(tShenavar1.GetData());
 
