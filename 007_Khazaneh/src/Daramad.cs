@@ -221,9 +221,9 @@ namespace Khazaneh
 
                         for (int i = 0; i < loadTafsili2.Rows.Count; i++)
                         {
-                            // At this level pk2 is filled from the pk column, not tpk as at the
-                            // tafsili1 and tafsili3 levels, while tafsili2_2 is filled from tpk.
-                            grid2["pk2", i].Value = loadTafsili2.Rows[i]["pk"].ToString();
+                            // At this level pk2 and tafsili2_2 are both filled from tpk, as at
+                            // the tafsili1 and tafsili3 levels.
+                            grid2["pk2", i].Value = loadTafsili2.Rows[i]["tpk"].ToString();
                             grid2["code2", i].Value = loadTafsili2.Rows[i]["code"].ToString();
                             grid2["name2", i].Value = loadTafsili2.Rows[i]["name"].ToString();
                             grid2["kol2", i].Value = kol;
@@ -301,7 +301,7 @@ namespace Khazaneh
 
                         for (int i = 0; i < loadTafsili4.Rows.Count; i++)
                         {
-                            grid2["pk2", i].Value = loadTafsili4.Rows[i]["pk"].ToString();
+                            grid2["pk2", i].Value = loadTafsili4.Rows[i]["tpk"].ToString();
                             grid2["code2", i].Value = loadTafsili4.Rows[i]["code"].ToString();
                             grid2["name2", i].Value = loadTafsili4.Rows[i]["name"].ToString();
                             // At this level kol2 is filled from the defaults row in info instead
