@@ -185,9 +185,9 @@ namespace Khazaneh
                     bankTbl = DBManagement.MainAction.PublicSelect("select name from bank2 where pk = " +
                         dt3.Rows[t]["bank"] + " and fpcode = " + fpCode);
 
-                    // Only the first row is read, so a cheque whose bank has no matching bank2 row
-                    // in this fiscal period throws here and stops the whole load.
-                    grid1["bank1", t].Value = bankTbl.Rows[0]["name"];
+                    // Only the first row is read; a cheque whose bank has no matching bank2 row
+                    // in this fiscal period is shown with an empty bank.
+                    grid1["bank1", t].Value = bankTbl.Rows.Count > 0 ? bankTbl.Rows[0]["name"] : string.Empty;
 
                     grid1["shobe", t].Value = dt3.Rows[t]["shobe"].ToString(); ;
                     grid1["poshtNo", t].Value = dt3.Rows[t]["poshtNo"].ToString(); ;
