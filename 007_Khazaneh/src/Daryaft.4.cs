@@ -160,10 +160,7 @@ namespace Khazaneh
                             MainDB.Daryaft.Daryaft_createDate = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
                             MainDB.Daryaft.Daryaft_relatedFactorPK = relatedFactorPK;
                             MainDB.Daryaft.Daryaft_relatedFactorSource = relatedFactorSource;
-                            MainDB.Daryaft.Insert(PublicVars.publicConString);
-
-
-                            sanadPK = Class1.maxNumber("pk", "daryaft", PublicVars.fpCode) - 1;
+                            sanadPK = MainDB.Daryaft.Insert(PublicVars.publicConString);
 
                             if (hesabListTbl.Rows.Count > 0)
                             {
@@ -234,9 +231,7 @@ namespace Khazaneh
                                         MainDB.Cheque.Cheque_state = "1";
                                         MainDB.Cheque.Cheque_source = "daryaft";
                                         MainDB.Cheque.Cheque_sourcePK = sanadPK;
-                                        MainDB.Cheque.Insert(PublicVars.publicConString);
-
-                                        chequePK = Class1.maxNumber("pk", "cheque", PublicVars.fpCode) - 1;
+                                        chequePK = MainDB.Cheque.Insert(PublicVars.publicConString);
                                         MainDB.UsersHistory.Reset();
                                         MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
                                         MainDB.UsersHistory.UsersHistory_description = "ثبت سند دریافت به شماره  " + nTextBox5.SimpleText
@@ -323,11 +318,11 @@ namespace Khazaneh
                                     if (deletedCheques[i] != null)
                                     {
                                         //delete shenavar cheque
-                                        SodooreAsnad.DeleteShenavar(Convert.ToInt64(deletedCheques[i]), 2, PublicVars.fpCode);
-                                        SodooreAsnad.DeleteShenavar(Convert.ToInt64(deletedCheques[i]), 26, PublicVars.fpCode);
+                                        SodooreAsnad.DeleteShenavar(daryaftPK, 2, PublicVars.fpCode);
+                                        SodooreAsnad.DeleteShenavar(daryaftPK, 26, PublicVars.fpCode);
 
-                                        SodooreAsnad.Delete(Convert.ToInt64(deletedCheques[i]), 2, PublicVars.fpCode);
-                                        SodooreAsnad.Delete(Convert.ToInt64(deletedCheques[i]), 26, PublicVars.fpCode);
+                                        SodooreAsnad.Delete(daryaftPK, 2, PublicVars.fpCode);
+                                        SodooreAsnad.Delete(daryaftPK, 26, PublicVars.fpCode);
 
                                         var cheqLogTbl = new DataTable();
                                         cheqLogTbl = MainAction.PublicSelect("select * from cheque where pk = " + deletedCheques[i] + " and fpCode = " + PublicVars.fpCode);
@@ -447,9 +442,7 @@ namespace Khazaneh
                                     MainDB.Cheque.Cheque_state = "1";
                                     MainDB.Cheque.Cheque_source = "daryaft";
                                     MainDB.Cheque.Cheque_sourcePK = daryaftPK;
-                                    MainDB.Cheque.Insert(PublicVars.publicConString);
-
-                                    chequePK = Class1.maxNumber("pk", "cheque", PublicVars.fpCode) - 1;
+                                    chequePK = MainDB.Cheque.Insert(PublicVars.publicConString);
                                     MainDB.UsersHistory.Reset();
                                     MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
                                     MainDB.UsersHistory.UsersHistory_description = "اصلاح سند دریافت به شماره  " + nTextBox5.SimpleText + " | دریافت چک به شماره " + grid1["checkNo", i].Value.ToString()
