@@ -427,7 +427,6 @@ namespace Khazaneh
                         {
 
                             hasPermitToDeleteFactor = false;
-                            SendSMSDeleteDaryaft(daryaftPK);
                             if (grid1.Rows.Count > 0)
                             {
 
@@ -438,6 +437,7 @@ namespace Khazaneh
                                     // never saved, so it does not block the deletion.
                                     if (DoChequesHasRole())
                                     {
+                                        SendSMSDeleteDaryaft(daryaftPK);
                                         // The audit entry is written before any data is removed,
                                         // because its description is built from the values still
                                         // shown on the form.
@@ -467,9 +467,8 @@ namespace Khazaneh
                                         SodooreAsnad.Delete(daryaftPK, 2, PublicVars.fpCode);//حذف فاکتور مربوطه
                                         SodooreAsnad.Delete(daryaftPK, 43, PublicVars.fpCode);//حذف نقدی حساب
                                         SodooreAsnad.Delete(daryaftPK, 69, PublicVars.fpCode);//حذف اسناد حسابداری
-                                        // Each cheque gets its own audit line, then its postings
-                                        // and its row, all keyed by the cheque's own pk rather
-                                        // than the receipt's pk.
+                                        // Each cheque gets its own audit line, then its links
+                                        // and its row; its postings went with the receipt's above.
                                         for (int i = 0; i < grid1.Rows.Count; i++)
                                         {
                                             //حذف چکهای محزر کننده به صورت تکی
@@ -486,8 +485,6 @@ namespace Khazaneh
                                             UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             UsersHistory.UsersHistory_source = "daryaft";
                                             UsersHistory.Insert(PublicVars.publicConString);
-                                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid1["pk", i].Value), 24, PublicVars.fpCode);
-                                            SodooreAsnad.Delete(Convert.ToInt64(grid1["pk", i].Value), 2, PublicVars.fpCode);
                                             Class1.DeleteChequeCompletely(Convert.ToInt64(grid1["pk", i].Value), PublicVars.fpCode);
                                             DBManagement.MainAction.PublicIUD("delete from cheque where pk = " + Convert.ToInt64(grid1["pk", i].Value));
                                         }
@@ -519,9 +516,14 @@ namespace Khazaneh
                                     }
 
                                 }
+                                else
+                                {
+                                    return;
+                                }
                             }
                             else
                             {
+                                SendSMSDeleteDaryaft(daryaftPK);
                                 // With no cheques in the grid there is nothing to check, so this
                                 // path goes straight to the audit entry and the deletions.
                                 UsersHistory.Reset();
@@ -633,13 +635,14 @@ namespace Khazaneh
             {
                 if (grid1.Rows.Count > 0)
                 {
-                    // An unsaved cheque is removed without a total recalculation. Its pk still
+                    // An unsaved cheque is removed and the totals are recalculated. Its pk still
                     // goes into deletedCheques.
                     if (grid1["state", grid1.CurrentCell.RowIndex].Value == null)
                     {
                         deletedCheques.Add(grid1["pk", grid1.CurrentCell.RowIndex].Value);
                         this.grid1.Rows.RemoveAt(grid1.CurrentCell.RowIndex);
                         textBox4.Tag = "-1";
+                        TotalPriceCheck();
                     }
                     else
                     {
