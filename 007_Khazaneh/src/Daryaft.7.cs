@@ -156,8 +156,8 @@ namespace Khazaneh
                 if (label34.Text != string.Empty)
                 {
                     // label34 shows the amount with thousands separators and the currency name, so
-                    // the commas are removed before conversion.
-                    nTextBox8.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Replace(",", "")));
+                    // only the part before the space is kept and its commas are removed before conversion.
+                    nTextBox8.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox8.Text = nTextBox8.Tag.ToString();
                     nTextBox8.Focus();
                 }
