@@ -650,6 +650,7 @@ namespace Khazaneh
                     grid1["price", a].Value = nTextBox4.Text.Trim();
                     grid1["edited", a].Value = "edited";
                     comboBox1.Tag = "-1";
+                    this.chequeStatus = "new";
                 }
                 // Moves the current cell to the newly added row, so the next edit starts from it.
                 if (chequeStatus == "new")
