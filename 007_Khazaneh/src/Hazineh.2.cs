@@ -407,18 +407,25 @@ namespace Khazaneh
         /// <summary>
         /// Opens quick code creation with the default account codes for this fiscal period, then
         /// reloads the expense list so new codes show. Without a hazinehDefCodes row for fpCode,
-        /// Rows[0] throws.
+        /// Rows[0] throws and the message is shown to the user.
         /// </summary>
         private void buttonX4_Click(object sender, EventArgs e)
         {
-            DataTable dt = new DataTable();
+            try
+            {
+                DataTable dt = new DataTable();
 
-            dt = Public.DBManagement.MainAction.PublicSelect("select * from hazinehDefCodes where fpCode = " + Public.PublicVars.fpCode);
+                dt = Public.DBManagement.MainAction.PublicSelect("select * from hazinehDefCodes where fpCode = " + Public.PublicVars.fpCode);
 
-            Public.CreateCodesQuick asnadForm = new Public.CreateCodesQuick("hazineh", Convert.ToInt64(dt.Rows[0]["kol"]), Convert.ToInt64(dt.Rows[0]["moeen"]), Convert.ToInt64(dt.Rows[0]["Tafsili1"]), Convert.ToInt64(dt.Rows[0]["Tafsili2"]), Convert.ToInt64(dt.Rows[0]["Tafsili3"]), Convert.ToInt64(dt.Rows[0]["Tafsili4"]));
-            asnadForm.ShowDialog();
+                Public.CreateCodesQuick asnadForm = new Public.CreateCodesQuick("hazineh", Convert.ToInt64(dt.Rows[0]["kol"]), Convert.ToInt64(dt.Rows[0]["moeen"]), Convert.ToInt64(dt.Rows[0]["Tafsili1"]), Convert.ToInt64(dt.Rows[0]["Tafsili2"]), Convert.ToInt64(dt.Rows[0]["Tafsili3"]), Convert.ToInt64(dt.Rows[0]["Tafsili4"]));
+                asnadForm.ShowDialog();
 
-            GetHazineh();
+                GetHazineh();
+            }
+            catch (Exception es)
+            {
+                MessageBox.Show(es.Message);
+            }
         }
 
         private void grid2_CellContentClick(object sender, DataGridViewCellEventArgs e)
