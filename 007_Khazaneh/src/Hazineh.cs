@@ -172,11 +172,12 @@ namespace Khazaneh
                                     DataTable del = new DataTable();
                                     // The contact lookup is also filtered by fiscal period. If no
                                     // contact matches customerPK, no record or history row is
-                                    // written, yet the success message and print prompt below
-                                    // still appear.
+                                    // written and the save stops there.
                                     del = Public.DBManagement.MainAction.PublicSelect("select kol,moeen,tafsili1,tafsili2,tafsili3,tafsili4 from contacts where pk =  " + customerPK + " and fpCode = " + Public.PublicVars.fpCode + "");
                                     if (del.Rows.Count < 1)
                                     {
+                                        price = 0;
+                                        return;
                                     }
                                     else
                                     {
@@ -279,6 +280,14 @@ namespace Khazaneh
                             {
                                 if (grid1.Rows.Count > 0)
                                 {
+                                    // What the replacement needs is checked before the old row
+                                    // goes, so the record stays when it cannot be saved again.
+                                    if ((radioButton1.Checked == false && radioButton2.Checked == false) || grid2.CurrentCell == null || grid3.CurrentCell == null
+                                        || (radioButton2.Checked == false && Public.DBManagement.MainAction.PublicSelectParams("select pk from contacts where pk = @pk and fpCode = @fp", "@pk", customerPK, "@fp", Public.PublicVars.fpCode).Rows.Count < 1))
+                                    {
+                                        price = 0;
+                                        return;
+                                    }
                                     // The entries posted for the old row are removed before the
                                     // row itself goes, while its pk is still known from grid1. If
                                     // grid1 is empty, nothing is deleted and the save below
