@@ -693,5 +693,110 @@ namespace Tests
             Assert.Equal("label54", Field<Label>(form, "label54").Text);
             form.Close();
         }
+
+        /// <summary>A service typed by its code is saved on that service, whichever row of the list is selected.</summary>
+        [Fact]
+        public void ServiceEditedByItsCodeLeavesTheSelectedServicesPricesAlone()
+        {
+            TestDatabase.Start();
+            Reception();
+            long model = Convert.ToInt64(Scalar("select pk from carModel"));
+            long selected = Insert("insert into products (code, name, type, salePrice, fpCode) values (7, 'tune up', 2, 0, 1)");
+            long typed = Insert("insert into products (code, name, type, salePrice, fpCode) values (8, 'wash', 2, 0, 1)");
+            Insert("insert into carfixKhadamatPrice (khedmatPK, modelPK, price, fpCode) values (@s, @m, 150000, 1)", "@s", selected, "@m", model);
+            CarFix.CarDossiers.Khadamat form = new CarFix.CarDossiers.Khadamat();
+            Ui.Run(() => form.Show());
+            DataGridView list = Field<DataGridView>(form, "grid1");
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt64(r.Cells["pk"].Value) == selected).Cells["code"];
+            Field<TextBox>(form, "nTextBox1").Text = "8";
+            Field<TextBox>(form, "textBox1").Text = "wash";
+            DataGridView prices = Field<DataGridView>(form, "grid3");
+            prices["price", 0].Value = "90000";
+            prices["price", 0].Tag = "90000";
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            form.Close();
+            Assert.Equal(150000.0, Convert.ToDouble(Scalar("select price from carfixKhadamatPrice where khedmatPK = " + selected)));
+            Assert.Equal(90000.0, Convert.ToDouble(Scalar("select price from carfixKhadamatPrice where khedmatPK = " + typed)));
+        }
+
+        /// <summary>A parts document edited under a new number keeps its edited lines; one an invoice was issued for stays locked.</summary>
+        [Fact]
+        public void PartsDocumentRenumberedInAnEditSavesItsLinesAndAnInvoicedOneStaysLocked()
+        {
+            TestDatabase.Start();
+            Reception();
+            long unit = Insert("insert into productsUnits (name, fpCode) values ('piece', 1)");
+            long scale = Insert("insert into productsScale (littleUnit, bigScale, littleScale, fpCode) values (@u, 1, 1, 1)", "@u", unit);
+            Insert("insert into products (code, name, type, scale, barcode, buyPrice, fpCode) values (11, 'filter', 1, @s, '999', 50, 1)", "@s", scale);
+            Insert("insert into depo (code, name, fpCode) values (1, 'main', 1)");
+            CarFix.CarResidHavaleh form = new CarFix.CarResidHavaleh("havalehcarfix");
+            Ui.Run(() => form.Show());
+            Field<TextBox>(form, "nTextBox3").Text = "501";
+            Ui.Answer = DialogResult.No;
+            Ui.Run(() => Handler(form, "nTextBox3_KeyDown", Enter));
+            Field<TextBox>(form, "textBox2").Text = "999";
+            Ui.Run(() => Handler(form, "toolStripTextBox1_KeyDown", Enter));
+            Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            long document = Convert.ToInt64(Scalar("select pk from factorHeader"));
+            FieldInfo dPK = form.GetType().GetField("dPK", BindingFlags.NonPublic | BindingFlags.Instance);
+            dPK.SetValue(form, document);
+            Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
+            Field<TextBox>(form, "nTextBox1").Text = "77";
+            DataGridView lines = Field<DataGridView>(form, "grid1");
+            lines["littleUnitQuantity", 0].Value = "3";
+            Handler(form, "grid1_CellEndEdit", new DataGridViewCellEventArgs(lines.Columns["littleUnitQuantity"].Index, 0));
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            Ui.Answer = DialogResult.OK;
+            Assert.Equal(77L, Convert.ToInt64(Scalar("select code from factorHeader where pk = " + document)));
+            Assert.Equal(3.0, Convert.ToDouble(Scalar("select quantity from factorBody")));
+
+            long invoice = Insert("insert into factorHeader (code, factorType, fpCode) values (1, 'carfix', 1)");
+            Insert("insert into factorRH (factorPK, rhPK, fpCode) values (@f, @r, 1)", "@f", invoice, "@r", document);
+            dPK.SetValue(form, document);
+            Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
+            Assert.False(Field<ToolStripItem>(form, "toolStripButton2").Enabled);
+            Assert.False(Field<ToolStripItem>(form, "toolStripButton3").Enabled);
+            form.Close();
+        }
+
+        /// <summary>The payment dialog that follows a new invoice's save is given that invoice.</summary>
+        [Fact]
+        public void PaymentDialogAfterANewInvoiceIsGivenThatInvoice()
+        {
+            TestDatabase.Start();
+            Reception();
+            long given = -1;
+            Ui.OnDialog = d => { if (d is Kharidforoosh.BedehkarList) given = Field<long>(d, "headerPK"); };
+            try
+            {
+                ServiceInvoice().Close();
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+            Assert.Equal(Convert.ToInt64(Scalar("select pk from factorHeader where factorType = 'carfix'")), given);
+        }
+
+        /// <summary>A check whose stored times have a one-digit hour is read whole.</summary>
+        [Fact]
+        public void QCReadsStoredTimesWithAOneDigitHour()
+        {
+            TestDatabase.Start();
+            Reception();
+            CarFix.QC form = new CarFix.QC();
+            Ui.Run(() => form.Show());
+            DataGridView list = Field<DataGridView>(form, "grid2");
+            list.CurrentCell = list["code2", 0];
+            Ui.Run(() => Handler(form, "grid2_KeyDown", Enter));
+            Ui.Run(() => Field<Button>(form, "buttonX9").PerformClick());
+            Insert("update carqc set CallCustomerTime = '9:30', tahvilTime = '8:05', tahvilParking = 'P2'");
+            Ui.Run(() => Handler(form, "grid2_KeyDown", Enter));
+            Assert.Equal("30", Field<MaskedTextBox>(form, "maskedTextBox8").Text);
+            Assert.Equal("05", Field<MaskedTextBox>(form, "maskedTextBox5").Text);
+            Assert.Equal("P2", Field<TextBox>(form, "textBox13").Text);
+            form.Close();
+        }
     }
 }
