@@ -14,6 +14,62 @@ namespace Tests
 {
     public class Part003CustomizationTests
     {
+        [Fact]
+        public void InvoiceWithADroppedDiscountAndABackspacedPriceIsSavedAgainWithOneCustomisedRow()
+        {
+            Start();
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 1, 1000);
+            ComboBox discount = Get<ComboBox>(f, "comboBox3");
+            Ui.Run(() => { discount.SelectedIndex = 1; Get<TextBox>(f, "nTextBox2").Text = "100"; });
+            Assert.Equal(900.0, Convert.ToDouble(Get<Label>(f, "label9").Tag));
+            Ui.Run(() => discount.SelectedIndex = 0);
+            Assert.Equal(1000.0, Convert.ToDouble(Get<Label>(f, "label9").Tag));
+            Click(f, "toolStripButton2");
+            long pk = SavedInvoice("foroosh");
+            Ui.Run(() => Get<ComboBox>(f, "comboBox2").SelectedIndex = Array.IndexOf(Get<long[]>(f, "combo2PK"), pk));
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() =>
+            {
+                grid.CurrentCell = grid["uniqPrice", 0];
+                Call(f, "txt_KeyPress", grid, new KeyPressEventArgs('5'));
+                Call(f, "txt_KeyPress", grid, new KeyPressEventArgs('\b'));
+            });
+            Assert.Equal("1000", Convert.ToString(grid["uniqPrice", 0].Tag));
+            Enter(f, "littleUnitQuantity", 0, "2");
+            Click(f, "toolStripButton2");
+            Assert.Equal(1, MainAction.PublicSelect("select pk from cylaNoFactorHeader where headerPK = " + pk).Rows.Count);
+            Assert.Equal(1, MainAction.PublicSelect("select c.pk from cylaNoFactorBody c inner join factorBody b on b.pk = c.bodyPK where b.headerCode = " + pk).Rows.Count);
+        }
+
+        [Fact]
+        public void ContactEditedWithoutARenameKeepsItsAccount()
+        {
+            Start();
+            long fp = PublicVars.fpCode;
+            MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('مشتریان', " + fp + ")");
+            MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('تهران', " + fp + ", 1)");
+            MainAction.PublicIUD("insert into kol (code, name, fpCode) values (1, 'حسابهای دریافتنی', " + fp + ")");
+            MainAction.PublicIUD("insert into moeen (code, name, kolpk, fpCode) values (1, 'مشتریان', 1, " + fp + ")");
+            MainAction.PublicIUD("update contactsDefCodes set kol = 1, moeen = 1");
+            ContactsSimple1 f = new ContactsSimple1();
+            Ui.Run(() => f.Show());
+            Click(f, "toolStripButton1");
+            Get<TextBox>(f, "textBox1").Text = "مریم";
+            Get<TextBox>(f, "textBox10").Text = "احمدی";
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            string codes = "select kol || '-' || moeen || '-' || tafsili1 from contacts";
+            string saved = MainAction.PublicSelect(codes).Rows[0][0].ToString();
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.CurrentCell = grid["name", 0]);
+            Ui.Run(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns["name"].Index, 0)));
+            Get<TextBox>(f, "textBox7").Text = "09120000000";
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            Assert.Equal("09120000000", MainAction.PublicSelect("select HAMobile from contacts").Rows[0][0].ToString());
+            Assert.StartsWith("1-1-", saved);
+            Assert.Equal(saved, MainAction.PublicSelect(codes).Rows[0][0].ToString());
+        }
+
         static void Start()
         {
             TestDatabase.Start();
