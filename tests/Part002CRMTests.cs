@@ -196,6 +196,30 @@ namespace Tests
             }
         }
 
+        /// <summary>A double-clicked lead opens its own dialog alone, whatever row the refreshed list makes current; a double click on an empty list does nothing.</summary>
+        [Fact]
+        public void MizKarOpensADoubleClickedLeadAloneAndIgnoresAnEmptyList()
+        {
+            TestDatabase.Start();
+            Lead("رضایی");
+            Insert("insert into contacts (code, haName, haFamily, type, fpCode, relatedcrmContact) values (5, 'علی', 'احمدی', 'customer', 1, 0)");
+            using (CRM.MizKar desk = new CRM.MizKar())
+            {
+                Ui.Run(() => desk.Show());
+                DataGridView grid = Get<DataGridView>(desk, "grid1");
+                MethodInfo doubleClick = desk.GetType().GetMethod("grid1_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Equal("lead", grid["type1", 1].Tag);
+                grid.CurrentCell = grid["name1", 1];
+                Ui.Shown.Clear();
+                Ui.Run(() => doubleClick.Invoke(desk, new object[] { grid, null }));
+                Assert.Single(Ui.Shown);
+                Assert.StartsWith("LeadDefine", Ui.Shown[0]);
+                Get<ToolStripTextBox>(desk, "CustomerSearchBox").Text = "نیست";
+                Assert.Equal(0, grid.Rows.Count);
+                doubleClick.Invoke(desk, new object[] { grid, null });
+            }
+        }
+
         [Fact]
         public void ForsatSavesEditsAndDeletesAnOpportunityAndRefusesOneWithoutTitle()
         {

@@ -572,5 +572,65 @@ namespace Tests
             Assert.Equal(picture, images.Rows[0]["image"]);
             form.Close();
         }
+
+        /// <summary>A voucher number typed a second time (the list checks the voucher code, which is the next one) keeps each voucher's own lines.</summary>
+        [Fact]
+        public void AVoucherNumberTypedTwiceKeepsEachVouchersLines()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            for (int i = 0; i < 2; i++)
+            {
+                NewVoucher(form, "1403/02/10", new object[] { 1L, 11L, "دریافت", 1000 + i, 0 }, new object[] { 2L, 21L, "فروش", 0, 1000 + i });
+                Get<TextBox>(form, "nTextBox1").Text = "10";
+                Save(form);
+            }
+            DataTable vouchers = Select("select count(shBody.pk) as co, total(bedehkar) as bed, total(bestankar) as bes from shHeader left join shBody on shBody.headerPK = shHeader.pk group by shHeader.pk order by shHeader.pk");
+            Assert.Equal(new[] { "2 1000 1000", "2 1001 1001" }, vouchers.Rows.Cast<DataRow>().Select(r => r["co"] + " " + Convert.ToDouble(r["bed"]) + " " + Convert.ToDouble(r["bes"])));
+            form.Close();
+        }
+
+        /// <summary>The toolbar's شناور reaches lines that have no tag text yet; the voucher is saved balanced, on its accounts, with the tag on each line.</summary>
+        [Fact]
+        public void TheToolbarTagsReachLinesWithoutTagText()
+        {
+            Start();
+            Sql("insert into contacts (pk, haname, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4, fpCode) values (1, 'الف', 1, 11, 0, 0, 0, 0, 1)");
+            SanadHesabdari form = Open();
+            NewVoucher(form, "1403/02/10", new object[] { 2L, 21L, "فروش", 0, 700 }, new object[] { 1L, 11L, "الف", 700, 0 });
+            Ui.OnDialog = d => Get<Button>(d, "buttonX1").PerformClick();
+            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton30").PerformClick());
+            Ui.OnDialog = null;
+            Assert.All(Ui.Shown, shown => Assert.StartsWith("Shenavar", shown));
+            Save(form);
+            DataTable lines = Select("select kol, moeen, bedehkar, bestankar, shenavar from shBody order by radif");
+            Assert.Equal(new[] { "2 21 0 700 ashkhas:1", "1 11 700 0 ashkhas:1" }, lines.Rows.Cast<DataRow>().Select(r => r["kol"] + " " + r["moeen"] + " " + Convert.ToDouble(r["bedehkar"]) + " " + Convert.ToDouble(r["bestankar"]) + " " + r["shenavar"]));
+            form.Close();
+        }
+
+        /// <summary>A voucher without lines opens with zero totals, and a level-2 balance without rows takes the Up and Enter keys.</summary>
+        [Fact]
+        public void AVoucherWithoutLinesAndABalanceWithoutRowsOpenEmpty()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            long pk = SaveBalanced(form);
+            Sql("insert into shHeader (pk, code, hesabdariCode, mabna, date, status, type, fpCode) values (90, 7, 7, 7, '1403/02/12', 1, 1, 1)");
+            Ui.Run(() => Call(form, "تماماسنادToolStripMenuItem_Click", null, EventArgs.Empty));
+            Load(form, pk);
+            Load(form, 90);
+            Assert.Equal("0", Get<Label>(form, "totalBedLBL").Text);
+            form.Close();
+
+            Tafsili2 balance = new Tafsili2("1403/01/01", "1403/12/30", "1", "12", "111", "", "");
+            balance.Show();
+            Application.DoEvents();
+            Ui.Run(() =>
+            {
+                Call(balance, "grid1_KeyDown", null, new KeyEventArgs(Keys.Up));
+                Call(balance, "grid1_KeyDown", null, new KeyEventArgs(Keys.Return));
+            });
+            balance.Close();
+        }
     }
 }
