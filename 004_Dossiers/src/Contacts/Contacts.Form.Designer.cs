@@ -318,11 +318,6 @@ namespace Dossiers.Contacts
             this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshNAME", HeaderText = "grdAmoozeshNAME" });
             this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshNomreh", HeaderText = "grdAmoozeshNomreh" });
             this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshStartdate", HeaderText = "grdAmoozeshStartdate" });
-            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdPajhooheshEnddate", HeaderText = "grdPajhooheshEnddate" });
-            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdPajhooheshInstitueName", HeaderText = "grdPajhooheshInstitueName" });
-            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdPajhooheshNAME", HeaderText = "grdPajhooheshNAME" });
-            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdPajhooheshNomreh", HeaderText = "grdPajhooheshNomreh" });
-            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdPajhooheshstartdate", HeaderText = "grdPajhooheshstartdate" });
             this.dataGridViewX3.AllowUserToAddRows = false;
             this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqAddress", HeaderText = "grdSavabeqAddress" });
             this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqDescription", HeaderText = "grdSavabeqDescription" });
