@@ -143,8 +143,7 @@ namespace Dossiers.Contacts
                 "moadel=HAEducationMoaddel", "reshteh=HAEducationReshteh", "educationstartdate=HAEducationStartDate", "universityName=HAEducationUniversityName");
             Details(dataGridViewX10, "contactsHAPajhoohesh", pk, "pajhooheshDate=HAPajhooheshDate", "pajhooheshDescription=HAPajhooheshDescription", "pajhooheshName=HAPajhooheshName", "pajhooheshType=HAPajhooheshType");
             Details(dataGridViewX2, "contactsHAAmoozesh", pk, "grdAmoozeshEnddate=HAAmoozeshEndDate", "grdAmoozeshInstitueName=HAAmoozeshInstitueName", "grdAmoozeshNAME=HAAmoozeshName", "grdAmoozeshNomreh=HAAmoozeshNomreh",
-                "grdAmoozeshStartdate=HAAmoozeshStartDate", "grdPajhooheshEnddate=HAAmoozeshEndDate", "grdPajhooheshInstitueName=HAAmoozeshInstitueName", "grdPajhooheshNAME=HAAmoozeshName",
-                "grdPajhooheshNomreh=HAAmoozeshNomreh", "grdPajhooheshstartdate=HAAmoozeshStartDate");
+                "grdAmoozeshStartdate=HAAmoozeshStartDate");
             Details(dataGridViewX3, "contactsHASavabeq", pk, "grdSavabeqAddress=HASavabeqAddress", "grdSavabeqDescription=HASavabeqDescription", "grdSavabeqEllat=HASavabeqEllat", "grdSavabeqEndDate=HASavabeqEndDate",
                 "grdSavabeqManagerName=HASavabeqManagerName", "grdSavabeqName=HASavabeqName", "grdSavabeqSalary=HASavabeqSalary", "grdSavabeqSemat=HASavabeqSemat", "grdSavabeqStartDate=HASavabeqStartDate", "grdSavabeqTel=HASavabeqTel");
             Details(dataGridViewX4, "contactsHAChild", pk, "grdChildBirthDate=HAChildBirthDate", "grdChildBirthPlace=HAChildBirthPlace", "grdChildGender=HAChildGender", "grdChildName=HAChildName", "grdChildNationalCode=HAChildNationalCode");
