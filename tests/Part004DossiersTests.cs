@@ -14,6 +14,84 @@ namespace Tests
 {
     public class Part004DossiersTests
     {
+        [Fact]
+        public void ContactsScreensWriteNothingOnTheLastContactWhenANewOneFailsTheFieldCheck()
+        {
+            ContactLists();
+            Run(() => NewContact("First", "One", "").Close());
+            foreach (Form form in new Form[] { new Contacts(), new ContactsSimple1("customer") })
+            {
+                Run(() => form.Show());
+                Click(form, "toolStripButton1");
+                bool full = form is Contacts;
+                foreach (string box in new[] { "comboBoxEx1", "comboBoxEx2", full ? "comboBoxEx4" : "comboBoxEx5" })
+                    Get<ComboBox>(form, box).SelectedIndex = 0;
+                Get<TextBox>(form, full ? "TXTHAName" : "textBox1").Text = "Second";
+                Get<TextBox>(form, full ? "TXTHANationalCode" : "textBox4").Text = "123";
+                Get<DataGridView>(form, "grid2")["tik2", 0].Value = true;
+                Run(() => Click(form, "buttonX1"));
+                Run(() => form.Close());
+            }
+            Assert.Equal(0, Count("select count(*) from contacts where haName = 'Second'"));
+            // The one debt user row is the first contact's own (its saving user).
+            Assert.Equal(1, Count("select count(*) from customersMotalebat"));
+        }
+
+        [Fact]
+        public void ContactsSavesAnEditedTrainingRow()
+        {
+            ContactLists();
+            Contacts form = NewContact("Ali", "Rezaei", "");
+            long pk = Count("select pk from contacts where haName = 'Ali'");
+            MainAction.PublicIUD("insert into contactsHAAmoozesh (fpCode, contactPK, haAmoozeshName) values (1, " + pk + ", 'welding')");
+            DataGridView list = Get<DataGridView>(form, "grid11");
+            list.CurrentCell = list[1, 0];
+            form.GetType().GetMethod("Grid11_Select", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Get<DataGridView>(form, "dataGridViewX2")["grdAmoozeshNAME", 0].Value = "welding 2";
+            Ui.Shown.Clear();
+            Run(() => Click(form, "buttonX1"));
+            Assert.True(Count("select count(*) from contactsHAAmoozesh where haAmoozeshName = 'welding 2' and contactPK = " + pk) == 1, string.Join(" | ", Ui.Shown));
+            Run(() => form.Close());
+        }
+
+        [Fact]
+        public void ContactsScreensResolveEachTypedAccountCode()
+        {
+            ContactLists();
+            MainAction.PublicIUD("insert into kol (fpCode, code, name) values (1, 901, 'k901'), (1, 902, 'k902')");
+            foreach (Form form in new Form[] { new Contacts(), new ContactsSimple1("customer") })
+            {
+                Run(() => form.Show());
+                TextBox kol = Get<TextBox>(form, "kolTextBox");
+                kol.Text = "901";
+                kol.Text = "902";
+                Assert.Equal("k902", Get<Label>(form, "lKol").Text);
+                kol.Text = "999";
+                Get<TextBox>(form, "moeenTextBox").Text = "1";
+                Get<TextBox>(form, "tafsili1TextBox").Text = "1";
+                Assert.Equal(System.Drawing.Color.Red, Get<TextBox>(form, "tafsili1TextBox").ForeColor);
+                kol.Text = "abc";
+                Ui.Shown.Clear();
+                Run(() => form.GetType().GetMethod(form is Contacts ? "kolTextBox_KeyDown" : "kolTextBox1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { kol, new KeyEventArgs(Keys.Return) }));
+                Assert.Contains(Ui.Shown, s => s.StartsWith("KolSelect"));
+                Run(() => form.Close());
+            }
+        }
+
+        [Fact]
+        public void HesabMngAsksForTheCodeWhenAnEditClearsIt()
+        {
+            TestDatabase.Start();
+            Dossiers.Mali.HesabMng form = new Dossiers.Mali.HesabMng("edit", "kol", 0, 3);
+            Run(() => form.Show());
+            Get<NumericTextBox.NTextBox>(form, "textBox1").Text = string.Empty;
+            Ui.Shown.Clear();
+            Run(() => Click(form, "buttonX1"));
+            Assert.Contains(Ui.Shown, s => s.Contains("لطفا کد را وارد نمائید"));
+            Assert.Equal(11, Count("select code from kol where pk = 3"));
+            form.Dispose();
+        }
+
         static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
