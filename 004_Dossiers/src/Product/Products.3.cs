@@ -18,7 +18,8 @@ namespace Dossiers.Product
         /// Deletes every ticked product in grid1, one row at a time. Each row is checked against
         /// the tables that use it and skipped with a message if any row refers to it; otherwise the
         /// product, its side tables and its linked ledger accounts are removed. Any exception ends
-        /// the whole batch silently, and rows deleted before it stay deleted.
+        /// the whole batch with its message and a refreshed list, and rows deleted before it stay
+        /// deleted.
         /// </summary>
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
@@ -32,7 +33,10 @@ namespace Dossiers.Product
                     return;
                 }
                 // With nothing ticked, the row under the cursor is ticked so that the delete acts
-                // on it alone. This makes the confirmation apply to at least one row.
+                // on it alone. This makes the confirmation apply to at least one row. An empty
+                // list has nothing to delete.
+                if (grid1.CurrentCell == null)
+                    return;
                 if (!Class1.GridHasTik(grid1, "tik1"))
                 {
                     grid1.Rows[grid1.CurrentCell.RowIndex].Cells["tik1"].Value = true;
@@ -263,8 +267,11 @@ namespace Dossiers.Product
                     Class1.SuccessMessage();
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                grid1_Refresh(String.Empty);
+            }
         }
         #endregion
         #region treeView & Grid3
