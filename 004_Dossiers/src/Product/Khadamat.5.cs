@@ -237,7 +237,7 @@ namespace Dossiers.Product
 
         void grid5_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && grid5.CurrentCell != null && !grid5.Rows[grid5.CurrentCell.RowIndex].IsNewRow)
             {
                 // The current row is removed from the grid only. The barcode list is persisted
                 // wherever the form saves, not here.
