@@ -613,5 +613,35 @@ namespace Tests
             Assert.Equal(1, Count("select count(*) from depo where name = 'main' and fpCode = 1"));
             Run(() => form.Close());
         }
+
+        [Fact]
+        public void ProductsImportsTheOpeningStockWorkbookIntoTheCurrentPeriod()
+        {
+            Form form = NewProduct(() => new Products(), 1, "bolt");
+            // The fixed workbook as the Excel stand-in reads it: a header, then name (column 2), two quantities (4, 5), price (7).
+            System.IO.Directory.CreateDirectory("e:");
+            System.IO.File.WriteAllText("e:\\dravirix.xlsm", "h\tname\t\tq\tq\t\tprice\n1\tbolt\t\t2\t3\t\t500\n");
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            Run(() => Click(form, "toolStripButton11"));
+            System.IO.File.Delete("e:\\dravirix.xlsm");
+            Assert.Equal(2, Count("select count(*) from productsAvvaleDore where price = 500 and quantity in (2, 3) and fpCode = " + PublicVars.fpCode));
+            Assert.Equal(culture, System.Threading.Thread.CurrentThread.CurrentCulture);
+            Run(() => form.Close());
+        }
+
+        [Fact]
+        public void ProductsRefusesAUserWithoutTheRightBeforeAskingForAWarehouse()
+        {
+            TestDatabase.Start();
+            MainAction.PublicIUD("delete from usersAccess where lower(name) = 'products'");
+            // With no warehouse the screen opens the warehouse form until one is made: one is made there.
+            Ui.OnDialog = dialog => MainAction.PublicIUD("insert into depo (fpCode, code, name) values (1, 1, 'main')");
+            Form form = new Products();
+            Ui.Shown.Clear();
+            Ui.Run(() => form.Show());
+            Ui.OnDialog = null;
+            Assert.DoesNotContain(Ui.Shown, s => s.StartsWith("Depo"));
+            form.Dispose();
+        }
     }
 }
