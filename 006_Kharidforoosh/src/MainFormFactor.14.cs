@@ -181,16 +181,16 @@ namespace Kharidforoosh
                 }
 
                 // The last grid row is never checked or hidden. A null cell in product, depo,
-                // serial or unit throws here, and the handler has no catch.
+                // serial or unit is read as an empty string.
                 for (int i = 0; i < grid1.Rows.Count - 1; i++)
                 {
-                    if (grid1["product", i].Value.ToString().Contains(toolStripButton10.Text.Trim())
-                        || grid1["depo", i].Value.ToString().Contains(toolStripButton10.Text.Trim())
-                        || grid1["serial", i].Value.ToString().Contains(toolStripButton10.Text.Trim()))
+                    if (Convert.ToString(grid1["product", i].Value).Contains(toolStripButton10.Text.Trim())
+                        || Convert.ToString(grid1["depo", i].Value).Contains(toolStripButton10.Text.Trim())
+                        || Convert.ToString(grid1["serial", i].Value).Contains(toolStripButton10.Text.Trim()))
                     {
                         grid1.Rows[i].Visible = true;
                     }
-                    else if (grid1["unit", i].Value.ToString().Contains(toolStripButton10.Text.Trim()))
+                    else if (Convert.ToString(grid1["unit", i].Value).Contains(toolStripButton10.Text.Trim()))
                     {
                         grid1.Rows[i].Visible = true;
                     }
