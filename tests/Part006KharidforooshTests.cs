@@ -614,5 +614,142 @@ namespace Tests
             Assert.Equal(1800.0, Convert.ToDouble(b["totalPrice3"]));
             f.Close();
         }
+
+        /// <summary>A cost taken back before the save counts no more: the customer is debited the lines alone, on a balanced voucher.</summary>
+        [Fact]
+        public void CostTakenBackCountsNoMore()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            Get<ComboBox>(f, "comboBox5").SelectedIndex = 1;
+            Get<TextBox>(f, "nTextBox4").Text = "50";
+            Enter(f, "uniqPrice", 0, "1000");
+            Get<ComboBox>(f, "comboBox5").SelectedIndex = 0;
+            Click(f, "toolStripButton2");
+            Assert.Equal(0, Count("select hazinehPrice from factorHeader"));
+            Assert.Equal(2000, Count("select sum(bedehkar) from shBody where kol = 1 and moeen = 1 and tafsili1 = 1"));
+            Assert.Equal(0, Count("select sum(bedehkar) - sum(bestankar) from shBody"));
+            f.Close();
+        }
+
+        /// <summary>A sale opened again, given a new number and saved, with the sales ceiling checked, takes the number and the edit.</summary>
+        [Fact]
+        public void SaleRenumberedUnderTheSalesCeilingIsSaved()
+        {
+            Data();
+            MainAction.PublicIUD("update settingKharidForoosh set saqfForooshMSG = 1");
+            MainAction.PublicIUD("update contacts set saqfForoosh = 1");
+            MainFormFactor f = NewInvoice("kharid", 101, 5, 1000);
+            Click(f, "toolStripButton2");
+            f.Close();
+            f = NewInvoice("foroosh", 101, 2, 1000);
+            Click(f, "toolStripButton2");
+            f.Close();
+            long pk = Count("select pk from factorHeader where factorType = 'foroosh'");
+            f = new MainFormFactor(pk, "foroosh");
+            Ui.Run(() => f.Show());
+            Get<NumericTextBox.NTextBox>(f, "nTextBox1").Text = "7";
+            Enter(f, "littleUnitQuantity", 0, "3");
+            Click(f, "toolStripButton2");
+            Assert.Equal(7, Count("select code from factorHeader where pk = " + pk));
+            Assert.Equal(3, Count("select quantity from factorBody where headerCode = " + pk));
+            f.Close();
+        }
+
+        /// <summary>A saved service return opens with its lines whole, each on its saved line.</summary>
+        [Fact]
+        public void SavedServiceReturnOpensWithItsLines()
+        {
+            Data();
+            MainAction.PublicIUD("insert into products (code, name, type, scale, fpCode) values (7, 'تعمیر موتور', 2, 1, " + PublicVars.fpCode + ")");
+            MainFormFactor f = new MainFormFactor("bkhadamatcarfix", "");
+            Ui.Run(() => f.Show());
+            MainFormFactor.customerPK = 1;
+            Call(f, "MainForm_Activated", f, EventArgs.Empty);
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
+            Enter(f, "product", 0, "7");
+            Enter(f, "littleUnitQuantity", 0, "2");
+            Enter(f, "uniqPrice", 0, "50000");
+            Click(f, "toolStripButton2");
+            f.Close();
+            f = new MainFormFactor(Count("select pk from factorHeader where factorType = 'bkhadamatcarfix'"), "bkhadamatcarfix");
+            Ui.Shown.Clear();
+            Ui.Run(() => f.Show());
+            Assert.Empty(Ui.Shown);
+            Assert.Equal(Count("select pk from factorBody"), Convert.ToInt64(Get<DataGridView>(f, "grid1")["pk", 0].Value));
+            f.Close();
+        }
+
+        /// <summary>A document whose date holds the day alone keeps its stored time when its date is changed.</summary>
+        [Fact]
+        public void DateChangeKeepsTheStoredTime()
+        {
+            Data();
+            MainAction.PublicIUD("insert into factorHeader (code, factorType, customerPK, date, time, fpCode) values (1, 'resid', 1, '1403/06/15', '10:20:30', " + PublicVars.fpCode + ")");
+            long pk = Count("select pk from factorHeader");
+            ChangeFactorDateTime f = new ChangeFactorDateTime(pk, "resid");
+            Ui.Run(() => f.Show());
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/08/20");
+            Ui.Run(() => Get<DevComponents.DotNetBar.ButtonX>(f, "buttonX1").PerformClick());
+            Assert.Equal("10:20:30", MainAction.PublicSelect("select time from factorHeader where pk = " + pk).Rows[0][0]);
+            f.Close();
+        }
+
+        /// <summary>A resid opened again and given a new number and a line with a fractional quantity is saved with both.</summary>
+        [Fact]
+        public void ResidRenumberedWithANewFractionalLineIsSaved()
+        {
+            Data();
+            ResidHavaleh f = new ResidHavaleh("resid");
+            Ui.Run(() => f.Show());
+            Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Action<int, string> line = (row, quantity) =>
+            {
+                grid.CurrentCell = grid["product", row];
+                Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+                grid.CurrentCell = grid["depo", row];
+                Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+                Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
+                grid["quan", row].Value = quantity;
+            };
+            line(0, "4");
+            Ui.Answer = DialogResult.No;
+            Click(f, "toolStripButton2");
+            ResidHavaleh.openPK = Count("select pk from factorHeader");
+            Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
+            Get<NumericTextBox.NTextBox>(f, "nTextBox1").Text = "7";
+            line(1, "1.5");
+            Click(f, "toolStripButton2");
+            long pk = Count("select pk from factorHeader");
+            Assert.Equal(7, Count("select code from factorHeader"));
+            DataTable b = MainAction.PublicSelect("select quantity from factorBody where headerCode = " + pk + " order by radif");
+            Assert.Equal(2, b.Rows.Count);
+            Assert.Equal(1.5, Convert.ToDouble(b.Rows[1]["quantity"]));
+            f.Close();
+        }
+
+        /// <summary>The search box of an invoice and of a resid shows the lines that hold the text, whatever cells a line leaves empty.</summary>
+        [Fact]
+        public void SearchBoxShowsTheLinesThatHoldTheText()
+        {
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000, 102, 1, 500);
+            Get<ToolStripTextBox>(f, "toolStripButton10").Text = "102";
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Assert.False(grid.Rows[0].Visible);
+            Assert.True(grid.Rows[1].Visible);
+            f.Close();
+            ResidHavaleh r = new ResidHavaleh("resid");
+            Ui.Run(() => r.Show());
+            grid = Get<DataGridView>(r, "grid1");
+            grid.CurrentCell = grid["product", 0];
+            Ui.Run(() => Call(r, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Call(r, "ResidHavaleh_Activated", r, EventArgs.Empty);
+            Get<ToolStripTextBox>(r, "toolStripButton10").Text = "102";
+            Assert.False(grid.Rows[0].Visible);
+            r.Close();
+        }
     }
 }
