@@ -14,6 +14,24 @@ namespace Tests
 {
     public class Part003CustomizationTests
     {
+        /// <summary>A line discount typed as a percent with a fraction, then as an amount, counts in the line at once; the amount is saved.</summary>
+        [Fact]
+        public void LineDiscountTypedAsAPercentOrAnAmountCountsAtOnce()
+        {
+            Start();
+            Data();
+            MainFormFactor f = NewInvoice("foroosh", 101, 2, 1000);
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Enter(f, "takhfifType", 0, "2");
+            Enter(f, "takhfifPrice", 0, "12.5");
+            Assert.Equal(1750.0, Convert.ToDouble(grid["totalPrice2", 0].Tag));
+            Enter(f, "takhfifType", 0, "1");
+            Enter(f, "takhfifPrice", 0, "200");
+            Assert.Equal(1800.0, Convert.ToDouble(grid["totalPrice2", 0].Tag));
+            Click(f, "toolStripButton2");
+            Assert.Equal(1800.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice3 from factorBody").Rows[0][0]));
+        }
+
         [Fact]
         public void InvoiceWithADroppedDiscountAndABackspacedPriceIsSavedAgainWithOneCustomisedRow()
         {
