@@ -216,9 +216,9 @@ namespace Khazaneh
             {
                 if (label34.Text != string.Empty)
                 {
-                    // F3 takes the amount shown in label34, with thousands separators removed
-                    // before parsing.
-                    nTextBox7.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Replace(",", "")));
+                    // F3 takes the amount shown in label34 without its currency name, with
+                    // thousands separators removed before parsing.
+                    nTextBox7.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox7.Text = nTextBox7.Tag.ToString();
                     nTextBox7.Focus();
                 }
