@@ -336,15 +336,22 @@ namespace Khazaneh
 
         private void buttonX4_Click(object sender, EventArgs e)
         {
-            DataTable t = new DataTable();
-            t = MainAction.PublicSelect("select * from sayerDaramadhaDefCodes where fpCode = " + PublicVars.fpCode);
-            // Expects one sayerDaramadhaDefCodes row for the current fpCode; with none, Rows[0]
-            // throws and nothing here catches it.
-            CreateCodesQuick createTaf = new CreateCodesQuick("daramad", Convert.ToInt64(t.Rows[0]["kol"]), Convert.ToInt64(t.Rows[0]["moeen"]), Convert.ToInt64(t.Rows[0]["Tafsili1"]), Convert.ToInt64(t.Rows[0]["Tafsili2"]), Convert.ToInt64(t.Rows[0]["Tafsili3"]), Convert.ToInt64(t.Rows[0]["Tafsili4"]));
-            createTaf.ShowDialog();
-            // The income list is reloaded after the dialog closes so a code created there appears
-            // at once.
-            GetDaramad();
+            try
+            {
+                DataTable t = new DataTable();
+                t = MainAction.PublicSelect("select * from sayerDaramadhaDefCodes where fpCode = " + PublicVars.fpCode);
+                // Expects one sayerDaramadhaDefCodes row for the current fpCode; with none, Rows[0]
+                // throws and the message is shown to the user.
+                CreateCodesQuick createTaf = new CreateCodesQuick("daramad", Convert.ToInt64(t.Rows[0]["kol"]), Convert.ToInt64(t.Rows[0]["moeen"]), Convert.ToInt64(t.Rows[0]["Tafsili1"]), Convert.ToInt64(t.Rows[0]["Tafsili2"]), Convert.ToInt64(t.Rows[0]["Tafsili3"]), Convert.ToInt64(t.Rows[0]["Tafsili4"]));
+                createTaf.ShowDialog();
+                // The income list is reloaded after the dialog closes so a code created there appears
+                // at once.
+                GetDaramad();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         private void grid2_CellContentClick(object sender, DataGridViewCellEventArgs e)
