@@ -213,10 +213,7 @@ namespace Khazaneh
                               Public.DBManagement.MainDB.Pardakht.Pardakht_relatedFactorSource = relatedFactorSource;
                               Public.DBManagement.MainDB.Pardakht.Pardakht_relatedFactorPK = relatedFactorPK;
 
-                              Public.DBManagement.MainDB.Pardakht.Insert(Public.PublicVars.publicConString);
-
-
-                              pardakhtPK = Public.Class1.maxNumber("pk", "pardakht", Public.PublicVars.fpCode) - 1;
+                              pardakhtPK = Public.DBManagement.MainDB.Pardakht.Insert(Public.PublicVars.publicConString);
 
                               Public.Class1.SaveImage(imageTbl, pardakhtPK, "pardakht", Public.PublicVars.fpCode, "new");
 
@@ -294,9 +291,7 @@ namespace Khazaneh
                                        Public.DBManagement.MainDB.Cheque.Cheque_source = "pardakht";
                                        Public.DBManagement.MainDB.Cheque.Cheque_sourcePK = pardakhtPK;
                                        Public.DBManagement.MainDB.Cheque.Cheque_state = "6";
-                                       Public.DBManagement.MainDB.Cheque.Insert(Public.PublicVars.publicConString);
-
-                                       chequePK = Public.Class1.maxNumber("pk" , "cheque" , Public.PublicVars.fpCode) - 1;
+                                       chequePK = Public.DBManagement.MainDB.Cheque.Insert(Public.PublicVars.publicConString);
 
 
                                        Public.DBManagement.MainDB.UsersHistory.Reset();
@@ -325,14 +320,6 @@ namespace Khazaneh
                                     {
                                        Public.DBManagement.MainAction.PublicIUD("update cheque set number = '"+EscapeSqlText(grid2["checkNo2" , z].Value)+"', hesab = '"+EscapeSqlText(grid2["hesabNo2" , z].Value)+"',sarresidDate = '"+EscapeSqlText(grid2["sarresidDate2" , z].Value)+"', bank = " + grid2["bank2" , z].Tag + " ,shobe = '" + EscapeSqlText(grid2["shobe2" , z].Value) + "' ,poshtNo = '"+EscapeSqlText(grid2["poshtNo" , z].Value)+"', price = "+grid2["price2" , z].Tag+" ,state = '"+EscapeSqlText(grid2["state2" , z].Value)+"', dahandeh = "+textBox5.Tag+" ,description = '"+EscapeSqlText(grid2["chequeDescription" , z].Value.ToString().Trim())+"',girandeh = 0,source = 'pardakht' ,sourcePK = "+nTextBox5.Tag+" where pk = "+grid2["pk2" , z].Value);
 
-
-
-                                       if(grid2["state" , z].Value.ToString() == "6")
-                                       {
-                                          Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid2["pk2" , z].Value),30 , Public.PublicVars.fpCode);
-                                          Public.SodooreAsnad.Delete(Convert.ToInt64(grid2["pk2" , z].Value) , 30 , Public.PublicVars.fpCode);
-                                          Public.SodooreAsnad.PardakhtChequeUs(Convert.ToInt64(grid2["pk2" , z].Value) ,tShenavar1.GetData() , Public.PublicVars.fpCode );
-                                       }
                                     }
                                  }
 
@@ -450,8 +437,6 @@ namespace Khazaneh
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                        Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
 
-                                       Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(deletedCheques1[n]), 29, Public.PublicVars.fpCode);
-                                       Public.SodooreAsnad.Delete(Convert.ToInt64(deletedCheques1[n]), 29, Public.PublicVars.fpCode);
                                        Public.DBManagement.MainAction.PublicIUD("update cheque set state = 1 where pk = " + deletedCheques1[n]);
                                        Public.DBManagement.MainAction.PublicIUD("delete from pardakhtchequecustomer where chequepk =  " + deletedCheques1[n] + " and fpCode = " + Public.PublicVars.fpCode);
                                     }
@@ -476,8 +461,6 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
 
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(deletedCheques2[fg]), 30, Public.PublicVars.fpCode);
-                                    Public.SodooreAsnad.Delete(Convert.ToInt64(deletedCheques2[fg]), 30, Public.PublicVars.fpCode);
                                     Public.DBManagement.MainAction.PublicIUD("delete from cheque where pk =  " + deletedCheques2[fg]);
                                     Public.DBManagement.MainAction.PublicIUD("delete from pardakhtchequeus where chequepk =  " + deletedCheques2[fg] + " and fpCode = " + Public.PublicVars.fpCode);
                                  }
@@ -555,10 +538,6 @@ namespace Khazaneh
                               long chequePK = 0;
                               for(int z = 0 ; z < grid2.Rows.Count ; z++)
                               {
-                                 
-                                 Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid2["pk2" , z].Value), 30, Public.PublicVars.fpCode);
-                                 Public.SodooreAsnad.Delete(Convert.ToInt64(grid2["pk2" , z].Value), 30, Public.PublicVars.fpCode);
-
                                  if (grid2["edited2" , z].Value.ToString() == "add")
                                  {
                                     Public.DBManagement.MainDB.Cheque.Reset();
@@ -574,9 +553,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.Cheque.Cheque_state = "6";
                                     Public.DBManagement.MainDB.Cheque.Cheque_source = "pardakht";
                                     Public.DBManagement.MainDB.Cheque.Cheque_sourcePK = pardakhtPK;
-                                    Public.DBManagement.MainDB.Cheque.Insert(Public.PublicVars.publicConString);
-
-                                    chequePK = Public.Class1.maxNumber("pk", "cheque", Public.PublicVars.fpCode) - 1;
+                                    chequePK = Public.DBManagement.MainDB.Cheque.Insert(Public.PublicVars.publicConString);
 
 
                                     Public.DBManagement.MainDB.UsersHistory.Reset();
@@ -602,12 +579,6 @@ namespace Khazaneh
                                  if(grid2["edited2" , z].Value.ToString() == "edited")
                                  {
                                     Public.DBManagement.MainAction.PublicIUD("update cheque set number = '" + EscapeSqlText(grid2["checkNo2" , z].Value) + "', hesab = '" + EscapeSqlText(grid2["hesabNo2" , z].Value) + "',sarresidDate = '" + EscapeSqlText(grid2["sarresidDate2" , z].Value)+"', bank = " + grid2["bank2" , z].Tag + ", poshtNo = '" + EscapeSqlText(grid2["poshtNo" , z].Value) + "', price = " + grid2["price2" , z].Tag+" ,state = '"+EscapeSqlText(grid2["state2" , z].Value)+"', girandeh = "+textBox5.Tag+",description = '"+EscapeSqlText(grid2["chequeDescription" , z].Value.ToString().Trim())+"' ,dahandeh = 0,source = 'pardakht' ,sourcePK = "+nTextBox5.Tag+" where pk = "+grid2["pk2" , z].Value);
-
-                                    if (grid2["state2" , z].Value.ToString() == "6")
-                                    {
-                                       Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid2["pk2" , z].Value) , 2 , Public.PublicVars.fpCode);
-                                       Public.SodooreAsnad.Delete(Convert.ToInt64(grid2["pk2" , z].Value) , 2 , Public.PublicVars.fpCode);
-                                    }
                                  }
                               }
 
@@ -615,9 +586,6 @@ namespace Khazaneh
 
                               for(int z = 0 ; z < grid1.Rows.Count ; z++)
                               {
-                                 Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid1["pk" , z].Value),29 , Public.PublicVars.fpCode);
-                                 Public.SodooreAsnad.Delete(Convert.ToInt64(grid1["pk" , z].Value) , 29 , Public.PublicVars.fpCode);
-
                                  if (grid1["edited" , z].Value.ToString() == "edited")
                                  {
                                     Public.DBManagement.MainAction.PublicIUD("update cheque set girandeh = " + textBox5.Tag + " where pk = " + grid1["pk" , z].Value);
