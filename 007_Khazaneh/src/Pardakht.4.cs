@@ -494,10 +494,10 @@ namespace Khazaneh
                                     Public.SodooreAsnad.Delete(pardakhtPK, 40, PublicVars.fpCode);
                                     Public.SodooreAsnad.Delete(pardakhtPK, 68, PublicVars.fpCode);
 
-                                    // Each customer cheque gets its own history row and loses its
-                                    // Cheque-type documents. It is then set back to state 1 rather
-                                    // than deleted, because the cheque came from a customer and
-                                    // stays on record.
+                                    // Each customer cheque gets its own history row; its postings
+                                    // went with the payment's above. It is then set back to state 1
+                                    // rather than deleted, because the cheque came from a customer
+                                    // and stays on record.
                                     for (int i = 0; i < grid1.Rows.Count; i++)
                                     {
                                         MainDB.UsersHistory.Reset();
@@ -512,8 +512,6 @@ namespace Khazaneh
 
 
 
-                                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid1["pk", i].Value), Convert.ToInt32(Public.SourceType.Cheque), PublicVars.fpCode);
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(grid1["pk", i].Value), Convert.ToInt32(Public.SourceType.Cheque), PublicVars.fpCode);
                                         // The pk is passed through Convert.ToInt64 before it is
                                         // joined into the SQL text, so only a number reaches the
                                         // statement.
@@ -525,9 +523,9 @@ namespace Khazaneh
                                     this.nTextBox2.Text = "0";
                                     if (grid2.Rows.Count > 0)
                                     {
-                                        // Company cheques are logged, their ChequeOut documents
-                                        // are removed, and then the cheque row is deleted
-                                        // outright. This differs from customer cheques, which are
+                                        // Company cheques are logged and then the cheque row is
+                                        // deleted outright; their postings went with the payment's
+                                        // above. This differs from customer cheques, which are
                                         // only reset.
                                         for (int i = 0; i < grid2.Rows.Count; i++)
                                         {
@@ -541,8 +539,6 @@ namespace Khazaneh
                                             MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
 
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(grid2["pk2", i].Value), Convert.ToInt32(Public.SourceType.ChequeOut), PublicVars.fpCode);
-                                            Public.SodooreAsnad.Delete(Convert.ToInt64(grid2["pk2", i].Value), Convert.ToInt32(Public.SourceType.ChequeOut), PublicVars.fpCode);
                                             Public.Class1.DeleteChequeCompletely(Convert.ToInt64(grid2["pk2", i].Value), PublicVars.fpCode);
                                             MainAction.PublicIUD("delete from cheque where pk = " + Convert.ToInt64(grid2["pk2", i].Value));
                                         }
