@@ -138,6 +138,69 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>Saves a receipt of contact 1 holding the given cheques (number, price, ...).</summary>
+        static void ChequeReceipt(params string[] cheques)
+        {
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            TextBox customer = Get<TextBox>(f, "textBox5");
+            customer.Tag = 1;
+            customer.Text = "رضایی علی";
+            Date(f);
+            for (int i = 0; i < cheques.Length; i += 2)
+                Cheque(f, cheques[i], cheques[i + 1]);
+            Click(f, "buttonX1");
+            f.Close();
+        }
+
+        static void Invoke(object form, string method, params object[] args)
+        {
+            Ui.Run(() => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args));
+        }
+
+        [Fact]
+        public void DaryaftEditedAndDeletedLeavesTheOtherReceiptsChequeVouchers()
+        {
+            Data();
+            Sql("update asnadDaryaftaniDefCodes set kol = 130, moeen = 131");
+            // Cheques 1-3 are receipt 1's, cheque 4 receipt 2's and cheque 5 receipt 3's.
+            ChequeReceipt("1001", "100000", "1002", "100000", "1003", "100000");
+            ChequeReceipt("2001", "200000");
+            ChequeReceipt("3001", "300000");
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            Get<TextBox>(f, "nTextBox5").Text = MainAction.PublicSelect("select code from daryaft where pk = 1").Rows[0][0].ToString();
+            Invoke(f, "nTextBox5_KeyDown", f, new KeyEventArgs(Keys.Return));
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+
+            // A saved cheque is edited, then a new one is added beside it and removed again.
+            grid.CurrentCell = grid["checkNo", 0];
+            Invoke(f, "اصلاحچکToolStripMenuItem_Click", f, EventArgs.Empty);
+            Get<TextBox>(f, "textBox6").Text = "7";
+            Invoke(f, "nTextBox4_KeyPress", f, new KeyPressEventArgs('\r'));
+            Cheque(f, "1004", "50000");
+            Assert.Equal(4, grid.Rows.Count);
+            grid.CurrentCell = grid["checkNo", 3];
+            Invoke(f, "toolStripMenuItem1_Click_1", f, EventArgs.Empty);
+            Assert.Equal("300000", Get<NumericTextBox.NTextBox>(f, "nTextBox2").SimpleText);
+
+            // Removing cheque 2 reposts receipt 1 alone; deleting receipt 1 (cheques 1 and 3) removes its own voucher only.
+            grid.CurrentCell = grid["checkNo", 1];
+            Invoke(f, "toolStripMenuItem1_Click_1", f, EventArgs.Empty);
+            Click(f, "buttonX1");
+            DataTable voucher = Lines("daryaft", 2);
+            Assert.Equal(200000.0, Sum(voucher, "bedehkar", "sourcePK = 1 and kol = 130"));
+            Assert.Equal(200000.0, Sum(voucher, "bedehkar", "sourcePK = 2 and kol = 130"));
+            Ui.Answer = DialogResult.Yes;
+            Ui.OnDialog = d => { if (d is GetPassword) Get<Button>(d, "buttonX1").PerformClick(); };
+            Ui.Run(() => Get<ToolStripButton>(f, "toolStripButton3").PerformClick());
+            voucher = Lines("daryaft", 2);
+            Assert.Empty(voucher.Select("sourcePK = 1"));
+            Assert.Equal(500000.0, Sum(voucher, "bedehkar", "kol = 130"));
+            Assert.Equal(500000.0, Sum(voucher, "bestankar", "kol = 100"));
+            f.Close();
+        }
+
         [Fact]
         public void DaryaftWithoutACustomerIsRefused()
         {
@@ -258,6 +321,22 @@ namespace Tests
         }
 
         [Fact]
+        public void PardakhtDeletedLeavesTheOtherPaymentsChequeVoucher()
+        {
+            Data();
+            Sql("update asnadDaryaftaniDefCodes set kol = 130, moeen = 131");
+            Sql("insert into cheque (pk, number, hesab, price, state, dahandeh, bank, sarresidDate, fpCode) values (1, '2001', '555', 500000, 1, 1, 1, '1403/08/01', 1), (2, '2002', '555', 400000, 1, 1, 1, '1403/08/01', 1)");
+            // Payment 1 passes on cheque 2, payment 2 cheque 1.
+            Payment("2002", "0");
+            Payment("2001", "0");
+            DeletePayment(1);
+            DataTable voucher = Lines("pardakht", 29);
+            Assert.Empty(voucher.Select("sourcePK = 1"));
+            Assert.Equal(500000.0, Sum(voucher, "bedehkar", "sourcePK = 2 and kol = 100"));
+            Assert.Equal(500000.0, Sum(voucher, "bestankar", "sourcePK = 2 and kol = 130"));
+        }
+
+        [Fact]
         public void PardakhtByBankWithADiscountIsDeletedWithItsBankRowsAndVouchers()
         {
             Data();
@@ -320,6 +399,45 @@ namespace Tests
             Click(f, "buttonX1");
             Assert.Contains(Ui.Shown, s => s.StartsWith("ExamVersion"));
             Assert.Equal(16L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from daramad").Rows[0][0]));
+            f.Close();
+        }
+
+        [Fact]
+        public void DaramadTakenByAChequeKeepsItsSidesWhenEditedAndNeedsItsCustomer()
+        {
+            Data();
+            Daramad f = new Daramad();
+            Ui.Run(() => f.Show());
+            PickRow(Get<DataGridView>(f, "grid2"), "name2", "سود سپرده");
+            Get<RadioButton>(f, "radioButton1").Checked = true;
+            Daramad.daryaftPK = 5;
+            Daramad.customerPK = 99;
+            Get<TextBox>(f, "nTextBox1").Text = "30000";
+            Date(f);
+            Ui.Shown.Clear();
+            Click(f, "buttonX1");
+            Assert.Empty(MainAction.PublicSelect("select * from daramad").Rows);
+            Assert.DoesNotContain("عملیات با موفقیت انجام شد", Ui.Shown);
+
+            Daramad.customerPK = 1;
+            Click(f, "buttonX1");
+            DataGridView list = Get<DataGridView>(f, "grid1");
+            for (int i = 0; i < 2; i++)
+            {
+                // Edited with its customer, then with a customer missing from the period: neither loses the income.
+                list.CurrentCell = list["pk1", 0];
+                Invoke(f, "grid1_MouseClick", list, null);
+                Get<TextBox>(f, "nTextBox1").Text = "35000";
+                Click(f, "buttonX1");
+                DataTable saved = MainAction.PublicSelect("select * from daramad");
+                Assert.Single(saved.Rows);
+                Assert.Equal(100L, Convert.ToInt64(saved.Rows[0]["bedKol"]));
+                Assert.Equal(402L, Convert.ToInt64(saved.Rows[0]["besMoeen"]));
+                DataTable voucher = Lines("daramad", 48);
+                Assert.Equal(35000.0, Sum(voucher, "bedehkar", "kol = 100"));
+                Assert.Equal(35000.0, Sum(voucher, "bestankar", "kol = 400"));
+                Daramad.customerPK = 99;
+            }
             f.Close();
         }
 
