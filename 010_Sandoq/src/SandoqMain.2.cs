@@ -274,10 +274,8 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_takhfifPrice = 0;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_time = Public.Class1.GetCurrentTime();
 						Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
-						Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
-						// The new receipt pk comes from maxNumber minus one, read straight after
-						// the insert. Each bank line below points at it.
-						maxDaryaftPK = Public.Class1.maxNumber("pk", "daryaft", Public.PublicVars.fpCode) - 1;
+						// Insert returns the new receipt's pk. Each bank line below points at it.
+						maxDaryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 						for (int i = 0; i < bankPrices.Rows.Count; i++)
 						{
 							if (Convert.ToDouble(bankPrices.Rows[i]["price"]) > 0)
@@ -520,8 +518,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_takhfifPrice = 0;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_time = Public.Class1.GetCurrentTime();
 						Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
-						Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
-						maxDaryaftPK = Public.Class1.maxNumber("pk", "daryaft", Public.PublicVars.fpCode) - 1;
+						maxDaryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 						for (int i = 0; i < bankPrices.Rows.Count; i++)
 						{
 							if (Convert.ToDouble(bankPrices.Rows[i]["price"]) > 0)
