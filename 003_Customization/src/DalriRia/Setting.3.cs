@@ -125,7 +125,7 @@ namespace Customization.DalriRia
                                 {
                                     price = Convert.ToDouble(dtblWeb.Rows[index]["Price"]);
                                 }
-                                Public.DBManagement.MainAction.PublicIUDWithConString("update products set Price = " + price + ",name = '" + dt.Rows[i]["name"].ToString().Replace("'", "''") + "',serial = '" + dt.Rows[i]["serialNo"].ToString().Replace("'", "''") + "' where pkhesabdari = " + dtblWeb.Rows[index]["pkhesabdari"] + "", this.conStringWeb);
+                                Public.DBManagement.MainAction.PublicIUDWithConString("update products set Price = " + price.ToString(CultureInfo.InvariantCulture) + ",name = '" + dt.Rows[i]["name"].ToString().Replace("'", "''") + "',serial = '" + dt.Rows[i]["serialNo"].ToString().Replace("'", "''") + "' where pkhesabdari = " + dtblWeb.Rows[index]["pkhesabdari"] + "", this.conStringWeb);
                             }
 
                         }
@@ -300,6 +300,7 @@ namespace Customization.DalriRia
                         // image is therefore not retried on the next save and must be picked
                         // again.
                         this.ProductImages.Rows[i2]["status"] = "";
+                        this.ProductImages.Rows[i2]["pkweb"] = maxNumber - 1;
                         // Only this exact FTP reply text counts as success. Any other reply
                         // removes the database row, so no record points at a file that is absent.
                         if (result != "226 Transfer complete.\r\n")
@@ -308,8 +309,8 @@ namespace Customization.DalriRia
                         }
                     }
                 }
-                // Alt text is written for every row. Rows still marked "new" carry the pkWeb of
-                // the product rather than of an image row.
+                // Alt text is written for every row. Rows added in this save carry the pk of
+                // their new image row.
                 for (i2 = 0; i2 < this.ProductImages.Rows.Count; i2++)
                 {
                     Public.DBManagement.MainAction.PublicIUDWithConString("update ProductImages set alttext = '" + this.ProductImages.Rows[i2]["alttext"].ToString().Replace("'", "''") + "' where pk = " + this.ProductImages.Rows[i2]["pkweb"] + "", this.conStringWeb);
