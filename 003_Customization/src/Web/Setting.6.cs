@@ -86,7 +86,10 @@ namespace Customization.Web
         /// </summary>
         private void buttonX17_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             textBox18.BackColor = colorDialog1.Color;
             // The mask drops the alpha byte and leaves six hex digits. For example, RGB(255,128,0)
             // gives ToArgb 0xFFFF8000, which becomes "FF8000".
@@ -501,7 +504,10 @@ namespace Customization.Web
 
         private void buttonX22_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             textBox20.BackColor = colorDialog1.Color;
             textBox20.Text = (colorDialog1.Color.ToArgb() & 0x00FFFFFF).ToString("X6");
         }
@@ -796,14 +802,20 @@ namespace Customization.Web
 
         private void buttonX26_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             textBox23.BackColor = colorDialog1.Color;
             textBox23.Text = (colorDialog1.Color.ToArgb() & 0x00FFFFFF).ToString("X6");
         }
 
         private void buttonX27_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             textBox24.BackColor = colorDialog1.Color;
             textBox24.Text = (colorDialog1.Color.ToArgb() & 0x00FFFFFF).ToString("X6");
         }
