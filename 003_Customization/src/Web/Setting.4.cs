@@ -113,7 +113,10 @@ namespace Customization.Web
 
         private void buttonX12_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             textBox11.BackColor = colorDialog1.Color;
             // ToArgb puts alpha in the top byte. The mask drops it, and X6 gives six hex digits.
             // Opaque red, 0xFFFF0000, becomes "FF0000".
@@ -122,7 +125,10 @@ namespace Customization.Web
 
         private void buttonX13_Click(object sender, EventArgs e)
         {
-            colorDialog1.ShowDialog();
+            if (colorDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             textBox12.BackColor = colorDialog1.Color;
             // Same as above: only the RGB part is kept as six hex digits.
             textBox12.Text = (colorDialog1.Color.ToArgb() & 0x00FFFFFF).ToString("X6");
