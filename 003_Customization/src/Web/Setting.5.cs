@@ -93,6 +93,10 @@ namespace Customization.Web
                         DataTable factorHeaderDT = new DataTable();
                         factorHeaderDT = Public.DBManagement.MainAction.PublicSelectWithConString(
                             "select * from factorHeader where pk = " + Convert.ToInt64(grid6["pk6", i].Value), conStringWeb);
+                        if (factorHeaderDT.Rows.Count > 0 && factorHeaderDT.Rows[0]["winfactorPK"] != DBNull.Value && Convert.ToInt64(factorHeaderDT.Rows[0]["winfactorPK"]) > 0)
+                        {
+                            continue;
+                        }
 
                         // آیتمهای فاکتور از وب سایت
                         DataTable factorBodyDT = new DataTable();
@@ -265,12 +269,8 @@ namespace Customization.Web
                         Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
 
                         // درج سند دریافت در نرم افزار ویندوزی
-                        Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
-
-                        // Same read-back as for the header: the receipt's key is the next "pk"
-                        // value minus one, so it is only correct if this Insert was the last row
-                        // added to daryaft.
-                        long daryaftPK = CommonHelpers.maxNumber("pk", "daryaft", Public.PublicVars.fpCode) - 1;
+                        // Insert returns the receipt's key.
+                        long daryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 
                         // تعریف بانک مربوط به سند دریافت
                         Public.DBManagement.MainDB.DaryaftBank.Reset();
