@@ -655,5 +655,79 @@ namespace Tests
             Assert.Equal(2200.0, Convert.ToDouble(MainAction.PublicSelectWithConString("select Price from products where code = 101", shop).Rows[0][0]));
             ImportShopOrder(f, shop);
         }
+
+        [Fact]
+        public void TickedProductsAreDeletedUpToALastOneWithTurnoverWhichStays()
+        {
+            Start();
+            ProductData();
+            SaveProduct("سایبان");
+            Products f = SaveProduct("جعبه");
+            MainAction.PublicIUD("insert into factorHeader (factorType, fpCode) values ('foroosh', " + PublicVars.fpCode + ")");
+            MainAction.PublicIUD("insert into factorBody (headerCode, productPK, fpCode) select 1, pk, fpCode from products where name = 'جعبه'");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => { grid.Rows[0].Cells["tik1"].Value = true; grid.Rows[1].Cells["tik1"].Value = true; });
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton3");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
+            Assert.Contains(Ui.Shown, s => s.Contains("جعبه") && s.Contains("گردش"));
+            Assert.Equal(new[] { "جعبه" }, Names("select name from products"));
+            Assert.Equal(1, grid.Rows.Count);
+        }
+
+        [Fact]
+        public void WordPressOrderAlreadyImportedIsNotImportedAgain()
+        {
+            Start();
+            string shop = ShopData();
+            Customization.WordPress.Setting f = SaveShopSettings(() =>
+            {
+                Customization.WordPress.Setting s = new Customization.WordPress.Setting();
+                Ui.Run(() => s.Show());
+                while (Get<BackgroundWorker>(s, "backgroundWorker1").IsBusy)
+                    Application.DoEvents();
+                return s;
+            }, "textBox4", "textBox3");
+            SendShopProducts(f, shop);
+            ImportShopOrder(f, shop);
+            Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
+            DataGridView orders = Get<DataGridView>(f, "grid6");
+            orders["tik6", 0].Value = true;
+            orders.CurrentCell = orders["date6", 0];
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton8");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
+            SavedInvoice("foroosh");
+        }
+
+        [Fact]
+        public void WebToolMovedUpAndBackDownKeepsItsPlaceWhenTheOrderNumbersHaveGaps()
+        {
+            Start();
+            System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "web.db"));
+            string web = PublicVars.GetWebConString();
+            MainAction.Execute("insert into tools (place, toolTitle, toolType, toolRadif) values ('storeMainPage', 'اسلایدر', 'sliderMain', 3), ('storeMainPage', 'محصولات', 'sliderProducts', 7)", web);
+            Customization.Web.Setting f = new Customization.Web.Setting();
+            Ui.Run(() => f.Show());
+            Ui.Run(() => Call(f, "Grid2_Refresh"));
+            DataGridView tools = Get<DataGridView>(f, "grid2");
+            Ui.Run(() => tools.CurrentCell = tools["radif2", 1]);
+            Ui.Run(() => Get<Button>(f, "buttonX9").PerformClick());
+            Ui.Run(() => tools.CurrentCell = tools["radif2", 0]);
+            Ui.Run(() => Get<Button>(f, "buttonX10").PerformClick());
+            Assert.Equal(new[] { "اسلایدر", "محصولات" }, MainAction.PublicSelectWithConString("select toolTitle from tools order by toolRadif", web).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+        }
     }
 }
