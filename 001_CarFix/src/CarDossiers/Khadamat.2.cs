@@ -753,8 +753,8 @@ namespace CarFix.CarDossiers
                 affTafsili3 = 0;
                 affTafsili4 = 0;
             }
-            if (aff == 2) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
+            if (aff == 2) { dt = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol9.Tag) + " and fpCode = " + fpCode);
+                affKol = Convert.ToInt64(txtkol9.Tag);
                 affMoeen = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 affTafsili1 = 0; 
                 affTafsili2 = 0; 
@@ -762,35 +762,35 @@ namespace CarFix.CarDossiers
                 affTafsili4 = 0; 
             }
             if (aff == 3) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag); 
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag); 
+                affKol = Convert.ToInt64(txtkol9.Tag); 
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag); 
                 affTafsili1 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 affTafsili2 = 0; 
                 affTafsili3 = 0; 
                 affTafsili4 = 0; 
             }
             if (aff == 4) { dt = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_9.Tag) + " and fpCode = " + fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                affTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                affKol = Convert.ToInt64(txtkol9.Tag);
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag);
+                affTafsili1 = Convert.ToInt64(txtTafsili1_9.Tag);
                 affTafsili2 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 affTafsili3 = 0; 
                 affTafsili4 = 0; 
             }
             if (aff == 5){ dt = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_9.Tag) + " and fpCode = " + fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag); 
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag); 
-                affTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag); 
-                affTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag); 
+                affKol = Convert.ToInt64(txtkol9.Tag); 
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag); 
+                affTafsili1 = Convert.ToInt64(txtTafsili1_9.Tag); 
+                affTafsili2 = Convert.ToInt64(txtTafsili2_9.Tag); 
                 affTafsili3 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 affTafsili4 = 0; 
             }
             if (aff == 6) { dt = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_9.Tag) + " and fpCode = " + fpCode);
-                affKol = Convert.ToInt64(txtkol1.Tag);
-                affMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                affTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                affTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                affTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                affKol = Convert.ToInt64(txtkol9.Tag);
+                affMoeen = Convert.ToInt64(txtMoeen9.Tag);
+                affTafsili1 = Convert.ToInt64(txtTafsili1_9.Tag);
+                affTafsili2 = Convert.ToInt64(txtTafsili2_9.Tag);
+                affTafsili3 = Convert.ToInt64(txtTafsili3_9.Tag);
                 affTafsili4 = Convert.ToInt64(dt.Rows[0]["pk"]); 
             }
 
@@ -802,8 +802,8 @@ namespace CarFix.CarDossiers
                 afbfTafsili3 = 0;
                 afbfTafsili4 = 0;
             }
-            if (afbf == 2) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
+            if (afbf == 2) { dt = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol10.Tag) + " and fpCode = " + fpCode);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
                 afbfMoeen = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbfTafsili1 = 0; 
                 afbfTafsili2 = 0; 
@@ -811,35 +811,35 @@ namespace CarFix.CarDossiers
                 afbfTafsili4 = 0; 
             }
             if (afbf == 3) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag); 
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag); 
+                afbfKol = Convert.ToInt64(txtkol10.Tag); 
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag); 
                 afbfTafsili1 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbfTafsili2 = 0; 
                 afbfTafsili3 = 0; 
                 afbfTafsili4 = 0; 
             }
             if (afbf == 4) { dt = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_10.Tag) + " and fpCode = " + fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag); 
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag); 
-                afbfTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag); 
+                afbfKol = Convert.ToInt64(txtkol10.Tag); 
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag); 
+                afbfTafsili1 = Convert.ToInt64(txtTafsili1_10.Tag); 
                 afbfTafsili2 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbfTafsili3 = 0; 
                 afbfTafsili4 = 0; 
             }
             if (afbf == 5) { dt = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_10.Tag) + " and fpCode = " + fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag); 
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag); 
-                afbfTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag); 
-                afbfTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag); 
+                afbfKol = Convert.ToInt64(txtkol10.Tag); 
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag); 
+                afbfTafsili1 = Convert.ToInt64(txtTafsili1_10.Tag); 
+                afbfTafsili2 = Convert.ToInt64(txtTafsili2_10.Tag); 
                 afbfTafsili3 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbfTafsili4 = 0; 
             }
             if (afbf == 6) { dt = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_10.Tag) + " and fpCode = " + fpCode);
-                afbfKol = Convert.ToInt64(txtkol1.Tag);
-                afbfMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbfTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbfTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                afbfTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                afbfKol = Convert.ToInt64(txtkol10.Tag);
+                afbfMoeen = Convert.ToInt64(txtMoeen10.Tag);
+                afbfTafsili1 = Convert.ToInt64(txtTafsili1_10.Tag);
+                afbfTafsili2 = Convert.ToInt64(txtTafsili2_10.Tag);
+                afbfTafsili3 = Convert.ToInt64(txtTafsili3_10.Tag);
                 afbfTafsili4 = Convert.ToInt64(dt.Rows[0]["pk"]); 
             }
 
@@ -851,8 +851,8 @@ namespace CarFix.CarDossiers
                 afkTafsili3 = 0;
                 afkTafsili4 = 0;
             }
-            if (afk == 2) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
+            if (afk == 2) { dt = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol11.Tag) + " and fpCode = " + fpCode);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
                 afkMoeen = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afkTafsili1 = 0; 
                 afkTafsili2 = 0; 
@@ -860,35 +860,35 @@ namespace CarFix.CarDossiers
                 afkTafsili4 = 0; 
             }
             if (afk == 3) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag); 
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag); 
                 afkTafsili1 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afkTafsili2 = 0; 
                 afkTafsili3 = 0; 
                 afkTafsili4 = 0; 
             }
             if (afk == 4){ dt = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_11.Tag) + " and fpCode = " + fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag); 
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag); 
-                afkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag); 
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag); 
+                afkTafsili1 = Convert.ToInt64(txtTafsili1_11.Tag);
                 afkTafsili2 = Convert.ToInt64(dt.Rows[0]["pk"]);
                 afkTafsili3 = 0;
                 afkTafsili4 = 0;
             }
             if (afk == 5){ dt = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_11.Tag) + " and fpCode = " + fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag);
+                afkTafsili1 = Convert.ToInt64(txtTafsili1_11.Tag);
+                afkTafsili2 = Convert.ToInt64(txtTafsili2_11.Tag);
                 afkTafsili3 = Convert.ToInt64(dt.Rows[0]["pk"]);
                 afkTafsili4 = 0;
             }
             if (afk == 6) { dt = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_11.Tag) + " and fpCode = " + fpCode);
-                afkKol = Convert.ToInt64(txtkol1.Tag);
-                afkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                afkTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                afkKol = Convert.ToInt64(txtkol11.Tag);
+                afkMoeen = Convert.ToInt64(txtMoeen11.Tag);
+                afkTafsili1 = Convert.ToInt64(txtTafsili1_11.Tag);
+                afkTafsili2 = Convert.ToInt64(txtTafsili2_11.Tag);
+                afkTafsili3 = Convert.ToInt64(txtTafsili3_11.Tag);
                 afkTafsili4 = Convert.ToInt64(dt.Rows[0]["pk"]); }
 
             if (afbk == 1) { dt = MainAction.PublicSelect("select pk from kol where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
@@ -899,8 +899,8 @@ namespace CarFix.CarDossiers
                 afbkTafsili3 = 0;
                 afbkTafsili4 = 0;
             }
-            if (afbk == 2) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
+            if (afbk == 2) { dt = MainAction.PublicSelect("select pk from moeen where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and kolpk = " + Convert.ToInt64(txtkol12.Tag) + " and fpCode = " + fpCode);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
                 afbkMoeen = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbkTafsili1 = 0; 
                 afbkTafsili2 = 0; 
@@ -908,35 +908,35 @@ namespace CarFix.CarDossiers
                 afbkTafsili4 = 0; 
             }
             if (afbk == 3) { dt = MainAction.PublicSelect("select pk from tafsili1 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and fpCode = " + fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag); 
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag); 
+                afbkKol = Convert.ToInt64(txtkol12.Tag); 
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag); 
                 afbkTafsili1 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbkTafsili2 = 0; 
                 afbkTafsili3 = 0; 
                 afbkTafsili4 = 0; 
             }
             if (afbk == 4) { dt = MainAction.PublicSelect("select pk from tafsili2 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili1pk =  " + Convert.ToInt64(txtTafsili1_12.Tag) + " and fpCode = " + fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
+                afbkTafsili1 = Convert.ToInt64(txtTafsili1_12.Tag);
                 afbkTafsili2 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbkTafsili3 = 0; 
                 afbkTafsili4 = 0; 
             }
             if (afbk == 5) { dt = MainAction.PublicSelect("select pk from tafsili3 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili2pk =  " + Convert.ToInt64(txtTafsili2_12.Tag) + " and fpCode = " + fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
+                afbkTafsili1 = Convert.ToInt64(txtTafsili1_12.Tag);
+                afbkTafsili2 = Convert.ToInt64(txtTafsili2_12.Tag);
                 afbkTafsili3 = Convert.ToInt64(dt.Rows[0]["pk"]); 
                 afbkTafsili4 = 0; 
             }
             if (afbk == 6) { dt = MainAction.PublicSelect("select pk from tafsili4 where code = " + Convert.ToInt64(nTextBox1.SimpleText) + " and tafsili3pk =  " + Convert.ToInt64(txtTafsili3_12.Tag) + " and fpCode = " + fpCode);
-                afbkKol = Convert.ToInt64(txtkol1.Tag);
-                afbkMoeen = Convert.ToInt64(txtMoeen1.Tag);
-                afbkTafsili1 = Convert.ToInt64(txtTafsili1_1.Tag);
-                afbkTafsili2 = Convert.ToInt64(txtTafsili2_1.Tag);
-                afbkTafsili3 = Convert.ToInt64(txtTafsili3_1.Tag);
+                afbkKol = Convert.ToInt64(txtkol12.Tag);
+                afbkMoeen = Convert.ToInt64(txtMoeen12.Tag);
+                afbkTafsili1 = Convert.ToInt64(txtTafsili1_12.Tag);
+                afbkTafsili2 = Convert.ToInt64(txtTafsili2_12.Tag);
+                afbkTafsili3 = Convert.ToInt64(txtTafsili3_12.Tag);
                 afbkTafsili4 = Convert.ToInt64(dt.Rows[0]["pk"]); 
             }
             
