@@ -798,5 +798,22 @@ namespace Tests
             Assert.Equal("P2", Field<TextBox>(form, "textBox13").Text);
             form.Close();
         }
+
+        /// <summary>A service whose "af" sales account (row 9) is picked at a kol gets its own moeen under that kol.</summary>
+        [Fact]
+        public void ServiceAfSalesAccountAtTheMoeenLevelLandsUnderItsKol()
+        {
+            TestDatabase.Start();
+            CarFix.CarDossiers.Khadamat form = new CarFix.CarDossiers.Khadamat();
+            Ui.Run(() => form.Show());
+            Field<TextBox>(form, "textBox1").Text = "alignment";
+            form.GetType().GetField("wichCom", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, "afforoosh");
+            CarFix.CarDossiers.Khadamat.kolPK = 8;
+            CarFix.CarDossiers.Khadamat.kolCode = 62;
+            Handler(form, "Khadamat_Activated", EventArgs.Empty);
+            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
+            form.Close();
+            Assert.Equal("alignment", Scalar("select moeen.name from shCoding inner join moeen on moeen.pk = shCoding.affMoeen where shCoding.affKol = 8 and moeen.kolPK = 8"));
+        }
     }
 }
