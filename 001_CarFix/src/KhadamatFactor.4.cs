@@ -1277,7 +1277,7 @@ namespace CarFix
                                 }
                             }
                             // At a rate of 0, afPrice is zero and totalPrice3 equals totalPrice23.
-                            if (wd > 0)
+                            if (wd >= 0)
                             {
                                 double wc = (Convert.ToDouble(grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag) * wd) / 100;
                                 grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = Math.Round(wc);
@@ -1287,14 +1287,6 @@ namespace CarFix
                                 grid1["afpercent", grid1.CurrentCell.RowIndex].Value = wd;
 
 
-                            }
-                            else
-                            {
-                                grid1["afpercent", grid1.CurrentCell.RowIndex].Value = "0";
-                                grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = "0";
-                                grid1["afPrice", grid1.CurrentCell.RowIndex].Value = "0";
-                                grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag = grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag;
-                                grid1["totalPrice3", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag.ToString());
                             }
                         }
                         else

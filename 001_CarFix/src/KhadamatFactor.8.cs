@@ -793,7 +793,7 @@ namespace CarFix
                                     percentAf = Convert.ToDouble(tblNew.Rows[0]["afMaliat"]) + Convert.ToDouble(tblNew.Rows[0]["afAvarez"]);
                                 }
                             }
-                            if (percentAf > 0)
+                            if (percentAf >= 0)
                             {
                                 double af = Convert.ToDouble(grid2["totalPrice23_1", grid2.CurrentCell.RowIndex].Tag) * (percentAf) / 100;
                                 grid2["afPrice1", grid2.CurrentCell.RowIndex].Tag = Math.Round(af);
@@ -801,14 +801,6 @@ namespace CarFix
                                 grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag = Convert.ToDouble(grid2["totalPrice23_1", grid2.CurrentCell.RowIndex].Tag) + Math.Round(af);
                                 grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Value = Public.Class1.money(grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag.ToString());
                                 grid2["afpercent1", grid2.CurrentCell.RowIndex].Value = percentAf;
-                            }
-                            else
-                            {
-                                grid2["afpercent1", grid2.CurrentCell.RowIndex].Value = "0";
-                                grid2["afPrice1", grid2.CurrentCell.RowIndex].Tag = "0";
-                                grid2["afPrice1", grid2.CurrentCell.RowIndex].Value = "0";
-                                grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag = grid2["totalPrice23_1", grid2.CurrentCell.RowIndex].Tag;
-                                grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Value = Public.Class1.money(grid2["totalPrice3_1", grid2.CurrentCell.RowIndex].Tag.ToString());
                             }
                         }
                         else
