@@ -174,15 +174,28 @@ namespace Tests
             Assert.Equal(reception.ToString(), Scalar("select relatedFactor from factorHeader where factorType = 'havalehcarfix'").ToString());
             Assert.Equal(product, Convert.ToInt64(Scalar("select productPK from factorBody")));
 
-            form.GetType().GetField("dPK", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, Convert.ToInt64(Scalar("select pk from factorHeader")));
+            // The edit also renumbers the document; its lines are saved all the same.
+            long document = Convert.ToInt64(Scalar("select pk from factorHeader"));
+            FieldInfo dPK = form.GetType().GetField("dPK", BindingFlags.NonPublic | BindingFlags.Instance);
+            dPK.SetValue(form, document);
             Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
+            Field<TextBox>(form, "nTextBox1").Text = "77";
             DataGridView lines = Field<DataGridView>(form, "grid1");
             lines["littleUnitQuantity", 0].Value = "3";
             Handler(form, "grid1_CellEndEdit", new DataGridViewCellEventArgs(lines.Columns["littleUnitQuantity"].Index, 0));
             Ui.Answer = DialogResult.No;
             Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
             Ui.Answer = DialogResult.OK;
+            Assert.Equal(77L, Convert.ToInt64(Scalar("select code from factorHeader where pk = " + document)));
             Assert.Equal(3.0, Convert.ToDouble(Scalar("select quantity from factorBody")));
+
+            // Once an invoice is issued for it, the document opens locked.
+            long invoice = Insert("insert into factorHeader (code, factorType, fpCode) values (1, 'carfix', 1)");
+            Insert("insert into factorRH (factorPK, rhPK, fpCode) values (@f, @r, 1)", "@f", invoice, "@r", document);
+            dPK.SetValue(form, document);
+            Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
+            Assert.False(Field<ToolStripItem>(form, "toolStripButton2").Enabled);
+            Assert.False(Field<ToolStripItem>(form, "toolStripButton3").Enabled);
             form.Close();
         }
 
@@ -717,47 +730,6 @@ namespace Tests
             form.Close();
             Assert.Equal(150000.0, Convert.ToDouble(Scalar("select price from carfixKhadamatPrice where khedmatPK = " + selected)));
             Assert.Equal(90000.0, Convert.ToDouble(Scalar("select price from carfixKhadamatPrice where khedmatPK = " + typed)));
-        }
-
-        /// <summary>A parts document edited under a new number keeps its edited lines; one an invoice was issued for stays locked.</summary>
-        [Fact]
-        public void PartsDocumentRenumberedInAnEditSavesItsLinesAndAnInvoicedOneStaysLocked()
-        {
-            TestDatabase.Start();
-            Reception();
-            long unit = Insert("insert into productsUnits (name, fpCode) values ('piece', 1)");
-            long scale = Insert("insert into productsScale (littleUnit, bigScale, littleScale, fpCode) values (@u, 1, 1, 1)", "@u", unit);
-            Insert("insert into products (code, name, type, scale, barcode, buyPrice, fpCode) values (11, 'filter', 1, @s, '999', 50, 1)", "@s", scale);
-            Insert("insert into depo (code, name, fpCode) values (1, 'main', 1)");
-            CarFix.CarResidHavaleh form = new CarFix.CarResidHavaleh("havalehcarfix");
-            Ui.Run(() => form.Show());
-            Field<TextBox>(form, "nTextBox3").Text = "501";
-            Ui.Answer = DialogResult.No;
-            Ui.Run(() => Handler(form, "nTextBox3_KeyDown", Enter));
-            Field<TextBox>(form, "textBox2").Text = "999";
-            Ui.Run(() => Handler(form, "toolStripTextBox1_KeyDown", Enter));
-            Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
-            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
-            long document = Convert.ToInt64(Scalar("select pk from factorHeader"));
-            FieldInfo dPK = form.GetType().GetField("dPK", BindingFlags.NonPublic | BindingFlags.Instance);
-            dPK.SetValue(form, document);
-            Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
-            Field<TextBox>(form, "nTextBox1").Text = "77";
-            DataGridView lines = Field<DataGridView>(form, "grid1");
-            lines["littleUnitQuantity", 0].Value = "3";
-            Handler(form, "grid1_CellEndEdit", new DataGridViewCellEventArgs(lines.Columns["littleUnitQuantity"].Index, 0));
-            Ui.Run(() => Field<ToolStripItem>(form, "toolStripButton2").PerformClick());
-            Ui.Answer = DialogResult.OK;
-            Assert.Equal(77L, Convert.ToInt64(Scalar("select code from factorHeader where pk = " + document)));
-            Assert.Equal(3.0, Convert.ToDouble(Scalar("select quantity from factorBody")));
-
-            long invoice = Insert("insert into factorHeader (code, factorType, fpCode) values (1, 'carfix', 1)");
-            Insert("insert into factorRH (factorPK, rhPK, fpCode) values (@f, @r, 1)", "@f", invoice, "@r", document);
-            dPK.SetValue(form, document);
-            Ui.Run(() => Handler(form, "CarResidHavaleh_Activated", EventArgs.Empty));
-            Assert.False(Field<ToolStripItem>(form, "toolStripButton2").Enabled);
-            Assert.False(Field<ToolStripItem>(form, "toolStripButton3").Enabled);
-            form.Close();
         }
 
         /// <summary>The payment dialog that follows a new invoice's save is given that invoice.</summary>

@@ -63,6 +63,19 @@ namespace Tests
         [Fact]
         public void ContactEditedWithoutARenameKeepsItsAccount()
         {
+            ContactsSimple1 f = SavedContactPickedInTheList();
+            string codes = "select kol || '-' || moeen || '-' || tafsili1 from contacts";
+            string saved = MainAction.PublicSelect(codes).Rows[0][0].ToString();
+            Get<TextBox>(f, "textBox7").Text = "09120000000";
+            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
+            Assert.Equal("09120000000", MainAction.PublicSelect("select HAMobile from contacts").Rows[0][0].ToString());
+            Assert.StartsWith("1-1-", saved);
+            Assert.Equal(saved, MainAction.PublicSelect(codes).Rows[0][0].ToString());
+        }
+
+        /// <summary>The short contacts form with a customer saved on kol 1 / moeen 1 and picked again in its list.</summary>
+        static ContactsSimple1 SavedContactPickedInTheList()
+        {
             Start();
             long fp = PublicVars.fpCode;
             MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('مشتریان', " + fp + ")");
@@ -76,16 +89,10 @@ namespace Tests
             Get<TextBox>(f, "textBox1").Text = "مریم";
             Get<TextBox>(f, "textBox10").Text = "احمدی";
             Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
-            string codes = "select kol || '-' || moeen || '-' || tafsili1 from contacts";
-            string saved = MainAction.PublicSelect(codes).Rows[0][0].ToString();
             DataGridView grid = Get<DataGridView>(f, "grid1");
             Ui.Run(() => grid.CurrentCell = grid["name", 0]);
             Ui.Run(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns["name"].Index, 0)));
-            Get<TextBox>(f, "textBox7").Text = "09120000000";
-            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
-            Assert.Equal("09120000000", MainAction.PublicSelect("select HAMobile from contacts").Rows[0][0].ToString());
-            Assert.StartsWith("1-1-", saved);
-            Assert.Equal(saved, MainAction.PublicSelect(codes).Rows[0][0].ToString());
+            return f;
         }
 
         static void Start()
@@ -458,22 +465,7 @@ namespace Tests
         [Fact]
         public void ContactPickedInTheListIsRenamedWithItsAccount()
         {
-            Start();
-            long fp = PublicVars.fpCode;
-            MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('مشتریان', " + fp + ")");
-            MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('تهران', " + fp + ", 1)");
-            MainAction.PublicIUD("insert into kol (code, name, fpCode) values (1, 'حسابهای دریافتنی', " + fp + ")");
-            MainAction.PublicIUD("insert into moeen (code, name, kolpk, fpCode) values (1, 'مشتریان', 1, " + fp + ")");
-            MainAction.PublicIUD("update contactsDefCodes set kol = 1, moeen = 1");
-            ContactsSimple1 f = new ContactsSimple1();
-            Ui.Run(() => f.Show());
-            Click(f, "toolStripButton1");
-            Get<TextBox>(f, "textBox1").Text = "مریم";
-            Get<TextBox>(f, "textBox10").Text = "احمدی";
-            Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());
-            DataGridView grid = Get<DataGridView>(f, "grid1");
-            Ui.Run(() => grid.CurrentCell = grid["name", 0]);
-            Ui.Run(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns["name"].Index, 0)));
+            ContactsSimple1 f = SavedContactPickedInTheList();
             Assert.Equal("مریم", Get<TextBox>(f, "textBox1").Text);
             Get<TextBox>(f, "textBox1").Text = "مریم السادات";
             Ui.Run(() => Get<Button>(f, "buttonX1").PerformClick());

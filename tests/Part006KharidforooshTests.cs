@@ -310,6 +310,18 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>Fills line <paramref name="row"/> of a resid from the product and warehouse pickers (F5) with the given quantity.</summary>
+        static void ResidLine(ResidHavaleh f, int row, string quantity)
+        {
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.CurrentCell = grid["product", row];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            grid.CurrentCell = grid["depo", row];
+            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
+            Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
+            grid["quan", row].Value = quantity;
+        }
+
         [Fact]
         public void ResidIsSavedWithItsStockVoucherAndDeleted()
         {
@@ -319,12 +331,7 @@ namespace Tests
             Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
             DataGridView grid = Get<DataGridView>(f, "grid1");
-            grid.CurrentCell = grid["product", 0];
-            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
-            grid.CurrentCell = grid["depo", 0];
-            Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
-            Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
-            grid["quan", 0].Value = "4";
+            ResidLine(f, 0, "4");
 
             Ui.Answer = DialogResult.No;
             Click(f, "toolStripButton2");
@@ -704,23 +711,13 @@ namespace Tests
             Ui.Run(() => f.Show());
             Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/06/15");
-            DataGridView grid = Get<DataGridView>(f, "grid1");
-            Action<int, string> line = (row, quantity) =>
-            {
-                grid.CurrentCell = grid["product", row];
-                Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
-                grid.CurrentCell = grid["depo", row];
-                Ui.Run(() => Call(f, "grid1_KeyDown", grid, new KeyEventArgs(Keys.F5)));
-                Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
-                grid["quan", row].Value = quantity;
-            };
-            line(0, "4");
+            ResidLine(f, 0, "4");
             Ui.Answer = DialogResult.No;
             Click(f, "toolStripButton2");
             ResidHavaleh.openPK = Count("select pk from factorHeader");
             Call(f, "ResidHavaleh_Activated", f, EventArgs.Empty);
             Get<NumericTextBox.NTextBox>(f, "nTextBox1").Text = "7";
-            line(1, "1.5");
+            ResidLine(f, 1, "1.5");
             Click(f, "toolStripButton2");
             long pk = Count("select pk from factorHeader");
             Assert.Equal(7, Count("select code from factorHeader"));
