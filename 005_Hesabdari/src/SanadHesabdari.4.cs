@@ -537,12 +537,7 @@ namespace Hesabdari
                         {
                             // As in SetShenavarElementsRow, a lower level with a null or empty
                             // Tag is compared as "0" here, but the grid itself is not changed.
-                            if (CodeLevel(dr.Cells["kol"]) == dtAshkhas.Rows[i]["kol"].ToString() &&
-                                CodeLevel(dr.Cells["moeen"]) == dtAshkhas.Rows[i]["moeen"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili1"]) == dtAshkhas.Rows[i]["tafsili1"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili2"]) == dtAshkhas.Rows[i]["tafsili2"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili3"]) == dtAshkhas.Rows[i]["tafsili3"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili4"]) == dtAshkhas.Rows[i]["tafsili4"].ToString())
+                            if (SameAccount(dr, dtAshkhas.Rows[i]))
                             {
                                 // A person's display name is first name, family name and a third
                                 // name joined by spaces and then trimmed. Missing parts therefore
@@ -555,12 +550,7 @@ namespace Hesabdari
                         }
                         for (int i = 0; i < dtBank.Rows.Count; i++)
                         {
-                            if (CodeLevel(dr.Cells["kol"]) == dtBank.Rows[i]["kol"].ToString() &&
-                                CodeLevel(dr.Cells["moeen"]) == dtBank.Rows[i]["moeen"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili1"]) == dtBank.Rows[i]["tafsili1"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili2"]) == dtBank.Rows[i]["tafsili2"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili3"]) == dtBank.Rows[i]["tafsili3"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili4"]) == dtBank.Rows[i]["tafsili4"].ToString())
+                            if (SameAccount(dr, dtBank.Rows[i]))
                             {
                                 shenavarTbl = cls.AddanItemToShenavar(shenavarTbl,Class1.ShenavarGroups.Bank,
                                     dtBank.Rows[i]["name"].ToString().Trim(),
@@ -569,12 +559,7 @@ namespace Hesabdari
                         }
                         for (int i = 0; i < dtSandoq.Rows.Count; i++)
                         {
-                            if (CodeLevel(dr.Cells["kol"]) == dtSandoq.Rows[i]["kol"].ToString() &&
-                                CodeLevel(dr.Cells["moeen"]) == dtSandoq.Rows[i]["moeen"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili1"]) == dtSandoq.Rows[i]["tafsili1"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili2"]) == dtSandoq.Rows[i]["tafsili2"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili3"]) == dtSandoq.Rows[i]["tafsili3"].ToString() &&
-                                CodeLevel(dr.Cells["tafsili4"]) == dtSandoq.Rows[i]["tafsili4"].ToString())
+                            if (SameAccount(dr, dtSandoq.Rows[i]))
                             {
                                 shenavarTbl = cls.AddanItemToShenavar(shenavarTbl , Class1.ShenavarGroups.Sandoq ,
                                     dtSandoq.Rows[i]["name"].ToString().Trim() ,
@@ -599,9 +584,19 @@ namespace Hesabdari
 
         }
 
-        private static string CodeLevel(DataGridViewCell cell)
+        /// <summary>
+        /// Whether the line's six code levels are those of the account row. A level with a null or
+        /// empty Tag is compared as "0".
+        /// </summary>
+        private static bool SameAccount(DataGridViewRow line, DataRow account)
         {
-            return Convert.ToString(cell.Tag) == string.Empty ? "0" : cell.Tag.ToString();
+            foreach (string level in new[] { "kol", "moeen", "tafsili1", "tafsili2", "tafsili3", "tafsili4" })
+            {
+                string code = Convert.ToString(line.Cells[level].Tag);
+                if ((code == string.Empty ? "0" : code) != account[level].ToString())
+                    return false;
+            }
+            return true;
         }
 
         #endregion
