@@ -574,16 +574,10 @@ namespace Tests
             Assert.Equal(new[] { 2000.0, 2500.0 }, MainAction.PublicSelectWithConString("select Price from products where owner = 1 order by code", shop).Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Price"])));
         }
 
-        /// <summary>A shop order of two lines (2 x 2,000 and 1 x 2,500) is listed, ticked and imported; gives the sale invoice's pk.</summary>
-        static long ImportShopOrder(Form f, string shop)
+        /// <summary>Ticks the first listed shop order and imports it, answering yes to the prompt.</summary>
+        static void ImportTickedOrder(Form f)
         {
-            MainAction.Execute("insert into factorHeader (customerPK, date, factorType, finalPrice, fish, winfactorPK) values (2, '1403/06/10 10:00:00', 'havaleh', 6500, 77, 0); "
-                + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 2, 2000, 4000, 4000, 4000), (1, 2, 1, 2500, 2500, 2500, 2500)", shop);
-            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
-            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/12/29");
-            Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
             DataGridView orders = Get<DataGridView>(f, "grid6");
-            Assert.Equal(1, orders.Rows.Count);
             orders["tik6", 0].Value = true;
             orders.CurrentCell = orders["date6", 0];
             Ui.Answer = DialogResult.Yes;
@@ -595,6 +589,19 @@ namespace Tests
             {
                 Ui.Answer = DialogResult.OK;
             }
+        }
+
+        /// <summary>A shop order of two lines (2 x 2,000 and 1 x 2,500) is listed, ticked and imported; gives the sale invoice's pk.</summary>
+        static long ImportShopOrder(Form f, string shop)
+        {
+            MainAction.Execute("insert into factorHeader (customerPK, date, factorType, finalPrice, fish, winfactorPK) values (2, '1403/06/10 10:00:00', 'havaleh', 6500, 77, 0); "
+                + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 2, 2000, 4000, 4000, 4000), (1, 2, 1, 2500, 2500, 2500, 2500)", shop);
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/12/29");
+            Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
+            DataGridView orders = Get<DataGridView>(f, "grid6");
+            Assert.Equal(1, orders.Rows.Count);
+            ImportTickedOrder(f);
             long pk = SavedInvoice("foroosh");
             Assert.Equal(6500.0, Convert.ToDouble(MainAction.PublicSelect("select sum(totalPrice3) from factorBody where headerCode = " + pk).Rows[0][0]));
             return pk;
@@ -689,18 +696,7 @@ namespace Tests
             SendShopProducts(f, shop);
             ImportShopOrder(f, shop);
             Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
-            DataGridView orders = Get<DataGridView>(f, "grid6");
-            orders["tik6", 0].Value = true;
-            orders.CurrentCell = orders["date6", 0];
-            Ui.Answer = DialogResult.Yes;
-            try
-            {
-                Click(f, "toolStripButton8");
-            }
-            finally
-            {
-                Ui.Answer = DialogResult.OK;
-            }
+            ImportTickedOrder(f);
             SavedInvoice("foroosh");
         }
 
