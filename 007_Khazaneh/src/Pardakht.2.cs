@@ -105,6 +105,7 @@ namespace Khazaneh
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به صفحه پرداخت وجه و چک را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                Close();
                 Dispose();
+                return;
             }
 
             Public.Class1 tmpclass = new Public.Class1();
@@ -271,6 +272,10 @@ namespace Khazaneh
                     {
                         DataTable tmpCus = new DataTable();
                         tmpCus = DBManagement.MainAction.PublicSelect("select HAName,HAFamily,HOName,PK,code from contacts where code = " + textBox5.Text.Trim() + " and fpCode = " + PublicVars.fpCode);
+                        if (tmpCus.Rows.Count < 1)
+                        {
+                            return;
+                        }
                         textBox5.Text = tmpCus.Rows[0]["HAFamily"].ToString() + " " + tmpCus.Rows[0]["HAName"].ToString() + " " + tmpCus.Rows[0]["HOName"].ToString();
                         textBox5.Tag = tmpCus.Rows[0]["pk"].ToString();   
                         nTextBox1.Focus();
@@ -279,7 +284,7 @@ namespace Khazaneh
                     {
                         if (textBox5.Tag.ToString() == string.Empty)
                         {
-                            CustomerSelect tmpForm = new CustomerSelect("Daryaft", "customer");
+                            CustomerSelect tmpForm = new CustomerSelect("Pardakht", "customer");
                             tmpForm.ShowDialog();
                         }
                         else
@@ -569,7 +574,7 @@ namespace Khazaneh
             {
                 nTextBox2.Focus();
             }
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label23.Tag) != string.Empty)
             {
                 nTextBox1.Tag = Math.Abs(Convert.ToDouble(label23.Tag));
                 nTextBox1.Text = nTextBox1.Tag.ToString();
