@@ -318,7 +318,7 @@ namespace Khazaneh
 
                                     if(grid2["edited2" , z].Value.ToString() == "edited")
                                     {
-                                       Public.DBManagement.MainAction.PublicIUD("update cheque set number = '"+EscapeSqlText(grid2["checkNo2" , z].Value)+"', hesab = '"+EscapeSqlText(grid2["hesabNo2" , z].Value)+"',sarresidDate = '"+EscapeSqlText(grid2["sarresidDate2" , z].Value)+"', bank = " + grid2["bank2" , z].Tag + " ,shobe = '" + EscapeSqlText(grid2["shobe2" , z].Value) + "' ,poshtNo = '"+EscapeSqlText(grid2["poshtNo" , z].Value)+"', price = "+grid2["price2" , z].Tag+" ,state = '"+EscapeSqlText(grid2["state2" , z].Value)+"', dahandeh = "+textBox5.Tag+" ,description = '"+EscapeSqlText(grid2["chequeDescription" , z].Value.ToString().Trim())+"',girandeh = 0,source = 'pardakht' ,sourcePK = "+nTextBox5.Tag+" where pk = "+grid2["pk2" , z].Value);
+                                       Public.DBManagement.MainAction.PublicIUD("update cheque set number = '"+EscapeSqlText(grid2["checkNo2" , z].Value)+"', hesab = '"+EscapeSqlText(grid2["hesabNo2" , z].Value)+"',sarresidDate = '"+EscapeSqlText(grid2["sarresidDate2" , z].Value)+"', bank = " + grid2["bank2" , z].Tag + " ,shobe = '" + EscapeSqlText(grid2["shobe2" , z].Value) + "' ,poshtNo = '"+EscapeSqlText(grid2["poshtNo" , z].Value)+"', price = "+grid2["price2" , z].Tag+" ,state = '"+EscapeSqlText(grid2["state2" , z].Value)+"', girandeh = "+textBox5.Tag+" ,description = '"+EscapeSqlText(grid2["chequeDescription" , z].Value.ToString().Trim())+"',dahandeh = 0,source = 'pardakht' ,sourcePK = "+nTextBox5.Tag+" where pk = "+grid2["pk2" , z].Value);
 
                                     }
                                  }
@@ -349,11 +349,9 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.PardakhtChequeCustomer.PardakhtChequeCustomer_pardakhtPK = pardakhtPK;
                                     Public.DBManagement.MainDB.PardakhtChequeCustomer.PardakhtChequeCustomer_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.PardakhtChequeCustomer.Insert(Public.PublicVars.publicConString);
-
-
-
-                                    Public.SodooreAsnad.PardakhtChequeCustomer(pardakhtPK , tShenavar1.GetData() , Public.PublicVars.fpCode );
                                  }
+
+                                 Public.SodooreAsnad.PardakhtChequeCustomer(pardakhtPK , tShenavar1.GetData() , Public.PublicVars.fpCode );
                               }
 
 
@@ -756,7 +754,7 @@ namespace Khazaneh
                                     }
                                     else
                                     {
-                                       for(int z = 0 ; z < grid2.Rows.Count ; z++)
+                                       for(int z = 0 ; z < chequeTbl.Rows.Count ; z++)
                                        {
                                           DataRow printRow = printTbl.NewRow();
                                           printRow["type"] = "چک خودمان";
@@ -786,11 +784,10 @@ namespace Khazaneh
                                        printRow["shobe"] = "";
                                        printRow["price"] = 0;
                                        printTbl.Rows.Add(printRow);
-                                       m = 0;
                                     }
                                     else
                                     {
-                                       for(int z = 0 ; z < grid1.Rows.Count ; z++)
+                                       for(int z = 0 ; z < chequeTbl.Rows.Count ; z++)
                                        {
                                           DataRow printRow = printTbl.NewRow();
                                           printRow["type"] = "چک مشتری";
