@@ -652,9 +652,8 @@ namespace Khazaneh
                     dr2["price"] = 0;
 
                     dtPrint.Rows.Add(dr2);
-                    // Reaching this branch sets the count to zero even if our own cheques were
-                    // counted above.
-                    chequeQuantity = 0;
+                    // Reaching this branch keeps the count of our own cheques counted above.
+                    chequeQuantity = dtPishdaryItem1.Rows.Count;
                 }
                 else
                 {
