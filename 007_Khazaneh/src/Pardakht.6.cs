@@ -330,7 +330,7 @@ namespace Khazaneh
             {
                 if (label36.Text != string.Empty)
                 {
-                    nTextBox9.Tag = Math.Abs(Convert.ToDouble(label36.Text.Trim().Replace(",", "")));
+                    nTextBox9.Tag = Math.Abs(Convert.ToDouble(label36.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox9.Text = nTextBox9.Tag.ToString();
                     nTextBox9.Focus();
                 }
