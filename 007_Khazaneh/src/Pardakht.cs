@@ -395,8 +395,8 @@ namespace Khazaneh
 
         private void TotalPriceCheck1()
         {
-            for (int i = 0; i < grid1.Rows.Count; i++)
-                this.nTextBox6.Text = System.Convert.ToString(System.Convert.ToDouble(this.nTextBox6.SimpleText) + System.Convert.ToDouble(this.grid2["price", i].Tag));
+            for (int i = 0; i < grid2.Rows.Count; i++)
+                this.nTextBox6.Text = System.Convert.ToString(System.Convert.ToDouble(this.nTextBox6.SimpleText) + System.Convert.ToDouble(this.grid2["price2", i].Tag));
         }
 
         /// <summary>
