@@ -61,8 +61,12 @@ namespace Khazaneh
                 arr = Public.Class1.UserHasBankAccess_BankList(Convert.ToInt64(Public.PublicVars.userPK));
                 // With a single permitted bank the filter is a plain equality; with several it
                 // becomes an OR group, e.g. banks 4 and 9 give " and ( pk = 4 or pk = 9)". An
-                // empty list yields " and ()".
-                if (arr.Count == 1)
+                // empty list yields a condition that matches no bank.
+                if (arr.Count == 0)
+                {
+                    strBankAccess = " and 1 = 0";
+                }
+                else if (arr.Count == 1)
                 {
                     strBankAccess = " and pk = " + arr[0];
                 }
@@ -256,10 +260,10 @@ namespace Khazaneh
             {
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به صفحه وجه و چک را ندارید", "توجه",
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
-                // Closing and disposing here does not return from Load, so the remaining setup
-                // steps still run on the disposed form.
+                // Closing and disposing here ends Load, so the remaining setup steps do not run.
                 this.Close();
                 this.Dispose();
+                return;
             }
             #endregion
             #region cashDaramad
