@@ -57,8 +57,8 @@ namespace NumericTextBox
             }
             set
             {
-                // Values that are not punctuation are ignored and the previous mark is kept.
-                if (char.IsPunctuation(value)) { this.auditorSymbole = value; }
+                // Values that are not punctuation, or the ',' group separator, are ignored and the previous mark is kept.
+                if (char.IsPunctuation(value) && value != ',') { this.auditorSymbole = value; }
                 else { this.auditorSymbole = this.auditorSymbole; }
             }
         }
@@ -76,7 +76,7 @@ namespace NumericTextBox
         ControlCollection CreateControlsInstance()
         {
             //MaxLength
-            if (!fixMaxLength) { base.MaxLength += maxLength / 3; }
+            if (!fixMaxLength && maxLength > 0) { base.MaxLength = maxLength + maxLength / 3; }
             return base.CreateControlsInstance();
         }
         
@@ -85,7 +85,7 @@ namespace NumericTextBox
             get { return base.MaxLength; }
             // The requested length is stored separately so the comma allowance is based on the
             // value the user set rather than the enlarged one.
-            set { maxLength = value; base.MaxLength = value; }
+            set { maxLength = value; base.MaxLength = fixMaxLength ? value : value + value / 3; }
         }
         
         /// <summary>
