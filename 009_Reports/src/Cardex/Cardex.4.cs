@@ -656,21 +656,21 @@ namespace Reports.Cardex
                     quantityRemain -= Convert.ToDouble(mainView[l]["quantity"]);
                     mainView[l]["mandehQuantity"] = quantityRemain;
                 }
-                // The money balance adds and subtracts each row's uniqPrice, not totalPrice2. With
-                // unit prices of 50 in and 10 out, mandehRemain becomes 50 and then 40, whatever
-                // the quantities are.
+                // The money balance adds and subtracts each row's quantity times uniqPrice, not
+                // totalPrice2. With 2 in at 50 and 1 out at 10, mandehRemain becomes 100 and
+                // then 90.
                 if (mainView[l]["type"].ToString() == "input")
                 {
-                    mainView[l]["inRemain"] = mainView[l]["uniqPrice"].ToString();
+                    mainView[l]["inRemain"] = (Convert.ToDouble(mainView[l]["quantity"]) * Convert.ToDouble(mainView[l]["uniqPrice"])).ToString();
                     mainView[l]["outRemain"] = "0";
-                    totalMoneyRemain += Convert.ToDouble(mainView[l]["uniqPrice"]);
+                    totalMoneyRemain += Convert.ToDouble(mainView[l]["quantity"]) * Convert.ToDouble(mainView[l]["uniqPrice"]);
                     mainView[l]["mandehRemain"] = totalMoneyRemain;
                 }
                 if (mainView[l]["type"].ToString() == "output")
                 {
-                    mainView[l]["outRemain"] = mainView[l]["uniqPrice"].ToString();
+                    mainView[l]["outRemain"] = (Convert.ToDouble(mainView[l]["quantity"]) * Convert.ToDouble(mainView[l]["uniqPrice"])).ToString();
                     mainView[l]["inRemain"] = "0";
-                    totalMoneyRemain -= Convert.ToDouble(mainView[l]["uniqPrice"]);
+                    totalMoneyRemain -= Convert.ToDouble(mainView[l]["quantity"]) * Convert.ToDouble(mainView[l]["uniqPrice"]);
                     mainView[l]["mandehRemain"] = totalMoneyRemain;
                 }
             }
