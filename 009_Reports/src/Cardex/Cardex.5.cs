@@ -136,6 +136,10 @@ namespace Reports.Cardex
                     }
                     where += ")";
                 }
+                else
+                {
+                    where = " (1 = 0)";
+                }
             }
 
             System.Data.DataTable result = new System.Data.DataTable();
