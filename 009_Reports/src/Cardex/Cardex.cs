@@ -40,11 +40,12 @@ namespace Reports.Cardex
             cardexDT.Columns.Add("mandehRemain", typeof(Double));
             cardexDT.Columns.Add("description", typeof(string));
 
-            // A bound shorter than 12 characters is taken as a date without a time, and a time is
-            // appended so the range covers the whole day. This runs before both the SQL and the
-            // in-memory filters, so both see the same widened bounds.
+            // A bound shorter than 12 characters is taken as a date without a time. The start
+            // bound is kept as the bare date, which is not above any entry on that day, and a time
+            // is appended to the end bound so the range covers the whole last day. This runs
+            // before both the SQL and the in-memory filters, so both see the same bounds.
             if (firstDate.Length < 12)
-                firstDate = firstDate + " 00:00:01";
+                firstDate = firstDate.Trim();
             if (secondDate.Length < 12)
                 secondDate = secondDate + " 23:59:59";
             DataTable dt = new DataTable();
@@ -548,8 +549,9 @@ namespace Reports.Cardex
                     // row: the value balance divided by the quantity balance, times the quantity
                     // going out. Example: a previous balance worth 1000 for 10 units gives an
                     // average of 100, so an output of 3 is valued at 300 and the value balance
-                    // falls to 700.
-                    if (i != 0)
+                    // falls to 700. When the previous quantity balance is zero the output is
+                    // valued at zero.
+                    if (i != 0 && Convert.ToDouble(dv[i - 1]["mandehQuantity"]) != 0)
                         dv[i]["outRemain"] = Convert.ToDouble(dv[i - 1]["mandehRemain"]) / Convert.ToDouble(dv[i - 1]["mandehQuantity"]) * Convert.ToDouble(dv[i]["outQuantity"]);
                     else
                         dv[i]["outRemain"] = 0 / Convert.ToDouble(dv[i]["outQuantity"]);
