@@ -14,10 +14,10 @@ namespace Reports.Cardex
         public static System.Data.DataView proccessNoDepo(long product,string firstDate,string secondDate,long fpCode,long tolidRowsCount)
         {
             // A date shorter than 12 characters is treated as date-only and widened to cover the
-            // whole day. For example, a 10-character date gets " 00:00:01" appended here, and the
-            // second date gets " 23:59:59" below.
+            // whole day. For example, a 10-character first date is kept date-only here, so it sorts
+            // at or before every stored value of that day, and the second date gets " 23:59:59" below.
             if (firstDate.Length < 12)
-                firstDate += " 00:00:01";
+                firstDate = firstDate.TrimEnd();
             if(secondDate.Length<12)
                 secondDate += " 23:59:59";
             // Single quotes are doubled so the dates stay inside the SQL string literals they are
@@ -429,23 +429,22 @@ namespace Reports.Cardex
                     sumInQuantity -= Convert.ToDouble(dv[i]["quantity"]);
                     dv[i]["mandehQuantity"] = sumInQuantity;
                 }
-                // The value balance adds and subtracts uniqPrice itself, not quantity times price.
-                // For example, an input at 10 then an output at 4 gives mandehRemain 10, 6,
-                // whatever the quantities are.
+                // The value balance adds and subtracts quantity times price. For example, an input
+                // of 2 at 10 then an output of 1 at 4 gives mandehRemain 20, 16.
                 if (dv[i]["type"].ToString() == "input")
                 {
-                    // Output rows carry the price already divided by thirdscale, so inRemain and
-                    // outRemain mix whole-unit and scaled prices.
-                    dv[i]["inRemain"] = dv[i]["uniqPrice"].ToString();
+                    // Output rows carry the price divided by thirdscale and the quantity multiplied
+                    // by it, so their product keeps the same value scale as the input rows.
+                    dv[i]["inRemain"] = (Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"])).ToString();
                     dv[i]["outRemain"] = "0";
-                    sumInRemain += Convert.ToDouble(dv[i]["uniqPrice"]);
+                    sumInRemain += Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"]);
                     dv[i]["mandehRemain"] = sumInRemain;
                 }
                 if (dv[i]["type"].ToString() == "output")
                 {
-                    dv[i]["outRemain"] = dv[i]["uniqPrice"].ToString();
+                    dv[i]["outRemain"] = (Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"])).ToString();
                     dv[i]["inRemain"] = "0";
-                    sumInRemain -= Convert.ToDouble(dv[i]["uniqPrice"]);
+                    sumInRemain -= Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"]);
                     dv[i]["mandehRemain"] = sumInRemain;
                 }
             }
