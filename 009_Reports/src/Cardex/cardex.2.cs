@@ -183,8 +183,8 @@ namespace Reports.Cardex
         }
 
         /// <summary>
-        /// This returns the stock of a product across all warehouses. Invoices and transfers are
-        /// limited to the date range, but production is not.
+        /// This returns the stock of a product across all warehouses. Invoices, transfers and
+        /// production are limited to the date range.
         /// </summary>
         public static double CardexQuickNoDepo(long productPK, string date1, string date2, long fpCode)
         {
@@ -238,13 +238,13 @@ namespace Reports.Cardex
 
             dt2 = Public.DBManagement.MainAction.PublicSelect("select sum(quantity) as totalSum from anbarToanbar where productPK = " + productPK + " and fpCode = " + fpCode + " and anbarToanbar.date >= '" + date1 + "' and anbarToanbar.date <= '" + date2 + "'");
 
-            // Production output here has no date filter. It covers the whole fiscal period even
-            // when date1 and date2 narrow the invoice and transfer queries.
-            dt7 = Public.DBManagement.MainAction.PublicSelect("select sum(quantity) as totalSum from TolidDastoorHeader where TolidDastoorHeader.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode);
+            // Production output is limited to the same date range as the invoice and transfer
+            // queries.
+            dt7 = Public.DBManagement.MainAction.PublicSelect("select sum(quantity) as totalSum from TolidDastoorHeader where TolidDastoorHeader.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode + " and TolidDastoorHeader.date >= '" + date1 + "' and TolidDastoorHeader.date <= '" + date2 + "'");
 
-            // Production consumption also ignores the date range and sums every accepted or
-            // unaccepted body row in the fiscal period.
-            dt6 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorBody.quantity) as totalSum from TolidDastoorBody inner join TolidDastoorHeader on TolidDastoorBody.headerPK = TolidDastoorHeader.pk where TolidDastoorBody.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode);
+            // Production consumption is limited to the same date range and sums every accepted or
+            // unaccepted body row in it.
+            dt6 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorBody.quantity) as totalSum from TolidDastoorBody inner join TolidDastoorHeader on TolidDastoorBody.headerPK = TolidDastoorHeader.pk where TolidDastoorBody.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode + " and TolidDastoorHeader.date >= '" + date1 + "' and TolidDastoorHeader.date <= '" + date2 + "'");
 
             try
             {
@@ -335,14 +335,14 @@ namespace Reports.Cardex
             System.Data.DataTable dt7 = new System.Data.DataTable();
             // Production queries use the static PublicSelect on the default connection, not
             // PublicSelectThread with publicConString like the other queries in this method. They
-            // have no date filter.
-            dt7 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorHeader.quantity) as totalSum from TolidDastoorHeader where TolidDastoorHeader.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode);
+            // are limited to the same date range.
+            dt7 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorHeader.quantity) as totalSum from TolidDastoorHeader where TolidDastoorHeader.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode + " and TolidDastoorHeader.date >= '" + date1 + "' and TolidDastoorHeader.date <= '" + date2 + "'");
 
             System.Data.DataTable dt3 = new System.Data.DataTable();
             dt3 = x.PublicSelectThread("select sum(quantity * thirdscale) as totalSum from factorBody left join factorHeader on factorBody.headerCode = factorHeader.pk inner join products on factorBody.productPK = products.pk inner join ProductsScale on ProductsScale.pk = products.scale where factorHeader.date >= '" + date1 + "' and factorHeader.date <= '" + date2 + "' and factorBody.productPK = " + productPK + " and factorBody.fpCode = " + fpCode + " and (factorHeader.factorType = 'carfix' or (factorHeader.factorType = 'zayeat' and factorHeader.iszayeatHazineh = 1) or factorHeader.factorType = 'foroosh' or factorHeader.factorType = 'sandoq' or factorHeader.factorType = 'bkharid' or factorHeader.factorType = 'pamani' or ((factorHeader.factorType = 'havaleh' or factorHeader.factorType = 'havalehcarfix') and active = 1))", Public.PublicVars.publicConString);
 
             System.Data.DataTable dt6 = new System.Data.DataTable();
-            dt6 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorBody.quantity) as totalSum from TolidDastoorBody inner join TolidDastoorHeader on TolidDastoorBody.headerPK = TolidDastoorHeader.pk where TolidDastoorBody.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode);
+            dt6 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorBody.quantity) as totalSum from TolidDastoorBody inner join TolidDastoorHeader on TolidDastoorBody.headerPK = TolidDastoorHeader.pk where TolidDastoorBody.productPK = " + productPK + " and TolidDastoorHeader.fpCode = " + fpCode + " and TolidDastoorHeader.date >= '" + date1 + "' and TolidDastoorHeader.date <= '" + date2 + "'");
 
             try
             {
@@ -425,8 +425,7 @@ namespace Reports.Cardex
 
         /// <summary>
         /// This returns the balance of one warehouse over the whole fiscal period, with no date
-        /// filter. Invoice and transfer queries go to conString, while production queries use the
-        /// default connection.
+        /// filter. Invoice, transfer and production queries all go to conString.
         /// </summary>
         public static double CardexQuickWithFPCode(long depoPK, long productPK, long fpCode, string conString)
         {
@@ -443,9 +442,8 @@ namespace Reports.Cardex
             dt2 = Public.DBManagement.MainAction.PublicSelectWithConString("select sum(quantity) as totalSum from anbarToanbar where productPK = " + productPK + " and depoDestination = " + depoPK + " and fpCode = " + fpCode, conString);
 
             System.Data.DataTable dt7 = new System.Data.DataTable();
-            // Production queries ignore conString and run on the default connection, so both
-            // connections must point at the same data for the totals to match.
-            dt7 = Public.DBManagement.MainAction.PublicSelect("select sum(quantity) as totalSum from TolidDastoorHeader where TolidDastoorHeader.productPK = " + productPK + " and depoPK = " + depoPK + " and TolidDastoorHeader.fpCode = " + fpCode);
+            // Production queries also run on conString, like the invoice and transfer queries.
+            dt7 = Public.DBManagement.MainAction.PublicSelectWithConString("select sum(quantity) as totalSum from TolidDastoorHeader where TolidDastoorHeader.productPK = " + productPK + " and depoPK = " + depoPK + " and TolidDastoorHeader.fpCode = " + fpCode, conString);
 
             System.Data.DataTable dt3 = new System.Data.DataTable();
             // 'pamani' is not in this outgoing list, and 'damani' is not in the incoming list in
@@ -456,7 +454,7 @@ namespace Reports.Cardex
             dt4 = Public.DBManagement.MainAction.PublicSelectWithConString("select sum(quantity) as totalSum from anbarToanbar where productPK = " + productPK + " and depoSource = " + depoPK + " and fpCode = " + fpCode, conString);
 
             System.Data.DataTable dt6 = new System.Data.DataTable();
-            dt6 = Public.DBManagement.MainAction.PublicSelect("select sum(TolidDastoorBody.Quantity) as totalSum from TolidDastoorBody inner join TolidDastoorHeader on TolidDastoorBody.headerPK = TolidDastoorHeader.pk where TolidDastoorBody.productPK = " + productPK + " and TolidDastoorBody.depopk = " + depoPK + " and TolidDastoorHeader.fpCode = " + fpCode);
+            dt6 = Public.DBManagement.MainAction.PublicSelectWithConString("select sum(TolidDastoorBody.Quantity) as totalSum from TolidDastoorBody inner join TolidDastoorHeader on TolidDastoorBody.headerPK = TolidDastoorHeader.pk where TolidDastoorBody.productPK = " + productPK + " and TolidDastoorBody.depopk = " + depoPK + " and TolidDastoorHeader.fpCode = " + fpCode, conString);
 
             try
             {
