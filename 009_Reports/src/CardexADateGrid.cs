@@ -88,7 +88,7 @@ namespace Reports
                                 // round trips.
                                 factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                                dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                                dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                                 dr[ "type" ] = "kharid";
                                 res.Rows.Add( dr );
@@ -107,7 +107,7 @@ namespace Reports
 
                             factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                            dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                            dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                             dr[ "type" ] = "foroosh";
                             res.Rows.Add( dr );
@@ -125,7 +125,7 @@ namespace Reports
 
                                 factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                                dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                                dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                                 dr[ "type" ] = "bforoosh";
                                 res.Rows.Add( dr );
@@ -142,7 +142,7 @@ namespace Reports
 
                             factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                            dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                            dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                             dr[ "type" ] = "bkharid";
                             res.Rows.Add( dr );
@@ -159,7 +159,7 @@ namespace Reports
 
                             factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                            dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                            dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                             dr[ "type" ] = "pishfactorforoosh";
                             res.Rows.Add( dr );
@@ -176,7 +176,7 @@ namespace Reports
 
                             factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                            dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                            dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                             dr[ "type" ] = "pamani";
                             res.Rows.Add( dr );
@@ -193,7 +193,7 @@ namespace Reports
 
                             factorbody = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                            dr[ "price" ] = Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] );
+                            dr[ "price" ] = factorbody.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( factorbody.Rows[ 0 ][ "price" ] ) : 0;
 
                             dr[ "type" ] = "damani";
                             res.Rows.Add( dr );
@@ -317,6 +317,8 @@ namespace Reports
                                 dr[ "description" ] = ( " دریافت چک از(" + ( kala.Rows[ i ][ "HAFamily" ].ToString() + " " + kala.Rows[ i ][ "HAName" ].ToString() + " " + kala.Rows[ i ][ "HOName" ].ToString() ).Trim() + " به شماره " + asnad.Rows[ j ][ "number" ] );
                                 dr[ "price" ] = Convert.ToDouble( asnad.Rows[ j ][ "Price" ] );
                                 dr[ "type" ] = "daryaftcheque";
+                                if ( j < asnad.Rows.Count - 1 )
+                                    res.Rows.Add( dr.ItemArray );
                             }
 
                             res.Rows.Add( dr );
@@ -392,6 +394,11 @@ namespace Reports
                             {
                                 dr[ "description" ] = ( " پرداخت چک مشتری به(" + ( asnad.Rows[ 0 ][ "HAFamily" ].ToString() + " " + asnad.Rows[ 0 ][ "HAName" ].ToString() + " " + asnad.Rows[ 0 ][ "HOName" ].ToString() ).Trim() + ") از  " + ( kala.Rows[ i ][ "HAFamily" ].ToString() + " " + kala.Rows[ i ][ "HAName" ].ToString() + " " + kala.Rows[ i ][ "HOName" ].ToString() ).Trim() + " به شماره " + asnad.Rows[ j ][ "number" ] );
                                 dr[ "price" ] = Convert.ToDouble( asnad.Rows[ j ][ "chequePrice" ] );
+                                if ( j < asnad.Rows.Count - 1 )
+                                {
+                                    dr[ "type" ] = "pardakhtchequecustomer";
+                                    res.Rows.Add( dr.ItemArray );
+                                }
                             }
 
                             dr[ "type" ] = "pardakhtchequecustomer";
