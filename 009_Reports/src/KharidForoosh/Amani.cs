@@ -192,7 +192,7 @@ namespace Reports.KharidForoosh
                                       "products.Name,Products.code,products.SerialNo " +
                                       "from factorBody " +
                                       "inner join factorHeader on factorBody.headerCode = factorHeader.pk " +
-                                      "inner join products on products.pk = factorBody.productPK where factorHeader.date >='" + calendar1.GetDate() + " 00:00:00' and factorHeader.date <= '" + calendar2.GetDate() + " 23:59:59' and factorHeader.customerPK = " + grid2["customerpk", grid2.CurrentCell.RowIndex].Value + fType + contactsQry + " order by date", Public.PublicVars.publicConString);
+                                      "inner join products on products.pk = factorBody.productPK where factorHeader.date >='" + calendar1.GetDate() + " 00:00:00' and factorHeader.date <= '" + calendar2.GetDate() + " 23:59:59' and factorHeader.customerPK = " + grid2["customerpk", grid2.CurrentCell.RowIndex].Value + fType + productQry + " order by date", Public.PublicVars.publicConString);
                     if (set.Rows.Count > 0)
                     {
                         progressBar1.Visible = true;
