@@ -198,7 +198,7 @@ namespace Reports
 
     private void buttonX1_Click(object sender, EventArgs e)
     {
-      DateTimeCP q = new DateTimeCP("managementreport12", calendar1.GetDate(), calendar1.Tag.ToString());
+      DateTimeCP q = new DateTimeCP("managementreport12", calendar2.GetDate(), calendar2.Tag.ToString());
       q.ShowDialog();
     }
 
