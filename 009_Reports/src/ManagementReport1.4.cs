@@ -239,7 +239,8 @@ namespace Reports
                             //جمع عوارض 
                             grid1["af", j].Value = dt.Rows[j]["afPrice"];
 
-                            grid1["takhfifTotal", j].Value = dt.Rows[j]["takhfifPriceAll"];
+                            if (grid1["takhfifTotal", j].Value == null)
+                                grid1["takhfifTotal", j].Value = dt.Rows[j]["takhfifPriceAll"];
 
                             //جمع هزینه                        
                             grid1["hazineh", j].Value = dt.Rows[j]["hazineh"];
