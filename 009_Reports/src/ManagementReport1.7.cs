@@ -79,7 +79,7 @@ namespace Reports
 
                 string cost = string.Empty;
                 //-------
-                if (radDropDownList1.SelectedItem.Text.ToLower() == "column")
+                if (radDropDownList1.SelectedItem.Text.ToLower() != "pie")
                 {
 
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -111,7 +111,7 @@ namespace Reports
                 for (int i = 0; i < grid5.Rows.Count; i++)
                 {
 
-                    if (radDropDownList1.SelectedItem.Text.ToLower() == "column")
+                    if (radDropDownList1.SelectedItem.Text.ToLower() != "pie")
                     {
 
                         // Rows are expected to be grouped by date. When the date changes from the
@@ -331,7 +331,7 @@ namespace Reports
 
                     //--------
 
-                    if (radDropDownList1.SelectedItem.Text.ToLower() == "column")
+                    if (radDropDownList1.SelectedItem.Text.ToLower() != "pie")
                     {
                         chart1.Series[grid5["userName5", i].Value.ToString()].ChartType = t1;
                     }
@@ -408,7 +408,7 @@ namespace Reports
                     }
                 }
                 //--------
-                if (radDropDownList2.SelectedItem.Text.ToLower() == "pie")
+                if (radDropDownList2.SelectedItem.Text.ToLower() != "column")
                 {
                     chart2.Series.Add("taha");
                 }
@@ -442,7 +442,7 @@ namespace Reports
                     dp.AxisLabel = grid9["dateName9", i].Value.ToString();
                     dp.LabelAngle = 90;
 
-                    if (radDropDownList2.SelectedItem.Text.ToLower() == "pie")
+                    if (radDropDownList2.SelectedItem.Text.ToLower() != "column")
                     {
                         chart2.Series[0].Points.Add(dp);
                     }
