@@ -667,7 +667,7 @@ namespace Reports.SoodoZian
                 else
                 {
                     DataTable dt = new DataTable();
-                    dt = DBManagement.MainAction.PublicSelect("select max(sum( quantity) as dd) as quantity from factorbody inner join factorHeader on factorBody.headercode = factorHeader.pk" +
+                    dt = DBManagement.MainAction.PublicSelect("select max(quantity) as quantity from factorbody inner join factorHeader on factorBody.headercode = factorHeader.pk" +
                       " where factorBody.productPK = " + grid1["pk", grid1.CurrentCell.RowIndex].Value +
                       " and factorBody.fpcode = " + Public.PublicVars.fpCode + " and factorHeader.factorType = 'kharid'");
 
