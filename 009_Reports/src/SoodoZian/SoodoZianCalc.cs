@@ -128,7 +128,7 @@ namespace Reports.SoodoZian
                 // The stock cutoff is the end of the day before date1, so stock as at the period
                 // start is what gets valued. On the first day of the first month the code uses
                 // date1's own date as the cutoff rather than stepping back a day.
-                if (Convert.ToDateTime(date1).Day == 1 && Convert.ToDateTime(date1).Month == 1)
+                if (Convert.ToInt32(date1.Substring(8, 2)) == 1 && Convert.ToInt32(date1.Substring(5, 2)) == 1)
                 {
 
                     tt = date1.Substring(0, 10) + " " + "23:59:59";
