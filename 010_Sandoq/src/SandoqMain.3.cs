@@ -133,10 +133,9 @@ namespace Sandoq
                 if (textBox1.Text != string.Empty)
                 {
                     DataTable p = new DataTable();
-                    // The pattern has % on both sides, so the scan matches any barcode containing
-                    // the text, and the first returned row wins when several match. Quotes are
-                    // doubled to keep the text inside the SQL literal.
-                    p = MainAction.PublicSelect("select pk from products where barcode like ('%" + textBox1.Text.Trim().Replace("'", "''") + "%') and fpCode = " + PublicVars.fpCode);
+                    // The scan must equal one of the product's barcodes, which are stored joined
+                    // by '%' (e.g. "6260001%6260002").
+                    p = MainAction.PublicSelectParams("select pk from products where instr('%' || barcode || '%', '%' || @b || '%') > 0 and fpCode = @fp", "@b", textBox1.Text.Trim(), "@fp", PublicVars.fpCode);
                     if (p.Rows.Count > 0)
                     {
                         PutProduct(Convert.ToInt64(p.Rows[0]["pk"]));
@@ -156,10 +155,12 @@ namespace Sandoq
 
         private void radDropDownList5_SelectedIndexChanged(object sender, Telerik.WinControls.UI.Data.PositionChangedEventArgs e)
         {
-            // Banks are loaded only in "posinterface" mode. Nothing is cleared here, so every
-            // selection appends its banks again to bankPrices and to radDropDownList1.
+            // Banks are loaded only in "posinterface" mode. bankPrices and radDropDownList1 are
+            // cleared first, so each selection lists only the banks of the chosen shop.
             if (sandoqMode.ToLower() == "posinterface")
             {
+                bankPrices.Rows.Clear();
+                radDropDownList1.Items.Clear();
                 DataTable get = new DataTable();
                 get = MainAction.PublicSelect("select bank1.name as bankName,bank1.pk as bankPK, * from SettingPosInterface inner join bank1 on bank1.pk = SettingPosInterface.bankPK where sandoqPK = " + radDropDownList5.SelectedItem.Tag + " and fpCode = " + PublicVars.fpCode);
                 if (get.Rows.Count > 0)
@@ -249,7 +250,7 @@ namespace Sandoq
         {
             for (int i = 0; i < bankPrices.Rows.Count; i++)
             {
-                if (bankPrices.Rows[i]["bankPK"].ToString() == radDropDownList1.SelectedItem.Tag.ToString())
+                if (radDropDownList1.SelectedItem != null && bankPrices.Rows[i]["bankPK"].ToString() == radDropDownList1.SelectedItem.Tag.ToString())
                 {
                     // Each bank keeps its own amount, so switching banks in radDropDownList1
                     // restores what was typed for it.
