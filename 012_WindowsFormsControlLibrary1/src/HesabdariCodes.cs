@@ -29,10 +29,11 @@ namespace WindowsFormsControlLibrary1
                     DataTable tblKol = new DataTable();
                     // Looks up the general code within the current fiscal period. On a match, the
                     // row's pk goes into Tag, and the moeen lookup uses that Tag as its parent
-                    // key. If nothing matches, the Tag keeps its old value.
+                    // key. If nothing matches, the Tag is reset to 0.
                     tblKol = Public.DBManagement.MainAction.PublicSelect("select pk,code,name from kol where code = " + nTextBox1.Text.Trim() + " and fpcode = " +Public.PublicVars.fpCode);
                     if (tblKol.Rows.Count < 1)
                     {
+                        nTextBox1.Tag = "0";
                         LKol.Text = string.Empty;
                     }
                     else
@@ -724,13 +725,13 @@ namespace WindowsFormsControlLibrary1
             }
         }
         /// <summary>
-        /// The filter matches tafsili2pk against the level-one Tag. It takes the first matching
+        /// The filter matches tafsili1pk against the level-one Tag. It takes the first matching
         /// row, or falls back to 0.
         /// </summary>
         public void SetTafsili2(long pk)
         {
             DataTable tbl1 = new DataTable();
-            tbl1 = Public.DBManagement.MainAction.PublicSelect("select * from tafsili2 inner join tafsili2Related on tafsili2.pk = tafsili2Related.tafsili2PK where tafsili2pk = " + nTextBox3.Tag + " and fpCode = "+Public.PublicVars.fpCode);
+            tbl1 = Public.DBManagement.MainAction.PublicSelect("select * from tafsili2 inner join tafsili2Related on tafsili2.pk = tafsili2Related.tafsili2PK where tafsili1pk = " + nTextBox3.Tag + " and fpCode = "+Public.PublicVars.fpCode);
             if (tbl1.Rows.Count < 1)
             {
                 nTextBox4.Tag = 0;
@@ -743,12 +744,12 @@ namespace WindowsFormsControlLibrary1
             }
         }
         /// <summary>
-        /// Takes the first row whose tafsili3pk equals the level-two Tag, or falls back to 0.
+        /// Takes the first row whose tafsili2pk equals the level-two Tag, or falls back to 0.
         /// </summary>
         public void SetTafsili3(long pk)
         {
             DataTable tbl1 = new DataTable();
-            tbl1 = Public.DBManagement.MainAction.PublicSelect("select * from tafsili3 inner join tafsili3Related on tafsili3.pk = tafsili3Related.tafsili3PK where tafsili3pk = " + nTextBox4.Tag + " and fpCode = " + Public.PublicVars.fpCode);
+            tbl1 = Public.DBManagement.MainAction.PublicSelect("select * from tafsili3 inner join tafsili3Related on tafsili3.pk = tafsili3Related.tafsili3PK where tafsili2pk = " + nTextBox4.Tag + " and fpCode = " + Public.PublicVars.fpCode);
             if (tbl1.Rows.Count < 1)
             {
                 nTextBox5.Tag = 0;
@@ -761,12 +762,12 @@ namespace WindowsFormsControlLibrary1
             }
         }
         /// <summary>
-        /// Takes the first row whose tafsili4pk equals the level-three Tag, or falls back to 0.
+        /// Takes the first row whose tafsili3pk equals the level-three Tag, or falls back to 0.
         /// </summary>
         public void SetTafsili4(long pk)
         {
             DataTable tbl1 = new DataTable();
-            tbl1 = Public.DBManagement.MainAction.PublicSelect("select * from tafsili4 inner join tafsili4Related on tafsili4.pk = tafsili4Related.tafsili4PK where tafsili4pk = " + nTextBox5.Tag + " and fpCode = " + Public.PublicVars.fpCode);
+            tbl1 = Public.DBManagement.MainAction.PublicSelect("select * from tafsili4 inner join tafsili4Related on tafsili4.pk = tafsili4Related.tafsili4PK where tafsili3pk = " + nTextBox5.Tag + " and fpCode = " + Public.PublicVars.fpCode);
             if (tbl1.Rows.Count < 1)
             {
                 nTextBox6.Tag = 0;
@@ -780,8 +781,8 @@ namespace WindowsFormsControlLibrary1
         }
 
         /// <summary>
-        /// Returns 0 for an empty box. Otherwise it returns the Tag, which can still hold a pk from
-        /// an earlier match when the current text found nothing.
+        /// Returns 0 for an empty box. Otherwise it returns the Tag, which is 0 when the current
+        /// text found nothing.
         /// </summary>
         public long GetKolPK()
         {
