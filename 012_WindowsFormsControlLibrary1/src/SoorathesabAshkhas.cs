@@ -393,7 +393,7 @@ namespace WindowsFormsControlLibrary1
                     }
                 }
                 //این برگشت چکی که باقی مانده از بک طرف و از داریافت و پیش خودمون هست
-                tblBargashtAsnadHesabdari = Public.DBManagement.MainAction.PublicSelect("select distinct cheque.PK from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and cheque.fpCode = " + Public.PublicVars.fpCode + "");
+                tblBargashtAsnadHesabdari = Public.DBManagement.MainAction.PublicSelect("select distinct cheque.PK from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and bargashtchequeCustomer.date >= '" + firstDate + "' and bargashtchequeCustomer.date <= '" + secondDate + "' and cheque.fpCode = " + Public.PublicVars.fpCode + "");
                 if (tblBargashtAsnadHesabdari.Rows.Count < 1)
                 { }
                 else
@@ -401,7 +401,7 @@ namespace WindowsFormsControlLibrary1
                     for (int i = 0; i < tblBargashtAsnadHesabdari.Rows.Count; i++)
                     {
                         DataTable tblBargashtAsnad = new DataTable();
-                        tblBargashtAsnad = Public.DBManagement.MainAction.PublicSelect("select max(bargashtchequeCustomer.pk) as maxpk from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where bargashtchequeCustomer.chequePK = " + tblBargashtAsnadHesabdari.Rows[i]["PK"] + " and (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and cheque.fpCode = " + Public.PublicVars.fpCode);
+                        tblBargashtAsnad = Public.DBManagement.MainAction.PublicSelect("select max(bargashtchequeCustomer.pk) as maxpk from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where bargashtchequeCustomer.chequePK = " + tblBargashtAsnadHesabdari.Rows[i]["PK"] + " and (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and bargashtchequeCustomer.date >= '" + firstDate + "' and bargashtchequeCustomer.date <= '" + secondDate + "' and cheque.fpCode = " + Public.PublicVars.fpCode);
                         if (tblBargashtAsnad.Rows.Count < 1)
                         { }
                         else
@@ -1323,7 +1323,7 @@ namespace WindowsFormsControlLibrary1
                         Public.DBManagement.MainAction.PublicSelect(
                             "select * from factorHeader where factorHeader.fpCode = " + Public.PublicVars.fpCode +
                             " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate +
-                            "' and factorType = 'foroosh' and factorHeader.customerPK = " + contactPK);
+                            "' and (factorType = 'foroosh' or factorType = 'sandoq') and factorHeader.customerPK = " + contactPK);
                     if (tblfactorTakhfifForoosh.Rows.Count < 1)
                     { }
                     else
@@ -1455,9 +1455,9 @@ namespace WindowsFormsControlLibrary1
                     DataTable tblCarFix = new DataTable();
                     tblCarFix =
                         Public.DBManagement.MainAction.PublicSelect(
-                            "select distinct factorHeader.basecode,factorHeader.pk,factorHeader.code,factorHeader.date,factorHeader.time ,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll,sum(factorBody.totalPrice3) as totalPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode where factorHeader.fpCode = " +
+                            "select distinct factorHeader.basecode,factorHeader.pk,factorHeader.code,factorHeader.date,factorHeader.time ,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll,factorHeader.afPrice,sum(factorBody.totalPrice3) as totalPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode where factorHeader.fpCode = " +
                             Public.PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate +
-                            "' and factorType = 'carfix' and factorHeader.customerPK = " + contactPK + " GROUP BY factorHeader.basecode,FactorHeader.pk, FactorHeader.code, FactorHeader.date, FactorHeader.time,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll");
+                            "' and factorType = 'carfix' and factorHeader.customerPK = " + contactPK + " GROUP BY factorHeader.basecode,FactorHeader.pk, FactorHeader.code, FactorHeader.date, FactorHeader.time,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll,factorHeader.afPrice");
                     if (tblCarFix.Rows.Count < 1)
                     { }
                     else
@@ -1475,7 +1475,7 @@ namespace WindowsFormsControlLibrary1
                             dr["description"] = "فاکتور تعمیرگاه خودرو";
                             dr["uniqPrice"] = "0";
 
-                            dr["bedehkar"] = Convert.ToDouble(tblCarFix.Rows[i]["totalPrice"]);
+                            dr["bedehkar"] = Convert.ToDouble(tblCarFix.Rows[i]["totalPrice"]) + Convert.ToDouble(tblCarFix.Rows[i]["afPrice"]);
 
 
                             dr["bestankar"] = 0;
@@ -1607,7 +1607,7 @@ namespace WindowsFormsControlLibrary1
                     tblfactorHazineh =
                         Public.DBManagement.MainAction.PublicSelect(
                             "select * from factorHeader where factorHeader.fpCode = " + Public.PublicVars.fpCode +
-                            " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and (factorType = 'foroosh' or factorType = 'bkharid' or factorType = 'carfix' or factorType = 'pamani') and factorHeader.customerPK = " + contactPK);
+                            " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and (factorType = 'foroosh' or factorType = 'sandoq' or factorType = 'bkharid' or factorType = 'carfix' or factorType = 'pamani') and factorHeader.customerPK = " + contactPK);
                     if (tblfactorHazineh.Rows.Count < 1)
                     { }
                     else
