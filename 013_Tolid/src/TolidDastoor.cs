@@ -113,8 +113,8 @@ namespace Tolid
                     shenavarTbl1 = C.AddanItemToShenavar(shenavarTbl1, Public.Class1.ShenavarGroups.FactorVazn, radDropDownList1.SelectedItem.Text.Trim(), Convert.ToInt64(radDropDownList1.SelectedItem.Tag));
                 }
 
-                // With one row or none, only the product warehouse is added.
-                if (grid1.Rows.Count > 1)
+                // With no rows, only the product warehouse is added.
+                if (grid1.Rows.Count > 0)
                 {
                     foreach (DataGridViewRow dr in grid1.Rows)
                     {
@@ -222,15 +222,15 @@ namespace Tolid
                                 }
                                 else
                                 {
+                                    grid1.Rows[pRow].DefaultCellStyle.BackColor = Color.Red;
                                     try
                                     {
                                         // A short main material falls back to its substitutes only
                                         // when the next row is a substitute (product Tag "0"). On
                                         // the last row the index pRow + 1 throws, and the empty
-                                        // catch swallows it, so that row stays uncoloured.
+                                        // catch swallows it, so that row stays red.
                                         if (grid1["product", pRow + 1].Tag.ToString() == "0")
                                         {
-                                            grid1.Rows[pRow].DefaultCellStyle.BackColor = Color.Red;
                                             CalcActionReplace(pRow);
                                         }
                                     }
@@ -265,8 +265,8 @@ namespace Tolid
 
         /// <summary>
         /// Costing counts only green rows, meaning the chosen material of each group. Example: two
-        /// chosen rows with btsProduct 300 and 200 give 500 per unit, and an order of 4 gives 2000
-        /// in label8.
+        /// chosen rows with btsProduct 300 and 200 in a batch of 1 give 500 per unit, and an order
+        /// of 4 gives 2000 in label8.
         /// </summary>
         private void CalcTotalBTS()
         {
@@ -287,8 +287,8 @@ namespace Tolid
                     }
                 }
             }
-            label7.Tag = sumBts;
-            label7.Text = Class1.money(sumBts.ToString());
+            label7.Tag = sumBts / formuleQuantity;
+            label7.Text = Class1.money(label7.Tag.ToString());
 
             label9.Text = "بهای تمام شده " + nTextBox1.SimpleText + " واحد کالا";
 
@@ -718,8 +718,7 @@ namespace Tolid
                             else
                             {
                                 // This branch handles further substitutes of the same formula
-                                // line. Unlike the first-substitute branch, it has no DBNull check
-                                // and does not accept unit type "0".
+                                // line. Unlike the first-substitute branch, it has no DBNull check.
                                 if (Convert.ToInt64(dtProductTemp.Rows[x]["replaceBodyPK"]) > 0)
                                 {
                                     DataTable dtReplaceProduct = new DataTable();
@@ -735,7 +734,7 @@ namespace Tolid
                                     grid1["serial2", grid1.Rows.Count - 1].Value = dtReplaceProduct.Rows[0]["serialNo"];
 
 
-                                    if (dtProductTemp.Rows[x]["replaceUnittype"].ToString() == "واحد3")
+                                    if (dtProductTemp.Rows[x]["replaceUnittype"].ToString() == "واحد3" || dtProductTemp.Rows[x]["replaceUnittype"].ToString()== "0")
                                     {
                                         grid1["littleUnitQuantity2", grid1.Rows.Count - 1].Tag = (Convert.ToDouble(dtProductTemp.Rows[x]["replaceQuan"]) * Convert.ToDouble(nTextBox1.SimpleText) / formuleQuantity);
                                         grid1["littleUnitQuantity2", grid1.Rows.Count - 1].Value = (Convert.ToDouble(dtProductTemp.Rows[x]["replaceQuan"]) * Convert.ToDouble(nTextBox1.SimpleText) / formuleQuantity) + " " + C.GetProductUnitName(Convert.ToInt64(dtProductTemp.Rows[x]["replaceUnitPK"]));
@@ -1063,13 +1062,9 @@ namespace Tolid
                     TTH.formuleQuantity = formuleQuantity;
                     TTH.shenavar = Class1.MakeShenavarToString(shenavarTbl1);
 
-                    TTH.Insert(PublicVars.publicConString);
-
-                    // The header's pk is taken as one less than what maxNumber returns right after
-                    // the insert. Every body row and the posted documents hang off this value, so
-                    // no other insert into TolidDastoorHeader may fall between the insert above
-                    // and this line.
-                    Int64 pk = Class1.maxNumber("pk", "TolidDastoorHeader", PublicVars.fpCode) - 1;
+                    // The header's pk is the one its own insert returns. Every body row and the
+                    // posted documents hang off this value.
+                    Int64 pk = TTH.Insert(PublicVars.publicConString);
 
                     for (int i = 0; i < grid1.Rows.Count; i++)
                     {
@@ -1333,10 +1328,10 @@ namespace Tolid
                             grid1["depo", i].Value = dt.Rows[i]["depoName"];
                             grid1["littleUnitQuantity", i].Tag = dt.Rows[i]["quantity"];
                             grid1["littleUnitQuantity", i].Value = dt.Rows[i]["littleUnitString"].ToString();
-                            // The base amount is recomputed as the stored quantity divided by the
-                            // ordered amount. Example: 50 stored for an order of 10 gives 5 per
-                            // unit.
-                            grid1["baseQuantity", i].Value = Convert.ToDouble(dt.Rows[i]["quantity"]) / Convert.ToDouble(nTextBox1.SimpleText);
+                            // The base amount is recomputed per formula batch as the stored
+                            // quantity times the batch size divided by the ordered amount.
+                            // Example: 50 stored for an order of 10 with a batch of 1 gives 5.
+                            grid1["baseQuantity", i].Value = Convert.ToDouble(dt.Rows[i]["quantity"]) * formuleQuantity / Convert.ToDouble(nTextBox1.SimpleText);
                             grid1["mojood", i].Tag = dt.Rows[i]["mojoodquantity"];
                             grid1["mojood", i].Value = dt.Rows[i]["mojoodquantity"];
                             grid1["finalQuantity", i].Tag = dt.Rows[i]["finalQuantity"];
@@ -1359,7 +1354,7 @@ namespace Tolid
                             grid1["depo2", i].Value = dt.Rows[i]["depoName"];
                             grid1["littleUnitQuantity2", i].Tag = dt.Rows[i]["quantity"];
                             grid1["littleUnitQuantity2", i].Value = dt.Rows[i]["littleUnitString"].ToString();
-                            grid1["baseQuantity2", i].Value = Convert.ToDouble(dt.Rows[i]["quantity"]) / Convert.ToDouble(nTextBox1.SimpleText);
+                            grid1["baseQuantity2", i].Value = Convert.ToDouble(dt.Rows[i]["quantity"]) * formuleQuantity / Convert.ToDouble(nTextBox1.SimpleText);
                             grid1["mojood2", i].Tag = dt.Rows[i]["mojoodquantity"];
                             grid1["mojood2", i].Value = dt.Rows[i]["mojoodquantity"];
                             grid1["finalQuantity", i].Tag = dt.Rows[i]["finalQuantity"];
