@@ -44,8 +44,8 @@ namespace WindowsFormsControlLibrary1
 
         /// <summary>
         /// Looks up the typed general code in the current fiscal period. On a match, Tag takes that
-        /// row's pk, and the lower-level queries filter by it. On no match only the name label is
-        /// cleared, and Tag keeps the pk from the last match.
+        /// row's pk, and the lower-level queries filter by it. On no match the name label is
+        /// cleared, and Tag is reset to "0".
         /// </summary>
         private void nTextBox1_TextChanged(object sender, System.EventArgs e)
         {
@@ -58,6 +58,7 @@ namespace WindowsFormsControlLibrary1
                         "where code = " + nTextBox1.Text.Trim() + " and fpcode = " + Public.PublicVars.fpCode);
                         if (Dt.Rows.Count < 1)
                         {
+                            nTextBox1.Tag = "0";
                             LKol.Text = string.Empty;
                         }
                         else
