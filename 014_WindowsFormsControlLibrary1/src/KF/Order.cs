@@ -468,7 +468,11 @@ namespace WindowsFormsControlLibrary1.KF
                 for (int i = 0; i < grid1.Rows.Count; i++)
                 {
                     // ToString on a null cell throws here, so kalaCode, serial and product must be
-                    // set on every row scanned, including the new-entry row.
+                    // set on every row scanned; the new-entry row is skipped.
+                    if (grid1.Rows[i].IsNewRow)
+                    {
+                        continue;
+                    }
                     if (grid1["kalaCode", i].Value.ToString().Contains(searchBox.Text.Trim()) ||
                             grid1["serial", i].Value.ToString().Contains(searchBox.Text.Trim()) ||
 
