@@ -599,7 +599,14 @@ namespace WindowsFormsControlLibrary1.KF
 
         private void Simplea4LandscapePrint2_Click(object sender, EventArgs e)
         {
-            simplea4Landscape2();
+            try
+            {
+                simplea4Landscape2();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>
