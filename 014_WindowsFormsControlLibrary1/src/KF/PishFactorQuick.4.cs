@@ -44,9 +44,14 @@ namespace WindowsFormsControlLibrary1.KF
                 {
 
                     DataTable dt = new DataTable();
-                    // This assumes the chosen template row still exists; when it does not, Rows[0]
-                    // throws, since nothing here checks the row count.
+                    // When the chosen template row no longer exists, the user picks one in the dialog.
                     dt = Public.DBManagement.MainAction.PublicSelect("select * from printCustomize where pk= " + dt1.Rows[0]["printCustomizePK"] + " and fpCode = " + fpCode1);
+                    if (dt.Rows.Count == 0)
+                    {
+                        Public.PrintCustomize.PCMain p = new Public.PrintCustomize.PCMain("CylaNoFactor", factorPK);
+                        p.ShowDialog();
+                        return;
+                    }
 
                     // The stock templates are matched by lower-cased file name and printed by
                     // their own routines, which return early so the stored report file is never
