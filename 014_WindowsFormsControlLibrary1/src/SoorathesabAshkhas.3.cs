@@ -238,7 +238,7 @@ namespace WindowsFormsControlLibrary1
                 }
 
                 //cheques daryaft
-                dt99 = MainAction.PublicSelect("select distinct cheque.PK from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and cheque.fpCode = " + PublicVars.fpCode + "");
+                dt99 = MainAction.PublicSelect("select distinct cheque.PK from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and bargashtchequeCustomer.date >='" + firstDate1 + "' and bargashtchequeCustomer.date <'" + secondDate1 + "' and cheque.fpCode = " + PublicVars.fpCode + "");
                 if (dt99.Rows.Count < 1)
                 {
                 }
@@ -867,15 +867,15 @@ namespace WindowsFormsControlLibrary1
 
                     tbl.Rows.Add(dr);
                 }
-                // A negative total is written into bedehkar with its sign kept. For example, -60
-                // is stored as -60, not 60.
+                // A negative total is written into bedehkar as a positive amount. For example, -60
+                // is stored as 60.
                 if (result < 0)
                 {
                     DataRow dr = tbl.NewRow();
                     dr["date"] = mandehDate;
                     dr["description"] = "مانده از قبل";
                     dr["uniqPrice"] = 0;
-                    dr["bedehkar"] = result;
+                    dr["bedehkar"] = -result;
                     dr["bestankar"] = 0;
                     dr["mandeh"] = 0;
                     dr["source"] = "mandeh";
