@@ -53,11 +53,12 @@ namespace WindowsFormsControlLibrary1
                         DBManagement.MainAction.PublicIUD("delete from contactActionHistoryTiks where fpCode = " + PublicVars.fpCode + " and source = '" + SqlText(grid1["source", q].Value) + "' and sanadPK = " + SqlNumber(grid1["pk", q].Value));
                         // selected and selected1 are parallel lists: the same index holds the pk
                         // and pk1 of one ticked entry.
-                        for (int i = 0; i < selected.Count; i++)
+                        for (int i = selected.Count - 1; i >= 0; i--)
                         {
                             if (grid1["pk", q].Value.ToString() == selected[i].ToString())
                             {
                                 selected.RemoveAt(i);
+                                selected1.RemoveAt(i);
                             }
                         }
                     }
@@ -374,11 +375,12 @@ namespace WindowsFormsControlLibrary1
             DataTable dt1 = new DataTable();
 
             dt1 = DBManagement.MainAction.PublicSelect("select sanadpk1,sanadpk from contactActionHistoryTiks where fpCode = " + PublicVars.fpCode + " and customerPK = " + SqlNumber(contactPK));
-            // When nothing is stored, the selected lists keep their earlier contents and are still
+            // When nothing is stored, the selected lists are emptied so no earlier ticks are
             // matched against the new rows.
             if (dt1.Rows.Count < 1)
             {
-
+                selected.Clear();
+                selected1.Clear();
             }
             else
             {
