@@ -677,7 +677,7 @@ namespace WindowsFormsControlLibrary1
                 {
                     DataTable tblAvaledore = new DataTable();
                     tblAvaledore =
-                        MainAction.PublicSelect("select pk,date,time,code,unitpk,bigUnitQuantity,littleUnitQuantity,totalPrice3,uniqPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode inner join products on products.pk = factorBody.productPK  where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'avaledore' and factorHeader.customerPK = " + contactPK + "");
+                        MainAction.PublicSelect("select factorHeader.pk,factorHeader.date,factorHeader.time,factorHeader.code,unitpk,bigUnitQuantity,littleUnitQuantity,totalPrice3,uniqPrice,products.name from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode inner join products on products.pk = factorBody.productPK  where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'avaledore' and factorHeader.customerPK = " + contactPK + "");
 
                     if (tblAvaledore.Rows.Count < 1)
                     {
@@ -717,7 +717,7 @@ namespace WindowsFormsControlLibrary1
                 {
                     DataTable tblAvaledore = new DataTable();
                     tblAvaledore =
-                        MainAction.PublicSelect("select distinct factorHeader.pk,factorHeader.code,factorHeader.date ,sum(factorBody.totalPrice3) as totalPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'avaledore' and factorHeader.customerPK = " + contactPK + " GROUP BY FactorHeader.pk, FactorHeader.code, FactorHeader.date");
+                        MainAction.PublicSelect("select distinct factorHeader.pk,factorHeader.code,factorHeader.date,factorHeader.time ,sum(factorBody.totalPrice3) as totalPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'avaledore' and factorHeader.customerPK = " + contactPK + " GROUP BY FactorHeader.pk, FactorHeader.code, FactorHeader.date, FactorHeader.time");
 
                     if (tblAvaledore.Rows.Count < 1)
                     {
