@@ -584,7 +584,7 @@ namespace Khazaneh
             {
                 if (label36.Text != string.Empty)
                 {
-                    nTextBox1.Tag = Math.Abs(Convert.ToDouble(label36.Text.Trim().Replace(",", "")));
+                    nTextBox1.Tag = Math.Abs(Convert.ToDouble(label36.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox1.Text = nTextBox1.Tag.ToString();
                     nTextBox1.Focus();
                 }
