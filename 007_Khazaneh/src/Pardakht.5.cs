@@ -397,7 +397,7 @@ namespace Khazaneh
             {
                 textBox1.Focus();
             }
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label23.Tag) != string.Empty)
             {
                 // F4 copies the absolute value of the payee's running balance into the discount
                 // box; F3 copies the absolute value of label36 after removing thousand separators.
@@ -409,7 +409,7 @@ namespace Khazaneh
             {
                 if (label36.Text != string.Empty)
                 {
-                    nTextBox4.Tag = Math.Abs(Convert.ToDouble(label36.Text.Trim().Replace(",", "")));
+                    nTextBox4.Tag = Math.Abs(Convert.ToDouble(label36.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox4.Text = nTextBox4.Tag.ToString();
                     nTextBox4.Focus();
                 }
