@@ -319,7 +319,7 @@ namespace Khazaneh
                 buttonX14.Focus();
             }
 
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label23.Tag) != string.Empty)
             {
                 nTextBox9.Tag = Math.Abs(Convert.ToDouble(label23.Tag));
                 nTextBox9.Text = nTextBox9.Tag.ToString();
