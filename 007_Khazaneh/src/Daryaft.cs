@@ -389,7 +389,7 @@ namespace Khazaneh
                 else
                     nTextBox2.Focus();
             }
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label18.Tag) != string.Empty)
             {
                 // F4 fills the cash amount with the absolute value held in label18's Tag, so a
                 // negative balance is entered as a positive payment.
@@ -403,7 +403,7 @@ namespace Khazaneh
                 {
                     // F3 copies the amount shown in label34 after removing thousands separators,
                     // so "1,250,000" becomes 1250000. Nothing happens when the label is empty.
-                    nTextBox1.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Replace(",", "")));
+                    nTextBox1.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox1.Text = nTextBox1.Tag.ToString();
                     nTextBox1.Focus();
                 }
