@@ -204,7 +204,7 @@ namespace Khazaneh
             {
                 nTextBox3.Focus();
             }
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label18.Tag) != string.Empty)
             {
                 // F4 fills the discount with the remaining balance shown in label18, as a positive
                 // amount.
