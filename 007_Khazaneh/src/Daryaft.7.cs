@@ -143,7 +143,7 @@ namespace Khazaneh
             {
                 buttonX14.Focus();
             }
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label18.Tag) != string.Empty)
             {
                 // F4 fills in the account balance shown in label18, and F3 the related invoice
                 // total; both are entered as positive amounts.
