@@ -361,6 +361,166 @@ namespace Tests
             Assert.Equal(0L, Convert.ToInt64(MainAction.PublicSelect(vouchers).Rows[0][0]));
         }
 
+        static void Key(object form, string handler, Keys key)
+        {
+            Ui.Run(() => form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, new KeyEventArgs(key) }));
+        }
+
+        [Fact]
+        public void PardakhtWithTwoCustomersChequesPostsTheirVoucherOnce()
+        {
+            Data();
+            Sql("update asnadDaryaftaniDefCodes set kol = 130, moeen = 131");
+            Sql("insert into cheque (pk, number, hesab, price, state, dahandeh, bank, sarresidDate, fpCode) values (1, '2001', '555', 500000, 1, 1, 1, '1403/08/01', 1), (2, '2002', '555', 400000, 1, 1, 1, '1403/08/01', 1)");
+            Pardakht f = NewPayment();
+            foreach (string number in new[] { "2001", "2002" })
+            {
+                Get<TextBox>(f, "textBox2").Text = number;
+                Ui.Run(() => f.GetType().GetMethod("textBox2_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs('\r') }));
+            }
+            Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Click(f, "buttonX1");
+            f.Close();
+            DataTable voucher = Lines("pardakht", 29);
+            Assert.Equal(900000.0, Sum(voucher, "bedehkar", "kol = 100"));
+            Assert.Equal(900000.0, Sum(voucher, "bestankar", "kol = 130"));
+            Assert.Equal(1L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from shHeader where type = 29").Rows[0][0]));
+        }
+
+        /// <summary>A payment by one of our own cheques and no customer's cheque: its receipt, printed on saving and from the toolbar, counts that cheque.</summary>
+        [Fact]
+        public void PardakhtReceiptCountsOwnChequesWhenNoCustomersChequeIsPaid()
+        {
+            Data();
+            Pardakht f = NewPayment();
+            Get<ComboBox>(f, "comboBox3").SelectedIndex = 0;
+            Get<TextBox>(f, "textBox8").Text = "3001";
+            Get<TextBox>(f, "textBox7").Text = "777";
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar3").SetDate("1403/09/01");
+            Get<TextBox>(f, "nTextBox7").Text = "300000";
+            Ui.Run(() => f.GetType().GetMethod("nTextBox7_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs('\r') }));
+            Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Ui.Answer = DialogResult.Yes;
+            Click(f, "buttonX1");
+            Assert.Contains("chequeQuantity = 1", PrintedReceipt());
+
+            Get<TextBox>(f, "nTextBox5").Text = MainAction.PublicSelect("select code from pardakht").Rows[0][0].ToString();
+            Ui.Run(() => f.GetType().GetMethod("toolStripButton5_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+            Assert.Contains("chequeQuantity = 1", PrintedReceipt());
+            f.Close();
+        }
+
+        /// <summary>The listing of the receipt window last opened, which is closed.</summary>
+        static string PrintedReceipt()
+        {
+            Form print = null;
+            foreach (Form open in Application.OpenForms)
+                if (open is Stimulsoft.Report.Preview.StiPreviewForm)
+                    print = open;
+            Assert.NotNull(print);
+            string listing = print.Controls[0].Controls[0].Controls[0].Text;
+            Ui.Run(() => print.Close());
+            return listing;
+        }
+
+        /// <summary>F4 (the balance) before a payee is chosen leaves the amounts alone; F3 enters the total of the invoice that the payment is opened for.</summary>
+        [Fact]
+        public void PardakhtAmountKeysBeforeAPayeeAndWithAnInvoice()
+        {
+            Data();
+            Pardakht f = new Pardakht();
+            Ui.Run(() => f.Show());
+            // The amount boxes of cash, discount and card, by their key handlers.
+            string[] amounts = { "nTextBox1_KeyDown", "nTextBox4_KeyDown_1", "nTextBox9_KeyDown" };
+            foreach (string handler in amounts)
+            {
+                Key(f, handler, Keys.F4);
+                Assert.Equal("0", Get<NumericTextBox.NTextBox>(f, handler.Split('_')[0]).SimpleText);
+            }
+            f.Close();
+
+            Sql("insert into factorHeader (pk, code, customerPK, factorType, takhfifPriceAll, afPrice, date, fpCode) values (5, 12, 1, 'kharid', 0, 0, '1403/06/10', 1)");
+            Sql("insert into factorBody (headerCode, productPK, quantity, totalPrice3, fpCode) values (5, 0, 1, 1500000, 1)");
+            Pardakht.relatedFactorSource = "kharid";
+            Pardakht.relatedFactorPK = 5;
+            try
+            {
+                f = new Pardakht();
+                Ui.Run(() => f.Show());
+                Ui.Run(() => f.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+                foreach (string handler in amounts)
+                {
+                    Key(f, handler, Keys.F3);
+                    Assert.Equal("1500000", Get<NumericTextBox.NTextBox>(f, handler.Split('_')[0]).SimpleText);
+                }
+                f.Close();
+            }
+            finally
+            {
+                Pardakht.relatedFactorPK = 0;
+                Pardakht.relatedFactorSource = "";
+            }
+        }
+
+        /// <summary>The same keys on a receipt: F4 before a payer is chosen, F3 after a sales invoice is entered by its number.</summary>
+        [Fact]
+        public void DaryaftAmountKeysBeforeAPayerAndWithAnInvoice()
+        {
+            Data();
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            // The amount boxes of cash, discount and card.
+            string[] amounts = { "nTextBox1", "nTextBox7", "nTextBox8" };
+            foreach (string box in amounts)
+            {
+                Key(f, box + "_KeyDown", Keys.F4);
+                Assert.Equal("0", Get<NumericTextBox.NTextBox>(f, box).SimpleText);
+            }
+
+            Sql("insert into factorHeader (pk, code, customerPK, factorType, takhfifPriceAll, afPrice, date, fpCode) values (5, 12, 1, 'foroosh', 0, 0, '1403/06/10', 1)");
+            Sql("insert into factorBody (headerCode, productPK, quantity, totalPrice3, fpCode) values (5, 0, 1, 1500000, 1)");
+            Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
+            Get<TextBox>(f, "factorCodeTxt").Text = "12";
+            Key(f, "factorCodeTxt_KeyDown", Keys.Enter);
+            foreach (string box in amounts)
+            {
+                Key(f, box + "_KeyDown", Keys.F3);
+                Assert.Equal("1500000", Get<NumericTextBox.NTextBox>(f, box).SimpleText);
+            }
+            f.Close();
+        }
+
+        /// <summary>A payee code that no contact has is left as typed; a name opens the contact list, whose pick goes to this payment.</summary>
+        [Fact]
+        public void PardakhtPayeeByAnUnknownCodeOrPickedByName()
+        {
+            Data();
+            Pardakht f = new Pardakht();
+            Ui.Run(() => f.Show());
+            TextBox payee = Get<TextBox>(f, "textBox5");
+            payee.Text = "99";
+            Key(f, "textBox5_KeyDown", Keys.Enter);
+            Assert.Equal("99", payee.Text);
+
+            payee.Text = "رضا";
+            payee.Tag = "";
+            Ui.OnDialog = d => { if (d is CustomerSelect) ((Button)typeof(PickerForm).GetField("buttonX1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).PerformClick(); };
+            try
+            {
+                Key(f, "textBox5_KeyDown", Keys.Enter);
+                Ui.Run(() => f.GetType().GetMethod("Pardakht_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+                Assert.Equal("1", Convert.ToString(payee.Tag));
+                Assert.Equal("رضایی علی", payee.Text);
+            }
+            finally
+            {
+                Pardakht.customerName = null;
+                Pardakht.customerPK = 0;
+                Ui.OnDialog = null;
+            }
+            f.Close();
+        }
+
         static void PickRow(DataGridView grid, string column, string value)
         {
             for (int i = 0; i < grid.Rows.Count; i++)
