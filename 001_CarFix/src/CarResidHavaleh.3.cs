@@ -534,7 +534,7 @@ namespace CarFix
                     if (textBox2.Text != string.Empty)
                     {
                         DataTable dt1 = new DataTable();
-                        dt1 = MainAction.PublicSelect("select * from products where barcode like('%" + textBox2.Text.Trim().Replace("'", "''") + "%') and fpCode = " + PublicVars.fpCode + " order by code");
+                        dt1 = MainAction.PublicSelectParams("select * from products where instr('%' || barcode || '%', '%' || @b || '%') > 0 and fpCode = @fp order by code", "@b", textBox2.Text.Trim(), "@fp", PublicVars.fpCode);
                         if (dt1.Rows.Count > 0)
                         {
                             bool isExist = false;
