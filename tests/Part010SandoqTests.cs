@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Public.DBManagement;
@@ -211,6 +212,63 @@ namespace Tests
             Assert.Equal(2L, Convert.ToInt64(MainAction.PublicSelect("select customerPK from settingSandoqMale").Rows[0][0]));
             SandoqMain f = Open();
             Assert.Equal(1, Get<ComboBox>(f, "comboBox1").SelectedIndex);
+            f.Close();
+        }
+
+        static void Scan(SandoqMain f, string code)
+        {
+            TextBox barcode = Get<TextBox>(f, "textBox1");
+            barcode.Text = code;
+            Ui.Run(() => f.GetType().GetMethod("textBox1_KeyDown", All).Invoke(f, new object[] { barcode, new KeyEventArgs(Keys.Return) }));
+        }
+
+        /// <summary>Yoghurt (3) has two barcodes, stored joined by '%'; cheese (4) has 1234567, a part of yoghurt's first.</summary>
+        [Fact]
+        public void SandoqMainBarcodeAddsTheProductThatHasExactlyThatBarcode()
+        {
+            Data();
+            Sql("insert into products (pk, code, name, serialNo, barcode, type, scale, defualtDepo, fpCode) values (3, 3, 'ماست', 'c3', '12345678%8880', 1, 1, 1, 1), (4, 4, 'پنیر', 'd4', '1234567', 1, 1, 1, 1)");
+            Sql("insert into ProductToPriceType (priceTypeCode, productCode, price, takhfifPercent, takhfifPrice, fpCode) values (1, 3, 7000, 0, 0, 1), (1, 4, 9000, 0, 0, 1)");
+            SandoqMain f = Open();
+            DataGridView grid2 = Get<DataGridView>(f, "grid2");
+            Scan(f, "1234567");
+            Assert.Equal(1, grid2.Rows.Count);
+            Assert.Equal("4", grid2["pk2", 0].Value.ToString());
+            Scan(f, "8880");
+            Assert.Equal(2, grid2.Rows.Count);
+            Assert.Contains(grid2.Rows.Cast<DataGridViewRow>(), r => r.Cells["pk2"].Value.ToString() == "3");
+            Ui.Shown.Clear();
+            Scan(f, "626000");
+            Assert.Contains("کالا یافت نشد", Ui.Shown);
+            Assert.Equal(2, grid2.Rows.Count);
+            f.Close();
+        }
+
+        /// <summary>In "posinterface" mode each cash box card-pays into its own banks: box 1 into bank 1, box 2 into bank 2.</summary>
+        [Fact]
+        public void SandoqMainPosInterfaceListsTheChosenBoxsBanksOnceAndSavesTheCardAmountOnce()
+        {
+            Data();
+            Sql("insert into sandoq (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (2, 'صندوق دوم', 2, 1, 110, 112, 0, 0, 0, 0)");
+            Sql("insert into bank1 (pk, name, priority, fpCode, kol, moeen, tafsili1, tafsili2, tafsili3, tafsili4) values (2, 'بانک ملت', 2, 1, 120, 122, 0, 0, 0, 0)");
+            Sql("insert into SettingPosInterface (bankPK, sandoqPK) values (1, 1), (2, 2)");
+            SandoqMain f = Sale();
+            var boxes = Get<Telerik.WinControls.UI.RadDropDownList>(f, "radDropDownList5");
+            var banks = Get<Telerik.WinControls.UI.RadDropDownList>(f, "radDropDownList1");
+            boxes.SelectedIndex = 1;
+            boxes.SelectedIndex = 0;
+            Assert.Equal(1, banks.Items.Count);
+            Assert.Equal("1", banks.Items[0].Tag.ToString());
+            // An amount typed before a bank is chosen.
+            Get<TextBox>(f, "bankPriceTXT").Text = "5000";
+            banks.SelectedIndex = 0;
+            Get<TextBox>(f, "bankPriceTXT").Text = "10000";
+            Get<TextBox>(f, "naqdPriceTXT").Text = "15000";
+            Click(f, "buttonX72");
+            DataTable card = MainAction.PublicSelect("select bankPK, price from DaryaftBank");
+            Assert.Equal(1, card.Rows.Count);
+            Assert.Equal(10000.0, Convert.ToDouble(card.Rows[0]["price"]));
+            Assert.Equal(10000.0, Convert.ToDouble(MainAction.PublicSelect("select bankPrice from daryaft").Rows[0][0]));
             f.Close();
         }
 
