@@ -218,6 +218,18 @@ namespace Tests
         }
 
         [Fact]
+        public void DaryaftOpensWithoutBanksForAUserGrantedNoneAndTakesCash()
+        {
+            Data();
+            // Bank 1 is kept for user 2, so the admin may use no bank.
+            Sql("insert into usersBank (bankPK, userPK) values (1, 2)");
+            Daryaft f = CashReceipt("250000");
+            Assert.Empty(Get<ComboBox>(f, "comboBox2").Items);
+            Assert.Equal(250000.0, Convert.ToDouble(MainAction.PublicSelect("select naqd from daryaft").Rows[0][0]));
+            f.Close();
+        }
+
+        [Fact]
         public void DaryaftTrialStopsAtOneHundredReceipts()
         {
             Data();
