@@ -264,6 +264,12 @@ namespace Sandoq
         {
             // The amount is parsed from Text as Int32. Anything above 2,147,483,647 or non-numeric
             // throws here, with no catch.
+            if (radDropDownList1.SelectedItem == null)
+            {
+                MessageBox.Show("بانک انتخاب نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                radDropDownList1.Focus();
+                return;
+            }
             Class1.SendToPos(Convert.ToInt64(radDropDownList1.SelectedItem.Tag), Convert.ToInt32(bankPriceTXT.Text.Trim()), comboBox1.Text);
         }
 
