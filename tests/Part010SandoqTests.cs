@@ -259,8 +259,11 @@ namespace Tests
             boxes.SelectedIndex = 0;
             Assert.Equal(1, banks.Items.Count);
             Assert.Equal("1", banks.Items[0].Tag.ToString());
-            // An amount typed before a bank is chosen.
+            // An amount typed, and sent to the card reader, before a bank is chosen.
             Get<TextBox>(f, "bankPriceTXT").Text = "5000";
+            Ui.Shown.Clear();
+            Click(f, "buttonX46");
+            Assert.Contains("بانک انتخاب نشده است", Ui.Shown);
             banks.SelectedIndex = 0;
             Get<TextBox>(f, "bankPriceTXT").Text = "10000";
             Get<TextBox>(f, "naqdPriceTXT").Text = "15000";
