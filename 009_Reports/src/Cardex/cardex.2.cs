@@ -11,11 +11,11 @@ namespace Reports.Cardex
         /// </summary>
         public static double CardexQuick(long depoPK, long productPK, string date1, string date2, long fpCode)
         {
-            // A date-only value gets a start-of-day time, for example "2020/01/15" (10 chars)
-            // becomes "2020/01/15 00:00:01". A value of 12 characters or more is used as given. A
-            // null date1 throws here.
+            // A date-only value, for example "2020/01/15" (10 chars), is kept as the bare date,
+            // which is not above any entry on that day. A value of 12 characters or more is used
+            // as given. A null date1 throws here.
             if (date1.Length < 12)
-                date1 = date1 + " 00:00:01";
+                date1 = date1.Trim();
             // The end date is padded to the last second of the day, so documents dated that day
             // are included by the <= comparison.
             if (date2.Length < 12)
@@ -189,7 +189,7 @@ namespace Reports.Cardex
         public static double CardexQuickNoDepo(long productPK, string date1, string date2, long fpCode)
         {
             if (date1.Length < 12)
-                date1 = date1 + " 00:00:01";
+                date1 = date1.Trim();
             if (date2.Length < 12)
                 date2 = date2 + " 23:59:59";
             date1 = date1.Replace("'", "''");
@@ -311,7 +311,7 @@ namespace Reports.Cardex
         public double CardexQuickNoDepoThread(long productPK, string date1, string date2, long fpCode)
         {
             if (date1.Length < 12)
-                date1 = date1 + " 00:00:01";
+                date1 = date1.Trim();
             if (date2.Length < 12)
                 date2 = date2 + " 23:59:59";
             date1 = date1.Replace("'", "''");
