@@ -14,10 +14,10 @@ namespace Reports.Cardex
         /// </summary>
         public System.Data.DataView proccessNoDepoThread(long product, string firstDate, string secondDate , long fpCode,long tolidRowsCount)
         {
-            // Text shorter than 12 characters is treated as a date without a time. It is widened
-            // to cover the whole day, e.g. "2020/01/05" becomes "2020/01/05 00:00:01", and the end
-            // date becomes "2020/01/05 23:59:59".
-            if (firstDate.Length < 12) firstDate += " 00:00:01";
+            // Text shorter than 12 characters is treated as a date without a time. The range
+            // covers the whole day: "2020/01/05" stays bare as the start, which is not above any
+            // entry on that day, and the end date becomes "2020/01/05 23:59:59".
+            if (firstDate.Length < 12) firstDate = firstDate.Trim();
             if (secondDate.Length < 12) secondDate += " 23:59:59";
             // The dates are concatenated into SQL string literals, so any single quote is doubled
             // to keep it inside the literal.
@@ -402,7 +402,7 @@ namespace Reports.Cardex
             // issue.
             DataView fv = new DataView(t);
             fv.Sort = "date,time,code,type";
-            // itemp is the running quantity and itemp2 the running unit-price balance. Both start
+            // itemp is the running quantity and itemp2 the running value balance. Both start
             // at zero, because movements before firstDate are not read.
             double itemp = 0;
             double itemp2 = 0;
@@ -433,21 +433,21 @@ namespace Reports.Cardex
 
 
 
-                // mandehRemain adds and subtracts the unit price itself, not quantity times price.
-                // An input at 100 followed by an output at 40 gives 100 and then 60.
+                // mandehRemain adds and subtracts quantity times price. An input of 2 at 100
+                // followed by an output of 1 at 40 gives 200 and then 160.
                 if (fv[i]["type"].ToString() == "input")
                 {
-                    fv[i]["inRemain"] = fv[i]["uniqPrice"].ToString();
+                    fv[i]["inRemain"] = (Convert.ToDouble(fv[i]["quantity"]) * Convert.ToDouble(fv[i]["uniqPrice"])).ToString();
 
                     fv[i]["outRemain"] = "0";
-                    itemp2 += Convert.ToDouble(fv[i]["uniqPrice"]);
+                    itemp2 += Convert.ToDouble(fv[i]["quantity"]) * Convert.ToDouble(fv[i]["uniqPrice"]);
                     fv[i]["mandehRemain"] = itemp2;
                 }
                 if (fv[i]["type"].ToString() == "output")
                 {
-                    fv[i]["outRemain"] = fv[i]["uniqPrice"].ToString();
+                    fv[i]["outRemain"] = (Convert.ToDouble(fv[i]["quantity"]) * Convert.ToDouble(fv[i]["uniqPrice"])).ToString();
                     fv[i]["inRemain"] = "0";
-                    itemp2 -= Convert.ToDouble(fv[i]["uniqPrice"]);
+                    itemp2 -= Convert.ToDouble(fv[i]["quantity"]) * Convert.ToDouble(fv[i]["uniqPrice"]);
                     fv[i]["mandehRemain"] = itemp2;
                 }
             }
