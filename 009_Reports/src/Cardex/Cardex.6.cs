@@ -23,12 +23,13 @@ namespace Reports.Cardex
         /// </summary>
         public static DataView proccessWithContact(ArrayList contacts, long product, long depoPK, string firstDate, string secondDate, long fpCode, long tolidRowsCount)
         {
-            // A value shorter than 12 characters is taken to be a bare date, so a time is
-            // appended. This makes the range run from the first second of the first day to the
-            // last second of the second day. Without it, a bare "to" date would compare as less
-            // than any timestamp on that day, and that day's documents would be dropped.
+            // A value shorter than 12 characters is taken to be a bare date. The "from" date is
+            // kept bare, which is not above any entry on that day, and a time is appended to the
+            // "to" date so the range runs to the last second of the second day. Without it, a bare
+            // "to" date would compare as less than any timestamp on that day, and that day's
+            // documents would be dropped.
             if (firstDate.Length < 12)
-                firstDate += " 00:00:01";
+                firstDate = firstDate.Trim();
             if (secondDate.Length < 12)
                 secondDate += " 23:59:59";
 
@@ -748,7 +749,7 @@ namespace Reports.Cardex
 
 
             // Despite their names, inQuantity is the net stock quantity, and outQuantity is the
-            // net of the unit prices.
+            // net value.
             double inQuantity = 0,
                    outQuantity = 0;
             // The balance columns are written through the view rows, which update the underlying
@@ -780,19 +781,20 @@ namespace Reports.Cardex
 
                 if (dv[i]["type"].ToString() == "input")
                 {
-                    dv[i]["inRemain"] = dv[i]["uniqPrice"].ToString();
+                    dv[i]["inRemain"] = (Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"])).ToString();
                     dv[i]["outRemain"] = "0";
-                    // This adds the row's unit price, not its line value. For example, buying at
-                    // 50 and then selling at 60 gives mandehRemain values of 50 and then -10.
-                    outQuantity += Convert.ToDouble(dv[i]["uniqPrice"]);
+                    // This adds the row's line value, quantity times unit price. For example,
+                    // buying 2 at 50 and then selling 1 at 60 gives mandehRemain values of 100 and
+                    // then 40.
+                    outQuantity += Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"]);
                     dv[i]["mandehRemain"] = outQuantity;
                 }
 
                 if (dv[i]["type"].ToString() == "output")
                 {
-                    dv[i]["outRemain"] = dv[i]["uniqPrice"].ToString();
+                    dv[i]["outRemain"] = (Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"])).ToString();
                     dv[i]["inRemain"] = "0";
-                    outQuantity -= Convert.ToDouble(dv[i]["uniqPrice"]);
+                    outQuantity -= Convert.ToDouble(dv[i]["quantity"]) * Convert.ToDouble(dv[i]["uniqPrice"]);
                     dv[i]["mandehRemain"] = outQuantity;
                 }
             }
