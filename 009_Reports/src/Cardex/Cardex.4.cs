@@ -16,13 +16,13 @@ namespace Reports.Cardex
         /// </summary>
         public static DataView proccessWithContactNoDepo(ArrayList contacts, Int64 product, string firstDate, string secondDate, Int64 fpCode,Int64 tolidRowsCount)
         {
-            // A value shorter than 12 characters carries no time part. A start time of 00:00:01
-            // and an end time of 23:59:59 are appended so both bounds cover their whole day in the
-            // string comparisons below. For example, a 10-character date becomes that date
-            // followed by " 00:00:01". A value that already has a time is kept as it is.
+            // A value shorter than 12 characters carries no time part. The start date is kept
+            // bare, which is not above any entry on that day, and an end time of 23:59:59 is
+            // appended so both bounds cover their whole day in the string comparisons below. A
+            // value that already has a time is kept as it is.
             if (firstDate.Length < 12)
             {
-                firstDate =firstDate+ " 00:00:01";
+                firstDate = firstDate.Trim();
             }
             if (secondDate.Length < 12)
             {
