@@ -223,7 +223,7 @@ namespace Reports
                         // above use totalPrice3.
                         price = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice1) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                        dr[ "price" ] = Convert.ToDouble( price.Rows[ 0 ][ "price" ] );
+                        dr[ "price" ] = price.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( price.Rows[ 0 ][ "price" ] ) : 0;
 
                         dr[ "type" ] = "zayeat";
                         res.Rows.Add( dr );
@@ -251,7 +251,7 @@ namespace Reports
 
                         numberofservices = Public.DBManagement.MainAction.PublicSelect( @"select sum(totalPrice3) as price from factorBody where factorBody.fpCode = " + Public.PublicVars.fpCode + " and headerCode = " + kala.Rows[ i ][ "pk" ] );
 
-                        dr[ "price" ] = Convert.ToDouble( numberofservices.Rows[ 0 ][ "price" ] );
+                        dr[ "price" ] = numberofservices.Rows[ 0 ][ "price" ] != DBNull.Value ? Convert.ToDouble( numberofservices.Rows[ 0 ][ "price" ] ) : 0;
 
                         dr[ "type" ] = "carfixforoosh";
                         res.Rows.Add( dr );
@@ -419,6 +419,11 @@ namespace Reports
                             {
                                 dr[ "description" ] = ( " پرداخت چک خودمان به " + ( kala.Rows[ i ][ "HAFamily" ].ToString() + " " + kala.Rows[ i ][ "HAName" ].ToString() + " " + kala.Rows[ i ][ "HOName" ].ToString() ).Trim() + " به شماره " + asnad.Rows[ j ][ "number" ] );
                                 dr[ "price" ] = Convert.ToDouble( asnad.Rows[ j ][ "Price" ] );
+                                if ( j < asnad.Rows.Count - 1 )
+                                {
+                                    dr[ "type" ] = "pardakhtchequeus";
+                                    res.Rows.Add( dr.ItemArray );
+                                }
                             }
 
                             dr[ "type" ] = "pardakhtchequeus";
