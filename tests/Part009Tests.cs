@@ -119,6 +119,94 @@ namespace Tests
             }
         }
 
+        /// <summary>A production of six of the product (1403/05/01) and an order of another product that uses two of it (1403/05/02).</summary>
+        static void Production(long product)
+        {
+            Insert("insert into TolidDastoorHeader (code, date, depoPK, productPK, quantity, fpCode) values (1, '1403/05/01 10:00:00', 1, @p, 6, @fp)", "@p", product, "@fp", PublicVars.fpCode);
+            long other = Product("میز");
+            long order = Insert("insert into TolidDastoorHeader (code, date, depoPK, productPK, quantity, fpCode) values (2, '1403/05/02 10:00:00', 1, @p, 1, @fp)", "@p", other, "@fp", PublicVars.fpCode);
+            Insert("insert into TolidDastoorBody (headerPK, depoPK, productPK, quantity, accepted, fpCode) values (@h, 1, @p, 2, 1, @fp)", "@h", order, "@p", product, "@fp", PublicVars.fpCode);
+        }
+
+        static double[] Column(System.Data.DataView card, string column)
+        {
+            return card.Cast<DataRowView>().Select(r => Convert.ToDouble(r[column])).ToArray();
+        }
+
+        [Fact]
+        public void StockCardsCountTheDocumentsOfTheFirstDay()
+        {
+            TestDatabase.Start();
+            long customer;
+            // The purchase of ten is dated 1403/02/01 without a time.
+            long product = Trade(out customer);
+            Assert.Equal(5, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/02/01", "1403/02/30", PublicVars.fpCode));
+            Assert.Equal(5, Reports.Cardex.Cardex.CardexQuick(1, product, "1403/02/01", "1403/02/30", PublicVars.fpCode));
+            Assert.Equal(new[] { 10.0, 6, 5 }, Column(Reports.Cardex.Cardex.proccess(1, product, "1403/02/01", "1403/02/30", new DataTable(), new DataTable(), PublicVars.fpCode, 0), "mandehQuantity"));
+            Assert.Equal(new[] { 10.0, 6, 5 }, Column(Reports.Cardex.Cardex.proccessNoDepo(product, "1403/02/01", "1403/02/30", PublicVars.fpCode, 0), "mandehQuantity"));
+        }
+
+        [Fact]
+        public void StockCardsValueEachLineAtItsQuantity()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            // The invoice screen stores a foreign-currency price of 0 on lines in rials.
+            Insert("update factorBody set uniqPriceArzi = 0");
+            // Ten in at 100, four out at 150 and one at 120.
+            Assert.Equal(new[] { 1000.0, 400, 280 }, Column(Reports.Cardex.Cardex.proccessNoDepo(product, "1403/01/01", "1403/02/30", PublicVars.fpCode, 0), "mandehRemain"));
+            Assert.Equal(new[] { 1000.0, 400, 280 }, Column(Reports.Cardex.Cardex.proccessWithContactNoDepo(new ArrayList(), product, "1403/01/01", "1403/02/30", PublicVars.fpCode, 0), "mandehRemain"));
+            // A sale made while the stock is at zero goes out at no value, and later lines keep a value.
+            long other = Product("مهره");
+            Factor("kharid", customer, "1403/02/01", other, 2, 100);
+            Factor("foroosh", customer, "1403/02/02", other, 2, 150);
+            Factor("foroosh", customer, "1403/02/03", other, 1, 150);
+            Factor("kharid", customer, "1403/02/04", other, 5, 100);
+            Assert.Equal(new[] { 200.0, 0, 0, 500 }, Column(Reports.Cardex.Cardex.proccess(1, other, "1403/01/01", "1403/02/30", new DataTable(), new DataTable(), PublicVars.fpCode, 0), "mandehRemain"));
+        }
+
+        [Fact]
+        public void StockCardsCountTheProductionOfTheRange()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            Production(product);
+            Insert("update factorBody set uniqPriceArzi = 0");
+            // Production after the range is left out; over the year the six made and the two used count.
+            Assert.Equal(5, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/02/30", PublicVars.fpCode));
+            Assert.Equal(8, Reports.Cardex.Cardex.CardexQuickNoDepo(product, "1403/01/01", "1403/12/29", PublicVars.fpCode));
+            Assert.Equal(8, Column(Reports.Cardex.Cardex.proccessNoDepo(product, "1403/01/01", "1403/12/29", PublicVars.fpCode, 1), "mandehQuantity").Last());
+            Assert.Equal(8, Column(Reports.Cardex.Cardex.proccessWithContactNoDepo(new ArrayList(), product, "1403/01/01", "1403/12/29", PublicVars.fpCode, 1), "mandehQuantity").Last());
+        }
+
+        [Fact]
+        public void DayBookListsEveryChequeOfAReceiptOrPayment()
+        {
+            TestDatabase.Start();
+            long customer = Contact("احمدی");
+            Func<string, double, long> cheque = (number, price) => Insert("insert into cheque (number, price, sarresidDate, dahandeh, girandeh, state, fpCode) values (@n, @p, '1403/03/01', @c, 0, 1, @fp)", "@n", number, "@p", price, "@c", customer, "@fp", PublicVars.fpCode);
+            long daryaft = Insert("insert into daryaft (code, customerPK, fpCode, date, time, naqd, asnad, bankPrice, takhfifPrice) values (1, @c, @fp, '1403/02/10', '10:00:00', 0, 12000, 0, 0)", "@c", customer, "@fp", PublicVars.fpCode);
+            foreach (long c in new[] { cheque("101", 5000), cheque("102", 7000) })
+                Insert("insert into daryaftCheque (chequePK, daryaftPK, fpCode) values (@ch, @d, @fp)", "@ch", c, "@d", daryaft, "@fp", PublicVars.fpCode);
+            long pardakht = Insert("insert into pardakht (code, customerPK, fpCode, date, time, naqd, asnad1, asnad2, bankPrice, takhfifPrice) values (1, @c, @fp, '1403/02/11', '10:00:00', 0, 12000, 900, 0, 0)", "@c", customer, "@fp", PublicVars.fpCode);
+            foreach (long c in new[] { cheque("101", 5000), cheque("102", 7000) })
+                Insert("insert into pardakhtChequeCustomer (chequePK, pardakhtPK, fpCode) values (@ch, @p, @fp)", "@ch", c, "@p", pardakht, "@fp", PublicVars.fpCode);
+            foreach (long c in new[] { cheque("201", 400), cheque("202", 500) })
+                Insert("insert into pardakhtChequeUS (chequePK, pardakhtPK, fpCode) values (@ch, @p, @fp)", "@ch", c, "@p", pardakht, "@fp", PublicVars.fpCode);
+            // A sale invoice saved without lines is listed at 0.
+            Insert("insert into factorHeader (code, customerPK, date, time, factorType, fpCode, active) values (7, @c, '1403/02/12', '10:00:00', 'foroosh', @fp, 1)", "@c", customer, "@fp", PublicVars.fpCode);
+            using (Reports.CardexADateGrid form = new Reports.CardexADateGrid("1403/02/01", "1403/02/30"))
+            {
+                Ui.Shown.Clear();
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                Assert.Empty(Ui.Shown);
+                DataGridView grid = Get<DataGridView>(form, "grid1");
+                Assert.Equal(new[] { 0.0, 400, 500, 5000, 5000, 7000, 7000 }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToDouble(r.Cells["price"].Tag)).OrderBy(p => p).ToArray());
+            }
+        }
+
         [Fact]
         public void FactorsListShowsTheInvoicesAtTheHighestAndLowestSalePrice()
         {
