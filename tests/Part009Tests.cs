@@ -454,6 +454,194 @@ namespace Tests
             }
         }
 
+        /// <summary>The time button beside the end date opens on the end date and time, so confirming it keeps the end date.</summary>
+        [Fact]
+        public void ManagementReportEndTimeButtonEditsTheEndOfTheRange()
+        {
+            TestDatabase.Start();
+            using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                WindowsFormsControlLibrary1.Calendar start = Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar1");
+                WindowsFormsControlLibrary1.Calendar end = Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar2");
+                start.SetDate("1403/01/01");
+                end.SetDate("1403/06/31");
+                string offered = null;
+                Ui.OnDialog = d =>
+                {
+                    offered = Get<WindowsFormsControlLibrary1.Calendar>(d, "calendar1").GetDate();
+                    Get<WindowsFormsControlLibrary1.Time>(d, "time1").SetTime("18:30:00");
+                    Get<Button>(d, "buttonX1").PerformClick();
+                };
+                try
+                {
+                    Ui.Run(() => Get<Button>(form, "buttonX1").PerformClick());
+                }
+                finally
+                {
+                    Ui.OnDialog = null;
+                }
+                Assert.Equal("1403/06/31", offered);
+                Assert.Equal("1403/06/31", end.GetDate());
+                Assert.Equal("18:30:00", end.Tag.ToString());
+                Assert.Equal("1403/01/01", start.GetDate());
+            }
+        }
+
+        /// <summary>An invoice discount of 10 percent entered on the invoice screen is listed line by line as "10 %".</summary>
+        [Fact]
+        public void ManagementReportShowsAPercentInvoiceDiscountAsAPercent()
+        {
+            Part006KharidforooshTests.Data();
+            Form f = Part006KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500);
+            Get<ComboBox>(f, "comboBox3").SelectedIndex = 2;
+            Get<Control>(f, "nTextBox2").Text = "10";
+            Part006KharidforooshTests.Click(f, "toolStripButton2");
+            f.Close();
+            Ui.OnDialog = null;
+            Ui.Answer = DialogResult.OK;
+            using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                Get<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 1;
+                Get<RadioButton>(form, "radioButton5").Checked = true;
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<Button>(form, "buttonX4").PerformClick());
+                Assert.Empty(Ui.Shown);
+                DataGridView grid = Get<DataGridView>(form, "grid1");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("10 %", grid["takhfifTotal", 0].Value);
+            }
+        }
+
+        /// <summary>The visitor chart and the period chart drawn as area charts: one series each, of that type, with the month's sales.</summary>
+        [Fact]
+        public void ManagementReportDrawsTheSalesChartsAsAreaCharts()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            // The sales lines were made by the admin (user 1) as visitor.
+            Insert("update factorBody set visitors = '1-0' where headerCode in (select pk from factorHeader where factorType = 'foroosh')");
+            using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                System.Windows.Forms.DataVisualization.Charting.SeriesChartType area = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Area;
+
+                Get<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 2;
+                DataGridView visitors = Get<DataGridView>(Get<WindowsFormsControlLibrary1.ComboBoxPublic>(form, "comboBoxPublic17"), "grid1");
+                visitors.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt64(r.Cells["pk"].Value) == 1).Cells["tik"].Value = true;
+                Get<DataGridView>(form, "grid2").Rows.Cast<DataGridViewRow>().First(r => r.Cells["startdate2"].Value.ToString() == "1403/02/01").Cells["tik2"].Value = true;
+                Get<RadioButton>(form, "radioButton1").Checked = true;
+                Get<CheckBox>(form, "checkBox20").Checked = true;
+                Get<Telerik.WinControls.UI.RadDropDownList>(form, "radDropDownList1").SelectedIndex = 2;
+                Ui.Shown.Clear();
+                Ui.Run(() => { Get<Button>(form, "buttonX6").PerformClick(); Application.DoEvents(); });
+                Assert.Empty(Ui.Shown);
+                var chart1 = Get<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart1");
+                Assert.Equal("مدیر سیستم", chart1.Series.Single().Name);
+                Assert.Equal(area, chart1.Series[0].ChartType);
+                Assert.Equal("720", chart1.Series[0].Points.Single().Label);
+
+                Get<DevComponents.DotNetBar.TabControl>(form, "tabControl1").SelectedTabIndex = 3;
+                Get<DataGridView>(form, "grid6").Rows.Cast<DataGridViewRow>().First(r => r.Cells["startdate6"].Value.ToString() == "1403/02/01").Cells["tik6"].Value = true;
+                Get<RadioButton>(form, "radioButton8").Checked = true;
+                Get<CheckBox>(form, "checkBox23").Checked = true;
+                Get<Telerik.WinControls.UI.RadDropDownList>(form, "radDropDownList2").SelectedIndex = 2;
+                Ui.Run(() => { Get<Button>(form, "buttonX10").PerformClick(); Application.DoEvents(); });
+                Assert.Empty(Ui.Shown);
+                var chart2 = Get<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart2");
+                Assert.Equal("کل فروش : 720", chart2.Titles[0].Text);
+                Assert.Equal(area, chart2.Series.Single().ChartType);
+                Assert.Equal("720", chart2.Series[0].Points.Single().Label);
+            }
+        }
+
+        /// <summary>A customer's consignments listed from the customer grid are those of the chosen products only, as in the balance beside them.</summary>
+        [Fact]
+        public void AmaniListsACustomersConsignmentsOfTheChosenProductsOnly()
+        {
+            TestDatabase.Start();
+            long product = Product("کالای امانی");
+            long other = Product("کالای دیگر");
+            long customer = Contact("رضایی");
+            Factor("damani", customer, "1403/02/01", product, 5, 100);
+            Factor("pamani", customer, "1403/02/03", product, 2, 100);
+            Factor("damani", customer, "1403/02/04", other, 7, 300);
+            using (Reports.KharidForoosh.Amani form = new Reports.KharidForoosh.Amani())
+            {
+                form.Show();
+                Application.DoEvents();
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").SetDate("1403/01/01");
+                Get<WindowsFormsControlLibrary1.Calendar>(form, "calendar2").SetDate("1403/12/29");
+                DataGridView products = Get<DataGridView>(Get<WindowsFormsControlLibrary1.ComboBoxPublic>(form, "comboBoxPublic2"), "grid1");
+                products.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt64(r.Cells["pk"].Value) == product).Cells["tik"].Value = true;
+                Ui.Run(() => Get<Button>(form, "buttonX1").PerformClick());
+                DataGridView grid2 = Get<DataGridView>(form, "grid2");
+                Assert.Equal(1, grid2.Rows.Count);
+                Assert.Equal(5.0, Convert.ToDouble(grid2["damani2", 0].Value));
+                grid2.CurrentCell = grid2[1, 0];
+                Call(form, "Grid2_Select");
+                DataGridView grid4 = Get<DataGridView>(form, "grid4");
+                Assert.Equal(2, grid4.Rows.Count);
+                Assert.All(grid4.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(product, Convert.ToInt64(r.Cells["productPK4"].Value)));
+                Assert.Equal(5.0, Convert.ToDouble(Get<Label>(form, "label31").Tag));
+                Assert.Equal(500.0, Convert.ToDouble(Get<Label>(form, "label30").Tag));
+                Assert.Equal(2.0, Convert.ToDouble(Get<Label>(form, "label28").Tag));
+                Assert.StartsWith("3", Get<Label>(form, "label25").Text);
+            }
+        }
+
+        /// <summary>A period starting on the 30th of the second month (a day the Gregorian February lacks): stock at its start is what was left the day before.</summary>
+        [Fact]
+        public void SoodoZianCalcWorksOutAPeriodStartingOnTheThirtiethOfOrdibehesht()
+        {
+            TestDatabase.Start();
+            long customer;
+            Trade(out customer);
+            Form shown = null;
+            Ui.OnDialog = f => shown = f;
+            try
+            {
+                using (Reports.SoodoZian.SoodoZianCalc form = new Reports.SoodoZian.SoodoZianCalc("1403/02/30", "1403/04/31", 1, "all"))
+                {
+                    Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                }
+            }
+            finally
+            {
+                Ui.OnDialog = null;
+            }
+            Assert.IsType<Reports.SoodoZian.SoodoZianShow>(shown);
+            // Five at 100 at the start, four at the end: the one sold at 200 cost 100.
+            Assert.Equal(500.0, Reports.SoodoZian.SoodoZianShow.avaleDore);
+            Assert.Equal(400.0, Reports.SoodoZian.SoodoZianShow.payaneDoreh);
+            Assert.Equal(200.0, Reports.SoodoZian.SoodoZianShow.forooshNaKhales);
+            Assert.Equal(100.0, Reports.SoodoZian.SoodoZianShow.SZNaKhales);
+        }
+
+        /// <summary>The menu item asking from whom most of the product was bought names the supplier of the largest purchase.</summary>
+        [Fact]
+        public void SZKalaGridNamesTheSupplierOfTheLargestPurchase()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            Insert("update products set scale = 1 where pk = @p", "@p", product);
+            long supplier = Contact("کریمی");
+            Factor("kharid", supplier, "1403/02/03", product, 25, 90);
+            DataTable products = MainAction.PublicSelect("select pk from products where pk = " + product);
+            using (Reports.SoodoZian.SZKalaGrid form = new Reports.SoodoZian.SZKalaGrid("1403/01/01", "1403/02/30", "1403/01/01", products, "standard"))
+            {
+                Ui.Run(() => { form.Show(); Application.DoEvents(); });
+                DataGridView grid = Get<DataGridView>(form, "grid1");
+                grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                Ui.Shown.Clear();
+                Ui.Run(() => Get<ToolStripMenuItem>(form, "ازچهکسیبیشترینخریداینکالاراداشتهایمToolStripMenuItem1").PerformClick());
+                Assert.Equal("از کریمی  بیشترین خرید این کالا را به میزان  25 عدد   داشته ایم ", Ui.Shown.Single());
+            }
+        }
+
         [Fact]
         public void DayBookFromTheMenuListsTodaysInvoicesSavedWithTheirTime()
         {
