@@ -515,7 +515,7 @@ namespace WindowsFormsControlLibrary1
                 }
 
                 tblTmp =
-                    MainAction.PublicSelect("select distinct cheque.PK from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and cheque.fpCode = " + PublicVars.fpCode + "");
+                    MainAction.PublicSelect("select distinct cheque.PK from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and bargashtchequeCustomer.date >= '" + firstDate + "' and bargashtchequeCustomer.date <= '" + secondDate + "' and cheque.fpCode = " + PublicVars.fpCode + "");
 
                 //برگشت چکهایی که از مشتری دیگر گرفته شده
                 if (tblTmp.Rows.Count > 0)
@@ -523,7 +523,7 @@ namespace WindowsFormsControlLibrary1
                     for (int y = 0; y < tblTmp.Rows.Count; y++)
                     {
                         DataTable tblCheque1 =
-                            MainAction.PublicSelect("select max(bargashtchequeCustomer.pk) as maxpk from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where bargashtchequeCustomer.chequePK = " + tblTmp.Rows[y]["PK"] + " and (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and cheque.fpCode = " + PublicVars.fpCode + "");
+                            MainAction.PublicSelect("select max(bargashtchequeCustomer.pk) as maxpk from bargashtchequeCustomer inner join daryaftCheque on bargashtchequeCustomer.chequePK = daryaftCheque.chequepk inner join daryaft on daryaftcheque.daryaftPK = daryaft.pk inner join cheque on bargashtchequeCustomer.chequePK = cheque.pk where bargashtchequeCustomer.chequePK = " + tblTmp.Rows[y]["PK"] + " and (cheque.state = 7) and daryaft.customerpk = " + contactPK + " and bargashtchequeCustomer.date >= '" + firstDate + "' and bargashtchequeCustomer.date <= '" + secondDate + "' and cheque.fpCode = " + PublicVars.fpCode + "");
 
                         if (tblCheque1.Rows.Count < 1)
                         {
@@ -1523,7 +1523,7 @@ namespace WindowsFormsControlLibrary1
                 if (viewMode == 1)
                 {
                     DataTable tblForoosh = new DataTable();
-                    tblForoosh = MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'foroosh' and factorHeader.customerPK = " + contactPK + "");
+                    tblForoosh = MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and (factorType = 'foroosh' or factorType = 'sandoq') and factorHeader.customerPK = " + contactPK + "");
 
                     if (tblForoosh.Rows.Count < 1)
                     {
@@ -1635,8 +1635,8 @@ namespace WindowsFormsControlLibrary1
                 {
                     DataTable tblCarfix = new DataTable();
                     tblCarfix =
-                        MainAction.PublicSelect("select distinct factorHeader.basecode,factorHeader.pk,factorHeader.code,factorHeader.date,factorHeader.time ,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll,sum(factorBody.totalPrice3) as totalPrice " +
-                        "from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'carfix' and factorHeader.customerPK = " + contactPK + " GROUP BY factorHeader.basecode,FactorHeader.pk, FactorHeader.code, FactorHeader.date, FactorHeader.time,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll");
+                        MainAction.PublicSelect("select distinct factorHeader.basecode,factorHeader.pk,factorHeader.code,factorHeader.date,factorHeader.time ,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll,factorHeader.afPrice,sum(factorBody.totalPrice3) as totalPrice " +
+                        "from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'carfix' and factorHeader.customerPK = " + contactPK + " GROUP BY factorHeader.basecode,FactorHeader.pk, FactorHeader.code, FactorHeader.date, FactorHeader.time,factorHeader.takhfifTypeAll,factorHeader.takhfifPriceAll,factorHeader.afPrice");
 
                     if (tblCarfix.Rows.Count < 1)
                     {
@@ -1654,7 +1654,7 @@ namespace WindowsFormsControlLibrary1
                             row["time"] = tblCarfix.Rows[i]["time"].ToString();
                             row["description"] = "فاکتور تعمیرگاه خودرو";
                             row["uniqPrice"] = "0";
-                            row["bedehkar"] = Convert.ToDouble(tblCarfix.Rows[i]["totalPrice"]);
+                            row["bedehkar"] = Convert.ToDouble(tblCarfix.Rows[i]["totalPrice"]) + Convert.ToDouble(tblCarfix.Rows[i]["afPrice"]);
                             row["bestankar"] = 0;
                             row["mandeh"] = 0;
                             row["source"] = "carfix";
@@ -1772,7 +1772,7 @@ namespace WindowsFormsControlLibrary1
                 if (viewMode == 1)
                 {
                     DataTable tblFaroosh1 = new DataTable();
-                    tblFaroosh1 = MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and (factorType = 'foroosh' or factorType = 'bkharid' or factorType = 'carfix' or factorType = 'pamani') and factorHeader.customerPK = " + contactPK + "");
+                    tblFaroosh1 = MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and (factorType = 'foroosh' or factorType = 'sandoq' or factorType = 'bkharid' or factorType = 'carfix' or factorType = 'pamani') and factorHeader.customerPK = " + contactPK + "");
 
                     if (tblFaroosh1.Rows.Count < 1)
                     {
