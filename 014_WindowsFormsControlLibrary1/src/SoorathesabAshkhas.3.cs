@@ -323,7 +323,7 @@ namespace WindowsFormsControlLibrary1
                 dt2 = new DataTable();
                 // Opening-period invoices join to their body lines, so this adds one credit row
                 // per line, using the line's totalPrice3.
-                dt2 = MainAction.PublicSelect("select pk,date,time,code,unitpk,bigUnitQuantity,littleUnitQuantity,totalPrice3,uniqPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode inner join products on products.pk = factorBody.productPK  where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date >'" + firstDate1 + "' and factorHeader.date < '" + secondDate1 + "' and factorType = 'avaledore' and factorHeader.customerPK = " + this.contactPK + "");
+                dt2 = MainAction.PublicSelect("select factorHeader.pk,factorHeader.date,factorHeader.time,factorHeader.code,unitpk,bigUnitQuantity,littleUnitQuantity,totalPrice3,uniqPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode inner join products on products.pk = factorBody.productPK  where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date >'" + firstDate1 + "' and factorHeader.date < '" + secondDate1 + "' and factorType = 'avaledore' and factorHeader.customerPK = " + this.contactPK + "");
                 if (dt2.Rows.Count < 1)
                 {
                 }
@@ -531,7 +531,7 @@ namespace WindowsFormsControlLibrary1
 
                 // Sales invoice discounts reduce what the customer owes, so they are entered as
                 // credits.
-                dt8 = Public.DBManagement.MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date >'" + firstDate1 + "' and factorHeader.date < '" + secondDate1 + "' and factorType = 'foroosh' and factorHeader.customerPK = " + this.contactPK + "");
+                dt8 = Public.DBManagement.MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date >'" + firstDate1 + "' and factorHeader.date < '" + secondDate1 + "' and (factorType = 'foroosh' or factorType = 'sandoq') and factorHeader.customerPK = " + this.contactPK + "");
                 if (dt8.Rows.Count < 1)
                 {
                 }
@@ -620,7 +620,7 @@ namespace WindowsFormsControlLibrary1
                 }
                 //Avarez
 
-                dt8 = Public.DBManagement.MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date >'" + firstDate1 + "' and factorHeader.date < '" + secondDate1 + "' and (factorType = 'foroosh' or factorType = 'bkharid' or factorType = 'carfix' or factorType = 'pamani') and factorHeader.customerPK = " + this.contactPK + "");
+                dt8 = Public.DBManagement.MainAction.PublicSelect("select * from factorHeader where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and factorHeader.date >'" + firstDate1 + "' and factorHeader.date < '" + secondDate1 + "' and (factorType = 'foroosh' or factorType = 'sandoq' or factorType = 'bkharid' or factorType = 'carfix' or factorType = 'pamani') and factorHeader.customerPK = " + this.contactPK + "");
                 if (dt8.Rows.Count < 1)
                 {
                 }
