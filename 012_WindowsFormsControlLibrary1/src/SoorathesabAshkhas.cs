@@ -560,7 +560,7 @@ namespace WindowsFormsControlLibrary1
                     DataTable tblAvaledore = new DataTable();
                     tblAvaledore =
                         Public.DBManagement.MainAction.PublicSelect(
-                            "select pk,date,time,code,unitpk,bigUnitQuantity,littleUnitQuantity,totalPrice3,uniqPrice from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode inner join products on products.pk = factorBody.productPK  where factorHeader.fpCode = " +
+                            "select factorHeader.pk,factorHeader.date,factorHeader.time,factorHeader.code,unitpk,bigUnitQuantity,littleUnitQuantity,totalPrice3,uniqPrice,products.name from factorHeader inner join factorBody on factorHeader.pk = factorBody.headercode inner join products on products.pk = factorBody.productPK  where factorHeader.fpCode = " +
                             Public.PublicVars.fpCode + " and factorHeader.date >='" + firstDate + "' and factorHeader.date <= '" + secondDate + "' and factorType = 'avaledore' and factorHeader.customerPK = " + contactPK);
                     if (tblAvaledore.Rows.Count < 1)
                     { }
