@@ -102,6 +102,129 @@ namespace Tests
             }
         }
 
+        /// <summary>A one-line invoice of the contact on the product, with its header discount and VAT.</summary>
+        static long Invoice(long contact, long product, string type, string date, double lines, double takhfif, double af)
+        {
+            long h = Insert("insert into factorHeader (code, customerPK, fpCode, date, time, factorType, takhfifTypeAll, takhfifPriceAll, afTypeAll, afPrice, exPK, exType) values (1, " + contact + ", 1, '" + date + "', '10:00', '" + type + "', " + (takhfif > 0 ? 1 : 0) + ", " + takhfif + ", " + (af > 0 ? 1 : 0) + ", " + af + ", 0, '')");
+            Insert("insert into factorBody (headerCode, productPK, totalPrice3, recordType, fpCode) values (" + h + ", " + product + ", " + lines + ", 'khadamat', 1)");
+            return h;
+        }
+
+        /// <summary>Shows the statement of the same person from the date on, with no error on the way; gives its closing balance.</summary>
+        static double Balance(SoorathesabAshkhas s, string from)
+        {
+            Ui.Shown.Clear();
+            Ui.Run(() => s.StartGetInfo(s.GetCurrentContactPK(), from, "1450/01/01", "test"));
+            Assert.Empty(Ui.Shown);
+            return Convert.ToDouble(Get<Label>(s, "totalMandehLBL").Tag);
+        }
+
+        [Fact]
+        public void StatementShowsAnOpeningPeriodInvoice()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            Invoice(c, 0, "avaledore", "1403/01/01", 1000, 0, 0);
+            SoorathesabAshkhas s = new SoorathesabAshkhas();
+            using (Host(s))
+            {
+                Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
+                DataGridView grid = Get<DataGridView>(s, "grid1");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("1000", grid["bestankar", 0].Tag);
+                Assert.Equal("بستانکار", Get<Label>(s, "label1").Text);
+            }
+        }
+
+        [Fact]
+        public void StatementCarriesForwardADebtWithItsDiscountAndVat()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            long p = Insert("insert into products (code, name, fpCode) values (1, 'تعویض روغن', 1)");
+            // A cash-box sale of 1000 less 100 discount plus 90 VAT, then a service invoice of 500 plus 45 VAT.
+            Invoice(c, p, "sandoq", "1403/02/01", 1000, 100, 90);
+            Invoice(c, p, "carfix", "1403/06/01", 500, 0, 45);
+            SoorathesabAshkhas s = new SoorathesabAshkhas();
+            using (Host(s))
+            {
+                Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
+                DataGridView grid = Get<DataGridView>(s, "grid1");
+                Assert.Equal("545", grid["bedehkar", 1].Tag);
+                Assert.Equal(-1535.0, Convert.ToDouble(Get<Label>(s, "totalMandehLBL").Tag));
+                Assert.Equal(-1535.0, Balance(s, "1403/05/01"));
+                Assert.Equal("مانده از قبل", grid["description", 0].Value);
+                Assert.Equal("990", grid["bedehkar", 0].Tag);
+                Assert.Equal(1535.0, Convert.ToDouble(Get<Label>(s, "totalBedLBL").Tag));
+            }
+        }
+
+        [Fact]
+        public void StatementFromADateCountsEachBouncedChequeOnce()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            long p = Insert("insert into products (code, name, fpCode) values (1, 'کالا', 1)");
+            Invoice(c, p, "foroosh", "1403/02/01", 2000, 0, 0);
+            long d = Insert("insert into daryaft (code, customerPK, fpCode, date, time, naqd, asnad, bankPrice, takhfifPrice, relatedFactorPK, sandoqPK) values (1, " + c + ", 1, '1403/02/02', '10:00', 0, 2000, 0, 0, 0, 0)");
+            // Of the two cheques received, one bounces before the start of the statement from 1403/05/01 and one within it.
+            foreach (string[] cheque in new[] { new[] { "1200", "1403/03/01" }, new[] { "800", "1403/06/10" } })
+            {
+                long ch = Insert("insert into cheque (number, price, state, source, fpCode) values ('" + cheque[0] + "', " + cheque[0] + ", '7', 'daryaft', 1)");
+                Insert("insert into daryaftCheque (chequePK, daryaftPK, fpCode) values (" + ch + ", " + d + ", 1)");
+                Insert("insert into bargashtchequeCustomer (chequePK, date, time, fpCode) values (" + ch + ", '" + cheque[1] + "', '10:00', 1)");
+            }
+            SoorathesabAshkhas s = new SoorathesabAshkhas();
+            using (Host(s))
+            {
+                Ui.Run(() => s.StartGetInfo(c.ToString(), "1300/01/01", "1450/01/01", "test"));
+                Assert.Equal(-2000.0, Convert.ToDouble(Get<Label>(s, "totalMandehLBL").Tag));
+                Assert.Equal(-2000.0, Balance(s, "1403/05/01"));
+                DataGridView grid = Get<DataGridView>(s, "grid1");
+                Assert.Equal(new[] { "1200", "800" }, new[] { grid["bedehkar", 0].Tag, grid["bedehkar", 1].Tag });
+                Assert.Equal(2, grid.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void StatementOfTheNextPersonTakesNoTicksOfTheLast()
+        {
+            TestDatabase.Start();
+            long a = Contact("رضا");
+            long b = Contact("علی");
+            Insert("insert into daryaft (code, customerPK, fpCode, date, time, naqd, asnad, bankPrice, takhfifPrice, relatedFactorPK, sandoqPK) values (1, " + a + ", 1, '1403/05/02', '10:00', 400, 0, 0, 0, 0, 0)");
+            // The next person's invoice has the same pk as the receipt ticked for the first.
+            Invoice(b, 0, "foroosh", "1403/05/03", 1000, 0, 0);
+            SoorathesabAshkhas s = new SoorathesabAshkhas();
+            using (Host(s))
+            {
+                Ui.Run(() => s.StartGetInfo(a.ToString(), "1300/01/01", "1450/01/01", "test"));
+                DataGridView grid = Get<DataGridView>(s, "grid1");
+                grid.CurrentCell = grid["code", 0];
+                Call(s, "grid1_KeyDown", grid, new KeyEventArgs(Keys.Space));
+                Ui.Run(() => s.StartGetInfo(b.ToString(), "1300/01/01", "1450/01/01", "test"));
+                Assert.Equal("1", grid["pk", 0].Value);
+                Assert.False(Convert.ToBoolean(grid["tik", 0].Value));
+                Assert.Equal(0, MainAction.PublicSelect("select * from contactActionHistoryTiks where customerPK = " + b).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void HesabdariCodesDropsTheAccountOfACodeChangedToAnUnknownOne()
+        {
+            TestDatabase.Start();
+            Insert("insert into kol (code, name, fpCode) values (7, 'دارایی', 1)");
+            HesabdariCodes codes = new HesabdariCodes();
+            using (Host(codes))
+            {
+                MaskedTextBox box = Get<MaskedTextBox>(codes, "nTextBox1");
+                Ui.Run(() => box.Text = "7");
+                Ui.Run(() => box.Text = "9");
+                Assert.Equal("", Get<Label>(codes, "LKol").Text.Trim());
+                Assert.Equal(0, codes.GetKolPK());
+            }
+        }
+
         [Fact]
         public void HesabdariCodesShowsTheNameOfATypedCode()
         {
