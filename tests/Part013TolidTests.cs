@@ -220,6 +220,79 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>12 is the formula's last line and has no substitutes: short of it, the order is refused all the same.</summary>
+        [Fact]
+        public void TolidDastoorRefusesAnOrderShortOfAMaterialWithoutSubstitutes()
+        {
+            Data();
+            Sql("insert into factorHeader (pk, code, factorType, date, fpCode) values (1, 1, 'avaledore', '1400/01/01', 1)");
+            Sql("insert into factorBody (headerCode, productPK, depoPK, quantity, fpCode) values (1, 11, 1, 100, 1)");
+            TolidDastoor f = Order("5");
+            Click(f, "toolStripButton8");
+            Assert.Contains("یک یا چند ماده اولیه موجودی ندارند", Ui.Shown);
+            Assert.Equal(0L, Count("select count(*) from TolidDastoorHeader"));
+            f.Close();
+        }
+
+        /// <summary>A formula of one line, whose material lies in another warehouse: that warehouse is in the order's shenavar with the product's.</summary>
+        [Fact]
+        public void TolidDastoorTagsTheWarehouseOfASingleMaterialFormula()
+        {
+            Data();
+            Sql("insert into depo (pk, code, name, fpCode) values (2, 2, 'انبار پیچ', 1)");
+            Sql("update products set defualtDepo = 2 where pk = 12");
+            Sql("insert into factorHeader (pk, code, factorType, date, fpCode) values (1, 1, 'avaledore', '1400/01/01', 1)");
+            Sql("insert into factorBody (headerCode, productPK, depoPK, quantity, fpCode) values (1, 12, 2, 100, 1)");
+            TolidFormule formule = new TolidFormule();
+            Ui.Run(() => formule.Show());
+            Get<TextBox>(formule, "textBox1").Text = "میز پیچی";
+            Get<TextBox>(formule, "textBox2").Tag = "10";
+            Get<TextBox>(formule, "nTextBox1").Text = "10";
+            Cell(formule, "grid1", "code", 0, "12");
+            Cell(formule, "grid1", "quan", 0, "20");
+            Click(formule, "toolStripButton8");
+            formule.Close();
+            TolidDastoor f = new TolidDastoor();
+            Ui.Run(() => f.Show());
+            TolidDastoor.productPK = "10";
+            TolidDastoor.productCode = "10";
+            TolidDastoor.productName = "میز";
+            Call(f, "TolidDastoor_Activated", f, EventArgs.Empty);
+            Get<TextBox>(f, "nTextBox1").Text = "5";
+            DataGridView grid2 = Get<DataGridView>(f, "grid2");
+            grid2.CurrentCell = grid2["codef", 0];
+            Ui.Run(() => Call(f, "grid2_KeyDown", grid2, new KeyEventArgs(Keys.Return)));
+            Click(f, "toolStripButton8");
+            string shenavar = MainAction.PublicSelect("select shenavar from TolidDastoorHeader").Rows[0][0].ToString();
+            Assert.Contains("factorvazn:1", shenavar.Split(','));
+            Assert.Contains("factorvazn:2", shenavar.Split(','));
+            f.Close();
+        }
+
+        /// <summary>The formula makes 10 units: the cost of 5 is that of the materials they take, shown alike when the order is reopened.</summary>
+        [Fact]
+        public void TolidDastoorCostsTheOrderedUnitsOfABatchFormula()
+        {
+            Data();
+            Sql("insert into contacts (pk, code, haName, haFamily, hoName, type, fpCode) values (1, 1, 'رضا', '', '', 'customer', 1)");
+            Sql("insert into factorHeader (pk, code, customerPK, factorType, date, time, active, fpCode) values (1, 1, 1, 'kharid', '1400/01/01', '10:00:00', 1, 1)");
+            Sql("insert into factorBody (headerCode, productPK, depoPK, depo2PK, recordType, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3, fpCode) values (1, 11, 1, 0, 'factor', 100, 100, 10000, 10000, 10000, 1), (1, 12, 1, 0, 'factor', 100, 5, 500, 500, 500, 1)");
+            Sql("update products set minForooshPriceArz = 0");
+            TolidDastoor f = Order("5");
+            // 10 units take 4 of 11 at 100 and 20 of 12 at 5: 50 a unit, 250 for 5.
+            Assert.Equal(50.0, Convert.ToDouble(Get<Label>(f, "label7").Tag));
+            Assert.Equal(250.0, Convert.ToDouble(Get<Label>(f, "label8").Tag));
+            Click(f, "toolStripButton8");
+            f.Close();
+            TolidDastoor g = new TolidDastoor();
+            Ui.Run(() => g.Show());
+            TolidDastoor.sanadPK = Convert.ToInt64(MainAction.PublicSelect("select pk from TolidDastoorHeader").Rows[0][0]);
+            Ui.Run(() => Call(g, "TolidDastoor_Activated", g, EventArgs.Empty));
+            Assert.Equal(50.0, Convert.ToDouble(Get<Label>(g, "label7").Tag));
+            Assert.Equal(250.0, Convert.ToDouble(Get<Label>(g, "label8").Tag));
+            g.Close();
+        }
+
         [Fact]
         public void TolidDastoorStopsAtFiveOrdersWithoutALock()
         {
