@@ -426,6 +426,61 @@ namespace Tests
             }
         }
 
+        /// <summary>The A4 landscape print, with no saved pre-invoice to print, tells so like the other layouts.</summary>
+        [Fact]
+        public void QuickProFormaA4LandscapePrintWithNoInvoiceShowsAMessage()
+        {
+            TestDatabase.Start();
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                Ui.Shown.Clear();
+                Ui.Run(() => Call(p, "Simplea4LandscapePrint2_Click", null, EventArgs.Empty));
+            }
+            Assert.Single(Ui.Shown);
+        }
+
+        /// <summary>The default print on a custom layout whose template was deleted lets the user pick one.</summary>
+        [Fact]
+        public void QuickProFormaPrintOnADeletedTemplateOpensTheChooser()
+        {
+            TestDatabase.Start();
+            long pk = Insert("insert into factorHeader (code, fpCode, factorType, customerPK, date) values (1, 1, 'pishfactorquick', " + Contact("علی") + ", '1403/05/01')");
+            MainAction.PublicIUD("update settingKharidForoosh set printType = 'printcustomize', printCustomizePK = 99 where fpCode = 1");
+            Form host;
+            PishFactorQuick p = NewPishFactor(out host);
+            using (host)
+            {
+                p.ShowFactor(pk);
+                Ui.Shown.Clear();
+                Ui.Run(() => Call(p, "toolStripButton14_ButtonClick", null, EventArgs.Empty));
+            }
+            Assert.Contains(Ui.Shown, s => s.StartsWith("PCMain"));
+        }
+
+        /// <summary>A search over the typed lines passes the grid's empty new-entry row by.</summary>
+        [Fact]
+        public void OrderSearchShowsOnlyTheMatchingLines()
+        {
+            TestDatabase.Start();
+            long c = Contact("رضا");
+            Insert("insert into products (code, name, serialNo, salePrice, type, fpCode) values (5, 'پیچ', '', 300, 1, 1), (6, 'مهره', '', 100, 1, 1)");
+            Order o = new Order();
+            using (Host(o))
+            {
+                o.StartGetInfo(c, 0, string.Empty, 0);
+                DataGridView grid = Get<DataGridView>(o, "grid1");
+                Type(grid, "kalaCode", 0, "5");
+                Type(grid, "kalaCode", 1, "6");
+                Get<TextBox>(o, "searchBox").Text = "مهره";
+                Assert.False(grid.Rows[0].Visible);
+                Assert.True(grid.Rows[1].Visible);
+                Get<TextBox>(o, "searchBox").Text = string.Empty;
+                Assert.True(grid.Rows[0].Visible);
+            }
+        }
+
         [Fact]
         public void OrderSavesLinesTypedByProductCodeAndIsEditedFromTheOrdersForm()
         {
