@@ -117,13 +117,9 @@ namespace WindowsFormsControlLibrary1.KF
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(PublicVars.userPK);
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_exPK = exPK;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_exType = exType;
-                        DBManagement.MainDB.FactorHeader.Insert(PublicVars.publicConString);
-
-
-                        // The new header's pk is read back as the next free pk minus one, so this
-                        // assumes no other header was inserted between the insert above and this
-                        // query; a concurrent save would attach these lines to the wrong header.
-                        long factorHeaderCode = Class1.maxNumber("pk", "factorHeader", fpCode1) - 1;
+                        // The new header's pk is the one its own insert returns, so the lines hang
+                        // off this header even when another user saves one at the same time.
+                        long factorHeaderCode = DBManagement.MainDB.FactorHeader.Insert(PublicVars.publicConString);
 
 
                         // Rows.Count - 1 skips the grid's trailing new-entry row, which is why the
