@@ -189,8 +189,7 @@ namespace Tolid
 							tolidFormuleHeader.fpCode = PublicVars.fpCode;
 							tolidFormuleHeader.date = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
 							tolidFormuleHeader.active = (long)num;
-							tolidFormuleHeader.Insert(PublicVars.publicConString);
-							long num2 = Class1.maxNumber("pk", "TolidFormuleHeader", PublicVars.fpCode) - 1L;
+							long num2 = tolidFormuleHeader.Insert(PublicVars.publicConString);
 							this.progressBar1.Maximum = this.tolidFormuleBody.Count;
 							this.progressBar1.Visible = true;
 							for (int k = 0; k < this.tolidFormuleBody.Count; k++)
@@ -218,8 +217,7 @@ namespace Tolid
 								tolidFormuleBody.unitScaleBig = this.tolidFormuleBody[k].unitScaleBig;
 								tolidFormuleBody.unitTypeBig = this.tolidFormuleBody[k].unitTypeBig;
 								tolidFormuleBody.fpCode = PublicVars.fpCode;
-								tolidFormuleBody.Insert(PublicVars.publicConString);
-								long num3 = Class1.maxNumber("pk", "TolidFormuleBody", PublicVars.fpCode) - 1L;
+								long num3 = tolidFormuleBody.Insert(PublicVars.publicConString);
 								for (int l = 0; l < this.tolidFormuleBody[k].tolidFormuleReplace.Count; l++)
 								{
 									DBManagement.MainDB.TolidFormuleReplace tolidFormuleReplace = new DBManagement.MainDB.TolidFormuleReplace();
@@ -332,8 +330,7 @@ namespace Tolid
 									tolidFormuleBody2.unitScaleBig = this.tolidFormuleBody[m].unitScaleBig;
 									tolidFormuleBody2.unitTypeBig = this.tolidFormuleBody[m].unitTypeBig;
 									tolidFormuleBody2.fpCode = PublicVars.fpCode;
-									tolidFormuleBody2.Insert(PublicVars.publicConString);
-									long num4 = Class1.maxNumber("pk", "TolidFormuleBody", PublicVars.fpCode) - 1L;
+									long num4 = tolidFormuleBody2.Insert(PublicVars.publicConString);
 									for (int n = 0; n < this.tolidFormuleBody[m].tolidFormuleReplace.Count; n++)
 									{
 										DBManagement.MainDB.TolidFormuleReplace tolidFormuleReplace2 = new DBManagement.MainDB.TolidFormuleReplace();
