@@ -414,8 +414,12 @@ namespace Kharidforoosh
 						dataTable.Rows[0]["printCustomizePK"],
 						" and fpCode = ",fpCode1
 					}));
-					// Reads row 0 without checking the count, so a missing printCustomize row
-					// throws out of this method.
+					// When the chosen template row no longer exists, the user picks one in the dialog.
+					if (dataTable2.Rows.Count == 0)
+					{
+						new PCMain("CylaNoFactor", factorPK).ShowDialog();
+						return;
+					}
 					if (dataTable2.Rows[0]["fileName"].ToString().ToLower() == "simplea5portrate.mrt")
 					{
 						Class1.PrintFactorSimpleA5Portrate(factorPK, printType, fpCode1, "mainformfactor", 1, true, Convert.ToInt64(dataTable.Rows[0]["printCustomizePK"]), "", true, printerName);
