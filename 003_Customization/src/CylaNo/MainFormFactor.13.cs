@@ -336,8 +336,14 @@ namespace Customization.CylaNo
                 else
                 {
                     DataTable dtPC = new DataTable();
-                    // If no printCustomize row matches, Rows[0] below throws.
+                    // When the chosen template row no longer exists, the user picks one in the dialog.
                     dtPC = Public.DBManagement.MainAction.PublicSelect("select * from printCustomize where pk= " + Convert.ToInt64(dt.Rows[0]["printCustomizePK"]) + " and fpCode = " + Public.PublicVars.fpCode);
+                    if (dtPC.Rows.Count == 0)
+                    {
+                        Public.PrintCustomize.PCMain f = new Public.PrintCustomize.PCMain("CylaNoFactor", factorPK);
+                        f.ShowDialog();
+                        return;
+                    }
 
                     // الان باید چاپ روی فایل سفارشی اورد بشه
                     if (dtPC.Rows[0]["fileName"].ToString().ToLower() == "simplea5portrate.mrt")
