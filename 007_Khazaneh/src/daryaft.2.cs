@@ -330,7 +330,7 @@ namespace Khazaneh
                 grid1.Focus();
                 wichCom = "price";
             }
-            if (e.KeyCode == Keys.F4)
+            if (e.KeyCode == Keys.F4 && Convert.ToString(label18.Tag) != string.Empty)
             {
                 // F4 copies the absolute value from label18's Tag, so a negative balance is
                 // entered as a positive amount.
@@ -344,7 +344,7 @@ namespace Khazaneh
                 {
                     // F3 strips thousand separators before parsing, e.g. "1,250,000" becomes
                     // 1250000.
-                    nTextBox4.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Replace(",", "")));
+                    nTextBox4.Tag = Math.Abs(Convert.ToDouble(label34.Text.Trim().Split(' ')[0].Replace(",", "")));
                     nTextBox4.Text = nTextBox4.Tag.ToString();
                     nTextBox4.Focus();
                 }
