@@ -155,8 +155,8 @@ namespace CarFix
             if (!Class1.HasAccess("khadamatfactor"))
             {
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                // Close is called, but the rest of this handler still runs after it.
                 this.Close();
+                return;
             }
 
             System.Data.DataTable dtable = new DataTable();
