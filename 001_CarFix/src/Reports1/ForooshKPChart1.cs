@@ -25,6 +25,7 @@ namespace CarFix.Reports1
                 // Users without the permission get this notice, and then the window is closed.
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.Close();
+                return;
             }
             this.forooshKPChart2.GetInfoLoad();
             // Maximizing in Load replaces the centered start position with a full-screen window.
