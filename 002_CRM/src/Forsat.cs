@@ -43,9 +43,8 @@ namespace CRM
             else
             {
                 System.Windows.Forms.MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                // Close does not leave this method, so the title update and panel load below still
-                // run after it.
                 this.Close();
+                return;
             }
 
             // Appends fiscal period and user to the designer title, as Title-fpName-userName.
