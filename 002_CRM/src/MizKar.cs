@@ -56,6 +56,7 @@ namespace CRM
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                
                 this.Close();
+                return;
             }
             calendar1.SetDate("1300/01/01"); //خیلی قدیم روز
             calendar1.Tag = "00:00:00";
