@@ -47,6 +47,7 @@ namespace Customization.CylaNo
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.Close();
+                    return;
                 }
             }
             // This type is compared in lower case, unlike the other types, so any casing of
@@ -57,6 +58,7 @@ namespace Customization.CylaNo
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.Close();
+                    return;
                 }
             }
             if (factorType == "kharid")
@@ -65,6 +67,7 @@ namespace Customization.CylaNo
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.Close();
+                    return;
                 }
             }
             if (factorType == "bkharid")
@@ -73,6 +76,7 @@ namespace Customization.CylaNo
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.Close();
+                    return;
                 }
             }
             if (factorType == "bforoosh")
@@ -81,6 +85,7 @@ namespace Customization.CylaNo
                 {
                     MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.Close();
+                    return;
                 }
             }
 
