@@ -304,6 +304,7 @@ namespace Reports.KharidForoosh
             {
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Close();
+                return;
             }
             #endregion
             #region
