@@ -394,6 +394,7 @@ namespace Tolid
             {
                 MessageBox.Show("کاربر گرامی ، شما اجازه ورود به این صفحه را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.Close();
+                return;
             }
 
             this.Text = this.Text + "-" + PublicVars.fpName + "-" + PublicVars.userName;
