@@ -1337,7 +1337,7 @@ namespace CarFix
                                                 // Uses only the first history row the query returns,
                                                 // with no ordering, so it may not be the latest
                                                 // change.
-                                                e12 = (Convert.ToDateTime(Public.Class1.GetCurrentDate()) - Convert.ToDateTime(e11.Rows[0]["date"])).Days;
+                                                e12 = (Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(Public.Class1.GetCurrentDate())) - Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(e11.Rows[0]["date"].ToString()))).Days;
 
                                             }
                                             if (e12 != 0)
