@@ -682,7 +682,7 @@ namespace CarFix
                                             tblCheckTableProductsSalePriceHistory = Public.DBManagement.MainAction.PublicSelect("select * from ProductsSalePriceHistory where productPK = " + grid2["kalaPK1", grid2.CurrentCell.RowIndex].Value + " and fpCode = " + Public.PublicVars.fpCode);
                                             if (tblCheckTableProductsSalePriceHistory.Rows.Count > 0)
                                             {
-                                                countLastForooshTimeFromTableProductsSalePriceHistory = (Convert.ToDateTime(Public.Class1.GetCurrentDate()) - Convert.ToDateTime(tblCheckTableProductsSalePriceHistory.Rows[0]["date"])).Days;
+                                                countLastForooshTimeFromTableProductsSalePriceHistory = (Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(Public.Class1.GetCurrentDate())) - Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(tblCheckTableProductsSalePriceHistory.Rows[0]["date"].ToString()))).Days;
                                             }
                                             //اگر این دو مقدار با هم برابر نباشند کمترین آنها را انتخاب نموده
                                             if (countLastForooshTimeFromTableProductsSalePriceHistory != 0)
