@@ -1019,7 +1019,7 @@ namespace Kharidforoosh
                                                 tblProductsMinForooshPriceHistory = MainAction.PublicSelect("select * from ProductsMinForooshPriceHistory where productPK = " + Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value) + " and fpCode = " + fpCode1);
                                                 if (tblProductsMinForooshPriceHistory.Rows.Count > 0)
                                                 {
-                                                    daysFromFirstForoosh = (Convert.ToDateTime(Class1.GetCurrentDate()) - Convert.ToDateTime(tblProductsMinForooshPriceHistory.Rows[0]["date"])).Days;
+                                                    daysFromFirstForoosh = (Convert.ToDateTime(Class1.ConvertShamsiDateToMiladiDate(Class1.GetCurrentDate())) - Convert.ToDateTime(Class1.ConvertShamsiDateToMiladiDate(tblProductsMinForooshPriceHistory.Rows[0]["date"].ToString()))).Days;
                                                 }
                                                 if (daysFromFirstForoosh != 0)
                                                 {
