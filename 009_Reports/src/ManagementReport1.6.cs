@@ -334,7 +334,7 @@ namespace Reports
                 // 'b 23:59:59') or (date >= 'c …' …) )".
                 string SearchDate = " and (";
 
-                if (radDropDownList1.SelectedItem.Text == "pie")
+                if (radDropDownList1.SelectedItem.Text.ToLower() == "pie")
                 {
                     if (radioButton1.Checked)
                     {
