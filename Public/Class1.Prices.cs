@@ -96,10 +96,10 @@ namespace Public
             return last == string.Empty ? 0 : (long)(FromShamsi(date) - FromShamsi(last)).TotalDays;
         }
 
-        /// <summary>The product's barcodes (kept in products.barcode, separated by ','); at least one, maybe "".</summary>
+        /// <summary>The product's barcodes (kept in products.barcode, separated by '%'); at least one, maybe "".</summary>
         public static string[] GetProoductBarcodes(long productPK)
         {
-            string[] codes = Text("select barcode from products where pk = @p", "@p", productPK).Split(',');
+            string[] codes = Text("select barcode from products where pk = @p", "@p", productPK).Split('%');
             return codes;
         }
 
