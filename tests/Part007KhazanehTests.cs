@@ -481,8 +481,8 @@ namespace Tests
             Data();
             Daryaft f = new Daryaft();
             Ui.Run(() => f.Show());
-            // The amount boxes of cash, discount and card.
-            string[] amounts = { "nTextBox1", "nTextBox7", "nTextBox8" };
+            // The amount boxes of cash, cheque, discount and card.
+            string[] amounts = { "nTextBox1", "nTextBox4", "nTextBox7", "nTextBox8" };
             foreach (string box in amounts)
             {
                 Key(f, box + "_KeyDown", Keys.F4);
