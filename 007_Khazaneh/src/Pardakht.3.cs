@@ -838,7 +838,7 @@ namespace Khazaneh
                                           b.Dispose();
                                        }
                                        print["chequeQuantity"] = m.ToString();
-                                       print["totalPrice"] = nTextBox6.Text.Trim();
+                                       print["totalPrice"] = nTextBox8.Text.Trim();
 
                                        viewer.Report.Print(false, (short)Convert.ToByte(quantity));
 
