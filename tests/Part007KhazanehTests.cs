@@ -399,7 +399,7 @@ namespace Tests
             Assert.Equal(1L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from shHeader where type = 29").Rows[0][0]));
         }
 
-        /// <summary>A payment by one of our own cheques and no customer's cheque: its receipt, printed on saving and from the toolbar, counts that cheque.</summary>
+        /// <summary>A payment by one of our own cheques and cash, with no customer's cheque: its receipt, printed on saving and from the toolbar, counts that cheque, and the one printed on saving shows the whole amount.</summary>
         [Fact]
         public void PardakhtReceiptCountsOwnChequesWhenNoCustomersChequeIsPaid()
         {
@@ -411,10 +411,13 @@ namespace Tests
             Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar3").SetDate("1403/09/01");
             Get<TextBox>(f, "nTextBox7").Text = "300000";
             Ui.Run(() => f.GetType().GetMethod("nTextBox7_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs('\r') }));
+            Get<TextBox>(f, "nTextBox1").Text = "50000";
             Get<ComboBox>(f, "comboBox4").SelectedIndex = 0;
             Ui.Answer = DialogResult.Yes;
             Click(f, "buttonX1");
-            Assert.Contains("chequeQuantity = 1", PrintedReceipt());
+            string receipt = PrintedReceipt();
+            Assert.Contains("chequeQuantity = 1", receipt);
+            Assert.Contains("totalPrice = 350,000", receipt);
 
             Get<TextBox>(f, "nTextBox5").Text = MainAction.PublicSelect("select code from pardakht").Rows[0][0].ToString();
             Ui.Run(() => f.GetType().GetMethod("toolStripButton5_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
