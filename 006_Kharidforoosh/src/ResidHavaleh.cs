@@ -186,13 +186,9 @@ namespace Kharidforoosh
                         MainDB.FactorHeader.FACTORHEADER_shenavar = Class1.MakeShenavarToString(shenavarTbl);
 
 
-                        MainDB.FactorHeader.Insert(PublicVars.publicConString);
-                        long factorHeaderPK = 0;
-                        // The new header's pk is taken as the next free number minus one. This
-                        // only holds if no other insert into FactorHeader happens between the
-                        // insert above and this call. Body lines, the pre-invoice link and the
-                        // accounting entries all hang off this value.
-                        factorHeaderPK = Class1.maxNumber("pk", "FactorHeader", Public.PublicVars.fpCode) - 1;
+                        // The new header's pk is the one its own insert returns. Body lines, the
+                        // pre-invoice link and the accounting entries all hang off this value.
+                        long factorHeaderPK = MainDB.FactorHeader.Insert(PublicVars.publicConString);
 
                         MainDB.UsersHistory.Reset();
                         MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -390,10 +386,7 @@ namespace Kharidforoosh
                                      MainDB.FactorBody.FactorBody_fpCode = PublicVars.fpCode;
 
                                      MainDB.FactorBody.FactorBody_radif = i;
-                                     MainDB.FactorBody.Insert(PublicVars.publicConString);
-
-                                     // Same next-number-minus-one rule as for the header.
-                                     factorBodyPK = Class1.maxNumber("pk", "FactorBody", PublicVars.fpCode) - 1;
+                                     factorBodyPK = MainDB.FactorBody.Insert(PublicVars.publicConString);
                                  }
                                  else
                                  {
