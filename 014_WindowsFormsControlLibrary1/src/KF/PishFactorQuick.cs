@@ -49,7 +49,7 @@ namespace WindowsFormsControlLibrary1.KF
         private long SubmitNewCustomer()
         {
             // Throws when no item is selected in radDropDownList1 or its Tag is null.
-            Class1.CreateContact(0, 0, Class1.maxNumber("code", "contacts", fpCode), nameTxt.Text.Trim(),
+            return Class1.CreateContact(0, 0, Class1.maxNumber("code", "contacts", fpCode), nameTxt.Text.Trim(),
                 familyTxt.Text.Trim(), companyTxt.Text.Trim(), "", "", "", "",
                 mobileTxt.Text.Trim(), "", "", 0, "", "", 0, "", "shenasaee", "", "1", "", "", "",
                 "", "", "", "", "", "", "", "", ""
@@ -57,9 +57,6 @@ namespace WindowsFormsControlLibrary1.KF
                 telTxt.Text.Trim(), "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
                 "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
                 radDropDownList1.SelectedItem.Tag.ToString(), "", fpCode);
-            // Same read-back as for products, here scoped by fpCode; a concurrent contact insert
-            // would make it return the wrong key.
-            return Class1.maxNumber("pk", "contacts", fpCode) - 1;
         }
     }
 }
