@@ -941,9 +941,7 @@ namespace Kharidforoosh
                                         }
                                         MainDB.AnbarToAnbar.AnbarToAnbar_totalPrice = ftotalPrice;
                                         MainDB.AnbarToAnbar.AnbarToAnbar_radif = i + 1;
-                                        MainDB.AnbarToAnbar.Insert(PublicVars.publicConString);
-
-                                        long maxPK = Class1.maxNumber("pk", "anbarToAnbar", PublicVars.fpCode) - 1;
+                                        long maxPK = MainDB.AnbarToAnbar.Insert(PublicVars.publicConString);
 
                                         UsersHistory.Reset();
                                         UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -1047,9 +1045,7 @@ namespace Kharidforoosh
                                             }
                                             MainDB.AnbarToAnbar.AnbarToAnbar_totalPrice = ftotalPrice;
                                             MainDB.AnbarToAnbar.AnbarToAnbar_radif = i + 1;
-                                            MainDB.AnbarToAnbar.Insert(PublicVars.publicConString);
-
-                                            long maxPK = Class1.maxNumber("pk", "anbarToAnbar", PublicVars.fpCode) - 1;
+                                            long maxPK = MainDB.AnbarToAnbar.Insert(PublicVars.publicConString);
 
                                             this.grid1["pk", i].Value = maxPK;
 
