@@ -459,11 +459,8 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.Contacts.contacts_type = "shoraka";
                         }
                         Public.DBManagement.MainDB.Contacts.contacts_description = richTextBox1.Text;
-                        Public.DBManagement.MainDB.Contacts.Insert(Public.PublicVars.publicConString);
-                        // The new row's pk is taken as maxNumber minus one, on the assumption that
-                        // maxNumber returns the next free pk. This is only correct if no other
-                        // contact is inserted in the same fpCode in between.
-                        long newContactPK = Public.CommonHelpers.maxNumber("pk", "contacts", Public.PublicVars.fpCode) - 1;
+                        // The new row's pk is the one its own insert returns.
+                        long newContactPK = Public.DBManagement.MainDB.Contacts.Insert(Public.PublicVars.publicConString);
                         // Adds one customersMotalebat row for each ticked user, linking that user
                         // to the new contact.
                         for (int i = 0; i < grid2.Rows.Count; i++)
