@@ -779,9 +779,7 @@ namespace Customization.CylaNo
                                 DBManagement.MainDB.CylaNoFactorHeader.CylaNoFactorHeader_khadamatDescription = richTextBoxEx8.Text.Trim();
                             }
 
-                            DBManagement.MainDB.CylaNoFactorHeader.Insert(PublicVars.publicConString);
-
-                            long pkHasel = CommonHelpers.maxNumber("pk", "cylaNoFactorHeader", Public.PublicVars.fpCode) - 1;
+                            long pkHasel = DBManagement.MainDB.CylaNoFactorHeader.Insert(PublicVars.publicConString);
 
 
                             if (residHavalehPK1 > 0)
@@ -912,13 +910,13 @@ namespace Customization.CylaNo
                                     Convert.ToDouble(grid1["minForooshPrice", k].Value);
                                 DBManagement.MainDB.FactorBody.FactorBody_canSaveZeroPrice =
                                     Convert.ToInt64(grid1["canSaveZeroPrice", k].Value);
-                                DBManagement.MainDB.FactorBody.Insert(PublicVars.publicConString);
+                                long factorBodyPK = DBManagement.MainDB.FactorBody.Insert(PublicVars.publicConString);
 
                                 DBManagement.MainDB.CylaNoFactorBody.Reset();
 
                                 DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_a = Convert.ToDouble(grid1["a", k].Tag);
                                 DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_b = Convert.ToDouble(grid1["b", k].Tag);
-                                DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_bodyPK = Convert.ToInt64(CommonHelpers.maxNumber("pk", "factorBody", Public.PublicVars.fpCode) - 1);
+                                DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_bodyPK = factorBodyPK;
                                 DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_fpCode = Public.PublicVars.fpCode;
 
                                 DBManagement.MainDB.CylaNoFactorBody.Insert(PublicVars.publicConString);
@@ -1450,9 +1448,7 @@ namespace Customization.CylaNo
                                     DBManagement.MainDB.CylaNoFactorHeader.CylaNoFactorHeader_khadamatDescription = richTextBoxEx8.Text.Trim();
                                 }
 
-                                DBManagement.MainDB.CylaNoFactorHeader.Insert(PublicVars.publicConString);
-
-                                pkHasel = CommonHelpers.maxNumber("pk", "cylaNoFactorHeader", Public.PublicVars.fpCode) - 1;
+                                pkHasel = DBManagement.MainDB.CylaNoFactorHeader.Insert(PublicVars.publicConString);
 
 
 
@@ -1647,13 +1643,13 @@ namespace Customization.CylaNo
                                                             Convert.ToDouble(grid1["btUniqPrice", k].Tag);
                                     DBManagement.MainDB.FactorBody.FactorBody_canSaveZeroPrice =
                                         Convert.ToInt64(grid1["canSaveZeroPrice", k].Value);
-                                    DBManagement.MainDB.FactorBody.Insert(PublicVars.publicConString);
+                                    long factorBodyPK = DBManagement.MainDB.FactorBody.Insert(PublicVars.publicConString);
 
                                     DBManagement.MainDB.CylaNoFactorBody.Reset();
 
                                     DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_a = Convert.ToDouble(grid1["a", k].Tag);
                                     DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_b = Convert.ToDouble(grid1["b", k].Tag);
-                                    DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_bodyPK = Convert.ToInt64(CommonHelpers.maxNumber("pk", "factorBody", Public.PublicVars.fpCode) - 1);
+                                    DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_bodyPK = factorBodyPK;
                                     DBManagement.MainDB.CylaNoFactorBody.CylaNoFactorBody_fpCode = Public.PublicVars.fpCode;
 
                                     DBManagement.MainDB.CylaNoFactorBody.Insert(PublicVars.publicConString);
