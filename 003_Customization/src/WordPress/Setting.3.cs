@@ -381,8 +381,7 @@ namespace Customization.WordPress
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatTafsili3 = 0;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatTafsili4 = 0;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_webSiteFactorPK = Convert.ToInt64(dtWin.Rows[0]["pk"]);
-                        Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
-                        var factorPK = CommonHelpers.maxNumber("pk", "factorHeader", Public.PublicVars.fpCode) - 1;
+                        var factorPK = Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
 
                         //----------------------------------------- بدنه فاکتور
                         for (var j = 0; j < dtHeader.Rows.Count; j++)
