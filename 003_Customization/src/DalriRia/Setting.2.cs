@@ -527,11 +527,9 @@ namespace Customization.DalriRia
                         // two records in the accounting direction.
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_webSiteFactorPK = Convert.ToInt64(factorHeaderWeb.Rows[0]["pk"]);
 
-                        DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
-                        // Same max-minus-one pattern as for contacts. The body lines and the
-                        // winfactorPK write-back all depend on this pk being the one just
-                        // inserted.
-                        long pkfactorheader = CommonHelpers.maxNumber("pk", "factorHeader", Public.PublicVars.fpCode) - 1;
+                        // The pk is the one this insert returns. The body lines and the
+                        // winfactorPK write-back all depend on it.
+                        long pkfactorheader = DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
 
                         for (int ii = 0; ii < factorBodyWeb.Rows.Count; ii++)
                         {
