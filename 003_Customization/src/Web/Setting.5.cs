@@ -167,12 +167,9 @@ namespace Customization.Web
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_webSiteFactorPK = Convert.ToInt64(factorHeaderDT.Rows[0]["pk"]);
 
                         // درج فاکتور جدید در نرم افزار ویندوزی
-                        Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
-                        // The new header's key is read back as the next free "pk" minus one, so
-                        // this assumes no other insert into factorHeader happens between the
-                        // Insert call and this query; the body lines below and the web update rely
-                        // on this value.
-                        long headerPK = CommonHelpers.maxNumber("pk", "factorHeader", Public.PublicVars.fpCode) - 1;
+                        // Insert returns the new header's key; the body lines below and the web
+                        // update rely on this value.
+                        long headerPK = Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
 
 
                         // حلقه تعریف ای تم هائی فاکتور جدید
