@@ -149,8 +149,7 @@ namespace CarFix
             MainDB.FactorHeader.FACTORHEADER_relatedFactor = headerPK.ToString();
             MainDB.FactorHeader.FACTORHEADER_fpCode = PublicVars.fpCode;
             MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(PublicVars.userPK);
-            MainDB.FactorHeader.Insert(PublicVars.publicConString);
-            long newPK = Class1.maxNumber("pk", "factorHeader", PublicVars.fpCode) - 1;
+            long newPK = MainDB.FactorHeader.Insert(PublicVars.publicConString);
             for (int i = 0; i < grid1.Rows.Count; i++)
             {
                 double quantity;
