@@ -236,15 +236,9 @@ namespace CarFix
                         dbMan.MainDB.FactorHeader.FACTORHEADER_customerPK = Convert.ToInt64(nTextBox4.Tag);
                         dbMan.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]);
                         dbMan.MainDB.FactorHeader.FACTORHEADER_defDepo = Convert.ToInt64(radDropDownList1.SelectedItem.Tag);
-                        dbMan.MainDB.FactorHeader.Insert(pubVar.publicConString);
-
-
-
-
-                        // The new header's pk is taken as the next free pk minus one, which
-                        // assumes no other header was inserted for this fpCode between the insert
-                        // above and this read. Every body line below is attached to this key.
-                        newKey = cliPub.maxNumber("pk", "FactorHeader", pubVar.fpCode) - 1;
+                        // The new header's pk is the one its own insert returns. Every body
+                        // line below is attached to this key.
+                        newKey = dbMan.MainDB.FactorHeader.Insert(pubVar.publicConString);
                         // Stops at Rows.Count - 1 because the last grid row is the empty new-row
                         // slot. Rows with no kalaPK are skipped, so an empty line among real ones
                         // is never saved.
