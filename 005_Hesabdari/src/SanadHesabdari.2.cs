@@ -226,11 +226,10 @@ namespace Hesabdari
                                         }
                                         DBManagement.MainDB.SHHeader.SHHeader_type = 1;
                                         DBManagement.MainDB.SHHeader.SHHeader_FPCode = Convert.ToInt32(PublicVars.fpCode);
-                                        DBManagement.MainDB.SHHeader.Insert(PublicVars.publicConString);
+                                        anyMaxNumber = DBManagement.MainDB.SHHeader.Insert(PublicVars.publicConString);
                                         //---------------------
 
                                         dbt = new DataTable();
-                                        dbt = DBManagement.MainAction.PublicSelect("select pk from shheader where hesabdariCode = " + nTextBox1.SimpleText + " and fpCode = " + PublicVars.fpCode + " order by pk desc");
 
                                         //-------------------
                                         for (int i = 0; i < grid1.Rows.Count - 1; i++)
@@ -244,7 +243,7 @@ namespace Hesabdari
                                             DBManagement.MainDB.SHBody.SHBody_bedehkar = Convert.ToDouble(grid1["bedehkar", i].Tag);
                                             DBManagement.MainDB.SHBody.SHBody_bestankar = Convert.ToDouble(grid1["bestankar", i].Value);
                                             DBManagement.MainDB.SHBody.SHBody_description = grid1["description", i].Value.ToString().Trim();
-                                            DBManagement.MainDB.SHBody.SHBody_headerPK = Convert.ToInt64(dbt.Rows[0]["pk"]);
+                                            DBManagement.MainDB.SHBody.SHBody_headerPK = anyMaxNumber;
                                             DBManagement.MainDB.SHBody.SHBody_radif = i;
                                             DBManagement.MainDB.SHBody.SHBody_kol = Convert.ToInt64(grid1["kol", i].Tag);
 
@@ -307,9 +306,7 @@ namespace Hesabdari
 
                                             DBManagement.MainDB.SHBody.Insert(PublicVars.publicConString);
                                         }
-                                        Public.Class1.SaveImage(imageTbl, Convert.ToInt64(dbt.Rows[0]["pk"]), "sanadhesabdari", PublicVars.fpCode, "new");
-
-                                        anyMaxNumber = Public.Class1.maxNumber("pk", "shheader", PublicVars.fpCode) - 1;
+                                        Public.Class1.SaveImage(imageTbl, anyMaxNumber, "sanadhesabdari", PublicVars.fpCode, "new");
 
                                         MessageBox.Show("شماره مبنای این سند " + label11.Text.Trim() + " میباشد", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
