@@ -672,7 +672,7 @@ namespace Dossiers.Contacts
 
                         if (errList.Count == 0)
                         {
-                            MainDB.Contacts.Insert(PublicVars.publicConString);
+                            maxCode = MainDB.Contacts.Insert(PublicVars.publicConString);
 
                             resultIsOk = true;
 
@@ -685,7 +685,6 @@ namespace Dossiers.Contacts
                         }
 
                         #region لینک شدن حسابداری به شخص
-                        maxCode = Class1.maxNumber("pk", "contacts", PublicVars.fpCode) - 1;
 
                         if (contactType == "customer")
                         {
