@@ -563,7 +563,7 @@ namespace Dossiers.Contacts
                         if (fieldsValResult.Count == 0)
                         {
 
-                            DBManagement.MainDB.Contacts.Insert(PublicVars.publicConString);
+                            contactPK = DBManagement.MainDB.Contacts.Insert(PublicVars.publicConString);
                             r = true;
 
                         }
@@ -573,8 +573,6 @@ namespace Dossiers.Contacts
                             MessageBox.Show(_method.CreateFieldsValidityMessage(fieldsValResult), "توجه", MessageBoxButtons.OK, MessageBoxIcon.Warning,MessageBoxDefaultButton.Button1,MessageBoxOptions.RightAlign);
                             return;
                         }
-
-                        contactPK = Public.Class1.maxNumber("pk", "contacts", PublicVars.fpCode) - 1;
 
                         // The new accounting row is linked back to this contact through sourcePK.
                         // Only the table of the deepest level tp is updated.
