@@ -135,11 +135,9 @@ namespace Sandoq
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Public.Class1.GetCurrentTime();
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hamlPrice = Convert.ToDouble(nTextBox4.SimpleText);
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_servicePrice = Convert.ToDouble(nTextBox3.SimpleText);
-					Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
-					// The pk of the header just inserted is taken as maxNumber minus one. It is
-					// read right after the insert and before any other write, and every body row
-					// below links to this value through headerCode.
-					long maxFactorHPK = Public.Class1.maxNumber("pk", "factorHeader", Public.PublicVars.fpCode) - 1;
+					// The pk of the header just inserted is the one its insert returns, and every
+					// body row below links to this value through headerCode.
+					long maxFactorHPK = Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
 					//****** Insert UsreHistory ******
 					Public.DBManagement.MainDB.UsersHistory.Reset();
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_date = Public.Class1.GetCurrentDate();
@@ -404,10 +402,9 @@ namespace Sandoq
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Public.Class1.GetCurrentTime();
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hamlPrice = Convert.ToDouble(nTextBox4.SimpleText);
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_servicePrice = Convert.ToDouble(nTextBox3.SimpleText);
-					Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
 					// The rewritten header is inserted as a new row with a new pk. Only its code
 					// carries over from the old one.
-					long maxFactorHPK = Public.Class1.maxNumber("pk", "factorHeader", Public.PublicVars.fpCode) - 1;
+					long maxFactorHPK = Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
 					//****** Insert UsreHistory ******
 					Public.DBManagement.MainDB.UsersHistory.Reset();
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_date = Public.Class1.GetCurrentDate();
