@@ -287,16 +287,9 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainDB.Products.Products_description = textBox5.Text.Trim();
                         // type 1 is the only value this form writes for a new product.
                         Public.DBManagement.MainDB.Products.Products_type = 1;
-                        Public.DBManagement.MainDB.Products.Insert(Public.PublicVars.publicConString);
-
-                        // The new product's pk is taken as maxNumber("pk") minus one. Shown code
-                        // uses maxNumber's result directly as the code of a row it is about to
-                        // insert, so the result is treated as one past the highest existing value.
-                        // After the insert, that highest value is the new row. Example: if
-                        // maxNumber returns 42, the new product is pk 41. The child rows below and
-                        // the pk used for reselection all rely on this value.
-                        long maxProduct1 = Public.CommonHelpers.maxNumber("pk", "products", Public.PublicVars.fpCode);
-                        pk = maxProduct1 - 1;
+                        // The new product's pk is the one its insert returns. The child rows below
+                        // and the pk used for reselection all rely on this value.
+                        pk = Public.DBManagement.MainDB.Products.Insert(Public.PublicVars.publicConString);
 
                         // This block and the ones at 282 and 361 swallow every exception. On a new
                         // product, any of these side rows can be silently missing while the
@@ -312,7 +305,7 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_length = Convert.ToDouble(nTextBox6.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_price2 = Convert.ToDouble(nTextBox23.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_priceAccessories = Convert.ToDouble(nTextBox19.SimpleText);
-                            Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_productPK = (maxProduct1 - 1);
+                            Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_productPK = pk;
                             Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_surfaceFactor = Convert.ToDouble(nTextBox10.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_width = Convert.ToDouble(nTextBox7.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_formTypePK = combo1FormTypePK[comboBox1.SelectedIndex];
@@ -333,7 +326,7 @@ namespace Customization.CylaNo
                             {
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.Reset();
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionDate = Public.CommonHelpers.GetCurrentDate() + " " + Public.CommonHelpers.GetCurrentTime();
-                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionCode = GetMaxRevisionCode((maxProduct1 - 1));
+                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionCode = GetMaxRevisionCode(pk);
 
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_AccessoriesWeightKilooSQ = Convert.ToDouble(nTextBox53.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_area = Convert.ToDouble(nTextBox28.SimpleText);
@@ -358,7 +351,7 @@ namespace Customization.CylaNo
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_people = Convert.ToDouble(nTextBox63.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_PerliminaryDesign = Convert.ToDouble(nTextBox62.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_PersonalCommuting = Convert.ToDouble(nTextBox65.SimpleText);
-                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_productPK = (maxProduct1 - 1);
+                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_productPK = pk;
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_supervision = Convert.ToDouble(nTextBox48.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_surfaceFactor = Convert.ToDouble(nTextBox27.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_Surveying = Convert.ToDouble(nTextBox59.SimpleText);
@@ -376,7 +369,7 @@ namespace Customization.CylaNo
                                 // written.
                                 radDropDownList1.Items.Clear();
                                 DataTable revision1 = new DataTable();
-                                revision1 = Public.DBManagement.MainAction.PublicSelect("select distinct revisionDate,revisionCode from CylaNoProductsOrders where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + (Convert.ToInt64(maxProduct1) - 1) + " order by revisionCode desc");
+                                revision1 = Public.DBManagement.MainAction.PublicSelect("select distinct revisionDate,revisionCode from CylaNoProductsOrders where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + pk + " order by revisionCode desc");
                                 if (revision1.Rows.Count > 0)
                                 {
                                     rad1Code = new long[revision1.Rows.Count];
@@ -402,7 +395,7 @@ namespace Customization.CylaNo
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.Reset();
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_customerPK = Convert.ToInt64(grid7["pk7", i].Value);
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_fpCode = Public.PublicVars.fpCode;
-                                Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_productPK = (maxProduct1 - 1);
+                                Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_productPK = pk;
                                 // Each checked customer is linked to the selected revision text,
                                 // "code - date". SelectedItem is null if no revision was written
                                 // at 285. The resulting exception is not inside any inner try, so
@@ -427,7 +420,7 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_kabl = Convert.ToDouble(nTextBox156.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_kablQuantity = Convert.ToDouble(nTextBox149.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_peres = Convert.ToDouble(nTextBox155.SimpleText);
-                            Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_productPK = (maxProduct1 - 1);
+                            Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_productPK = pk;
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_separi = Convert.ToDouble(nTextBox151.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_sood = Convert.ToDouble(nTextBox161.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_soorakhkari = Convert.ToDouble(nTextBox152.SimpleText);
@@ -458,7 +451,7 @@ namespace Customization.CylaNo
                                 Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_parchePrice = Convert.ToDouble(nTextBox174.SimpleText);
                                 Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_parcheScalePrice = Convert.ToDouble(nTextBox175.SimpleText);
                                 Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_parcheTotalPrice = Convert.ToDouble(nTextBox176.SimpleText);
-                                Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_productPK = (maxProduct1 - 1);
+                                Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_productPK = pk;
                                 Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_sazahScalePrice = Convert.ToDouble(nTextBox169.SimpleText);
                                 Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_sazehPrice = Convert.ToDouble(nTextBox170.SimpleText);
                                 Public.DBManagement.MainDB.NorvofenBazoo.NorvofenBazoo_sazehTotalPrice = Convert.ToDouble(nTextBox171.SimpleText);
@@ -477,8 +470,8 @@ namespace Customization.CylaNo
                         // resultUnit is filled but not read in the shown code.
                         resultUnit = Public.DBManagement.MainAction.PublicSelect("select productsUnits.pk as unitPK,* from productsScale inner join productsUnits on productsScale.littleUnit = productsUnits.pk where productsScale.pk = " + combo2PK[comboBox2.SelectedIndex] + " and productsUnits.fpCode = " + Public.PublicVars.fpCode);
                         #endregion
-                        // The order image is saved against the new pk computed at 258.
-                        SaveOrderImage(maxProduct1 - 1);
+                        // The order image is saved against the new pk.
+                        SaveOrderImage(pk);
                         MessageBox.Show("کالا با شماره " + maxProduct + " ثبت شد ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                     }
                     else
