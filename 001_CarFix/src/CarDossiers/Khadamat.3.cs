@@ -111,14 +111,10 @@ namespace CarFix.CarDossiers
                             DBManagement.MainDB.Products.Products_isGuarantee = 2;
                         }
                         DBManagement.MainDB.Products.Products_salePrice = Convert.ToDouble(nTextBox5.SimpleText);
-                        DBManagement.MainDB.Products.Insert(PublicVars.publicConString);
-
-                        // The per-model prices for the new service are linked to max - 1. If
-                        // maxNumber returns 101 right after the insert, the price rows get
-                        // khedmatPK 100. This only works if maxNumber's result sits exactly one
-                        // above the pk of the row just inserted.
-                        long max = Class1.maxNumber("pk", "products", PublicVars.fpCode);
-                        submitSHCoding(max - 1, PublicVars.fpCode);
+                        // The per-model prices for the new service are linked to the pk its
+                        // insert returns.
+                        long khedmatPK = DBManagement.MainDB.Products.Insert(PublicVars.publicConString);
+                        submitSHCoding(khedmatPK, PublicVars.fpCode);
 
                         for (int i = 0; i < grid3.Rows.Count; i++)
                         {
@@ -133,7 +129,7 @@ namespace CarFix.CarDossiers
                                     {
                                         DBManagement.MainDB.CarfixKhadamatPrice.Reset();
                                         DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_fpCode = PublicVars.fpCode;
-                                        DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_khedmatPK = max - 1;
+                                        DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_khedmatPK = khedmatPK;
                                         DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_price = Convert.ToDouble(grid3["price", i].Tag);
                                         DBManagement.MainDB.CarfixKhadamatPrice.CarfixKhadamatPrice_modelPK = Convert.ToInt64(grid3["pk3", i].Value);
                                         DBManagement.MainDB.CarfixKhadamatPrice.Insert(PublicVars.publicConString);
