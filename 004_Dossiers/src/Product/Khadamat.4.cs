@@ -259,14 +259,12 @@ namespace Dossiers.Product
                         // filters on type = 4.
                         MainDB.Products.Products_type = 4;
                         MainDB.Products.Products_minForooshPrice = Convert.ToDouble(nTextBox2.SimpleText);
-                        MainDB.Products.Insert(PublicVars.publicConString);
+                        // xPK is the pk the insert returns. Visitor settings and similar-item
+                        // links both use it.
+                        long xPK = MainDB.Products.Insert(PublicVars.publicConString);
+                        Products.SubmitSHCoding(xPK, newCode, textBox1.Text.Trim(), "khadamat");
 
-                        // The code treats xPK - 1 as the pk of the row just inserted. Visitor
-                        // settings and similar-item links both use it.
-                        long xPK = Class1.maxNumber("pk", "products", PublicVars.fpCode);
-                        Products.SubmitSHCoding(xPK - 1, newCode, textBox1.Text.Trim(), "khadamat");
-
-                        productsVisitorSetting1.SetProductPK(xPK - 1);
+                        productsVisitorSetting1.SetProductPK(xPK);
                         productsVisitorSetting1.SaveData();
 
 
@@ -278,7 +276,7 @@ namespace Dossiers.Product
                             MainDB.ProductsMoshabeh.Reset();
                             MainDB.ProductsMoshabeh.ProductsMoshabeh_fpCode = PublicVars.fpCode;
                             MainDB.ProductsMoshabeh.ProductsMoshabeh_productMoshabehPK = Convert.ToInt64(grid6["name6", i].Tag);
-                            MainDB.ProductsMoshabeh.ProductsMoshabeh_productPK = xPK - 1;
+                            MainDB.ProductsMoshabeh.ProductsMoshabeh_productPK = xPK;
                             // A blank description cell is left out, and the description stays at
                             // the value Reset gave it.
                             if (grid6["description6", i].Value != null)
@@ -287,13 +285,13 @@ namespace Dossiers.Product
 
                             DataTable dt6 = new DataTable();
 
-                            dt6 = action.PublicSelectThread("select * from ProductsMoshabeh where productPK = " + grid6["name6", i].Tag + " and productMoshabehPK = " + (xPK - 1), PublicVars.publicConString);
+                            dt6 = action.PublicSelectThread("select * from ProductsMoshabeh where productPK = " + grid6["name6", i].Tag + " and productMoshabehPK = " + xPK, PublicVars.publicConString);
 
                             if (dt6.Rows.Count == 0)
                             {
                                 MainDB.ProductsMoshabeh.Reset();
                                 MainDB.ProductsMoshabeh.ProductsMoshabeh_fpCode = PublicVars.fpCode;
-                                MainDB.ProductsMoshabeh.ProductsMoshabeh_productMoshabehPK = xPK - 1;
+                                MainDB.ProductsMoshabeh.ProductsMoshabeh_productMoshabehPK = xPK;
                                 MainDB.ProductsMoshabeh.ProductsMoshabeh_productPK = Convert.ToInt64(grid6["name6", i].Tag);
                                 if (grid6["description6", i].Value != null)
                                     MainDB.ProductsMoshabeh.ProductsMoshabeh_description = grid6["description6", i].Value.ToString();
