@@ -449,14 +449,10 @@ namespace Dossiers.Product
                         DBManagement.MainDB.Products.Products_type = 1;
                         DBManagement.MainDB.Products.Products_minForooshPrice = Convert.ToDouble(nTextBox2.SimpleText);
 
-                        DBManagement.MainDB.Products.Insert(Public.PublicVars.publicConString);
-
-
-                        // The row just inserted is addressed as createdPK - 1 everywhere below, so
-                        // this lookup must run right after the Insert and before any other row is
-                        // added to products.
-                        var createdPK = Public.Class1.maxNumber("pk", "products", PublicVars.fpCode);
-                        SubmitSHCoding(createdPK - 1, newCode, textBox1.Text.Trim(), "products");
+                        // The row just inserted is addressed as createdPK, the pk its insert
+                        // returns, everywhere below.
+                        var createdPK = DBManagement.MainDB.Products.Insert(Public.PublicVars.publicConString);
+                        SubmitSHCoding(createdPK, newCode, textBox1.Text.Trim(), "products");
 
                         if (checkBox4.Checked == true)
                         {
@@ -464,24 +460,24 @@ namespace Dossiers.Product
                             {
                                 // With the auto-barcode box ticked and no barcodes typed, the
                                 // product's own pk becomes its only barcode. For example,
-                                // createdPK 120 stores barcode "119".
-                                barcode = (createdPK - 1).ToString();
+                                // createdPK 119 stores barcode "119".
+                                barcode = createdPK.ToString();
                             }
                             else
                             {
                                 // Typed barcodes are kept and the pk is appended with the same "%"
                                 // separator, so "A%B" becomes "A%B%119".
-                                barcode = barcode + "%" + (createdPK - 1).ToString();
+                                barcode = barcode + "%" + createdPK.ToString();
                             }
 
                             // This second write is needed because the pk is not known until the
                             // Insert above has run.
-                            DBManagement.MainAction.PublicIUD("update products set barcode ='" + EscapeSqlText(barcode) + "' where pk = " + (createdPK - 1));
+                            DBManagement.MainAction.PublicIUD("update products set barcode ='" + EscapeSqlText(barcode) + "' where pk = " + createdPK);
                         }
 
                         // Visitor settings need the new product's pk, so they can only be saved
                         // after the product row exists.
-                        productsVisitorSetting1.SetProductPK(createdPK - 1);
+                        productsVisitorSetting1.SetProductPK(createdPK);
                         productsVisitorSetting1.SaveData();
 
 
@@ -492,7 +488,7 @@ namespace Dossiers.Product
                             Public.DBManagement.MainDB.ProductsMoshabeh.Reset();
                             DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_fpCode = PublicVars.fpCode;
                             DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_productMoshabehPK = Convert.ToInt64(grid6["name6", i].Tag);
-                            DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_productPK = (createdPK - 1);
+                            DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_productPK = createdPK;
                             DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_description = grid6["description6", i].Value.ToString();
 
                             DBManagement.MainDB.ProductsMoshabeh.Insert(Public.PublicVars.publicConString);
@@ -501,13 +497,13 @@ namespace Dossiers.Product
                             // Similar items are stored in both directions. The reverse row is
                             // added only when the other product does not already point back at
                             // this one, so no duplicate pair is created.
-                            dt3 = action.PublicSelectThread("select * from ProductsMoshabeh where productPK = " + grid6["name6", i].Tag + " and productMoshabehPK = " + (createdPK - 1), PublicVars.publicConString);
+                            dt3 = action.PublicSelectThread("select * from ProductsMoshabeh where productPK = " + grid6["name6", i].Tag + " and productMoshabehPK = " + createdPK, PublicVars.publicConString);
 
                             if (dt3.Rows.Count == 0)
                             {
                                 Public.DBManagement.MainDB.ProductsMoshabeh.Reset();
                                 DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_fpCode = PublicVars.fpCode;
-                                DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_productMoshabehPK = (createdPK - 1);
+                                DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_productMoshabehPK = createdPK;
                                 DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_productPK = Convert.ToInt64(grid6["name6", i].Tag);
                                 DBManagement.MainDB.ProductsMoshabeh.ProductsMoshabeh_description = grid6["description6", i].Value.ToString();
 
@@ -527,7 +523,7 @@ namespace Dossiers.Product
                             featureinsert.featurePK = grid8["name8", i].Tag.ToString();
                             featureinsert.fpCode = PublicVars.fpCode;
                             featureinsert.minForooshPrice = Convert.ToDouble(grid8["price8", i].Value.ToString().Replace(",", ""));
-                            featureinsert.productPK = (createdPK - 1);
+                            featureinsert.productPK = createdPK;
                             featureinsert.Insert(Public.PublicVars.publicConString);
                         }
 
@@ -540,7 +536,7 @@ namespace Dossiers.Product
                             DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_depoPK = Convert.ToInt64(avaleDoreHistory.Rows[i]["depoPK"]);
                             DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_description = avaleDoreHistory.Rows[i]["description"].ToString();
                             DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_fpCode = PublicVars.fpCode;
-                            DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_productPK = (createdPK - 1);
+                            DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_productPK = createdPK;
                             DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_quantity = avaleDoreHistory.Rows[i]["quantity"].ToString();
                             DBManagement.MainDB.AvaleDoreQuantityHistory.AvaleDoreQuantityHistory_date = avaleDoreHistory.Rows[i]["date"].ToString();
                             // The opening-stock history price is stored through Convert.ToInt64,
@@ -566,7 +562,7 @@ namespace Dossiers.Product
                                 Public.DBManagement.MainDB.ProductToPlace.ProductToPlace_depoPK = combo5PK[comboBox5.SelectedIndex];
                                 Public.DBManagement.MainDB.ProductToPlace.ProductToPlace_fpCode = PublicVars.fpCode;
                                 Public.DBManagement.MainDB.ProductToPlace.ProductToPlace_placePK = Convert.ToInt64(mfGroupCode[i]);
-                                Public.DBManagement.MainDB.ProductToPlace.ProductToPlace_productPK = (createdPK - 1);
+                                Public.DBManagement.MainDB.ProductToPlace.ProductToPlace_productPK = createdPK;
                                 Public.DBManagement.MainDB.ProductToPlace.Insert(Public.PublicVars.publicConString);
                             }
                         }
@@ -584,7 +580,7 @@ namespace Dossiers.Product
                             DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_fpCode = PublicVars.fpCode;
                             DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_price = Convert.ToDouble(this.grid3.Rows[i].Cells["price"].Tag);
                             DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_arzPK = Convert.ToInt64(this.grid3.Rows[i].Cells["arz"].Tag);
-                            DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_productPK = (createdPK - 1);
+                            DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_productPK = createdPK;
 
                             DBManagement.MainDB.ProductsAvvaleDore.ProductsAvvaleDore_quantity = Convert.ToDouble(this.grid3.Rows[i].Cells["quantity"].Tag);
 
@@ -607,7 +603,7 @@ namespace Dossiers.Product
                                 Public.DBManagement.MainDB.NS.Reset();
                                 DBManagement.MainDB.NS.NS_depoPK = Convert.ToInt16(grid4["depo1", i].Tag);
                                 DBManagement.MainDB.NS.NS_fpCode = PublicVars.fpCode;
-                                DBManagement.MainDB.NS.NS_productPK = (createdPK - 1);
+                                DBManagement.MainDB.NS.NS_productPK = createdPK;
                                 DBManagement.MainDB.NS.NS_quantity = Convert.ToDouble(grid4["quantity1", i].Tag);
                                 DBManagement.MainDB.NS.Insert(Public.PublicVars.publicConString);
                             }
@@ -623,7 +619,7 @@ namespace Dossiers.Product
                         // whose quantity is zero.
                         for (int i = 0; i < this.grid3.Rows.Count; i++)
                         {
-                            CreateAvaleDoreFactor.CreateFactor((createdPK - 1), Convert.ToInt64(this.grid3.Rows[i].Cells["depo"].Tag), Convert.ToDouble(this.grid3.Rows[i].Cells["quantity"].Tag), Convert.ToDouble(this.grid3.Rows[i].Cells["price"].Tag), Convert.ToInt64(dt4.Rows[0]["unitPK"]), Convert.ToDouble(grid3.Rows[i].Cells["uniqPriceArzi"].Value.ToString().Replace(",", "")), Convert.ToDouble(grid3.Rows[i].Cells["arzPrice"].Value.ToString().Replace(",", "")), Convert.ToInt64(grid3.Rows[i].Cells["arz"].Tag));
+                            CreateAvaleDoreFactor.CreateFactor(createdPK, Convert.ToInt64(this.grid3.Rows[i].Cells["depo"].Tag), Convert.ToDouble(this.grid3.Rows[i].Cells["quantity"].Tag), Convert.ToDouble(this.grid3.Rows[i].Cells["price"].Tag), Convert.ToInt64(dt4.Rows[0]["unitPK"]), Convert.ToDouble(grid3.Rows[i].Cells["uniqPriceArzi"].Value.ToString().Replace(",", "")), Convert.ToDouble(grid3.Rows[i].Cells["arzPrice"].Value.ToString().Replace(",", "")), Convert.ToInt64(grid3.Rows[i].Cells["arz"].Tag));
                         }
 
                         MessageBox.Show("کالا با شماره " + newCode + " ثبت شد ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
