@@ -13,31 +13,31 @@ namespace MainForm
             InitializeComponent();
             instance = this;
             Text = "Enterprise - " + PublicVars.fpName + " - " + PublicVars.userName + (PublicVars.hasLock ? string.Empty : " (نسخه آزمایشی)");
-            AddMenu001();
-            AddMenu002();
-            AddMenu003();
-            AddMenu004();
-            AddMenu005();
-            AddMenu006();
-            AddMenu007();
-            AddMenu009();
-            AddMenu010();
-            AddMenu013();
-            AddMenu014();
+            AddMenuCarFix();
+            AddMenuCRM();
+            AddMenuCustomization();
+            AddMenuDossiers();
+            AddMenuHesabdari();
+            AddMenuKharidforoosh();
+            AddMenuKhazaneh();
+            AddMenuReports();
+            AddMenuSandoq();
+            AddMenuTolid();
+            AddMenuWindowsFormsControlLibrary1();
         }
 
         // Each part that is in the build adds its screens under its own entry (MainForm/Menu/MenuNNN.cs).
-        partial void AddMenu001();
-        partial void AddMenu002();
-        partial void AddMenu003();
-        partial void AddMenu004();
-        partial void AddMenu005();
-        partial void AddMenu006();
-        partial void AddMenu007();
-        partial void AddMenu009();
-        partial void AddMenu010();
-        partial void AddMenu013();
-        partial void AddMenu014();
+        partial void AddMenuCarFix();
+        partial void AddMenuCRM();
+        partial void AddMenuCustomization();
+        partial void AddMenuDossiers();
+        partial void AddMenuHesabdari();
+        partial void AddMenuKharidforoosh();
+        partial void AddMenuKhazaneh();
+        partial void AddMenuReports();
+        partial void AddMenuSandoq();
+        partial void AddMenuTolid();
+        partial void AddMenuWindowsFormsControlLibrary1();
 
         /// <summary>Adds a screen under a part's menu entry; the form is made anew each time it is chosen.</summary>
         void AddScreen(ToolStripMenuItem part, string caption, Func<Form> create)
