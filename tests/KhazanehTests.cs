@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part007KhazanehTests
+    public class KhazanehTests
     {
         static T Get<T>(object form, string name)
         {

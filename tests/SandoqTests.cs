@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part010SandoqTests
+    public class SandoqTests
     {
         const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 

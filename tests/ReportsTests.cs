@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Part 009 (Reports): stock card, stock ledger, day-book, price lists, consignment, dashboard, liquidity, profit and loss.</summary>
-    public class Part009Tests
+    public class ReportsTests
     {
         static T Get<T>(object form, string name)
         {
@@ -397,12 +397,12 @@ namespace Tests
         [Fact]
         public void ManagementReportListsInvoicesSavedOnTheInvoiceScreen()
         {
-            Part006KharidforooshTests.Data();
-            Form k = Part006KharidforooshTests.NewInvoice("kharid", 101, 10, 1000, 102, 5, 400);
-            Part006KharidforooshTests.Click(k, "toolStripButton2");
+            KharidforooshTests.Data();
+            Form k = KharidforooshTests.NewInvoice("kharid", 101, 10, 1000, 102, 5, 400);
+            KharidforooshTests.Click(k, "toolStripButton2");
             k.Close();
-            Form f = Part006KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500, 102, 1, 600);
-            Part006KharidforooshTests.Click(f, "toolStripButton2");
+            Form f = KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500, 102, 1, 600);
+            KharidforooshTests.Click(f, "toolStripButton2");
             f.Close();
             Ui.OnDialog = null;
             Ui.Answer = DialogResult.OK;
@@ -427,12 +427,12 @@ namespace Tests
         [Fact]
         public void ManagementReportChartsTheSalesOfEachPeriod()
         {
-            Part006KharidforooshTests.Data();
-            Form k = Part006KharidforooshTests.NewInvoice("kharid", 101, 10, 1000);
-            Part006KharidforooshTests.Click(k, "toolStripButton2");
+            KharidforooshTests.Data();
+            Form k = KharidforooshTests.NewInvoice("kharid", 101, 10, 1000);
+            KharidforooshTests.Click(k, "toolStripButton2");
             k.Close();
-            Form f = Part006KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500, 101, 1, 600);
-            Part006KharidforooshTests.Click(f, "toolStripButton2");
+            Form f = KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500, 101, 1, 600);
+            KharidforooshTests.Click(f, "toolStripButton2");
             f.Close();
             Ui.OnDialog = null;
             using (Reports.ManagementReport1 form = new Reports.ManagementReport1())
@@ -492,11 +492,11 @@ namespace Tests
         [Fact]
         public void ManagementReportShowsAPercentInvoiceDiscountAsAPercent()
         {
-            Part006KharidforooshTests.Data();
-            Form f = Part006KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500);
+            KharidforooshTests.Data();
+            Form f = KharidforooshTests.NewInvoice("foroosh", 101, 2, 1500);
             Get<ComboBox>(f, "comboBox3").SelectedIndex = 2;
             Get<Control>(f, "nTextBox2").Text = "10";
-            Part006KharidforooshTests.Click(f, "toolStripButton2");
+            KharidforooshTests.Click(f, "toolStripButton2");
             f.Close();
             Ui.OnDialog = null;
             Ui.Answer = DialogResult.OK;

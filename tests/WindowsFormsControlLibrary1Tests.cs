@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part014Tests
+    public class WindowsFormsControlLibrary1Tests
     {
         static T Get<T>(object owner, string name)
         {

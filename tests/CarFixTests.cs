@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part001CarFixTests
+    public class CarFixTests
     {
         static long Insert(string sql, params object[] values)
         {

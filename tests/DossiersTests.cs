@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part004DossiersTests
+    public class DossiersTests
     {
         [Fact]
         public void ContactsScreensWriteNothingOnTheLastContactWhenANewOneFailsTheFieldCheck()
@@ -546,9 +546,9 @@ namespace Tests
             long contact = Count("select pk from contacts where haName = 'Ali'");
 
             Ui.Answer = DialogResult.Yes;
-            Ui.OnDialog = Part006KharidforooshTests.Accept;
-            Kharidforoosh.MainFormFactor invoice = Part006KharidforooshTests.NewInvoice("foroosh", 1, 1, 300000, 2, 1, 50000);
-            Part006KharidforooshTests.Click(invoice, "toolStripButton2");
+            Ui.OnDialog = KharidforooshTests.Accept;
+            Kharidforoosh.MainFormFactor invoice = KharidforooshTests.NewInvoice("foroosh", 1, 1, 300000, 2, 1, 50000);
+            KharidforooshTests.Click(invoice, "toolStripButton2");
             invoice.Close();
             Ui.OnDialog = null;
             Ui.Answer = DialogResult.OK;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part002CRMTests
+    public class CRMTests
     {
         static T Get<T>(object owner, string name)
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part006KharidforooshTests : IDisposable
+    public class KharidforooshTests : IDisposable
     {
         /// <summary>The dialog answers a test sets stay with it.</summary>
         public void Dispose()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part003CustomizationTests
+    public class CustomizationTests
     {
         /// <summary>A line discount typed as a percent with a fraction, then as an amount, counts in the line at once; the amount is saved.</summary>
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part013TolidTests
+    public class TolidTests
     {
         const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class Part005HesabdariTests
+    public class HesabdariTests
     {
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
