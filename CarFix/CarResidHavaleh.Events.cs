@@ -640,7 +640,7 @@ namespace CarFix
             }
             else
             {
-                if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(PublicVars.userPK)))
+                if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), PublicVars.userPK))
                 {
                     calendar2.ClearDate();
                 }

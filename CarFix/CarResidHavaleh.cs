@@ -152,7 +152,7 @@ namespace CarFix
                 {
                     // The calendar date is converted from Shamsi to Miladi before the permission
                     // check. If the user may not change that date, edit and delete stay disabled.
-                    if (!Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)))
+                    if (!Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Public.PublicVars.userPK))
                     {
                         toolStripButton2.Enabled = false;
                         toolStripButton3.Enabled = false;

@@ -74,7 +74,7 @@ namespace CarFix
             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
             MainDB.UsersHistory.UsersHistory_description = "حذف فاکتور قطعات و خدمات تعمیرگاه شماره " + nTextBox5.SimpleText;
             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
             MainDB.UsersHistory.UsersHistory_source = "carKhadamatFactor";
             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -148,7 +148,7 @@ namespace CarFix
             MainDB.FactorHeader.FACTORHEADER_description = "برگشت از فاکتور تعمیرگاه شماره " + nTextBox5.SimpleText;
             MainDB.FactorHeader.FACTORHEADER_relatedFactor = headerPK.ToString();
             MainDB.FactorHeader.FACTORHEADER_fpCode = PublicVars.fpCode;
-            MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(PublicVars.userPK);
+            MainDB.FactorHeader.FACTORHEADER_userPK = PublicVars.userPK;
             long newPK = MainDB.FactorHeader.Insert(PublicVars.publicConString);
             for (int i = 0; i < grid1.Rows.Count; i++)
             {

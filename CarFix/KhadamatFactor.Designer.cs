@@ -27,7 +27,7 @@ namespace CarFix
                 else
                 {
                     if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate())
-                                                                , Convert.ToInt64(Public.PublicVars.userPK)))
+                                                                , Public.PublicVars.userPK))
                     {
                         calendar2.ClearDate();
                     }
@@ -215,7 +215,7 @@ namespace CarFix
                                                 }
                                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "carKhadamatFactor";
                                                 Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -276,7 +276,7 @@ namespace CarFix
                                                     label11.Tag = 0;
                                                 }
                                                 Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPrice = Convert.ToDouble(label11.Tag);
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
                                                 Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriName = motoriName;
                                                 Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_shenavar = Public.Class1.MakeShenavarToString(shenavarTbl);
                                                 Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriTel = motoriTel;
@@ -591,7 +591,7 @@ namespace CarFix
 
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "carKhadamatFactor";
                                         Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

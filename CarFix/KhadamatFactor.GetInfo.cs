@@ -369,7 +369,7 @@ namespace CarFix
                     }
                     else
                     {
-                        if (Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(this.calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)) == false)
+                        if (Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(this.calendar2.GetDate()), Public.PublicVars.userPK) == false)
                         {
                             this.toolStripButton2.Enabled = false;
                             this.toolStripButton3.Enabled = false;

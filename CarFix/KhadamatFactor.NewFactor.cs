@@ -58,7 +58,7 @@ namespace CarFix
                     {
                         // The discount picker opens only when the current user passes this access
                         // check.
-                        if (Public.Class1.SetTakhfifAccess(Convert.ToInt64(Public.PublicVars.userPK)))
+                        if (Public.Class1.SetTakhfifAccess(Public.PublicVars.userPK))
                         {
                             combo1ExShow();
                         }
@@ -107,7 +107,7 @@ namespace CarFix
 
                     if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name.ToLower() == "takhfifprice")
                     {
-                        if (Public.Class1.SetTakhfifAccess(Convert.ToInt64(Public.PublicVars.userPK)))
+                        if (Public.Class1.SetTakhfifAccess(Public.PublicVars.userPK))
                         {
                             wichFocus = "takhfifprice";
                             combo1ExShow();

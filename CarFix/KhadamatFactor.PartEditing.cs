@@ -375,7 +375,7 @@ namespace CarFix
                     // picker opens only when SetTakhfifAccess allows the current user.
                     if (Convert.ToInt16(grid1["takhfiftype", grid1.CurrentCell.RowIndex].Value) < 0)
                     {
-                        if (Public.Class1.SetTakhfifAccess(Convert.ToInt64(PublicVars.userPK)))
+                        if (Public.Class1.SetTakhfifAccess(PublicVars.userPK))
                         {
                             combo1ExShow();
                         }

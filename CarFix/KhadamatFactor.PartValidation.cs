@@ -1456,7 +1456,7 @@ namespace CarFix
                                         if (Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag) < Convert.ToDouble(kala_table.Rows[0]["minforooshPrice"]))
                                         {
                                             MessageBox.Show("حداقل قیمت فروش " + kala_table.Rows[0]["minForooshPrice"].ToString() + " می باشد ");
-                                            if(Public.Class1.UserAuthorizedMinForooshPrice(Convert.ToInt64(Public.PublicVars.userPK),Public.PublicVars.fpCode)==false)
+                                            if(Public.Class1.UserAuthorizedMinForooshPrice(Public.PublicVars.userPK,Public.PublicVars.fpCode)==false)
                                             {
                                                 grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = kala_table.Rows[0]["minForooshPrice"];
                                                 grid1["mabnaUniqPrice", grid1.CurrentCell.RowIndex].Value = kala_table.Rows[0]["minForooshPrice"];
@@ -1485,7 +1485,7 @@ namespace CarFix
                                     MessageBox.Show("حداقل قیمت فروش " + grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value.ToString() + " می باشد ");
                                    
 
-                                    if(Public.Class1.UserAuthorizedMinForooshPrice(Convert.ToInt64(Public.PublicVars.userPK),Public.PublicVars.fpCode)==false)
+                                    if(Public.Class1.UserAuthorizedMinForooshPrice(Public.PublicVars.userPK,Public.PublicVars.fpCode)==false)
                                     {
                                         grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value;
                                         grid1["mabnaUniqPrice", grid1.CurrentCell.RowIndex].Value = grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value;

@@ -315,7 +315,7 @@ namespace CarFix
                         }
                         else
                         {
-                            if (Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)) == false)
+                            if (Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Public.PublicVars.userPK) == false)
                             {
                                 buttonX1.Enabled = false;
                                 toolStripButton9.Enabled = false;

@@ -710,7 +710,7 @@ namespace CarFix
                         // This reads calendar2 after it was set from pDate above, so it must stay
                         // after that assignment. If it moved earlier, the check would use the
                         // previous reception's date or an empty date.
-                        if (Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(PublicVars.userPK)) == false)
+                        if (Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), PublicVars.userPK) == false)
                         {
                             buttonX1.Enabled = false;
                             toolStripButton9.Enabled = false;

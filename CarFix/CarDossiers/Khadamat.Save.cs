@@ -75,7 +75,7 @@ namespace CarFix.CarDossiers
                             textBox1.Text.Trim();
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "carKhadamat";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -175,7 +175,7 @@ namespace CarFix.CarDossiers
                             textBox1.Text.Trim();
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "carKhadamat";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
