@@ -90,8 +90,8 @@ namespace CRM
 
         public void RefreshcrmTarhKar()
         {
-            leadCard21.GetInfoLoad(Convert.ToInt64(Public.PublicVars.userPK), Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime());
-            leadList1.GetInfoLoad(Convert.ToInt64(Public.PublicVars.userPK), calendar1.GetDate() + " " + calendar1.Tag.ToString(), calendar2.GetDate() + " " + calendar2.Tag.ToString());
+            leadCard21.GetInfoLoad(Public.PublicVars.userPK, Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime());
+            leadList1.GetInfoLoad(Public.PublicVars.userPK, calendar1.GetDate() + " " + calendar1.Tag.ToString(), calendar2.GetDate() + " " + calendar2.Tag.ToString());
         }
 
         private void MizKar_Shown(object sender, EventArgs e)
@@ -119,7 +119,7 @@ namespace CRM
             }
             for (int i = 0; i < managerPKList.Count; i++)
             {
-                if (managerPKList[i] == Convert.ToInt64(Public.PublicVars.userPK))
+                if (managerPKList[i] == Public.PublicVars.userPK)
                 {
                     tabControl2.Tabs["tabItem1"].Visible = true;
                     tabControl1.Tabs["shenavarManagementListTabItem"].Visible = true;
@@ -147,8 +147,8 @@ namespace CRM
             shenasaeeBtn.Checked = false;
             customerBtn.Checked = false;
             label2.Text = Public.PublicVars.userName;
-            leadCard21.GetInfoLoad(Convert.ToInt64(Public.PublicVars.userPK), Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime());
-            leadList1.GetInfoLoad(Convert.ToInt64(Public.PublicVars.userPK), fDate, eDate);
+            leadCard21.GetInfoLoad(Public.PublicVars.userPK, Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime());
+            leadList1.GetInfoLoad(Public.PublicVars.userPK, fDate, eDate);
             appointmentMain11.SetCalendarSource1("UsersCartableAppointmentDate1");
             appointmentMain11.SetCalendarSource2("UsersCartableAppointmentDate2");
             
@@ -171,7 +171,7 @@ namespace CRM
 
             Grid1_Refresh(CustomerSearchBox.Text.Trim());
 
-            reqCard21.GetInfoLoad(Convert.ToInt64(Public.PublicVars.userPK), fDate, eDate);
+            reqCard21.GetInfoLoad(Public.PublicVars.userPK, fDate, eDate);
 
             pishFactorQuick1.StartGetInfo();
             pishFactorForooshList1.StartGetInfo();

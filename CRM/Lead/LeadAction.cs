@@ -50,7 +50,7 @@ namespace CRM.Lead
             if (toNextLevel)
             {
                 DataTable dt = MainAction.PublicSelectParams("select CRMLevels.pk, CRMLevelsUsers.userPK from CRMLevels inner join CRMLevelsUsers on CRMLevelsUsers.levelPK = CRMLevels.pk and CRMLevelsUsers.active = 1 where CRMLevels.tarhKarPK = @t and CRMLevels.radif > @r order by CRMLevels.radif, CRMLevelsUsers.userPK = @u desc, CRMLevelsUsers.pk limit 1",
-                    "@t", task["tarhKarPK"], "@r", task["radif"], "@u", Convert.ToInt64(PublicVars.userPK));
+                    "@t", task["tarhKarPK"], "@r", task["radif"], "@u", PublicVars.userPK);
                 if (dt.Rows.Count == 0)
                 {
                     MessageBox.Show("این طرح کار مرحله بعدی با کاربر فعال ندارد", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -82,7 +82,7 @@ namespace CRM.Lead
         static void RefreshLists()
         {
             if (WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance != null)
-                WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance.GetInfo(Convert.ToInt64(PublicVars.userPK), Class1.GetCurrentDate() + " " + Class1.GetCurrentTime());
+                WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance.GetInfo(PublicVars.userPK, Class1.GetCurrentDate() + " " + Class1.GetCurrentTime());
             if (WindowsFormsControlLibrary1.CRM1.Lead.LeadCard2._instance != null)
                 WindowsFormsControlLibrary1.CRM1.Lead.LeadCard2._instance.GetInfo();
         }
@@ -99,7 +99,7 @@ namespace CRM.Lead
 
         private void buttonX3_Click(object sender, EventArgs e)
         {
-            new LeadCopy(Convert.ToInt64(task["tarhKarPK"]), Convert.ToInt64(task["contactPK"]), Convert.ToInt64(PublicVars.userPK), taskPK, task["description"].ToString()).ShowDialog();
+            new LeadCopy(Convert.ToInt64(task["tarhKarPK"]), Convert.ToInt64(task["contactPK"]), PublicVars.userPK, taskPK, task["description"].ToString()).ShowDialog();
             // Mono drops LeadCopy's Close of this window while its dialog runs; a move has closed the task, so the window closes here.
             if (!IsDisposed && Convert.ToInt64(MainAction.PublicScalarParams("select ifnull(finished, 0) from CRMTasks where pk = @pk", "@pk", taskPK)) == 1)
                 Close();

@@ -236,7 +236,7 @@ namespace CRM.Lead
                 Public.Class1.SuccessMessage();
                 // Both open views are refreshed before closing; their static instances must exist,
                 // or this throws after the data has already been written.
-                WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance.GetInfo(Convert.ToInt64(Public.PublicVars.userPK), Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime());
+                WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance.GetInfo(Public.PublicVars.userPK, Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime());
                 WindowsFormsControlLibrary1.CRM1.Lead.LeadCard2._instance.GetInfo();
                 // After a move the lead no longer belongs to its old campaign, so the action
                 // window opened for it is closed as well.

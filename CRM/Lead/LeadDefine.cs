@@ -49,7 +49,7 @@ namespace CRM.Lead
             }
             string now = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
             object[] values = { "@n", textBox1.Text.Trim(), "@f", textBox2.Text.Trim(), "@c", textBox3.Text.Trim(), "@m", textBox4.Text.Trim(), "@t", textBox5.Text.Trim(),
-                "@a", textBox6.Text.Trim(), "@d", textBox7.Text.Trim(), "@u", Convert.ToInt64(PublicVars.userPK), "@now", Class1.GetCurrentDate(), "@pk", leadPK };
+                "@a", textBox6.Text.Trim(), "@d", textBox7.Text.Trim(), "@u", PublicVars.userPK, "@now", Class1.GetCurrentDate(), "@pk", leadPK };
             if (leadPK > 0)
             {
                 MainAction.Execute("update contacts set HAName = @n, HAFamily = @f, HOName = @c, haMobile = @m, HAWorkTel = @t, HAWorkAddress = @a, description = @d where pk = @pk", PublicVars.publicConString, values);
@@ -69,7 +69,7 @@ namespace CRM.Lead
         {
             Class1 cs = new Class1();
             string[] level = cs.GetCRMFirstLevelOfTarhkarInfo(tarhKarPK);
-            DataTable users = MainAction.PublicSelectParams("select userPK from CRMLevelsUsers where levelPK = @l and active = 1 order by userPK = @u desc, pk limit 1", "@l", level[0], "@u", Convert.ToInt64(PublicVars.userPK));
+            DataTable users = MainAction.PublicSelectParams("select userPK from CRMLevelsUsers where levelPK = @l and active = 1 order by userPK = @u desc, pk limit 1", "@l", level[0], "@u", PublicVars.userPK);
             MainAction.Execute("insert into CRMTarhKarContacts (contactPK, tarhkarPK) values (@c, @t)", PublicVars.publicConString, "@c", contactPK, "@t", tarhKarPK);
             if (level[0] == string.Empty || users.Rows.Count == 0)
                 return;
