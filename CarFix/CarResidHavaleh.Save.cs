@@ -61,7 +61,7 @@ namespace CarFix
                 // save branches below check those rights again on their own before writing.
                 if (factorType == "residcarfix")
                 {
-                    if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixresidnew")))
+                    if (cliPub.HasAccessIUD("carfixresidnew"))
                     {
                         goNew = true;
                     }
@@ -69,7 +69,7 @@ namespace CarFix
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixresidedit")))
+                    if (cliPub.HasAccessIUD("carfixresidedit"))
                     {
                         goEdit = true;
                     }
@@ -80,7 +80,7 @@ namespace CarFix
                 }
                 if (factorType == "havalehcarfix")
                 {
-                    if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixhavalehnew")))
+                    if (cliPub.HasAccessIUD("carfixhavalehnew"))
                     {
                         goNew = true;
                     }
@@ -88,7 +88,7 @@ namespace CarFix
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixhavalehedit")))
+                    if (cliPub.HasAccessIUD("carfixhavalehedit"))
                     {
                         goEdit = true;
                     }
@@ -153,7 +153,7 @@ namespace CarFix
                 {
                     if (factorType == "residcarfix")
                     {
-                        if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixresidnew")))
+                        if (cliPub.HasAccessIUD("carfixresidnew"))
                         {
                         }
                         else
@@ -164,7 +164,7 @@ namespace CarFix
                     }
                     if (factorType == "havalehcarfix")
                     {
-                        if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixhavalehnew")))
+                        if (cliPub.HasAccessIUD("carfixhavalehnew"))
                         {
                         }
                         else
@@ -289,7 +289,7 @@ namespace CarFix
                 {
                     if (factorType == "residcarfix")
                     {
-                        if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixresidedit")))
+                        if (cliPub.HasAccessIUD("carfixresidedit"))
                         {
                         }
                         else
@@ -300,7 +300,7 @@ namespace CarFix
                     }
                     if (factorType == "havalehcarfix")
                     {
-                        if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixhavalehedit")))
+                        if (cliPub.HasAccessIUD("carfixhavalehedit"))
                         {
                         }
                         else
@@ -604,7 +604,7 @@ namespace CarFix
             {
                 if (factorType == "residcarfix")
                 {
-                    if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixresiddel")))
+                    if (cliPub.HasAccessIUD("carfixresiddel"))
                     {
                     }
                     else
@@ -615,7 +615,7 @@ namespace CarFix
                 }
                 if (factorType == "havalehcarfix")
                 {
-                    if (Convert.ToBoolean(cliPub.HasAccessIUD("carfixhavalehdel")))
+                    if (cliPub.HasAccessIUD("carfixhavalehdel"))
                     {
                     }
                     else

@@ -60,7 +60,7 @@ namespace CarFix
                 {
                     //------------Check for Access-------------------------
 
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("khadamatfactornew")))
+                    if (Public.Class1.HasAccessIUD("khadamatfactornew"))
                     {
                         goNew = true;
                     }
@@ -68,7 +68,7 @@ namespace CarFix
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("khadamatfactoredit")))
+                    if (Public.Class1.HasAccessIUD("khadamatfactoredit"))
                     {
                         goEdit = true;
                     }
@@ -137,7 +137,7 @@ namespace CarFix
                             IsGrid2Empty();
                             if (status == "new")
                             {
-                                if (Convert.ToBoolean(Public.Class1.HasAccessIUD("khadamatfactornew")))
+                                if (Public.Class1.HasAccessIUD("khadamatfactornew"))
                                 {
                                     IsGrid1Empty();
                                     IsGrid2Empty();
@@ -554,7 +554,7 @@ namespace CarFix
                             bool bforooshM = false;
                             if (status == "edit")
                             {
-                                if (Convert.ToBoolean(Public.Class1.HasAccessIUD("khadamatfactoredit")))
+                                if (Public.Class1.HasAccessIUD("khadamatfactoredit"))
                                 {
 
                                     if (public1.GetSanadLock("factor", headerPK))

@@ -118,7 +118,7 @@ namespace CarFix
         private void toolStripButton9_Click(object sender, EventArgs e)
         {
             // Deleting requires the "carfixqcdel" permission and a selected job in nTextBox1.
-            if (Convert.ToBoolean(Public.Class1.HasAccessIUD("carfixqcdel")))
+            if (Public.Class1.HasAccessIUD("carfixqcdel"))
             {
                 if (nTextBox1.Text != String.Empty)
                 {

@@ -660,7 +660,7 @@ namespace CarFix
             // block below is not run right after an insert. Any other status value saves nothing.
             if (status == "new")
             {
-                if (Convert.ToBoolean(Public.Class1.HasAccessIUD("carfixqcnew")))
+                if (Public.Class1.HasAccessIUD("carfixqcnew"))
                 {
                     // The shared CarQC holder is reset so that no value from an earlier insert is
                     // carried into this one.
@@ -759,7 +759,7 @@ namespace CarFix
             if (status == "edit")
             {
 
-                if (Convert.ToBoolean(Public.Class1.HasAccessIUD("carfixqcedit")))
+                if (Public.Class1.HasAccessIUD("carfixqcedit"))
                 {
                     // Text values are put inside single quotes with each quote doubled, so a value
                     // such as O'Neil becomes O''Neil inside the literal. Numeric and flag values

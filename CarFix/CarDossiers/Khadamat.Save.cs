@@ -63,7 +63,7 @@ namespace CarFix.CarDossiers
                 // "productsEdit".
                 if (inbox.Rows.Count < 1)
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("productsnew")))
+                    if (Class1.HasAccessIUD("productsnew"))
                     {
                         // setNewNumber runs before anything is written, ahead of the
                         // SavePublicCode call further down.
@@ -146,7 +146,7 @@ namespace CarFix.CarDossiers
                 }
                 else
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("productsEdit")))
+                    if (Class1.HasAccessIUD("productsEdit"))
                     {
                         long g = 0;
                         // Both branches assign groupCode, so afterSelect does not change the group
