@@ -341,7 +341,7 @@ namespace CarFix
                 // receptionCode are set before ShowDialog.
                 Reception r = new Reception();
                 Reception.receptionPK = Convert.ToInt64(grid2["pk2", grid2.CurrentCell.RowIndex].Value);
-                Reception.receptionCode = Convert.ToInt64(Public.Class1.GetReceptionCode(Convert.ToInt64(grid2["pk2", grid2.CurrentCell.RowIndex].Value), Public.PublicVars.fpCode));
+                Reception.receptionCode = Public.Class1.GetReceptionCode(Convert.ToInt64(grid2["pk2", grid2.CurrentCell.RowIndex].Value), Public.PublicVars.fpCode);
                 r.ShowDialog();
             }
         }
