@@ -426,12 +426,12 @@ namespace CarFix
                     // The warehouse entries of its type for this header are removed and then
                     // rebuilt from the saved lines by PostAnbar. Because of this order,
                     // repeated edits do not pile up duplicate entries.
-                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(newKey), AnbarType, pubVar.fpCode);
+                    Public.SodooreAsnad.DeleteShenavar(newKey, AnbarType, pubVar.fpCode);
                     ArrayList arr5 = new ArrayList();
                     arr5.Add(AnbarType);
-                    Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(newKey), arr5, pubVar.fpCode);
+                    Public.SodooreAsnad.DeleteWithSomeType(newKey, arr5, pubVar.fpCode);
 
-                    PostAnbar(Convert.ToInt64(newKey));
+                    PostAnbar(newKey);
                     cliPub.SuccessMessage();
                     toolStripButton1.PerformClick();
                 }
@@ -648,8 +648,8 @@ namespace CarFix
                             Public.SodooreAsnad.Delete(Convert.ToInt64(delPK[i]), AnbarType, pubVar.fpCode);
                         }
 
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(firstPK), AnbarType, pubVar.fpCode);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(firstPK), AnbarType, pubVar.fpCode);
+                        Public.SodooreAsnad.DeleteShenavar(firstPK, AnbarType, pubVar.fpCode);
+                        Public.SodooreAsnad.Delete(firstPK, AnbarType, pubVar.fpCode);
 
 
                         dbMan.MainAction.PublicIUD("delete from FactorBody where headerCode = " + firstPK + " and fpCode = " + pubVar.fpCode);

@@ -1002,16 +1002,16 @@ namespace CarFix
 
 
 
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 4, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 8, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 12, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 16, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 20, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 49, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 58, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 59, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 62, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), tmp, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 4, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 8, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 12, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 16, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 20, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 49, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 58, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 59, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 62, Public.PublicVars.fpCode);
+                                            Public.SodooreAsnad.DeleteWithSomeType(headerPK, tmp, Public.PublicVars.fpCode);
 
                                         }
                                         Public.TablesRec.factorHeaderRec(headerPK, "update", Public.PublicVars.fpCode);
