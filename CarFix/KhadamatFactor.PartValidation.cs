@@ -437,9 +437,9 @@ namespace CarFix
                             // "code name", and Tag keeps the code alone.
                             if (kala_table.Rows[0]["defualtDepo"].ToString() != "-1")
                             {
-                                string depoCode = Public.Class1.GetDepoCode(Convert.ToInt64(kala_table.Rows[0]["defualtDepo"])).ToString();
-                                grid1.Rows[grid1.CurrentCell.RowIndex].Cells["depo"].Value = depoCode + " " + Public.Class1.GetDepoName(Convert.ToInt64(kala_table.Rows[0]["defualtDepo"])).ToString();
-                                grid1.Rows[grid1.CurrentCell.RowIndex].Cells["depo"].Tag = depoCode.ToString();
+                                string depoCode = Public.Class1.GetDepoCode(Convert.ToInt64(kala_table.Rows[0]["defualtDepo"]));
+                                grid1.Rows[grid1.CurrentCell.RowIndex].Cells["depo"].Value = depoCode + " " + Public.Class1.GetDepoName(Convert.ToInt64(kala_table.Rows[0]["defualtDepo"]));
+                                grid1.Rows[grid1.CurrentCell.RowIndex].Cells["depo"].Tag = depoCode;
                                 grid1.Rows[grid1.CurrentCell.RowIndex].Cells["anbarPK"].Value = kala_table.Rows[0]["defualtDepo"].ToString();
                             }
                         }
