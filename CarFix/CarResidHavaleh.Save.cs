@@ -234,7 +234,7 @@ namespace CarFix
                         dbMan.MainDB.FactorHeader.FACTORHEADER_relatedFactor = Convert.ToString(nTextBox3.Tag);
                         dbMan.MainDB.FactorHeader.FACTORHEADER_time = cliPub.GetCurrentTime();
                         dbMan.MainDB.FactorHeader.FACTORHEADER_customerPK = Convert.ToInt64(nTextBox4.Tag);
-                        dbMan.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]);
+                        dbMan.MainDB.FactorHeader.FACTORHEADER_userPK = combo1PK[comboBox1.SelectedIndex];
                         dbMan.MainDB.FactorHeader.FACTORHEADER_defDepo = Convert.ToInt64(radDropDownList1.SelectedItem.Tag);
                         // The new header's pk is the one its own insert returns. Every body
                         // line below is attached to this key.

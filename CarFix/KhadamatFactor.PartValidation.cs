@@ -681,8 +681,8 @@ namespace CarFix
                                     // GetProductForooshPrice is called twice with the same
                                     // arguments. Through ref it also sets minForooshPriceState,
                                     // which later turns on the minimum-price check for this row.
-                                    grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = Public.Class1.GetProductForooshPrice(Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]), ref minForooshPriceState, calendar2.GetDate() + " " + calendar2.Tag, "foroosh",0);
-                                    grid1["mabnaUniqPrice", grid1.CurrentCell.RowIndex].Value = Public.Class1.GetProductForooshPrice(Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]), ref minForooshPriceState, calendar2.GetDate() + " " + calendar2.Tag, "foroosh",0);
+                                    grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = Public.Class1.GetProductForooshPrice(Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value), combo1PK[comboBox1.SelectedIndex], ref minForooshPriceState, calendar2.GetDate() + " " + calendar2.Tag, "foroosh",0);
+                                    grid1["mabnaUniqPrice", grid1.CurrentCell.RowIndex].Value = Public.Class1.GetProductForooshPrice(Convert.ToInt64(grid1["kalapk", grid1.CurrentCell.RowIndex].Value), combo1PK[comboBox1.SelectedIndex], ref minForooshPriceState, calendar2.GetDate() + " " + calendar2.Tag, "foroosh",0);
                                     grid1["uniqPrice", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag.ToString());
                                     if (minForooshPriceState == true)
                                     {
@@ -799,7 +799,7 @@ namespace CarFix
                             {
                                 if (Convert.ToInt64(table_Setting.Rows[0]["priceList"]) == 1)
                                 {
-                                    Public.PriceList1 p = new Public.PriceList1(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]), factorType, "KhadamatFactor", calendar2.GetDate());
+                                    Public.PriceList1 p = new Public.PriceList1(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), combo1PK[comboBox1.SelectedIndex], factorType, "KhadamatFactor", calendar2.GetDate());
                                     p.ShowDialog();
                                 }
                             }
