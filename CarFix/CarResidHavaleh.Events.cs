@@ -505,8 +505,7 @@ namespace CarFix
                                     dtQ = MainAction.PublicSelect("select products.code , products.scale , productsScale.bigScale, productsScale.littleScale from products inner join productsScale on products.scale = productsScale.pk where products.fpcode= " + PublicVars.fpCode + " and products.code= " + grid1["product", rowIndex].Tag);
                                     if (dtQ.Rows.Count > 0)
                                     {
-                                        double total1 = Convert.ToDouble(grid1["bigUnitQuantity", rowIndex].Tag) * Convert.ToDouble(dtQ.Rows[0]["littleScale"]);
-                                        total = total1;
+                                        total = Convert.ToDouble(grid1["bigUnitQuantity", rowIndex].Tag) * Convert.ToDouble(dtQ.Rows[0]["littleScale"]);
                                         grid1["quan", rowIndex].Value = total;
                                     }
                                 }

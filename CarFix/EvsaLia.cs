@@ -610,8 +610,7 @@ namespace CarFix
         {
             request = WebRequest.Create(url);
             request.Method = "POST";
-            string s = data;
-            Byte[] byteArray = Encoding.UTF8.GetBytes(s);
+            Byte[] byteArray = Encoding.UTF8.GetBytes(data);
             request.ContentType = "application/x-www-form-urlencoded";
             // ContentLength counts the UTF-8 bytes, not the characters, so that non-ASCII data is
             // sent whole.
@@ -628,8 +627,7 @@ namespace CarFix
         public static string ReturnCartServiceJson()
         {
             MyWebRequest("http://" + Host + "/crm/plugin/vendor-software/cart_service_json.php", "POST", "protected=API_KEY_PLACEHOLDER");
-            string resp = GetResponse();
-            return resp;
+            return GetResponse();
         }
 
         /// <summary>
