@@ -190,7 +190,7 @@ namespace CarFix
         private void nTextBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Enter (char 13) moves focus to the date field.
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
                 calendar2.Focus();
         }
 
