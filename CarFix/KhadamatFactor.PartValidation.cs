@@ -968,8 +968,8 @@ namespace CarFix
                         if (table_Setting.Rows[0]["noPermitMojoodiManfi"].ToString() == "1")
                         {
                             bool po = false;
-                           double qqq10 = Reports.Cardex.Cardex.CardexQuick(Convert.ToInt64(grid1["anbarpk", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), "1300/01/01", "1450/01/01", Public.PublicVars.fpCode) + GetRHProductCount(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(grid1["anbarpk", grid1.CurrentCell.RowIndex].Value));
-                            if (qqq10 - Convert.ToDouble(grid1["quan", grid1.CurrentCell.RowIndex].Value) < 0)
+                           double available = Reports.Cardex.Cardex.CardexQuick(Convert.ToInt64(grid1["anbarpk", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), "1300/01/01", "1450/01/01", Public.PublicVars.fpCode) + GetRHProductCount(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), Convert.ToInt64(grid1["anbarpk", grid1.CurrentCell.RowIndex].Value));
+                            if (available - Convert.ToDouble(grid1["quan", grid1.CurrentCell.RowIndex].Value) < 0)
                             {
                                 po = true;
                                 MessageBox.Show("موجودی این کالا منفی می شود ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
@@ -1017,22 +1017,22 @@ namespace CarFix
                                 {
                                     if (Convert.ToInt16(table_Setting.Rows[0]["priceLesAvg"]) == 1)
                                     {
-                                        DataTable table_ddd = new DataTable();
+                                        DataTable avgKharidTbl = new DataTable();
                                         // Average purchase price, taken from kharid and bforoosh
                                         // invoices up to the invoice date. If no purchases exist,
                                         // average is DBNull and no warning is shown. The date is
                                         // put in quotes with single quotes doubled.
-                                        table_ddd = Public.DBManagement.MainAction.PublicSelect("select avg(uniqPrice) as average from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk  where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and (factorHeader.factorType = 'kharid' or factorHeader.factorType = 'bforoosh') and factorBody.productPK = " + SqlNumber(grid1["kalapk", grid1.CurrentCell.RowIndex].Value) + " and factorHeader.date <='" + calendar2.GetDate().Replace("'", "''") + "'");
-                                        if (table_ddd.Rows.Count < 1)
+                                        avgKharidTbl = Public.DBManagement.MainAction.PublicSelect("select avg(uniqPrice) as average from factorBody inner join factorHeader on factorBody.headerCode = factorHeader.pk  where factorHeader.fpCode = " + Public.PublicVars.fpCode + " and (factorHeader.factorType = 'kharid' or factorHeader.factorType = 'bforoosh') and factorBody.productPK = " + SqlNumber(grid1["kalapk", grid1.CurrentCell.RowIndex].Value) + " and factorHeader.date <='" + calendar2.GetDate().Replace("'", "''") + "'");
+                                        if (avgKharidTbl.Rows.Count < 1)
                                         {
 
 
                                         }
                                         else
                                         {
-                                            if (table_ddd.Rows[0]["average"] != DBNull.Value)
+                                            if (avgKharidTbl.Rows[0]["average"] != DBNull.Value)
                                             {
-                                                if (Convert.ToDouble(table_ddd.Rows[0]["average"]) > Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag))
+                                                if (Convert.ToDouble(avgKharidTbl.Rows[0]["average"]) > Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag))
                                                 {
                                                     MessageBox.Show("مبلغ واحد از فی میانگین خرید کمتر است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                                 }
@@ -1079,10 +1079,10 @@ namespace CarFix
                             }
                             if (grid1["takhfifType", grid1.CurrentCell.RowIndex].Value.ToString() == "2")
                             {
-                                double wd = Convert.ToDouble(grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag) * Convert.ToDouble(grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag) / 100;
+                                double discountAmount = Convert.ToDouble(grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag) * Convert.ToDouble(grid1["takhfifPrice", grid1.CurrentCell.RowIndex].Tag) / 100;
                                 // Only the percentage path is rounded. A fixed-amount discount
                                 // keeps any fraction in totalPrice1.
-                                grid1["totalPrice2", grid1.CurrentCell.RowIndex].Tag = Math.Round(Convert.ToDouble(grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag) - wd);
+                                grid1["totalPrice2", grid1.CurrentCell.RowIndex].Tag = Math.Round(Convert.ToDouble(grid1["totalPrice1", grid1.CurrentCell.RowIndex].Tag) - discountAmount);
                                 grid1["totalPrice2", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(grid1["totalPrice2", grid1.CurrentCell.RowIndex].Tag.ToString());
                             }
                         }
@@ -1228,7 +1228,7 @@ namespace CarFix
                         // + 3 = 9%, and 24,300 × 9 / 100 = 2,187, so totalPrice3 is 26,487.
                         if (grid1["af", grid1.CurrentCell.RowIndex].Value.ToString() == "محاسبه شود")
                         {
-                            double wd;
+                            double afRate;
                             if (grid1["afPercent", grid1.CurrentCell.RowIndex].Value != null)
                             {
                                 if (grid1["afPercent", grid1.CurrentCell.RowIndex].Value.ToString() == "0")
@@ -1242,19 +1242,19 @@ namespace CarFix
                                         dataSource1 = Public.DBManagement.MainAction.PublicSelect("select * from af where fpCode = " + Public.PublicVars.fpCode);
                                         grid1["afPart1Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(dataSource1.Rows[0]["part1"]);
                                         grid1["afPart2Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(dataSource1.Rows[0]["part2"]);
-                                        wd = Convert.ToDouble(dataSource1.Rows[0]["part1"]) + Convert.ToDouble(dataSource1.Rows[0]["part2"]);
+                                        afRate = Convert.ToDouble(dataSource1.Rows[0]["part1"]) + Convert.ToDouble(dataSource1.Rows[0]["part2"]);
                                     }
                                     else
                                     {
                                         grid1["afPart1Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(kala_table.Rows[0]["afMaliat"]);
                                         grid1["afPart2Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(kala_table.Rows[0]["afAvarez"]);
-                                        wd = Convert.ToDouble(kala_table.Rows[0]["afMaliat"]) + Convert.ToDouble(kala_table.Rows[0]["afAvarez"]);
+                                        afRate = Convert.ToDouble(kala_table.Rows[0]["afMaliat"]) + Convert.ToDouble(kala_table.Rows[0]["afAvarez"]);
                                         
                                     }
                                 }
                                 else
                                 {
-                                    wd = Convert.ToDouble(grid1["afpercent", grid1.CurrentCell.RowIndex].Value);
+                                    afRate = Convert.ToDouble(grid1["afpercent", grid1.CurrentCell.RowIndex].Value);
                                 }
 
                             }
@@ -1266,25 +1266,25 @@ namespace CarFix
                                     dataSource1 = Public.DBManagement.MainAction.PublicSelect("select * from af where fpCode = " + Public.PublicVars.fpCode);
                                     grid1["afPart1Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(dataSource1.Rows[0]["part1"]);
                                     grid1["afPart2Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(dataSource1.Rows[0]["part2"]);
-                                    wd = Convert.ToDouble(dataSource1.Rows[0]["part1"]) + Convert.ToDouble(dataSource1.Rows[0]["part2"]);
+                                    afRate = Convert.ToDouble(dataSource1.Rows[0]["part1"]) + Convert.ToDouble(dataSource1.Rows[0]["part2"]);
                                 }
                                 else
                                 {
                                     grid1["afPart1Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(kala_table.Rows[0]["afMaliat"]);
                                     grid1["afPart2Percent", grid1.CurrentCell.RowIndex].Value = Convert.ToDouble(kala_table.Rows[0]["afAvarez"]);
-                                    wd = Convert.ToDouble(kala_table.Rows[0]["afMaliat"]) + Convert.ToDouble(kala_table.Rows[0]["afAvarez"]);
+                                    afRate = Convert.ToDouble(kala_table.Rows[0]["afMaliat"]) + Convert.ToDouble(kala_table.Rows[0]["afAvarez"]);
                                     
                                 }
                             }
                             // At a rate of 0, afPrice is zero and totalPrice3 equals totalPrice23.
-                            if (wd >= 0)
+                            if (afRate >= 0)
                             {
-                                double wc = (Convert.ToDouble(grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag) * wd) / 100;
-                                grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = Math.Round(wc);
-                                grid1["afPrice", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(Math.Round(wc).ToString());
-                                grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag = Convert.ToDouble(grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag) + Math.Round(wc);
+                                double afAmount = (Convert.ToDouble(grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag) * afRate) / 100;
+                                grid1["afPrice", grid1.CurrentCell.RowIndex].Tag = Math.Round(afAmount);
+                                grid1["afPrice", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(Math.Round(afAmount).ToString());
+                                grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag = Convert.ToDouble(grid1["totalPrice23", grid1.CurrentCell.RowIndex].Tag) + Math.Round(afAmount);
                                 grid1["totalPrice3", grid1.CurrentCell.RowIndex].Value = Public.Class1.money(grid1["totalPrice3", grid1.CurrentCell.RowIndex].Tag.ToString());
-                                grid1["afpercent", grid1.CurrentCell.RowIndex].Value = wd;
+                                grid1["afpercent", grid1.CurrentCell.RowIndex].Value = afRate;
 
 
                             }
@@ -1325,32 +1325,32 @@ namespace CarFix
                                     {
                                         if (Convert.ToInt64(kala_table.Rows[0]["lastForooshTime"]) > 0)
                                         {
-                                            long qqqqq = Public.Class1.GetLastForooshTime(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), Public.Class1.GetCurrentDate(), Public.PublicVars.fpCode);
+                                            long daysSinceLastSale = Public.Class1.GetLastForooshTime(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), Public.Class1.GetCurrentDate(), Public.PublicVars.fpCode);
 
-                                            DataTable e11 = new DataTable();
-                                            long e12 = 0;
+                                            DataTable minPriceHistory = new DataTable();
+                                            long daysSinceMinPriceChange = 0;
 
-                                            e11 = Public.DBManagement.MainAction.PublicSelect("select * from ProductsMinForooshPriceHistory where productPK = " +
+                                            minPriceHistory = Public.DBManagement.MainAction.PublicSelect("select * from ProductsMinForooshPriceHistory where productPK = " +
                                                 SqlNumber(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value) + " and fpCode = " + Public.PublicVars.fpCode);
-                                            if (e11.Rows.Count > 0)
+                                            if (minPriceHistory.Rows.Count > 0)
                                             {
                                                 // Uses only the first history row the query returns,
                                                 // with no ordering, so it may not be the latest
                                                 // change.
-                                                e12 = (Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(Public.Class1.GetCurrentDate())) - Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(e11.Rows[0]["date"].ToString()))).Days;
+                                                daysSinceMinPriceChange = (Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(Public.Class1.GetCurrentDate())) - Convert.ToDateTime(Public.Class1.ConvertShamsiDateToMiladiDate(minPriceHistory.Rows[0]["date"].ToString()))).Days;
 
                                             }
-                                            if (e12 != 0)
+                                            if (daysSinceMinPriceChange != 0)
                                             {
-                                                if (e12 < qqqqq)
+                                                if (daysSinceMinPriceChange < daysSinceLastSale)
                                                 {
-                                                    qqqqq = e12;
+                                                    daysSinceLastSale = daysSinceMinPriceChange;
                                                 }
                                             }
 
-                                            if (qqqqq > Convert.ToInt32(kala_table.Rows[0]["lastForooshTime"]))
+                                            if (daysSinceLastSale > Convert.ToInt32(kala_table.Rows[0]["lastForooshTime"]))
                                             {
-                                                MessageBox.Show("از آخرین فروش یا تغییر قیمت این کالا " + qqqqq + " روز گذشته است ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                                                MessageBox.Show("از آخرین فروش یا تغییر قیمت این کالا " + daysSinceLastSale + " روز گذشته است ", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                                             }
                                         }
                                     }
@@ -1387,9 +1387,9 @@ namespace CarFix
                                         // percent / 100). Example: a last purchase of 10,000 with
                                         // 20% needs at least 12,000, so 11,500 triggers the
                                         // warning.
-                                        double www = Convert.ToDouble(Public.Class1.GetPriceLastKharid(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), calendar2.GetDate())[0]);
-                                        double qqq = (Convert.ToDouble(kala_table.Rows[0]["forooshPercentLastKharid"]) * www) / 100;
-                                        if (qqq + www > Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag))
+                                        double lastKharidPrice = Convert.ToDouble(Public.Class1.GetPriceLastKharid(Convert.ToInt64(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value), calendar2.GetDate())[0]);
+                                        double profitMargin = (Convert.ToDouble(kala_table.Rows[0]["forooshPercentLastKharid"]) * lastKharidPrice) / 100;
+                                        if (profitMargin + lastKharidPrice > Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag))
                                         {
                                                MessageBox.Show("سود مبلغ فروشی که وارد کرده اید نسبت به آخرین خرید کمتر از " + kala_table.Rows[0]["forooshPercentLastKharid"].ToString() + " درصد است");
                                         }
@@ -1540,17 +1540,17 @@ namespace CarFix
                                                 dataSource2 = Public.DBManagement.MainAction.PublicSelect("select * from visitors where productPk = " + SqlNumber(grid1["kalaPK", grid1.CurrentCell.RowIndex].Value) + " and fpCode = " + Public.PublicVars.fpCode);
                                                 if (dataSource2.Rows.Count > 1)
                                                 {
-                                                    DataTable ddd = new DataTable();
-                                                    ddd.Columns.Add("visitorPK", typeof(long));
+                                                    DataTable visitorsTbl = new DataTable();
+                                                    visitorsTbl.Columns.Add("visitorPK", typeof(long));
                                                     for (int i = 0; i < dataSource2.Rows.Count; i++)
                                                     {
-                                                        DataRow ddr = ddd.NewRow();
-                                                        ddr["visitorPK"] = Convert.ToInt64(dataSource2.Rows[i]["userPK"]);
-                                                        ddd.Rows.Add(ddr);
+                                                        DataRow visitorRow = visitorsTbl.NewRow();
+                                                        visitorRow["visitorPK"] = Convert.ToInt64(dataSource2.Rows[i]["userPK"]);
+                                                        visitorsTbl.Rows.Add(visitorRow);
                                                     }
-                                                    Kharidforoosh.VisitorsList sa = new Kharidforoosh.VisitorsList(ddd, "KhadamatFactor");
+                                                    Kharidforoosh.VisitorsList sa = new Kharidforoosh.VisitorsList(visitorsTbl, "KhadamatFactor");
                                                     sa.ShowDialog();
-                                                    ddd.Dispose();
+                                                    visitorsTbl.Dispose();
                                                 }
                                                 else if (dataSource2.Rows.Count == 1)
                                                 {

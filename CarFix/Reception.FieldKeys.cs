@@ -299,13 +299,13 @@ namespace CarFix
                     // Environment.NewLine. Any '\r' that was already in the text stays at the end
                     // of its line.
                     System.Array ar2 = dt.Rows[0]["malekProb"].ToString().Split('\n');
-                    string mall = string.Empty;
+                    string technicianNotes = string.Empty;
                     
                     for (int i = 0; i < ar2.Length; i++)
                     {
                         try
                         {
-                            mall = mall + System.Environment.NewLine + ar2.GetValue(i);
+                            technicianNotes = technicianNotes + System.Environment.NewLine + ar2.GetValue(i);
                         }
                         catch
                         { }
@@ -331,7 +331,7 @@ namespace CarFix
 
                     // Trim removes the newline that was added before the first line, and any blank
                     // lines at either end.
-                    report["cr1"] = mall.Trim();
+                    report["cr1"] = technicianNotes.Trim();
                     report["cr2"] = kar.Trim();
 
                     // The viewer was given this report earlier, so showing it through the viewer

@@ -154,15 +154,15 @@ namespace CarFix
                         im = 0;
                     }
 
-                    DataTable carou = new DataTable();
+                    DataTable carOut = new DataTable();
 
-                    carou = PublicSelect("select * from carout where receptionpk = " + rTextBox1.Tag + " and fpCode = " + fpCode);
+                    carOut = PublicSelect("select * from carout where receptionpk = " + rTextBox1.Tag + " and fpCode = " + fpCode);
 
-                    if (carou.Rows.Count > 0)
+                    if (carOut.Rows.Count > 0)
                     {
                         // Only the first carout row is used. With no carout row, textBox21 keeps
                         // its previous text, since it is not cleared.
-                        textBox21.Text = carou.Rows[0]["outTime"].ToString();
+                        textBox21.Text = carOut.Rows[0]["outTime"].ToString();
                     }
 
                     GetGrid11Info(Convert.ToInt64(rTextBox1.Tag));
@@ -696,11 +696,11 @@ namespace CarFix
                     buttonX1.Enabled = true;
                     toolStripButton9.Enabled = true;
 
-                    DataTable dtrr = new DataTable();
+                    DataTable prevDateUsers = new DataTable();
 
-                    dtrr = MainAction.PublicSelect("select * from PrevDateUsers where fpCode = " + PublicVars.fpCode);
+                    prevDateUsers = MainAction.PublicSelect("select * from PrevDateUsers where fpCode = " + PublicVars.fpCode);
 
-                    if (dtrr.Rows.Count == 0)
+                    if (prevDateUsers.Rows.Count == 0)
                     {
                         buttonX1.Enabled = true;
                         toolStripButton9.Enabled = true;

@@ -147,7 +147,7 @@ namespace CarFix.Reports1
         }
         private void GetInfo()
         {
-            int kk = 0;
+            int currentRow = 0;
             try
             {
 
@@ -198,7 +198,7 @@ namespace CarFix.Reports1
                 {
                     // Keeps the current row index so the catch block can show which product the
                     // load stopped on.
-                    kk = i;
+                    currentRow = i;
                     progressBar1.Value = i;
                     DataRow drPeyda = dtPeyda.NewRow();
                     drPeyda["serial"] = dtKala.Rows[i]["serialNo"].ToString();
@@ -402,7 +402,7 @@ namespace CarFix.Reports1
             catch (Exception exx)
             {
                 MessageBox.Show(exx.Message);
-                MessageBox.Show(kk.ToString());
+                MessageBox.Show(currentRow.ToString());
             }
         }
 
