@@ -15,12 +15,12 @@ namespace CarFix
                 string safeShasiNo = (shasiNo ?? string.Empty).Replace("'", "''");
                 DataTable settingSefaresh = new DataTable();
                 // receptionCustomerHistory picks the search scope. "1" limits the search to the
-                // current fpCode (current year) and "2" searches every year. Line 20 assumes this
+                // current fpCode (current year) and "2" searches every year. The checks below assume this
                 // settings row exists, and the Enter handler checks that before calling here.
                 settingSefaresh = Public.DBManagement.MainAction.PublicSelect("select receptionCustomerHistory from settingCarfix where fpCode = " + Public.PublicVars.fpCode);
                 DataTable maxDate = new DataTable();
                 // With any value other than "1" or "2", maxDate keeps no rows, so reading Rows[0]
-                // on line 32 throws and the outer catch shows the message.
+                // further down throws and the outer catch shows the message.
                 if (settingSefaresh.Rows[0]["receptionCustomerHistory"].ToString() == "1")
                 {
                     // The latest reception date is looked up within the current fpCode only.

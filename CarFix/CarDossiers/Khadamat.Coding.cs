@@ -135,7 +135,7 @@ namespace CarFix.CarDossiers
             if (txtTafsili4_1.Text == string.Empty || txtTafsili4_1.Text.Trim() == "0") f = 6;
             // The checks run from the deepest level up to kol, and each later line overwrites the
             // one before. f therefore ends as the shallowest empty level. For example, kol=12,
-            // moeen=3 and an empty tafsili1 give f=3, because lines 125 and 126 do not fire. When
+            // moeen=3 and an empty tafsili1 give f=3, because the moeen and kol checks do not fire. When
             // every level is filled, f stays 6.
             if (txtTafsili3_1.Text == string.Empty || txtTafsili3_1.Text.Trim() == "0") f = 5;
             if (txtTafsili2_1.Text == string.Empty || txtTafsili2_1.Text.Trim() == "0") f = 4;
