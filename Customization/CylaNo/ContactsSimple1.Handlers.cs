@@ -302,7 +302,7 @@ namespace Customization.CylaNo
                         MainDB.UsersHistory.UsersHistory_description = "حذف نامه | " + grid6["number6", grid6.CurrentCell.RowIndex].Value + " | " + grid6["date6", grid6.CurrentCell.RowIndex].Value;
                         MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         MainDB.UsersHistory.UsersHistory_source = "letterdelete";
                         MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -390,7 +390,7 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ایجاد اشخاص | " + (textBox1.Text.Trim() + " " + textBox10.Text.Trim() + " " + textBox11.Text.Trim()).Trim();
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.CommonHelpers.GetCurrentTime();
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                         Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -603,7 +603,7 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ویرایش اشخاص | " + (textBox1.Text.Trim() + " " + textBox10.Text.Trim() + " " + textBox11.Text.Trim()).Trim() + " | نام قدیم : " + oldName + " | " + historySubmitOld1;
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.CommonHelpers.GetCurrentTime();
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                         Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

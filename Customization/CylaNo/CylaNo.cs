@@ -144,7 +144,7 @@ namespace Customization.CylaNo
                 MainDB.UsersHistory.UsersHistory_description = "ایجاد mehler | " + this.textBox1.Text.Trim() + " " + "مبلغ : " + this.nTextBox1.Text.Trim();
                 MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                 MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                 MainDB.UsersHistory.UsersHistory_source = "mehler";
                 // The history row is written before the entry itself, so it exists even if the
@@ -167,7 +167,7 @@ namespace Customization.CylaNo
                 MainDB.UsersHistory.UsersHistory_description = "ویرایش mehler | از" + this.oldName + " " + "مبلغ : " + this.oldPrice + " " + "به" + " " + this.textBox1.Text.Trim() + " " + "مبلغ : " + this.nTextBox1.Text.Trim();
                 MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                 MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                 MainDB.UsersHistory.UsersHistory_source = "mehler";
                 MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -1031,7 +1031,7 @@ namespace Customization.CylaNo
                                     if (Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag) < Convert.ToDouble(table25.Rows[0]["minforooshPrice"]))
                                     {
                                         MessageBox.Show("حداقل قیمت فروش " + table25.Rows[0]["minForooshPrice"].ToString() + " می باشد ");
-                                        if (!CommonHelpers.UserAuthorizedMinForooshPrice(Convert.ToInt64(PublicVars.userPK), PublicVars.fpCode))
+                                        if (!CommonHelpers.UserAuthorizedMinForooshPrice(PublicVars.userPK, PublicVars.fpCode))
                                         {
                                             grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = table25.Rows[0]["minForooshPrice"];
                                             grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value = table25.Rows[0]["minForooshPrice"];
@@ -1050,7 +1050,7 @@ namespace Customization.CylaNo
                                 if (Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag) < Convert.ToDouble(grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value))
                                 {
                                     MessageBox.Show("حداقل قیمت فروش " + grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value.ToString() + " می باشد ");
-                                    if (!CommonHelpers.UserAuthorizedMinForooshPrice(Convert.ToInt64(PublicVars.userPK), PublicVars.fpCode))
+                                    if (!CommonHelpers.UserAuthorizedMinForooshPrice(PublicVars.userPK, PublicVars.fpCode))
                                     {
                                         grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value;
                                         grid1["uniqPrice", grid1.CurrentCell.RowIndex].Value = CommonHelpers.money(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag.ToString());

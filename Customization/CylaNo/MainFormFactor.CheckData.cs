@@ -343,7 +343,7 @@ namespace Customization.CylaNo {
                     if (factorType == "foroosh" || factorType == "bkharid")
                     {
                         // Users authorized for the current fpCode skip the minimum-price lookup.
-                        if (!CommonHelpers.UserAuthorizedMinForooshPrice(Convert.ToInt64(PublicVars.userPK), PublicVars.fpCode))
+                        if (!CommonHelpers.UserAuthorizedMinForooshPrice(PublicVars.userPK, PublicVars.fpCode))
                         {
                             DataTable dt = new DataTable();
 

@@ -372,7 +372,7 @@ namespace Customization.CylaNo
                         // passes.
                         if (factorType == "foroosh" || factorType == "bkharid")
                         {
-                            if (Public.CommonHelpers.UserAuthorizedMinForooshPrice(Convert.ToInt64(Public.PublicVars.userPK),Public.PublicVars.fpCode)==false)
+                            if (Public.CommonHelpers.UserAuthorizedMinForooshPrice(Public.PublicVars.userPK,Public.PublicVars.fpCode)==false)
                             {
                                 if (Convert.ToDouble(grid1["uniqPrice", i].Tag) >= Convert.ToDouble(Convert.ToDouble(grid1["minForooshPrice", i].Value)))
                                 {

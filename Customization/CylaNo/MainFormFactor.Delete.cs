@@ -264,7 +264,7 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف فاکتور شماره " + tbl.Rows[0]["code"] + " مربوط به " + CommonHelpers.GetCustomerName(Convert.ToInt64(comboBox1.Tag)) + " تاریخ " + calendar2.GetDate() + " " + textBox1.Text.Trim();
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                            Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                            Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                             Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

@@ -63,7 +63,7 @@ namespace Customization.CylaNo
             firstFactorNo = Convert.ToInt64(nTextBox1.SimpleText);
             calendar2.SetDate(CommonHelpers.GetCurrentDate());
             calendar2.Tag = CommonHelpers.GetCurrentTime();
-            uPK = Convert.ToInt64(PublicVars.userPK);
+            uPK = PublicVars.userPK;
             toolStripButton2.Enabled = true;
             toolStripButton3.Enabled = true;
             CalculateTotalPrice();

@@ -103,7 +103,7 @@ namespace Customization.CylaNo
                 DataTable dt1 = new DataTable();
                 // Purchase and sales-return invoices need price access for this user in this
                 // fiscal period. The flag is cleared before closing.
-                if (!CommonHelpers.KharidPriceAccess(Convert.ToInt64(PublicVars.userPK), PublicVars.fpCode))
+                if (!CommonHelpers.KharidPriceAccess(PublicVars.userPK, PublicVars.fpCode))
                 {
                     userCanSubmitFactor = false;
                     MessageBox.Show("کاربر گرامی ، شما اجازه مشاهده فاکتورهای خرید و برگشت از فروش را ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);

@@ -117,7 +117,7 @@ namespace Customization.CylaNo
                     // control added to the lock must be added to all three lists.
                     if (tblz57.Rows.Count > 0)
                     {
-                        if (Public.CommonHelpers.UserCanEditRH(Convert.ToInt64(Public.PublicVars.userPK)) == false)
+                        if (Public.CommonHelpers.UserCanEditRH(Public.PublicVars.userPK) == false)
                         {
                             toolStripStatusLabel1.Text = "این فاکتور از قسمت رسید و حواله صادر شده است ";
                             rhLocked = true;
@@ -511,7 +511,7 @@ namespace Customization.CylaNo
                 {
                     toolStripButton2.Enabled = !rhLocked;
                     toolStripButton3.Enabled = true;
-                    if (Public.CommonHelpers.UsrtCanModifyPreviousDate(Public.CommonHelpers.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)) == false)
+                    if (Public.CommonHelpers.UsrtCanModifyPreviousDate(Public.CommonHelpers.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Public.PublicVars.userPK) == false)
                     {
                         toolStripButton2.Enabled = false;
                         toolStripButton3.Enabled = false;

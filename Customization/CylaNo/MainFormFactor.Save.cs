@@ -624,7 +624,7 @@ namespace Customization.CylaNo
                             DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll =
                                 Convert.ToDouble(nTextBox2.SimpleText);
                             DBManagement.MainDB.FactorHeader.FACTORHEADER_ashkhasName = ashkhasName;
-                            DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                            DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
                             DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriName = motoriName;
                             DBManagement.MainDB.FactorHeader.FACTORHEADER_shenavar =
                                 CommonHelpers.MakeShenavarToString(shenavarTbl);
@@ -650,7 +650,7 @@ namespace Customization.CylaNo
                                                                             "| مشتری : " + comboBox1.Text.Trim();
                             DBManagement.MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
                             DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             DBManagement.MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                             DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -1491,7 +1491,7 @@ namespace Customization.CylaNo
                                                                         " | مشتری : " + comboBox1.Text.Trim();
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -136,7 +136,7 @@ namespace Customization.CylaNo
 				});
 				MainDB.UsersHistory.UsersHistory_time = CommonHelpers.GetCurrentTime();
 				MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-				MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+				MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
 				MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
 				MainDB.UsersHistory.UsersHistory_source = "products";
 				MainDB.UsersHistory.Insert(PublicVars.publicConString);

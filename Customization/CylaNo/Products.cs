@@ -116,7 +116,7 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف کالا " + textBox1.Text.Trim();
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.CommonHelpers.GetCurrentTime();
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                            Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                            Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                             Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "products";
                             Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

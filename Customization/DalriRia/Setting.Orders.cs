@@ -516,7 +516,7 @@ namespace Customization.DalriRia
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = "";
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_time = CommonHelpers.GetCurrentTime();
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_type = "";
-                        DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatKol = 0;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatMoeen = 0;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatTafsili1 = 0;

@@ -153,7 +153,7 @@ namespace Customization.Web
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = "";
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = CommonHelpers.GetCurrentTime();
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_type = "";
-                        Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatKol = 0;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatMoeen = 0;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatTafsili1 = 0;
@@ -263,7 +263,7 @@ namespace Customization.Web
                         Public.DBManagement.MainDB.Daryaft.Daryaft_shenavar = "";
                         Public.DBManagement.MainDB.Daryaft.Daryaft_takhfifPrice = 0;
                         Public.DBManagement.MainDB.Daryaft.Daryaft_time = CommonHelpers.GetCurrentTime();
-                        Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
+                        Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Public.PublicVars.userPK;
 
                         // درج سند دریافت در نرم افزار ویندوزی
                         // Insert returns the receipt's key.

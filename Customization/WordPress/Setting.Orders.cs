@@ -373,7 +373,7 @@ namespace Customization.WordPress
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = "";
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = CommonHelpers.GetCurrentTime();
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_type = "";
-                        Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatKol = 0;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatMoeen = 0;
                         Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_zayeatTafsili1 = 0;
