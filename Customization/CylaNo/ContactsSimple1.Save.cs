@@ -263,7 +263,7 @@ namespace Customization.CylaNo
                 {
                     // Insertion needs the "contactssimple1new" permission. Without it the user
                     // sees a message, but the list refresh and status reset below still run.
-                    if (Convert.ToBoolean(Public.CommonHelpers.HasAccessIUD("contactssimple1new")) == true)
+                    if (Public.CommonHelpers.HasAccessIUD("contactssimple1new") == true)
                     {
                         bool needNewCode = true;
                         // All six ledger code boxes must hold numbers, because each is converted
@@ -484,7 +484,7 @@ namespace Customization.CylaNo
                 }
                 if (status == "edit")
                 {
-                    if (Convert.ToBoolean(Public.CommonHelpers.HasAccessIUD("contactssimple1edit")) == true)
+                    if (Public.CommonHelpers.HasAccessIUD("contactssimple1edit") == true)
                     {
 
                         // Same index-to-type mapping as in the insert. If nothing is selected, the

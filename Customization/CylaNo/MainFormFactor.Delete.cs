@@ -35,7 +35,7 @@ namespace Customization.CylaNo
 
             // The access check runs before the headerPK test. A user without delete rights gets
             // the refusal message even when no saved invoice is loaded.
-            if (Convert.ToBoolean(CommonHelpers.HasAccessIUD(moduleName)))
+            if (CommonHelpers.HasAccessIUD(moduleName))
             {
                 // A headerPK of zero means no saved invoice is loaded, so nothing is deleted and
                 // no message is shown.

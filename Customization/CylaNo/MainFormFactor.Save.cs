@@ -116,7 +116,7 @@ namespace Customization.CylaNo
                 if (factorType == "foroosh")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformforooshnew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformforooshnew") == true)
                     {
                         goNew = true;
                     }
@@ -124,7 +124,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformforooshEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformforooshEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -136,7 +136,7 @@ namespace Customization.CylaNo
                 if (factorType == "bkhadamatcarfix")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformbkhadamatcarfixnew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformbkhadamatcarfixnew") == true)
                     {
                         goNew = true;
                     }
@@ -144,7 +144,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformbkhadamatcarfixEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformbkhadamatcarfixEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -157,7 +157,7 @@ namespace Customization.CylaNo
                 if (factorType == "kharid")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformkharidnew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformkharidnew") == true)
                     {
                         goNew = true;
                     }
@@ -165,7 +165,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformkharidEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformkharidEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -177,7 +177,7 @@ namespace Customization.CylaNo
                 if (factorType == "bkharid")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformbkharidnew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformbkharidnew") == true)
                     {
                         goNew = true;
                     }
@@ -185,7 +185,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformbkharidEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformbkharidEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -197,7 +197,7 @@ namespace Customization.CylaNo
                 if (factorType == "bforoosh")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformbforooshnew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformbforooshnew") == true)
                     {
                         goNew = true;
                     }
@@ -205,7 +205,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformbforooshEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformbforooshEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -217,7 +217,7 @@ namespace Customization.CylaNo
                 if (factorType == "pamani")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformpamaninew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformpamaninew") == true)
                     {
                         goNew = true;
                     }
@@ -225,7 +225,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformpamaniEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformpamaniEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -237,7 +237,7 @@ namespace Customization.CylaNo
                 if (factorType == "damani")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformdamaninew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformdamaninew") == true)
                     {
                         goNew = true;
                     }
@@ -245,7 +245,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformdamaniEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformdamaniEdit") == true)
                     {
                         goEdit = true;
                     }
@@ -257,7 +257,7 @@ namespace Customization.CylaNo
                 if (factorType == "pishfactorforoosh")
                 {
 
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformpishfactorforooshnew")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformpishfactorforooshnew") == true)
                     {
                         goNew = true;
                     }
@@ -265,7 +265,7 @@ namespace Customization.CylaNo
                     {
                         goNew = false;
                     }
-                    if (Convert.ToBoolean(CommonHelpers.HasAccessIUD("mainformpishfactorforooshEdit")) == true)
+                    if (CommonHelpers.HasAccessIUD("mainformpishfactorforooshEdit") == true)
                     {
                         goEdit = true;
                     }

@@ -240,7 +240,7 @@ namespace Customization.CylaNo
                     #region new
                     // Access to create is checked only now, after the validations. Without it no
                     // row is written, yet the size-grid code at 771 still runs.
-                    if (Convert.ToBoolean(Public.CommonHelpers.HasAccessIUD("productsnew")))
+                    if (Public.CommonHelpers.HasAccessIUD("productsnew"))
                     {
                         DataTable res = new DataTable();
                         // If the typed code is already used under this fpCode, the box is set to
@@ -486,7 +486,7 @@ namespace Customization.CylaNo
                 if (status == "edit")
                 {
                     #region edit
-                    if (Convert.ToBoolean(Public.CommonHelpers.HasAccessIUD("productsEdit")))
+                    if (Public.CommonHelpers.HasAccessIUD("productsEdit"))
                     {
                         // pkProduct1 is not read after this. CallRecursive1 is still run when no
                         // tree node was just selected, and groupCode as it stands afterwards is

@@ -13,7 +13,7 @@ namespace Customization.CylaNo
         {
             try
             {
-                if (Convert.ToBoolean(Public.CommonHelpers.HasAccessIUD("productsDel")) != true)
+                if (Public.CommonHelpers.HasAccessIUD("productsDel") != true)
                 {
                     MessageBox.Show("کاربر گرامی ، شما مجاز به انجام عمل حذف نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                     return;
@@ -106,7 +106,7 @@ namespace Customization.CylaNo
 
                         // Access is checked again for each row, so a right revoked during the
                         // batch stops the remaining deletions one by one.
-                        if (Convert.ToBoolean(Public.CommonHelpers.HasAccessIUD("productsDel")) == true)
+                        if (Public.CommonHelpers.HasAccessIUD("productsDel") == true)
                         {
                             // A history row is written before the delete statements for each
                             // product. Its description uses textBox1, which getInfo filled for
