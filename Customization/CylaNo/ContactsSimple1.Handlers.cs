@@ -396,7 +396,7 @@ namespace Customization.CylaNo
                 {
                     // The fixed dates from 1300/01/01 to 1450/01/01 cover the whole range, so the
                     // statement includes every entry for the contact.
-                    soorathesabAshkhas1.StartGetInfo(grid1["pk", grid1.CurrentCell.RowIndex].Value.ToString(), "1300/01/01", "1450/01/01", this.Name.ToString());
+                    soorathesabAshkhas1.StartGetInfo(grid1["pk", grid1.CurrentCell.RowIndex].Value.ToString(), "1300/01/01", "1450/01/01", this.Name);
                 }
             }
         }
@@ -421,7 +421,7 @@ namespace Customization.CylaNo
                     // back to this tab for the same contact keeps the data already loaded.
                     if (soorathesabAshkhas1.GetCurrentContactPK() != grid1["pk", grid1.CurrentCell.RowIndex].Value.ToString())
                     {
-                        soorathesabAshkhas1.StartGetInfo(grid1["pk", grid1.CurrentCell.RowIndex].Value.ToString(), "1300/01/01", "1450/01/01", this.Name.ToString());
+                        soorathesabAshkhas1.StartGetInfo(grid1["pk", grid1.CurrentCell.RowIndex].Value.ToString(), "1300/01/01", "1450/01/01", this.Name);
                     }
                 }
             }

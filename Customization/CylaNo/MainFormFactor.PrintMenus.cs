@@ -625,7 +625,7 @@ namespace Customization.CylaNo
             // The check is on Text, but the trimmed SimpleText is what is passed on.
             if(nTextBox3.Text != string.Empty)
             {
-                Customization.Kharidforoosh.MabdaList mabdaList1 = new Customization.Kharidforoosh.MabdaList(nTextBox3.SimpleText.ToString().Trim());
+                Customization.Kharidforoosh.MabdaList mabdaList1 = new Customization.Kharidforoosh.MabdaList(nTextBox3.SimpleText.Trim());
                 mabdaList1.ShowDialog();
             }
         }

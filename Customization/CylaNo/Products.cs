@@ -716,7 +716,7 @@ namespace Customization.CylaNo
                         {
                             for (int j = 0; j < dtLenght.Rows.Count; j++)
                             {
-                                if (dtLenght.Rows[j]["lengthPK"].ToString() == grid5.Columns[l].Name.ToString() && dtLenght.Rows[j]["widthPK"].ToString() == grid5.Rows[i].Tag.ToString())
+                                if (dtLenght.Rows[j]["lengthPK"].ToString() == grid5.Columns[l].Name && dtLenght.Rows[j]["widthPK"].ToString() == grid5.Rows[i].Tag.ToString())
                                 {
                                     grid5[l, i].Tag = dtLenght.Rows[j]["val"];
                                     grid5[l, i].Value = Public.CommonHelpers.money(dtLenght.Rows[j]["val"].ToString());
