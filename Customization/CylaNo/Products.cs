@@ -330,13 +330,13 @@ namespace Customization.CylaNo
         
         void nTextBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
                 textBox1.Focus();
         }
         
         void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
             {
                 radGridView2.Visible = false;
                 comboBox2.Focus();
@@ -345,19 +345,19 @@ namespace Customization.CylaNo
         
         void comboBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
                 toolStripButton2.PerformClick();
         }
 
         void comboBox2_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
                 comboBox1.Focus();
         }
 
         void treeView1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
                 grid3.Focus();
         }
 
