@@ -436,18 +436,18 @@ namespace Customization.WordPress
                         }
                     }
 
-                    DataTable xtd = new DataTable();
-                    xtd = Public.DBManagement.MainAction.PublicSelectWithConString("select * from productToModel where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
-                    if (xtd.Rows.Count > 0)
+                    DataTable dtModel = new DataTable();
+                    dtModel = Public.DBManagement.MainAction.PublicSelectWithConString("select * from productToModel where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
+                    if (dtModel.Rows.Count > 0)
                     {
-                        for (int i = 0; i < xtd.Rows.Count; i++)
+                        for (int i = 0; i < dtModel.Rows.Count; i++)
                         {
                             for (int j = 0; j < this.grid7.Rows.Count; j++)
                             {
                                 // Models are matched on the model code kept in the cell Tag, not
                                 // on the displayed name. CurrentCell moves to each match, so the
                                 // last matching model ends up as the current row.
-                                if (xtd.Rows[i]["modelCode"].ToString() == this.grid7["modelCode7", j].Tag.ToString())
+                                if (dtModel.Rows[i]["modelCode"].ToString() == this.grid7["modelCode7", j].Tag.ToString())
                                 {
                                     this.grid7["tik7", j].Value = true;
                                     this.grid7.Rows[j].DefaultCellStyle.BackColor = Color.Yellow;
@@ -457,17 +457,17 @@ namespace Customization.WordPress
                         }
                     }
 
-                    DataTable ttd = new DataTable();
-                    ttd = Public.DBManagement.MainAction.PublicSelectWithConString("select * from productToGroup where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
-                    if (ttd.Rows.Count > 0)
+                    DataTable dtGroup2 = new DataTable();
+                    dtGroup2 = Public.DBManagement.MainAction.PublicSelectWithConString("select * from productToGroup where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
+                    if (dtGroup2.Rows.Count > 0)
                     {
-                        for (int i = 0; i < ttd.Rows.Count; i++)
+                        for (int i = 0; i < dtGroup2.Rows.Count; i++)
                         {
                             for (int j = 0; j < this.grid3.Rows.Count; j++)
                             {
                                 // Groups are matched on the level-2 group key held in pkWeb3, as
                                 // filled by Grid3_Refresh.
-                                if (ttd.Rows[i]["group2PK"].ToString() == this.grid3["pkWeb3", j].Value.ToString())
+                                if (dtGroup2.Rows[i]["group2PK"].ToString() == this.grid3["pkWeb3", j].Value.ToString())
                                 {
                                     this.grid3["tik3", j].Value = true;
                                     this.grid3.Rows[j].DefaultCellStyle.BackColor = Color.Yellow;
@@ -476,8 +476,8 @@ namespace Customization.WordPress
                         }
                     }
 
-                    DataTable gtd = new DataTable();
-                    gtd = Public.DBManagement.MainAction.PublicSelectWithConString("select * from ProductToProperty where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
+                    DataTable dtProperty = new DataTable();
+                    dtProperty = Public.DBManagement.MainAction.PublicSelectWithConString("select * from ProductToProperty where productPK = " + this.grid1["pkWeb", this.grid1.CurrentCell.RowIndex].Value, conStringWeb);
                     if (this.grid4.Rows.Count > 0)
                     {
                         for (int j = 0; j < this.grid4.Rows.Count; j++)
@@ -489,17 +489,17 @@ namespace Customization.WordPress
                             this.grid4["mainProperty4", j].Tag = "0";
                             this.grid4["value4", j].Value = string.Empty;
 
-                            for (int i = 0; i < gtd.Rows.Count; i++)
+                            for (int i = 0; i < dtProperty.Rows.Count; i++)
                             {
-                                if (gtd.Rows[i]["propertyPK"].ToString() == this.grid4["pk4", j].Value.ToString())
+                                if (dtProperty.Rows[i]["propertyPK"].ToString() == this.grid4["pk4", j].Value.ToString())
                                 {
-                                    if (gtd.Rows[i]["mainProperty"].ToString() == "1")
+                                    if (dtProperty.Rows[i]["mainProperty"].ToString() == "1")
                                     {
                                         this.grid4["mainProperty4", j].Style.BackColor = System.Drawing.Color.Green;
                                         this.grid4["mainProperty4", j].Tag = 1;
                                     }
 
-                                    this.grid4["value4", j].Value = gtd.Rows[i]["name"].ToString();
+                                    this.grid4["value4", j].Value = dtProperty.Rows[i]["name"].ToString();
                                     break;
                                 }
                             }
