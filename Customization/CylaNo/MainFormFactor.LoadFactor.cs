@@ -109,13 +109,13 @@ namespace Customization.CylaNo
                 if (factorTbl.Rows.Count > 0)
                 {
                     this.headerPK = this.combo2PK[comboBox2.SelectedIndex];
-                    DataTable tblz57 = new DataTable();
-                    tblz57 = Public.DBManagement.MainAction.PublicSelect("select * from factorRH where factorPK = " + this.headerPK + " and fpCode = " + Public.PublicVars.fpCode);
+                    DataTable tblRH = new DataTable();
+                    tblRH = Public.DBManagement.MainAction.PublicSelect("select * from factorRH where factorPK = " + this.headerPK + " and fpCode = " + Public.PublicVars.fpCode);
                     // Rows in factorRH mean warehouse receipt or dispatch documents were issued
                     // from this invoice. Editing is then locked unless the user holds the right to
                     // edit such invoices. Both other branches unlock the same set of controls. Any
                     // control added to the lock must be added to all three lists.
-                    if (tblz57.Rows.Count > 0)
+                    if (tblRH.Rows.Count > 0)
                     {
                         if (Public.CommonHelpers.UserCanEditRH(Public.PublicVars.userPK) == false)
                         {
