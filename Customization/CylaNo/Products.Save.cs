@@ -488,7 +488,7 @@ namespace Customization.CylaNo
                     #region edit
                     if (Public.CommonHelpers.HasAccessIUD("productsEdit"))
                     {
-                        // pkProduct1 is not read after this. CallRecursive1 is still run when no
+                        // pkProduct1 is not read after this. TakeHighlightedGroupCodeInTree is still run when no
                         // tree node was just selected, and groupCode as it stands afterwards is
                         // written as the product group in 673.
                         long pkProduct1 = 0;
@@ -498,7 +498,7 @@ namespace Customization.CylaNo
                         }
                         else
                         {
-                            CallRecursive1(treeView1);
+                            TakeHighlightedGroupCodeInTree(treeView1);
                             pkProduct1 = groupCode;
                         }
 

@@ -365,40 +365,40 @@ namespace Customization.CylaNo
         {
             TreeNodeCollection nodes = treeView.Nodes;
             foreach (TreeNode n in nodes)
-                PrintRecursive5(n);
+                ClearChecks(n);
         }
 
         /// <summary>
         /// Walks the whole subtree and clears every check box at any depth.
         /// </summary>
-        void PrintRecursive5(TreeNode treeNode)
+        void ClearChecks(TreeNode treeNode)
         {
             if (treeNode.Checked == true)
                 treeNode.Checked = false;
 
             foreach (TreeNode tn in treeNode.Nodes)
-                PrintRecursive5(tn);
+                ClearChecks(tn);
         }
 
-        void CallRecursive(TreeView treeView)
+        void HighlightFoundInTree(TreeView treeView)
         {
             TreeNodeCollection nodes = treeView.Nodes;
             foreach (TreeNode n in nodes)
-                PrintRecursive(n);
+                HighlightFound(n);
         }
 
-        void CallRecursive1(TreeView treeView)
+        void TakeHighlightedGroupCodeInTree(TreeView treeView)
         {
             TreeNodeCollection nodes = treeView.Nodes;
             foreach (TreeNode n in nodes)
-                PrintRecursive1(n);
+                TakeHighlightedGroupCode(n);
         }
 
         /// <summary>
         /// Highlights and selects each node whose Tag equals txtFind. If several nodes match, the
         /// last one visited stays selected.
         /// </summary>
-        void PrintRecursive(TreeNode treeNode)
+        void HighlightFound(TreeNode treeNode)
         {
             treeNode.BackColor = Color.Empty;
             treeNode.TreeView.SelectedNode = null;
@@ -413,14 +413,14 @@ namespace Customization.CylaNo
                 treeNode.BackColor = Color.Empty;
 
             foreach (TreeNode tn in treeNode.Nodes)
-                PrintRecursive(tn);
+                HighlightFound(tn);
         }
 
         /// <summary>
-        /// Takes the group code from the node highlighted by PrintRecursive and clears the colour
+        /// Takes the group code from the node highlighted by HighlightFound and clears the colour
         /// of every other node.
         /// </summary>
-        void PrintRecursive1(TreeNode treeNode)
+        void TakeHighlightedGroupCode(TreeNode treeNode)
         {
             if (treeNode.BackColor == Color.Yellow)
                 groupCode = Convert.ToInt64(treeNode.Tag);
@@ -428,7 +428,7 @@ namespace Customization.CylaNo
                 treeNode.BackColor = Color.Empty;
 
             foreach (TreeNode tn in treeNode.Nodes)
-                PrintRecursive1(tn);
+                TakeHighlightedGroupCode(tn);
         }
 
         void buttonX2_Click(object sender, EventArgs e)
