@@ -156,79 +156,79 @@ namespace Customization.CylaNo
                             // header pk. If a code list changes, both places must change together.
                             if (factorType == "foroosh")
                             {
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 4, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بدهکار دفترکل فروش 
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 4, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 8, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل طرف حساب بدهکار دفترکل فروش - حساب بستانکار
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 8, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 12, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 12, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 16, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 16, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 20, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 20, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 44, Public.PublicVars.fpCode);//فیش مربوط به مالیات
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 44, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 49, Public.PublicVars.fpCode);//فیش مربوط به تخفیفات
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 49, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 4, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بدهکار دفترکل فروش 
+                                Public.SodooreAsnad.Delete(headerPK, 4, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 8, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل طرف حساب بدهکار دفترکل فروش - حساب بستانکار
+                                Public.SodooreAsnad.Delete(headerPK, 8, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 12, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 12, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 16, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 16, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 20, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
+                                Public.SodooreAsnad.Delete(headerPK, 20, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 44, Public.PublicVars.fpCode);//فیش مربوط به مالیات
+                                Public.SodooreAsnad.Delete(headerPK, 44, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 49, Public.PublicVars.fpCode);//فیش مربوط به تخفیفات
+                                Public.SodooreAsnad.Delete(headerPK, 49, Public.PublicVars.fpCode);
                             }
                             if (factorType == "kharid")
                             {
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 5, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بستانکار دفترکل خرید 
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 5, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 10, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب بستانکار دفترکل خرید
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 10, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 14, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 14, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 18, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 18, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 22, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 22, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 50, Public.PublicVars.fpCode);//فیش مربوط به مالیات خرید
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 50, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 5, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بستانکار دفترکل خرید 
+                                Public.SodooreAsnad.Delete(headerPK, 5, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 10, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب بستانکار دفترکل خرید
+                                Public.SodooreAsnad.Delete(headerPK, 10, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 14, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 14, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 18, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 18, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 22, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
+                                Public.SodooreAsnad.Delete(headerPK, 22, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 50, Public.PublicVars.fpCode);//فیش مربوط به مالیات خرید
+                                Public.SodooreAsnad.Delete(headerPK, 50, Public.PublicVars.fpCode);
                             }
                             if (factorType == "bforoosh")
                             {
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 6, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بستانکار
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 6, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 9, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب بستانکار
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 9, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 13, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 13, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 17, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 17, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 21, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 21, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 51, Public.PublicVars.fpCode);//فیش مربوط به مالیات برگشت از فروش
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 51, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 6, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بستانکار
+                                Public.SodooreAsnad.Delete(headerPK, 6, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 9, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب بستانکار
+                                Public.SodooreAsnad.Delete(headerPK, 9, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 13, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 13, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 17, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 17, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 21, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
+                                Public.SodooreAsnad.Delete(headerPK, 21, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 51, Public.PublicVars.fpCode);//فیش مربوط به مالیات برگشت از فروش
+                                Public.SodooreAsnad.Delete(headerPK, 51, Public.PublicVars.fpCode);
                             }
                             if (factorType == "bkharid")
                             {
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 7, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بدهکار
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 7, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 11, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب بدهکار
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 11, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 15, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 15, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 19, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب جزء
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 19, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 23, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 23, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 52, Public.PublicVars.fpCode);//فیش مربوط به مالیات برگشت از خرید
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 52, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 7, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب بدهکار
+                                Public.SodooreAsnad.Delete(headerPK, 7, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 11, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب بدهکار
+                                Public.SodooreAsnad.Delete(headerPK, 11, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 15, Public.PublicVars.fpCode);//فیش مربوط به طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 15, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 19, Public.PublicVars.fpCode);//فیش مربوط به حساب طرف حساب جزء
+                                Public.SodooreAsnad.Delete(headerPK, 19, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 23, Public.PublicVars.fpCode);//فیش مربوط به متمم کالا
+                                Public.SodooreAsnad.Delete(headerPK, 23, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 52, Public.PublicVars.fpCode);//فیش مربوط به مالیات برگشت از خرید
+                                Public.SodooreAsnad.Delete(headerPK, 52, Public.PublicVars.fpCode);
                             }
                             if (factorType == "pamani")
                             {
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 38, Public.PublicVars.fpCode);//فیش رسید
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 38, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 54, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 54, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 38, Public.PublicVars.fpCode);//فیش رسید
+                                Public.SodooreAsnad.Delete(headerPK, 38, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 54, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل
+                                Public.SodooreAsnad.Delete(headerPK, 54, Public.PublicVars.fpCode);
                             }
                             if (factorType == "damani")
                             {
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 39, Public.PublicVars.fpCode);//فیش پرداخت
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 39, Public.PublicVars.fpCode);
-                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 53, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل
-                                Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 53, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 39, Public.PublicVars.fpCode);//فیش پرداخت
+                                Public.SodooreAsnad.Delete(headerPK, 39, Public.PublicVars.fpCode);
+                                Public.SodooreAsnad.DeleteShenavar(headerPK, 53, Public.PublicVars.fpCode);//فیش مربوط حساب مقابل
+                                Public.SodooreAsnad.Delete(headerPK, 53, Public.PublicVars.fpCode);
                             }
 
                             // Clears the in-memory ledger table of this form, so it no longer

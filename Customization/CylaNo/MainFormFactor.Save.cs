@@ -788,7 +788,7 @@ namespace Customization.CylaNo
 
                                 DBManagement.MainDB.FactorRH.FactorRH_factorPK = headerPKTmp;
                                 DBManagement.MainDB.FactorRH.FactorRH_fpCode = PublicVars.fpCode;
-                                DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK1);
+                                DBManagement.MainDB.FactorRH.FactorRH_rhPK = residHavalehPK1;
                                 DBManagement.MainDB.FactorRH.Insert(PublicVars.publicConString);
                             }
 
@@ -1520,7 +1520,7 @@ namespace Customization.CylaNo
 
                             DBManagement.MainDB.FactorRH.FactorRH_factorPK = headerPK;
                             DBManagement.MainDB.FactorRH.FactorRH_fpCode = PublicVars.fpCode;
-                            DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK);
+                            DBManagement.MainDB.FactorRH.FactorRH_rhPK = residHavalehPK;
                             DBManagement.MainDB.FactorRH.Insert(PublicVars.publicConString);
                         }
 
@@ -1840,15 +1840,15 @@ namespace Customization.CylaNo
                             tmp.Add(49);
                             tmp.Add(44);
 
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 4, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 8, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 12, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 16, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 20, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 49, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 44, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 4, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 8, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 12, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 16, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 20, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 49, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 44, PublicVars.fpCode);
 
-                            SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), tmp, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(headerPK, tmp, PublicVars.fpCode);
                         }
                         if (factorType == "kharid")
                         {
@@ -1860,14 +1860,14 @@ namespace Customization.CylaNo
                             tmp.Add(22);
                             tmp.Add(50);
 
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 5, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 10, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 14, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 18, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 22, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 50, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 5, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 10, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 14, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 18, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 22, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 50, PublicVars.fpCode);
 
-                            SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), tmp, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(headerPK, tmp, PublicVars.fpCode);
                         }
                         if (factorType == "bforoosh")
                         {
@@ -1879,14 +1879,14 @@ namespace Customization.CylaNo
                             tmp.Add(21);
                             tmp.Add(51);
 
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 6, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 9, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 13, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 17, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 21, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 51, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 6, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 9, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 13, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 17, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 21, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 51, PublicVars.fpCode);
 
-                            SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), tmp, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(headerPK, tmp, PublicVars.fpCode);
                         }
                         if (factorType == "bkharid")
                         {
@@ -1898,21 +1898,21 @@ namespace Customization.CylaNo
                             tmp.Add(23);
                             tmp.Add(52);
 
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 7, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 11, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 15, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 19, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 23, PublicVars.fpCode);
-                            SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 52, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 7, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 11, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 15, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 19, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 23, PublicVars.fpCode);
+                            SodooreAsnad.DeleteShenavar(headerPK, 52, PublicVars.fpCode);
 
-                            SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), tmp, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(headerPK, tmp, PublicVars.fpCode);
                         }
                         if (factorType == "pamani")
                         {
                             try
                             {
-                                SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 38, PublicVars.fpCode);
-                                SodooreAsnad.Delete(Convert.ToInt64(headerPK), 38, PublicVars.fpCode);
+                                SodooreAsnad.DeleteShenavar(headerPK, 38, PublicVars.fpCode);
+                                SodooreAsnad.Delete(headerPK, 38, PublicVars.fpCode);
                             }
                             catch
                             {
@@ -1922,8 +1922,8 @@ namespace Customization.CylaNo
                         {
                             try
                             {
-                                SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 39, PublicVars.fpCode);
-                                SodooreAsnad.Delete(Convert.ToInt64(headerPK), 39, PublicVars.fpCode);
+                                SodooreAsnad.DeleteShenavar(headerPK, 39, PublicVars.fpCode);
+                                SodooreAsnad.Delete(headerPK, 39, PublicVars.fpCode);
                             }
                             catch
                             {

@@ -908,7 +908,7 @@ namespace Customization.CylaNo
                                 // pk in their Tag. Every stored cell is therefore a (length,
                                 // width, value) triple. Both must parse as Int64.
                                 Public.DBManagement.MainDB.CylaNoSize.CylaNoSize_lengthPK = Convert.ToInt64(grid5.Columns[i].Name);
-                                Public.DBManagement.MainDB.CylaNoSize.CylaNoSize_productPK = Convert.ToInt64(tempPK);
+                                Public.DBManagement.MainDB.CylaNoSize.CylaNoSize_productPK = tempPK;
                                 Public.DBManagement.MainDB.CylaNoSize.CylaNoSize_val = Convert.ToInt64(grid5[i, j].Value.ToString().Replace(",", ""));
                                 Public.DBManagement.MainDB.CylaNoSize.CylaNoSize_widthPK = Convert.ToInt64(grid5.Rows[j].Tag);
                                 Public.DBManagement.MainDB.CylaNoSize.Insert(Public.PublicVars.publicConString);
