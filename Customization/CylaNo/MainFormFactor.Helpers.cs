@@ -125,7 +125,7 @@ namespace Customization.CylaNo
                     {
                         // The percentage addition is taken from finalPrice after the discount. For
                         // example, 10% on 945 gives 94.5.
-                        label25.Tag = (Convert.ToDouble(nTextBox4.SimpleText) * Convert.ToDouble(finalPrice)) / 100;
+                        label25.Tag = (Convert.ToDouble(nTextBox4.SimpleText) * finalPrice) / 100;
                         label25.Text = CommonHelpers.money(label25.Tag.ToString());
                         label9.Tag = finalPrice + Convert.ToDouble(label25.Tag);
                         label9.Text = label9.Tag.ToString();
