@@ -635,7 +635,7 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainAction.PublicSelect("select code from factorHeader where code = '" +
                                                                     Convert.ToString(nTextBox1.SimpleText).Replace("'", "''") + "' and fpCode = " +
                                                                     Public.PublicVars.fpCode +
-                                                                    " and factorType ='" + Convert.ToString(factorType).Replace("'", "''") + "'");
+                                                                    " and factorType ='" + factorType.Replace("'", "''") + "'");
                     if (dt.Rows.Count < 1)
                     {
 
