@@ -129,7 +129,7 @@ namespace Customization.CylaNo
                     // combo8PK and combo9PK are parallel to the combo items, so index N in the
                     // list gives the key of item N. They must be filled in the same order as the
                     // items.
-                    vipPK = Convert.ToInt64(combo8PK[comboBoxEx8.SelectedIndex]);
+                    vipPK = combo8PK[comboBoxEx8.SelectedIndex];
                     vipTexT = comboBoxEx8.Text;
                 }
                 ///----
@@ -143,7 +143,7 @@ namespace Customization.CylaNo
                 }
                 else
                 {
-                    cityPK = Convert.ToInt64(combo9PK[comboBoxEx9.SelectedIndex]);
+                    cityPK = combo9PK[comboBoxEx9.SelectedIndex];
                     cityText = comboBoxEx9.Text;
                 }
 
@@ -408,8 +408,8 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainDB.Contacts.contacts_HOEqtesadiCode = textBox5.Text.Trim();
                         Public.DBManagement.MainDB.Contacts.contacts_HAMobile = textBox7.Text.Trim();
                         Public.DBManagement.MainDB.Contacts.contacts_HAGender = gender.ToString();
-                        Public.DBManagement.MainDB.Contacts.contacts_Group1PK = Convert.ToInt64(combo1PK[comboBoxEx1.SelectedIndex]);
-                        Public.DBManagement.MainDB.Contacts.contacts_Group2PK = Convert.ToInt64(combo2PK[comboBoxEx2.SelectedIndex]);
+                        Public.DBManagement.MainDB.Contacts.contacts_Group1PK = combo1PK[comboBoxEx1.SelectedIndex];
+                        Public.DBManagement.MainDB.Contacts.contacts_Group2PK = combo2PK[comboBoxEx2.SelectedIndex];
                         Public.DBManagement.MainDB.Contacts.contacts_Kol = newMaliCode[0];
                         Public.DBManagement.MainDB.Contacts.contacts_Moeen = newMaliCode[1];
                         Public.DBManagement.MainDB.Contacts.contacts_Tafsili1 = newMaliCode[2];

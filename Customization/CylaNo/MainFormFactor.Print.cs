@@ -450,7 +450,7 @@ namespace Customization.CylaNo
                         {
                             // With no invoice selected, SelectedIndex is -1 and the index throws.
                             // The outer catch hides this.
-                            PrintCustomize(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", "", "defPrinter");
+                            PrintCustomize(combo2PK[comboBox2.SelectedIndex], "preview", "", "defPrinter");
                         }
                     }
                 }
@@ -496,7 +496,7 @@ namespace Customization.CylaNo
             {
                 if (comboBox2.SelectedIndex != -1)
                 {
-                    Public.CommonHelpers.PrintFactorSimpleA5Portrate(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", Public.PublicVars.fpCode,
+                    Public.CommonHelpers.PrintFactorSimpleA5Portrate(combo2PK[comboBox2.SelectedIndex], "preview", Public.PublicVars.fpCode,
                        "mainformfactor", 1, false, 0, "", false, "defPrinter");
                 }
                 else
@@ -538,7 +538,7 @@ namespace Customization.CylaNo
             {
                 if (comboBox2.SelectedIndex != -1)
                 {
-                    Public.CommonHelpers.PrintFactorDaraeeA4Landscape(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", Public.PublicVars.fpCode,
+                    Public.CommonHelpers.PrintFactorDaraeeA4Landscape(combo2PK[comboBox2.SelectedIndex], "preview", Public.PublicVars.fpCode,
                         "mainformfactor", 1, false, 0, "", false, "defPrinter");
                 }
                 else
@@ -585,7 +585,7 @@ namespace Customization.CylaNo
             // indexing combo2PK.
             if (comboBox2.SelectedIndex != -1)
             {
-                Public.CommonHelpers.PrintFactorSimpleA4Landscape2(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", Public.PublicVars.fpCode,
+                Public.CommonHelpers.PrintFactorSimpleA4Landscape2(combo2PK[comboBox2.SelectedIndex], "preview", Public.PublicVars.fpCode,
                     "mainformfactor", 1, false, 0, "", false, "defPrinter");
             }
             else
@@ -659,7 +659,7 @@ namespace Customization.CylaNo
             {
                 if (comboBox2.SelectedIndex != -1)
                 {
-                    Public.CommonHelpers.PrintFactorSimpleA4Portrate(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", Public.PublicVars.fpCode,
+                    Public.CommonHelpers.PrintFactorSimpleA4Portrate(combo2PK[comboBox2.SelectedIndex], "preview", Public.PublicVars.fpCode,
                         "mainformfactor", 1, false, 0, "", false, "defPrinter");
                 }
                 else

@@ -209,7 +209,7 @@ namespace Customization.CylaNo
                 // comboBox2's items.
                 if (comboBox2.SelectedIndex != -1)
                 {
-                    CommonHelpers.PrintFactorSimpleA5PortrateWithSerial(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", PublicVars.fpCode, "mainformfactor", 1);
+                    CommonHelpers.PrintFactorSimpleA5PortrateWithSerial(combo2PK[comboBox2.SelectedIndex], "preview", PublicVars.fpCode, "mainformfactor", 1);
                 }
                 else
                 {
@@ -595,7 +595,7 @@ namespace Customization.CylaNo
             {
                 if (comboBox2.SelectedIndex != -1)
                 {
-                    CommonHelpers.PrintFactorSimpleA5PortrateWithSerialLandscape(Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]), "preview", PublicVars.fpCode,"mainformfactor",1);
+                    CommonHelpers.PrintFactorSimpleA5PortrateWithSerialLandscape(combo2PK[comboBox2.SelectedIndex], "preview", PublicVars.fpCode,"mainformfactor",1);
                 }
                 else
                 {

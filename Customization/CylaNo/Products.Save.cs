@@ -278,7 +278,7 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainDB.Products.Products_group = groupCode;
                         Public.DBManagement.MainDB.Products.Products_name = textBox1.Text.Trim();
                         Public.DBManagement.MainDB.Products.Products_serialNo = textBox2.Text.Trim();
-                        Public.DBManagement.MainDB.Products.Products_scale = Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]);
+                        Public.DBManagement.MainDB.Products.Products_scale = combo2PK[comboBox2.SelectedIndex];
                         Public.DBManagement.MainDB.Products.Products_brandPK = combo3PK[comboBox3.SelectedIndex];
                         Public.DBManagement.MainDB.Products.Products_brand2PK = combo6PK[comboBox6.SelectedIndex];
                         Public.DBManagement.MainDB.Products.Products_FPCode = Public.PublicVars.fpCode;
@@ -760,7 +760,7 @@ namespace Customization.CylaNo
                         // or unchanged. Text fields have single quotes doubled, and numeric fields
                         // go through SqlNumber. af and af1 are 1 when the box is ticked and 2 when
                         // not. canSaveZeroPrice is 1 or 0.
-                        Public.DBManagement.MainAction.PublicIUD("update products set name ='" + textBox1.Text.Trim().Replace("'", "''") + "',serialNo = '" + textBox2.Text.Trim().Replace("'", "''") + "',ns = " + SqlNumber(nTextBox3.SimpleText) + " , brand2PK = " + combo6PK[comboBox6.SelectedIndex] + " ,brandPK = " + combo3PK[comboBox3.SelectedIndex] + " ,scale = " + Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]) + ",[group] = " + groupCode + ",af =  " + af + " ,defualtdepo = " + combo4PK[comboBox4.SelectedIndex] + ",buyPrice = " + SqlNumber(nTextBox4.SimpleText) + " , salePrice = " + SqlNumber(nTextBox5.SimpleText) + ",canSaveZeroPrice = " + ch + " , barCode = '" + textBox3.Text.Trim().Replace("'", "''") + "' ,minforooshPrice = " + SqlNumber(nTextBox2.SimpleText) + ", description = '" + textBox5.Text.Trim().Replace("'", "''") + "',isGuarantee = " + af1 + " where fpCode = " + Public.PublicVars.fpCode + " and code = " + Convert.ToInt64(nTextBox1.Text.Trim(), CultureInfo.InvariantCulture));
+                        Public.DBManagement.MainAction.PublicIUD("update products set name ='" + textBox1.Text.Trim().Replace("'", "''") + "',serialNo = '" + textBox2.Text.Trim().Replace("'", "''") + "',ns = " + SqlNumber(nTextBox3.SimpleText) + " , brand2PK = " + combo6PK[comboBox6.SelectedIndex] + " ,brandPK = " + combo3PK[comboBox3.SelectedIndex] + " ,scale = " + combo2PK[comboBox2.SelectedIndex] + ",[group] = " + groupCode + ",af =  " + af + " ,defualtdepo = " + combo4PK[comboBox4.SelectedIndex] + ",buyPrice = " + SqlNumber(nTextBox4.SimpleText) + " , salePrice = " + SqlNumber(nTextBox5.SimpleText) + ",canSaveZeroPrice = " + ch + " , barCode = '" + textBox3.Text.Trim().Replace("'", "''") + "' ,minforooshPrice = " + SqlNumber(nTextBox2.SimpleText) + ", description = '" + textBox5.Text.Trim().Replace("'", "''") + "',isGuarantee = " + af1 + " where fpCode = " + Public.PublicVars.fpCode + " and code = " + Convert.ToInt64(nTextBox1.Text.Trim(), CultureInfo.InvariantCulture));
 
                         // Customer links are replaced as a whole. All links for the product are
                         // deleted here and only the rows ticked in grid7 are inserted again.
