@@ -64,7 +64,7 @@ namespace Dossiers.Contacts
 												"حذف اشخاص " + (TXTHOName.Text.Trim() + " " + TXTHAFamily.Text.Trim() + " " + TXTHOName.Text.Trim()).Trim();
 											Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
 											Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-											Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+											Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
 											Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
 											Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
 											Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -181,7 +181,7 @@ namespace Dossiers.Contacts
 													"حذف اشخاص " + customerName;
 												Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
 												Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-												Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+												Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
 												Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
 												Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
 												Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

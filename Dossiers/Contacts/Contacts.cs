@@ -415,7 +415,7 @@ namespace Dossiers.Contacts
                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "ایجاد اشخاص | " + (TXTHAName.Text.Trim() + " " + TXTHAFamily.Text.Trim() + " " + TXTHOName.Text.Trim()).Trim();
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -542,7 +542,7 @@ namespace Dossiers.Contacts
                             DBManagement.MainDB.Contacts.contacts_ostanPK = ostanCBOPK[ostanCBO.SelectedIndex];
                         if (cityCBO.SelectedIndex != -1)
                             DBManagement.MainDB.Contacts.contacts_cityPK = cityCBOPK[cityCBO.SelectedIndex];
-                        DBManagement.MainDB.Contacts.contacts_createUserPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.Contacts.contacts_createUserPK = PublicVars.userPK;
 
                         // The combo position maps to a stored type: 0 is customer, 1 is hazineh, 2
                         // is daramad, 3 is shoraka. An unlisted index leaves the value from Reset.
@@ -1116,7 +1116,7 @@ namespace Dossiers.Contacts
                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "ویرایش اشخاص | " + (TXTHAName.Text.Trim() + " " + TXTHAFamily.Text.Trim() + " " + TXTHOName.Text.Trim()).Trim() + " | نام قدیم : " +oldName + " | " + newsabtdetals;
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);

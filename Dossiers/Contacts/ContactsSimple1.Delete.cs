@@ -51,7 +51,7 @@ namespace Dossiers.Contacts
 
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                                DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                                DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                                                 DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -174,7 +174,7 @@ namespace Dossiers.Contacts
                                                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف اشخاص " + grid1["name", i].Value.ToString();
                                                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                                                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);

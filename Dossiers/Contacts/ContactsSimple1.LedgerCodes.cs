@@ -122,7 +122,7 @@ namespace Dossiers.Contacts
                             WindowsFormsControlLibrary1.CRM1.Lead.LeadInfo._instance.type1 = "shenasaee";
                             WindowsFormsControlLibrary1.CRM1.Lead.LeadInfo._instance.SetToolStripButton1Status();
                             WindowsFormsControlLibrary1.CRM1.Lead.LeadCard2._instance.GetInfo();
-                            WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance.GetInfo(Convert.ToInt64(PublicVars.userPK),
+                            WindowsFormsControlLibrary1.CRM1.Lead.LeadList._instance.GetInfo(PublicVars.userPK,
                                                                                        Class1.GetCurrentDate() + " " +
                                                                                        Class1.GetCurrentTime());
                         }

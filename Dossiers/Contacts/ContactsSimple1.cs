@@ -540,7 +540,7 @@ namespace Dossiers.Contacts
                         }
                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         MainDB.UsersHistory.UsersHistory_source = "contacts";
                         MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -612,7 +612,7 @@ namespace Dossiers.Contacts
                         MainDB.Contacts.contacts_telegramID = telegramTxt.Text.Trim();
                         MainDB.Contacts.contacts_HAWorkPostalCode = postalCodeTxt.Text.Trim();
 
-                        MainDB.Contacts.contacts_createUserPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.Contacts.contacts_createUserPK = PublicVars.userPK;
 
                         if (countryCBO.SelectedIndex != -1)
                         {
@@ -1059,7 +1059,7 @@ namespace Dossiers.Contacts
                         MainDB.UsersHistory.UsersHistory_description = "ویرایش اشخاص | " + (textBox1.Text.Trim() + " " + textBox10.Text.Trim() + " " + textBox11.Text.Trim()).Trim() + " | نام قدیم : " + oldName + " | " + alaamathayeTaghyirat1;
                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         MainDB.UsersHistory.UsersHistory_source = "contacts";
                         MainDB.UsersHistory.Insert(PublicVars.publicConString);

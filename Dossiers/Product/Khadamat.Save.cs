@@ -191,7 +191,7 @@ namespace Dossiers.Product
                         MainDB.UsersHistory.UsersHistory_description = "ایجاد خدمت " + nTextBox1.SimpleText + "-" + textBox1.Text.Trim() ;
                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         MainDB.UsersHistory.UsersHistory_source = "khadamat";
                         MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -414,7 +414,7 @@ namespace Dossiers.Product
                             MainDB.UsersHistory.UsersHistory_description = "اصلاح خدمت " + nTextBox1.SimpleText + "|نام قدیم : " + firstName + " |نام جدید : " + textBox1.Text.Trim();
                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         MainDB.UsersHistory.UsersHistory_source = "khadamat";
                         MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -156,7 +156,7 @@ namespace Dossiers.Product
                             MainDB.UsersHistory.UsersHistory_description = "حذف کالا " + textBox1.Text.Trim();
                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             MainDB.UsersHistory.UsersHistory_source = "products";
                             MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -340,7 +340,7 @@ namespace Dossiers.Product
                                 drTemp["arzPrice"] = Convert.ToDouble(grid3.Rows[grid3.CurrentRow.Index].Cells["arzPrice"].Value.ToString().Replace(",", ""));
                                 drTemp["uniqPriceArzi"] = Convert.ToDouble(grid3.Rows[grid3.CurrentRow.Index].Cells["uniqPriceArzi"].Value.ToString().Replace(",", ""));
                                 drTemp["date"] = Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime();
-                                drTemp["userPK"] = Convert.ToInt64(Public.PublicVars.userPK);
+                                drTemp["userPK"] = Public.PublicVars.userPK;
                                 drTemp["depoPK"] = Convert.ToInt64(grid3.Rows[grid3.CurrentRow.Index].Cells["pk"].Value);
                                 drTemp["description"] = "تایپ";
                                 drTemp["productPK"] = Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value);

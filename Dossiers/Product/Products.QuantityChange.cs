@@ -51,7 +51,7 @@ namespace Dossiers.Product
                             dr["quantity"] = "-" + nTextBox9.SimpleText;
                             dr["price"] = Convert.ToInt64(grid3.Rows[grid3.CurrentRow.Index].Cells["price"].Tag);
                             dr["date"] = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
-                            dr["userPK"] = Convert.ToInt64(PublicVars.userPK);
+                            dr["userPK"] = PublicVars.userPK;
                             dr["depoPK"] = Convert.ToInt64(grid3.Rows[grid3.CurrentRow.Index].Cells["pk"].Value);
                             dr["description"] = textBox8.Text.Trim();
                             dr["productPK"] = Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value);
@@ -71,7 +71,7 @@ namespace Dossiers.Product
                             dr["quantity"] = "+" + nTextBox9.SimpleText;
                             dr["price"] = Convert.ToInt64(grid3.Rows[grid3.CurrentRow.Index].Cells["price"].Tag);
                             dr["date"] = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
-                            dr["userPK"] = Convert.ToInt64(PublicVars.userPK);
+                            dr["userPK"] = PublicVars.userPK;
                             dr["depoPK"] = Convert.ToInt64(grid3.Rows[grid3.CurrentRow.Index].Cells["pk"].Value);
                             dr["description"] = textBox8.Text.Trim();
                             dr["productPK"] = Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value);

@@ -352,7 +352,7 @@ namespace Dossiers.Product
                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "ایجاد کالا " + this.nTextBox1.SimpleText + "-" + this.textBox1.Text.Trim();
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "products";
                         DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -777,7 +777,7 @@ namespace Dossiers.Product
 
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "products";
                         DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
