@@ -37,7 +37,7 @@ namespace Dossiers.Contacts
 				if (MessageBox.Show("کاربر گرامی ، آیا مطمئن هستید که می خواهید گزینه یا گزینه های انتخاب شده را حذف نمائید "
 					, "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
-					if (Convert.ToBoolean(Public.Class1.HasAccessIUD("contactssimple1Del")))
+					if (Public.Class1.HasAccessIUD("contactssimple1Del"))
 					{
 						// Single-row path: the current row's pk is used. Multi-row path: the
 						// ticked rows are used and the current row is ignored.

@@ -298,7 +298,7 @@ namespace Dossiers.Contacts
                 // happens.
                 if (status == "new")
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("contactssimple1new")) == true )
+                    if (Class1.HasAccessIUD("contactssimple1new") == true )
                     {
                         bool shouldBe = true;
                         // tp names the deepest accounting level that is filled in. The branches
@@ -874,7 +874,7 @@ namespace Dossiers.Contacts
                 // failure returns here, before any history entry or delete is done.
                 if (status == "edit")
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("contactssimple1edit")) == true)
+                    if (Class1.HasAccessIUD("contactssimple1edit") == true)
                     {
                         List<string> Err = new List<string>();
                         

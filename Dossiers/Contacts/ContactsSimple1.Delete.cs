@@ -26,7 +26,7 @@ namespace Dossiers.Contacts
 
                 if (MessageBox.Show("کاربر گرامی ، آیا مطمئن هستید که می خواهید گزینه یا گزینه های انتخاب شده را حذف نمائید ", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("contactssimple1Del")))
+                    if (Class1.HasAccessIUD("contactssimple1Del"))
                     {
                         if (!status)
                         {

@@ -351,7 +351,7 @@ namespace Dossiers.Contacts
                 #region insert
                 if (status == "new")
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("contactssimple1new")))
+                    if (Class1.HasAccessIUD("contactssimple1new"))
                     {
 
                         #region تخصیص کد حسابداری
@@ -822,7 +822,7 @@ namespace Dossiers.Contacts
 
                     resultIsOk = true;
 
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("contactssimple1edit")))
+                    if (Class1.HasAccessIUD("contactssimple1edit"))
                     {
                         string typeValue = "customer";
 

@@ -173,7 +173,7 @@ namespace Dossiers.Product
                     // A user without the "khadamatNew" permission gets a message and nothing from
                     // this branch is written. The price-type step after this branch still
                     // runs.
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("khadamatNew")))
+                    if (Class1.HasAccessIUD("khadamatNew"))
                     {
                         DataTable dtControlCode = new DataTable();
                         // If the typed code already exists, a new number is put in the box instead
@@ -357,7 +357,7 @@ namespace Dossiers.Product
                 //Update START
                 if (status.Equals("edit"))
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("khadamatEdit")))
+                    if (Class1.HasAccessIUD("khadamatEdit"))
                     {
                         long newGroupCode = 0;
                         // If no group was picked from the tree during this edit, CallRecursive1

@@ -273,7 +273,7 @@ namespace Dossiers.Product
 
                 // First permission gate. A second one, productsDel, is checked per row before
                 // anything is deleted.
-                if (!Convert.ToBoolean(Class1.HasAccessIUD("khadamatDel")))
+                if (!Class1.HasAccessIUD("khadamatDel"))
                 {
                     MessageBox.Show("کاربر گرامی ، شما مجاز به انجام عمل حذف نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                     return;
@@ -327,7 +327,7 @@ namespace Dossiers.Product
                                 continue;
                             }
 
-                            if (Convert.ToBoolean(Class1.HasAccessIUD("productsDel")))
+                            if (Class1.HasAccessIUD("productsDel"))
                             {
                                 
                                 // Each service that passes the checks gets its own history entry,

@@ -27,7 +27,7 @@ namespace Dossiers.Product
             {
                 // Rights are checked once before anything is shown, so a user without delete
                 // access never sees the confirmation prompt.
-                if (!Convert.ToBoolean(Public.Class1.HasAccessIUD("productsDel")))
+                if (!Public.Class1.HasAccessIUD("productsDel"))
                 {
                     MessageBox.Show("کاربر گرامی ، شما مجاز به انجام عمل حذف نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                     return;
@@ -146,7 +146,7 @@ namespace Dossiers.Product
                             }
                         }
                         // Rights are checked again per product, just before the first write.
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("productsDel")))
+                        if (Public.Class1.HasAccessIUD("productsDel"))
                         {
                             // The history row is written before the deletes. It uses the name
                             // getInfo placed in textBox1, so each row records the product being

@@ -328,7 +328,7 @@ namespace Dossiers.Product
 
                 if (status == "new")
                 {
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("productsnew")))
+                    if (Public.Class1.HasAccessIUD("productsnew"))
                     {
                         dt1 = new DataTable();
 
@@ -634,7 +634,7 @@ namespace Dossiers.Product
                 }
                 if (status == "edit")
                 {
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("productsEdit")))
+                    if (Public.Class1.HasAccessIUD("productsEdit"))
                     {
                         long group = 0;
 
