@@ -625,7 +625,7 @@ namespace Dossiers.Product
         {
             // The SelectionStart > 0 test keeps Substring from reading position -1 when the caret
             // is at the start of the text.
-            if (textBox1.SelectionStart > 0 && textBox1.Text.ToString().Substring(textBox1.SelectionStart - 1, 1) != " ")
+            if (textBox1.SelectionStart > 0 && textBox1.Text.Substring(textBox1.SelectionStart - 1, 1) != " ")
             {
                 textBox1.Select(textBox1.SelectionStart, 0);
                 // The space is inserted through the clipboard, so whatever the clipboard held

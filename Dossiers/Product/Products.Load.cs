@@ -268,7 +268,7 @@ namespace Dossiers.Product
             // through the clipboard so the dropped text stays separate. This overwrites whatever
             // the user had on the clipboard.
             if (textBox1.SelectionStart > 0 &&
-                (textBox1.Text.ToString()).Substring(textBox1.SelectionStart - 1, 1) != " ")
+                textBox1.Text.Substring(textBox1.SelectionStart - 1, 1) != " ")
             {
                 textBox1.Select(textBox1.SelectionStart, 0);
                 Clipboard.SetText(" ");
