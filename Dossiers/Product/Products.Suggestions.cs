@@ -502,7 +502,7 @@ namespace Dossiers.Product
             rng = Xsheet.UsedRange;
             string strResult = string.Empty;
             ArrayList notSave = new ArrayList();
-            List<string> derma = new List<string>();
+            List<string> unmatchedNames = new List<string>();
             // Starts at 2 so the first used row is skipped as a header. The indices are relative
             // to UsedRange, not to the sheet, so row 1 here is the range's first used row.
             for (int i = 2; i <= rng.Rows.Count; i++)
@@ -517,7 +517,7 @@ namespace Dossiers.Product
                     {
                         // Names with no matching product are collected and skipped, and nothing is
                         // deleted for them.
-                        derma.Add((rng.Cells[i, 2] as Microsoft.Office.Interop.Excel.Range).Value2.ToString());
+                        unmatchedNames.Add((rng.Cells[i, 2] as Microsoft.Office.Interop.Excel.Range).Value2.ToString());
                         continue;
                     }
                     // Removes all existing opening rows for the product before inserting, so
@@ -569,13 +569,13 @@ namespace Dossiers.Product
             }
             // Only the first two unmatched names are shown, in separate boxes. Any further ones
             // are not reported.
-            if (derma.Count > 0)
+            if (unmatchedNames.Count > 0)
             {
-                MessageBox.Show(derma[0]);
+                MessageBox.Show(unmatchedNames[0]);
             }
-            if (derma.Count > 1)
+            if (unmatchedNames.Count > 1)
             {
-                MessageBox.Show(derma[1]);
+                MessageBox.Show(unmatchedNames[1]);
             }
             }
             finally
