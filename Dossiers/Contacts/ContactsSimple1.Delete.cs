@@ -57,9 +57,9 @@ namespace Dossiers.Contacts
                                                 DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
 
 
-                                                bool purple = true;
-                                                purple = Public.Class1.HasPermitToDeleteAshkhasCodes(Convert.ToInt64(grid1["pk", grid1.CurrentCell.RowIndex].Value), PublicVars.fpCode);
-                                                if (purple)
+                                                bool canDeleteCodes = true;
+                                                canDeleteCodes = Public.Class1.HasPermitToDeleteAshkhasCodes(Convert.ToInt64(grid1["pk", grid1.CurrentCell.RowIndex].Value), PublicVars.fpCode);
+                                                if (canDeleteCodes)
                                                 {
                                                     DeleteCodes(firstCode,firstName);
                                                 }
@@ -179,9 +179,9 @@ namespace Dossiers.Contacts
                                                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "contacts";
                                                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
 
-                                                        bool purple = true;
-                                                        purple = Public.Class1.HasPermitToDeleteAshkhasCodes(Convert.ToInt64(grid1["pk", i].Value), PublicVars.fpCode);
-                                                        if (purple)
+                                                        bool canDeleteCodes = true;
+                                                        canDeleteCodes = Public.Class1.HasPermitToDeleteAshkhasCodes(Convert.ToInt64(grid1["pk", i].Value), PublicVars.fpCode);
+                                                        if (canDeleteCodes)
                                                         {
                                                             DeleteCodes(grid1["code", i].Value.ToString(), grid1["name", i].Value.ToString());
                                                         }
