@@ -604,12 +604,12 @@ namespace Dossiers.Product
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    Telerik.WinControls.UI.RadListDataItem will = new Telerik.WinControls.UI.RadListDataItem();
-                    will.Tag = dt.Rows[i]["pk"];
-                    will.Text = dt.Rows[i]["name"].ToString();
+                    Telerik.WinControls.UI.RadListDataItem li = new Telerik.WinControls.UI.RadListDataItem();
+                    li.Tag = dt.Rows[i]["pk"];
+                    li.Text = dt.Rows[i]["name"].ToString();
                     Font myFont = new Font("tahoma", 12, FontStyle.Regular);
-                    will.Font = myFont;
-                    radDropDownList1.Items.Add(will);
+                    li.Font = myFont;
+                    radDropDownList1.Items.Add(li);
                 }
             }
         }
