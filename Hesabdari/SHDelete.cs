@@ -36,7 +36,7 @@ namespace Hesabdari
                 MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                 MainDB.UsersHistory.UsersHistory_description = "حذف سند حسابداری به شماره " + row["code"] + " و شماره مبنای " + row["mabna"] + " و تاریخ " + row["date"];
                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                 MainDB.UsersHistory.UsersHistory_fpCode = fpCode;
                 MainDB.UsersHistory.UsersHistory_source = "sanadHesabdari";
                 MainDB.UsersHistory.Insert(PublicVars.publicConString);

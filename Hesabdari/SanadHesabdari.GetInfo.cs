@@ -316,7 +316,7 @@ namespace Hesabdari
                                 toolStripButton3.Enabled = true;
                             }
                             else {
-                                if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(PublicVars.userPK)))
+                                if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), PublicVars.userPK))
                                 {
                                     buttonX1.Enabled = false;
                                     toolStripButton3.Enabled = false;
@@ -518,7 +518,7 @@ namespace Hesabdari
                             MainDB.UsersHistory.UsersHistory_description = "حذف سند حسابداری به شماره " + nTextBox1.SimpleText + " و شماره مبنای " + label11.Text.Trim() + " و تاریخ " + calendar2.GetDate() + " و شرح " + textBox1.Text.Trim();
                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             MainDB.UsersHistory.UsersHistory_source = "sanadHesabdari";
                             MainDB.UsersHistory.Insert(PublicVars.publicConString);

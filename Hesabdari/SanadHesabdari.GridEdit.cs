@@ -172,7 +172,7 @@ namespace Hesabdari
             {
                 if (!Public.Class1.UsrtCanModifyPreviousDate
                     (Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()),
-                    Convert.ToInt64(Public.PublicVars.userPK)))
+                    Public.PublicVars.userPK))
                 {
                     calendar2.ClearDate();
                 }

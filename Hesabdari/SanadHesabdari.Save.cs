@@ -187,7 +187,7 @@ namespace Hesabdari
                                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت سند حسابداری" + " به شماره " + nTextBox1.SimpleText + " و شماره مبنای " + label11.Text.Trim() + " تاریخ " + calendar2.GetDate() + " شرح " + textBox1.Text.Trim();
                                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "sanadHesabdari";
                                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -386,7 +386,7 @@ namespace Hesabdari
                                             DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سند حسابداری" + " به شماره " + nTextBox1.SimpleText + " و شماره مبنای " + label11.Text.Trim() + " تاریخ " + calendar2.GetDate() + " شرح " + textBox1.Text.Trim();
                                             DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                             DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                            DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                            DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                             DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             DBManagement.MainDB.UsersHistory.UsersHistory_source = "sanadHesabdari";
                                             DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -96,7 +96,7 @@ namespace Hesabdari.TarazSys
             MainDB.HesabActionHistory.HesabActionHistory_sanadPK = Convert.ToInt64(this.grid1["code", row].Tag);
             MainDB.HesabActionHistory.HesabActionHistory_sourcePK = 0L;
             MainDB.HesabActionHistory.HesabActionHistory_sourceType = 0L;
-            MainDB.HesabActionHistory.HesabActionHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+            MainDB.HesabActionHistory.HesabActionHistory_userPK = PublicVars.userPK;
             MainDB.HesabActionHistory.HesabActionHistory_source = "tarazsystafsili2";
             MainDB.HesabActionHistory.HesabActionHistory_item = "";
             MainDB.HesabActionHistory.HesabActionHistory_kol = Convert.ToInt64(this.kolPK);
@@ -117,7 +117,7 @@ namespace Hesabdari.TarazSys
         private void GetInfo()
         {
             Class1 class2 = new Class1();
-            string str = class2.ForbiddenCoding(Convert.ToInt64(PublicVars.userPK));
+            string str = class2.ForbiddenCoding(PublicVars.userPK);
             if (str != "")
             {
                 str = " and " + str;

@@ -19,7 +19,7 @@ namespace Hesabdari.TarazSys
             this.tafsili2PK = tafsili2PK;
             this.mainQuery = mainQuery;
             Text = "تراز تفصیلی 3 - " + Class1.GetTafsili2Code(Convert.ToInt64(tafsili2PK), PublicVars.fpCode) + " " + Class1.GetTafsili2Description(Convert.ToInt64(tafsili2PK), PublicVars.fpCode);
-            string forbidden = new Class1().ForbiddenCoding(Convert.ToInt64(PublicVars.userPK));
+            string forbidden = new Class1().ForbiddenCoding(PublicVars.userPK);
             Fill("select tafsili3.pk, tafsili3.code, tafsili3.name, sum(shBody.bedehkar) as bedehkar, sum(shBody.bestankar) as bestankar, abs(sum(shBody.bestankar) - sum(shBody.bedehkar)) as mandeh,"
                 + " case when sum(shBody.bestankar) > sum(shBody.bedehkar) then 'بس' when sum(shBody.bestankar) < sum(shBody.bedehkar) then 'بد' else '' end as mahiat"
                 + " from shBody inner join shHeader on shBody.headerPK = shHeader.pk inner join tafsili3 on tafsili3.pk = shBody.tafsili3 where shHeader.fpCode = @fp" + mainQuery
