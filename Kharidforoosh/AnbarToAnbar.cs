@@ -948,7 +948,7 @@ namespace Kharidforoosh
                                         UsersHistory.UsersHistory_description = "ایجاد انتقال بین انبارهای شماره " + sanadno;
                                         UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                         UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         UsersHistory.UsersHistory_source = "anbartoanbarnew";
                                         UsersHistory.Insert(PublicVars.publicConString);
@@ -1054,7 +1054,7 @@ namespace Kharidforoosh
                                             UsersHistory.UsersHistory_description = "ویرایش انتقال بین انبارهای شماره " + nTextBox1.SimpleText;
                                             UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                             UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                            UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                            UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                             UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             UsersHistory.UsersHistory_source = "anbartoanbar";
                                             UsersHistory.Insert(PublicVars.publicConString);
@@ -1215,7 +1215,7 @@ namespace Kharidforoosh
                         }
                         else
                         {
-                            if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(PublicVars.userPK)) == false)
+                            if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), PublicVars.userPK) == false)
                             {
                                 toolStripButton2.Enabled = false;
                                 toolStripButton3.Enabled = false;
@@ -1332,7 +1332,7 @@ namespace Kharidforoosh
                             UsersHistory.UsersHistory_description = "حدف سند انتقال بین انبارهای شماره " + nTextBox1.SimpleText;
                             UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             UsersHistory.UsersHistory_source = "anbartoanbardelete";
                             UsersHistory.Insert(PublicVars.publicConString);
@@ -1452,7 +1452,7 @@ namespace Kharidforoosh
             }
             else
             {
-                if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(PublicVars.userPK)) == false)
+                if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), PublicVars.userPK) == false)
                 {
                     calendar2.ClearDate();
                 }

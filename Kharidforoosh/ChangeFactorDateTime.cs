@@ -288,7 +288,7 @@ namespace Kharidforoosh
                                                                                 + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "hesabtohesabDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -310,7 +310,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند وصول چک مشتری شماره PK :  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "vosoolechequecustomerDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -327,7 +327,7 @@ namespace Kharidforoosh
                                                                                 + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "hesabdariDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -349,7 +349,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند جابجایی صندوق و بانک شماره  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "variznaqdiDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -371,7 +371,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند درآمد شماره  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "daramadDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -393,7 +393,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند هزینه شماره  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazinehDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -412,7 +412,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند پرداخت شماره  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "pardakhtDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -431,7 +431,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند دریافت شماره  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "daryaftDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -454,7 +454,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند انتقال بین انبار شماره  " + this.factorPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "anbarToAnbarDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -476,7 +476,7 @@ namespace Kharidforoosh
                         "تغییر تاریخ و ساعت سند ساخت محصول شماره  " + this.label1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "tolidDateTimeChange";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -562,7 +562,7 @@ namespace Kharidforoosh
                                                                                     + " به شماره  " + sdf.Rows[0]["code"];
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "factorDateTimeChange";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -1909,7 +1909,7 @@ namespace Kharidforoosh
                                                 if (Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag) < min1)
                                                 {
                                                     System.Windows.Forms.MessageBox.Show("حداقل قیمت فروش " + min1.ToString() + " می باشد ");
-                                                    if (Class1.UserAuthorizedMinForooshPrice(Convert.ToInt64(PublicVars.userPK), fpCode1) == false)
+                                                    if (Class1.UserAuthorizedMinForooshPrice(PublicVars.userPK, fpCode1) == false)
                                                     {
                                                         grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = min1;
                                                         grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value = min1;
@@ -1959,7 +1959,7 @@ namespace Kharidforoosh
                                     if (Convert.ToDouble(grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag) < Convert.ToDouble(grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value))
                                     {
                                         System.Windows.Forms.MessageBox.Show("حداقل قیمت فروش " + grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value.ToString() + " می باشد ");
-                                        if (Class1.UserAuthorizedMinForooshPrice(Convert.ToInt64(PublicVars.userPK), fpCode1) == false)
+                                        if (Class1.UserAuthorizedMinForooshPrice(PublicVars.userPK, fpCode1) == false)
                                         {
                                             grid1["uniqPrice", grid1.CurrentCell.RowIndex].Tag = grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value;
                                             grid1["mabnauniqPrice", grid1.CurrentCell.RowIndex].Value = grid1["minForooshPrice", grid1.CurrentCell.RowIndex].Value;

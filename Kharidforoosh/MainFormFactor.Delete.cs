@@ -525,7 +525,7 @@ namespace Kharidforoosh
 							MainDB.UsersHistory.UsersHistory_description = "حذف فاکتور شماره " + factorCodeTbl.Rows[0]["code"] + " مربوط به " + Class1.GetCustomerName(Convert.ToInt64(comboBox1.Tag)) + " تاریخ " + calendar2.GetDate() + " " + textBox1.Text.Trim();
 							MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
 							MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-							MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+							MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
 							MainDB.UsersHistory.UsersHistory_fpCode = fpCode1;
 							MainDB.UsersHistory.UsersHistory_source = "kfFactor";
 							MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -91,7 +91,7 @@ namespace Kharidforoosh
                     tblRH = MainAction.PublicSelect("select * from factorRH where factorPK = " + headerPK + " and fpCode = " + fpCode1);
                     if (tblRH.Rows.Count > 0)
                     {
-                        if (!Class1.UserCanEditRH(Convert.ToInt64(PublicVars.userPK)))
+                        if (!Class1.UserCanEditRH(PublicVars.userPK))
                         {
                             toolStripStatusLabel1.Text = "این فاکتور از قسمت رسید و حواله صادر شده است ";
                             groupPanel1.Enabled = false;
@@ -565,7 +565,7 @@ namespace Kharidforoosh
                     }
                     else
                     {
-                        if (!(Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(PublicVars.userPK))))
+                        if (!(Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), PublicVars.userPK)))
                         {
                             toolStripButton2.Enabled = false;
                             toolStripButton3.Enabled = false;

@@ -423,7 +423,7 @@ namespace Kharidforoosh
                         {
                             if (factorType == "foroosh")
                             {
-                                if (Public.Class1.SetTakhfifAccess(Convert.ToInt64(PublicVars.userPK)))
+                                if (Public.Class1.SetTakhfifAccess(PublicVars.userPK))
                                 {
                                     combo1ExShow();
                                 }

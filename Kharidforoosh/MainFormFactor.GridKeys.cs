@@ -135,7 +135,7 @@ namespace Kharidforoosh
                     {
                         if (factorType == "foroosh")
                         {
-                            if (Class1.SetTakhfifAccess(Convert.ToInt64(PublicVars.userPK)) == true)
+                            if (Class1.SetTakhfifAccess(PublicVars.userPK) == true)
                             {
                                 wichFocus = "takhfifprice";
                             }
@@ -264,7 +264,7 @@ namespace Kharidforoosh
                     {
                         if (factorType == "foroosh")
                         {
-                            if (Class1.SetTakhfifAccess(Convert.ToInt64(PublicVars.userPK)) == true)
+                            if (Class1.SetTakhfifAccess(PublicVars.userPK) == true)
                             {
                                 wichFocus = "takhfifprice";
                                 combo1ExShow();
@@ -552,7 +552,7 @@ namespace Kharidforoosh
             comboBox3.Tag = "0";
             #endregion
             // The invoice user is reset to the logged-in user.
-            uPK = Convert.ToInt64(PublicVars.userPK);
+            uPK = PublicVars.userPK;
             #endregion
 
             // Both Focus and Select are called so that typing starts in the invoice number box.

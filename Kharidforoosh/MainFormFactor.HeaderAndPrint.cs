@@ -366,7 +366,7 @@ namespace Kharidforoosh
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_btUniqPrice = grid1.Columns["btUniqPrice"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_totalQuantity = grid1.Columns["quan"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_productCode = grid1.Columns["kalaCode"].Width;
-                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                    Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_userPK = Public.PublicVars.userPK;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_mostarName = grid1.Columns["mostarName"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_visitor = grid1.Columns["visitor"].Width;
                     Public.DBManagement.MainDB.KFColsWidth.KFColsWidth_tahvil = grid1.Columns["tahvil"].Width;
@@ -585,7 +585,7 @@ namespace Kharidforoosh
             DefineDefaultPrint();
             if (factorType == "foroosh")
             {
-                if (!Public.Class1.SetTakhfifAccess(Convert.ToInt64(Public.PublicVars.userPK)))
+                if (!Public.Class1.SetTakhfifAccess(Public.PublicVars.userPK))
                 {
                     comboBox3.Enabled = false;
                     nTextBox2.Enabled = false;

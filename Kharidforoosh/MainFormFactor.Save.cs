@@ -39,7 +39,7 @@ namespace Kharidforoosh
                 }
                 else
                 {
-                    if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)))
+                    if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate()), Public.PublicVars.userPK))
                     {
                         calendar2.ClearDate();
                     }
@@ -666,7 +666,7 @@ namespace Kharidforoosh
                                     Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_nationalCode = textBox4.Text.Trim();
                                     Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = textBox2.Text.Trim();
                                     Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_ashkhasName = ashkhasName;
-                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
 
                                     Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriName = motoriName;
 
@@ -696,7 +696,7 @@ namespace Kharidforoosh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ایجاد " + Public.Class1.GetFactorType(factorType) + " شماره " + firstCode + " | مشتری : " + comboBox1.Text.Trim() + " | مبلغ : " + label9.Text.Trim();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = fpCode1;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -1234,7 +1234,7 @@ namespace Kharidforoosh
                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح " + Public.Class1.GetFactorType(factorType) + " شماره " + nTextBox1.SimpleText + " | مشتری : " + comboBox1.Text.Trim() + " | مبلغ : " + label9.Text.Trim() + " " + dtuser;
                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = fpCode1;
                                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                                 Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

@@ -251,7 +251,7 @@ namespace Kharidforoosh
             MainDB.FactorHeader.FACTORHEADER_date = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
             MainDB.FactorHeader.FACTORHEADER_time = Class1.GetCurrentTime();
             MainDB.FactorHeader.FACTORHEADER_relatedFactor = headerPK.ToString();
-            MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(PublicVars.userPK);
+            MainDB.FactorHeader.FACTORHEADER_userPK = PublicVars.userPK;
             MainDB.FactorHeader.FACTORHEADER_fpCode = fpCode1;
             MainDB.FactorHeader.FACTORHEADER_shenavar = Class1.MakeShenavarToString(shenavarTbl);
             long newPK = MainDB.FactorHeader.Insert(PublicVars.publicConString);

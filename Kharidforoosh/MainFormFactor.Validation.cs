@@ -366,7 +366,7 @@ namespace Kharidforoosh
                             {
                                 // Users granted the minimum-price permission for this fpCode1 may
                                 // sell below the floor.
-                                if (!Public.Class1.UserAuthorizedMinForooshPrice(Convert.ToInt64(Public.PublicVars.userPK), fpCode1))
+                                if (!Public.Class1.UserAuthorizedMinForooshPrice(Public.PublicVars.userPK, fpCode1))
                                 {
                                     // The price must be at least the floor. With a floor of 1000,
                                     // a price of 1000 passes and 999 is rejected.

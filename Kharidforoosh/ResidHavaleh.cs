@@ -195,7 +195,7 @@ namespace Kharidforoosh
                         MainDB.UsersHistory.UsersHistory_description = "ایجاد " + factorType + " به شماره " + nTextBox1.SimpleText;
                         MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                         MainDB.UsersHistory.UsersHistory_source = "rh";
                         MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -335,7 +335,7 @@ namespace Kharidforoosh
                          MainDB.UsersHistory.UsersHistory_description = "اصلاح " + factorType + " به شماره " + nTextBox1.SimpleText;
                          MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                          MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                         MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                         MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                          MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                          MainDB.UsersHistory.UsersHistory_source = "rh";
                          MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
