@@ -491,7 +491,7 @@ namespace Hesabdari
         private void toolStripButton3_ButtonClick(object sender, EventArgs e)
         {
             try {
-                if (Convert.ToBoolean(Class1.HasAccessIUD("sanadHesabdariDel")))
+                if (Class1.HasAccessIUD("sanadHesabdariDel"))
                 {
                     DataTable shh1 = new DataTable();
                     // A header missing for this pk throws at Rows[0], and the catch below shows
@@ -564,7 +564,7 @@ namespace Hesabdari
         {
             // Opening the bulk delete dialog is checked against the "contactssimple1Del" access
             // key, not the one used for single delete.
-            if (Convert.ToBoolean(Class1.HasAccessIUD("contactssimple1Del")))
+            if (Class1.HasAccessIUD("contactssimple1Del"))
             {
                 SHDelete s = new SHDelete();
                 s.ShowDialog();

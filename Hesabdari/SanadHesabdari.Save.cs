@@ -177,7 +177,7 @@ namespace Hesabdari
                                 // ---------------------------- ثبت سند جدید  
                                 if (status == "new")
                                 {
-                                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("sanadHesabdarinew")))
+                                    if (Public.Class1.HasAccessIUD("sanadHesabdarinew"))
                                     {
                                         //----------------------------------
                                         label11.Text = Public.Class1.maxNumber("mabna", "shheader", PublicVars.fpCode).ToString();
@@ -344,7 +344,7 @@ namespace Hesabdari
                                 Int64 last_cell_ID = 0;
                                 if (status == "edit")
                                 {
-                                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("sanadHesabdariEdit")))
+                                    if (Public.Class1.HasAccessIUD("sanadHesabdariEdit"))
                                     {
 
                                         //ابتدا حذف سطرهایی که در مرحله ویرایش حذف شده اند
