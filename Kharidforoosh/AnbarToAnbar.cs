@@ -849,7 +849,7 @@ namespace Kharidforoosh
 
                             if (status == "new")
                             {
-                                if (Convert.ToBoolean(Class1.HasAccessIUD("anbartoanbarnew")))
+                                if (Class1.HasAccessIUD("anbartoanbarnew"))
                                 {
 
                                     sanadno = Class1.maxNumber("sanadNo", "anbarToAnbar", PublicVars.fpCode).ToString();
@@ -964,7 +964,7 @@ namespace Kharidforoosh
 
                             if (status == "edit")
                             {
-                                if (Convert.ToBoolean(Class1.HasAccessIUD("anbartoanbarEdit")))
+                                if (Class1.HasAccessIUD("anbartoanbarEdit"))
                                 {
 
                                     DataTable dts = new DataTable();
@@ -1316,7 +1316,7 @@ namespace Kharidforoosh
         {
             try
             {
-                if (Convert.ToBoolean(Class1.HasAccessIUD("anbartoanbarDel")))
+                if (Class1.HasAccessIUD("anbartoanbarDel"))
                 {
                     if (MessageBox.Show("آیا مطمئن هستید که می خواهید سند به شماره " + this.nTextBox1.Text.Trim() + " را حذف نمائید?", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
                     {
@@ -1658,7 +1658,7 @@ namespace Kharidforoosh
 
         private void ورودیچندسندToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Convert.ToBoolean(Class1.HasAccessIUD("anbartoanbarnew")))
+            if (Class1.HasAccessIUD("anbartoanbarnew"))
             {
                 DataImport dnii = new DataImport("anbartoanbar2");
                 dnii.ShowDialog();

@@ -60,7 +60,7 @@ namespace Kharidforoosh
 			
 			// The access check runs before anything else. If factorType matches none of the cases
 			// above, moduleName stays empty and is still passed to HasAccessIUD.
-			if(Convert.ToBoolean(Public.Class1.HasAccessIUD(moduleName)) == true)
+			if(Public.Class1.HasAccessIUD(moduleName) == true)
 			{
 				if(headerPK != 0)
 				{

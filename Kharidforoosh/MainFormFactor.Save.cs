@@ -110,7 +110,7 @@ namespace Kharidforoosh
                 {
                     if (factorType == "foroosh")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformforooshnew")))
+                        if (Public.Class1.HasAccessIUD("mainformforooshnew"))
                         {
                             goNew = true;
                         }
@@ -119,7 +119,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformforooshEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformforooshEdit"))
                         {
                             goEdit = true;
                         }
@@ -131,7 +131,7 @@ namespace Kharidforoosh
 
                     if (factorType == "bkhadamatcarfix")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformbkhadamatcarfixnew")))
+                        if (Public.Class1.HasAccessIUD("mainformbkhadamatcarfixnew"))
                         {
                             goNew = true;
                         }
@@ -140,7 +140,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformbkhadamatcarfixEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformbkhadamatcarfixEdit"))
                         {
                             goEdit = true;
                         }
@@ -152,7 +152,7 @@ namespace Kharidforoosh
 
                     if (factorType == "kharid")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformkharidnew")))
+                        if (Public.Class1.HasAccessIUD("mainformkharidnew"))
                         {
                             goNew = true;
                         }
@@ -161,7 +161,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformkharidEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformkharidEdit"))
                         {
                             goEdit = true;
                         }
@@ -173,7 +173,7 @@ namespace Kharidforoosh
 
                     if (factorType == "bkharid")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformbkharidnew")))
+                        if (Public.Class1.HasAccessIUD("mainformbkharidnew"))
                         {
                             goNew = true;
                         }
@@ -182,7 +182,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformbkharidEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformbkharidEdit"))
                         {
                             goEdit = true;
                         }
@@ -194,7 +194,7 @@ namespace Kharidforoosh
 
                     if (factorType == "bforoosh")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformbforooshnew")))
+                        if (Public.Class1.HasAccessIUD("mainformbforooshnew"))
                         {
                             goNew = true;
                         }
@@ -203,7 +203,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformbforooshEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformbforooshEdit"))
                         {
                             goEdit = true;
                         }
@@ -215,7 +215,7 @@ namespace Kharidforoosh
 
                     if (factorType == "pamani")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformpamaninew")))
+                        if (Public.Class1.HasAccessIUD("mainformpamaninew"))
                         {
                             goNew = true;
                         }
@@ -224,7 +224,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformpamaniEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformpamaniEdit"))
                         {
                             goEdit = true;
                         }
@@ -236,7 +236,7 @@ namespace Kharidforoosh
 
                     if (factorType == "damani")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformdamaninew")))
+                        if (Public.Class1.HasAccessIUD("mainformdamaninew"))
                         {
                             goNew = true;
                         }
@@ -245,7 +245,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformdamaniEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformdamaniEdit"))
                         {
                             goEdit = true;
                         }
@@ -257,7 +257,7 @@ namespace Kharidforoosh
 
                     if (factorType == "pishfactorforoosh")
                     {
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformpishfactorforooshnew")))
+                        if (Public.Class1.HasAccessIUD("mainformpishfactorforooshnew"))
                         {
                             goNew = true;
                         }
@@ -266,7 +266,7 @@ namespace Kharidforoosh
                             goNew = false;
                         }
 
-                        if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformpishfactorforooshEdit")))
+                        if (Public.Class1.HasAccessIUD("mainformpishfactorforooshEdit"))
                         {
                             goEdit = true;
                         }

@@ -16,7 +16,7 @@ namespace Kharidforoosh
             {
                 if (factorType == "resid")
                 {
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformresiddel")) == true)//حذف
+                    if (Public.Class1.HasAccessIUD("mainformresiddel") == true)//حذف
                     { }
                     else
                     {
@@ -26,7 +26,7 @@ namespace Kharidforoosh
                 }
                 if (factorType == "havaleh")
                 {
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformhavalehdel")) == true)//حذف
+                    if (Public.Class1.HasAccessIUD("mainformhavalehdel") == true)//حذف
                     { }
                     else
                     {

@@ -41,7 +41,7 @@ namespace Kharidforoosh
                  // access again on their own.
                  if (factorType == "resid")
                  {
-                     if (Convert.ToBoolean(Class1.HasAccessIUD("mainformresidnew")) == true)
+                     if (Class1.HasAccessIUD("mainformresidnew") == true)
                      {
 
                          goNew = true;
@@ -50,7 +50,7 @@ namespace Kharidforoosh
                      {
                          goNew = false;
                      }
-                     if (Convert.ToBoolean(Class1.HasAccessIUD("mainformresidedit")) == true)
+                     if (Class1.HasAccessIUD("mainformresidedit") == true)
                      {
 
                          goEdit = true;
@@ -62,7 +62,7 @@ namespace Kharidforoosh
                  }
                  if (factorType == "havaleh")
                  {
-                     if (Convert.ToBoolean(Class1.HasAccessIUD("mainformhavalehnew")) == true)
+                     if (Class1.HasAccessIUD("mainformhavalehnew") == true)
                      {
 
                          goNew = true;
@@ -71,7 +71,7 @@ namespace Kharidforoosh
                      {
                          goNew = false;
                      }
-                     if (Convert.ToBoolean(Class1.HasAccessIUD("mainformhavalehedit")) == true)
+                     if (Class1.HasAccessIUD("mainformhavalehedit") == true)
                      {
 
                          goEdit = true;
@@ -127,7 +127,7 @@ namespace Kharidforoosh
 
                     if (factorType == "resid")
                     {
-                        if (Convert.ToBoolean(Class1.HasAccessIUD("mainformresidnew")) == true)
+                        if (Class1.HasAccessIUD("mainformresidnew") == true)
                         {
                         }
                         else
@@ -138,7 +138,7 @@ namespace Kharidforoosh
                     }
                     if (factorType == "havaleh")
                     {
-                        if (Convert.ToBoolean(Class1.HasAccessIUD("mainformhavalehnew")) == true)
+                        if (Class1.HasAccessIUD("mainformhavalehnew") == true)
                         {
                         }
                         else
@@ -273,7 +273,7 @@ namespace Kharidforoosh
 
                     if (factorType == "resid")
                     {
-                        if (Convert.ToBoolean(Class1.HasAccessIUD("mainformresidedit")) == true)
+                        if (Class1.HasAccessIUD("mainformresidedit") == true)
                         {
                         }
                         else
@@ -284,7 +284,7 @@ namespace Kharidforoosh
                     }
                     if (factorType == "havaleh")
                     {
-                        if (Convert.ToBoolean(Class1.HasAccessIUD("mainformhavalehedit")) == true)
+                        if (Class1.HasAccessIUD("mainformhavalehedit") == true)
                         {
                         }
                         else
