@@ -301,44 +301,44 @@ namespace Kharidforoosh
 							{
 								#region حذف سند حسابداری از سرفاکتور
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),4,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,4,fpCode1);
 								//هزینه متغیر خرید جنس
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),4,fpCode1);
+								SodooreAsnad.Delete(headerPK,4,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),8,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,8,fpCode1);
 								//ظرف پلاستیکی و کارتن
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),8,fpCode1);
+								SodooreAsnad.Delete(headerPK,8,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),12,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,12,fpCode1);
 								//حمل کالای خرید
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),12,fpCode1);
+								SodooreAsnad.Delete(headerPK,12,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),16,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,16,fpCode1);
 								//ضایعات
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),16,fpCode1);
+								SodooreAsnad.Delete(headerPK,16,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),20,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,20,fpCode1);
 								//ظرف سبز
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),20,fpCode1);
+								SodooreAsnad.Delete(headerPK,20,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),44,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,44,fpCode1);
 								//کاهش سود بازرگانی
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),44,fpCode1);
+								SodooreAsnad.Delete(headerPK,44,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),49,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,49,fpCode1);
 								//تخفیف نقدی به مشتریان
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),49,fpCode1);
+								SodooreAsnad.Delete(headerPK,49,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),59,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,59,fpCode1);
 								//حواله های انجام نشده
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),59,fpCode1);
+								SodooreAsnad.Delete(headerPK,59,fpCode1);
 								#endregion
 							}
 
@@ -348,34 +348,34 @@ namespace Kharidforoosh
 							{
 								#region حذف سند حسابداری از سرفاکتور
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),5,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,5,fpCode1);
 								//خالص ارزشی موجودی ها
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),5,fpCode1);
+								SodooreAsnad.Delete(headerPK,5,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),10,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,10,fpCode1);
 								//ظرف پلاستیکی و کارتن
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),10,fpCode1);
+								SodooreAsnad.Delete(headerPK,10,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),14,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,14,fpCode1);
 								//حمل موجودی کالا
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),14,fpCode1);
+								SodooreAsnad.Delete(headerPK,14,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),18,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,18,fpCode1);
 								//ضایعات
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),18,fpCode1);
+								SodooreAsnad.Delete(headerPK,18,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),22,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,22,fpCode1);
 								//ظرف سبز
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),22,fpCode1);
+								SodooreAsnad.Delete(headerPK,22,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),50,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,50,fpCode1);
 								//تخفیفات همکاری در فروش
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),50,fpCode1);
+								SodooreAsnad.Delete(headerPK,50,fpCode1);
 								#endregion
 							}
 
@@ -385,34 +385,34 @@ namespace Kharidforoosh
 							{
 								#region حذف سند حسابداری از سرفاکتور
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),6,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,6,fpCode1);
 								//افزایش سود بازرگانی
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),6,fpCode1);
+								SodooreAsnad.Delete(headerPK,6,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),9,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,9,fpCode1);
 								//ظرف پلاستیکی و کارتن
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),9,fpCode1);
+								SodooreAsnad.Delete(headerPK,9,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),13,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,13,fpCode1);
 								//حمل موجودی کالا
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),13,fpCode1);
+								SodooreAsnad.Delete(headerPK,13,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),17,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,17,fpCode1);
 								//ضایعات
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),17,fpCode1);
+								SodooreAsnad.Delete(headerPK,17,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),21,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,21,fpCode1);
 								//ظرف سبز
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),21,fpCode1);
+								SodooreAsnad.Delete(headerPK,21,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),51,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,51,fpCode1);
 								//تخفیفات همکاری در فروش
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),51,fpCode1);
+								SodooreAsnad.Delete(headerPK,51,fpCode1);
 								#endregion
 							}
 
@@ -422,34 +422,34 @@ namespace Kharidforoosh
 							{
 								#region حذف سند حسابداری از سرفاکتور
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),7,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,7,fpCode1);
 								//کاهش خالص ارزشی موجودی ها
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),7,fpCode1);
+								SodooreAsnad.Delete(headerPK,7,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),11,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,11,fpCode1);
 								//ظرف پلاستیکی و کارتن
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),11,fpCode1);
+								SodooreAsnad.Delete(headerPK,11,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),15,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,15,fpCode1);
 								//حمل موجودی کالا
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),15,fpCode1);
+								SodooreAsnad.Delete(headerPK,15,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),19,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,19,fpCode1);
 								//ضایعات
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),19,fpCode1);
+								SodooreAsnad.Delete(headerPK,19,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),23,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,23,fpCode1);
 								//ظرف سبز
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),23,fpCode1);
+								SodooreAsnad.Delete(headerPK,23,fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK),52,fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK,52,fpCode1);
 								//کاهش تخفیفات همکاری در فروش
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK),52,fpCode1);
+								SodooreAsnad.Delete(headerPK,52,fpCode1);
 								#endregion
 							}
 
@@ -459,14 +459,14 @@ namespace Kharidforoosh
 							{
 								#region حذف سند حسابداری از سرفاکتور
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 38, fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK, 38, fpCode1);
 								//هزینه های حمل و نقل و بارگیری
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK), 38, fpCode1);
+								SodooreAsnad.Delete(headerPK, 38, fpCode1);
 
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 54, fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK, 54, fpCode1);
 								//هزینه های متفرقه فروشندگان
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK), 54, fpCode1);
+								SodooreAsnad.Delete(headerPK, 54, fpCode1);
 								#endregion
 							}
 
@@ -476,14 +476,14 @@ namespace Kharidforoosh
 							{
 								#region حذف سند حسابداری از سرفاکتور
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 39, fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK, 39, fpCode1);
 								//هزینه های حمل و نقل و بارگیری
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK), 39, fpCode1);
+								SodooreAsnad.Delete(headerPK, 39, fpCode1);
 								
 								//شناور
-								SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 53, fpCode1);
+								SodooreAsnad.DeleteShenavar(headerPK, 53, fpCode1);
 								//هزینه های متفرقه فروشندگان
-								SodooreAsnad.Delete(Convert.ToInt64(headerPK), 53, fpCode1);
+								SodooreAsnad.Delete(headerPK, 53, fpCode1);
 								#endregion
 							}
 

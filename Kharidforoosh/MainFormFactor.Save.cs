@@ -1714,9 +1714,9 @@ namespace Kharidforoosh
                                     prArray.Add(60);
                                     prArray.Add(61);
 
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 60, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 61, fpCode1);
-                                    Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), prArray, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 60, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 61, fpCode1);
+                                    Public.SodooreAsnad.DeleteWithSomeType(headerPK, prArray, fpCode1);
                                 }
 
                                 if (factorType == "foroosh")
@@ -1735,15 +1735,15 @@ namespace Kharidforoosh
                                             prArray.Add(44);
                                             prArray.Add(59);
 
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 4, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 8, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 12, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 16, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 20, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 49, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 44, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 59, fpCode1);
-                                            Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), prArray, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 4, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 8, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 12, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 16, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 20, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 49, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 44, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 59, fpCode1);
+                                            Public.SodooreAsnad.DeleteWithSomeType(headerPK, prArray, fpCode1);
                                         }
                                     }
                                 }
@@ -1761,13 +1761,13 @@ namespace Kharidforoosh
                                             prArray.Add(22);
                                             prArray.Add(50);
 
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 5, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 10, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 14, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 18, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 22, fpCode1);
-                                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 50, fpCode1);
-                                            Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), prArray, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 5, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 10, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 14, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 18, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 22, fpCode1);
+                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 50, fpCode1);
+                                            Public.SodooreAsnad.DeleteWithSomeType(headerPK, prArray, fpCode1);
                                         }
                                     }
                                 }
@@ -1781,13 +1781,13 @@ namespace Kharidforoosh
                                     prArray.Add(21);
                                     prArray.Add(51);
 
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 6, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 9, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 13, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 17, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 21, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 51, fpCode1);
-                                    Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), prArray, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 6, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 9, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 13, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 17, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 21, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 51, fpCode1);
+                                    Public.SodooreAsnad.DeleteWithSomeType(headerPK, prArray, fpCode1);
                                 }
                                 if (factorType == "bkharid")
                                 {
@@ -1799,20 +1799,20 @@ namespace Kharidforoosh
                                     prArray.Add(23);
                                     prArray.Add(52);
 
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 7, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 11, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 15, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 19, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 23, fpCode1);
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 52, fpCode1);
-                                    Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(headerPK), prArray, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 7, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 11, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 15, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 19, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 23, fpCode1);
+                                    Public.SodooreAsnad.DeleteShenavar(headerPK, 52, fpCode1);
+                                    Public.SodooreAsnad.DeleteWithSomeType(headerPK, prArray, fpCode1);
                                 }
                                 if (factorType == "pamani")
                                 {
                                     try
                                     {
-                                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 38, fpCode1);
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 38, fpCode1);
+                                        Public.SodooreAsnad.DeleteShenavar(headerPK, 38, fpCode1);
+                                        Public.SodooreAsnad.Delete(headerPK, 38, fpCode1);
                                     }
                                     catch
                                     {
@@ -1823,8 +1823,8 @@ namespace Kharidforoosh
                                 {
                                     try
                                     {
-                                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(headerPK), 39, fpCode1);
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(headerPK), 39, fpCode1);
+                                        Public.SodooreAsnad.DeleteShenavar(headerPK, 39, fpCode1);
+                                        Public.SodooreAsnad.Delete(headerPK, 39, fpCode1);
                                     }
                                     catch
                                     {
