@@ -496,13 +496,13 @@ namespace Kharidforoosh
                 }
                 else
                 {
-                    if (Public_class1.CheckFactorExist(factorType, Convert.ToInt64(newFactorCode) + 1, fpCode1))
+                    if (Public_class1.CheckFactorExist(factorType, newFactorCode + 1, fpCode1))
                     {
                         nTextBox1.Text = Class1.maxNumberFactor(factorType, fpCode1).ToString();
                     }
                     else
                     {
-                        nTextBox1.Text = (Convert.ToInt64(newFactorCode) + 1).ToString();
+                        nTextBox1.Text = (newFactorCode + 1).ToString();
                     }
                 }
             }

@@ -720,7 +720,7 @@ namespace Kharidforoosh
                                             Public.DBManagement.MainDB.FactorRH.Reset();
                                             Public.DBManagement.MainDB.FactorRH.FactorRH_factorPK = prehHeaderPK;
                                             Public.DBManagement.MainDB.FactorRH.FactorRH_fpCode = fpCode1;
-                                            Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK1);
+                                            Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = residHavalehPK1;
                                             Public.DBManagement.MainDB.FactorRH.Insert(Public.PublicVars.publicConString);
                                         }
                                     }
@@ -1246,7 +1246,7 @@ namespace Kharidforoosh
                                         Public.DBManagement.MainDB.FactorRH.Reset();
                                         Public.DBManagement.MainDB.FactorRH.FactorRH_factorPK = headerPK;
                                         Public.DBManagement.MainDB.FactorRH.FactorRH_fpCode = fpCode1;
-                                        Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK);
+                                        Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = residHavalehPK;
                                         Public.DBManagement.MainDB.FactorRH.Insert(Public.PublicVars.publicConString);
                                     }
                                 }

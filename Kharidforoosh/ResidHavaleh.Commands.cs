@@ -62,13 +62,13 @@ namespace Kharidforoosh
                         }
                         if (factorType == "resid")
                         {
-                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(firstPK), 65, Public.PublicVars.fpCode);
-                            Public.SodooreAsnad.Delete(Convert.ToInt64(firstPK), 65, Public.PublicVars.fpCode);
+                            Public.SodooreAsnad.DeleteShenavar(firstPK, 65, Public.PublicVars.fpCode);
+                            Public.SodooreAsnad.Delete(firstPK, 65, Public.PublicVars.fpCode);
                         }
                         if (factorType == "havaleh")
                         {
-                            Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(firstPK), 66, Public.PublicVars.fpCode);
-                            Public.SodooreAsnad.Delete(Convert.ToInt64(firstPK), 66, Public.PublicVars.fpCode);
+                            Public.SodooreAsnad.DeleteShenavar(firstPK, 66, Public.PublicVars.fpCode);
+                            Public.SodooreAsnad.Delete(firstPK, 66, Public.PublicVars.fpCode);
                         }
                         Public.DBManagement.MainAction.PublicIUD("delete from factorbody where headerCode = " + firstPK + " and fpCode = " + Public.PublicVars.fpCode);
                         Public.DBManagement.MainAction.PublicIUD("delete from factorHeader where pk = " + firstPK + " and fpCode = " + Public.PublicVars.fpCode);

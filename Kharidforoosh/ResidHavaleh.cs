@@ -326,7 +326,7 @@ namespace Kharidforoosh
                          MainAction.PublicIUD(@"update factorHeader set customerPK = " + Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]) + " ,darkhastCode = " + Convert.ToInt64(nTextBox2.SimpleText)
                             + ", shenavar = '" + Convert.ToString(Class1.MakeShenavarToString(shenavarTbl)).Replace("'", "''")
                             + "',code = " + Convert.ToInt64(nTextBox1.SimpleText) + ", date = '" + Convert.ToString(calendar2.GetDate()).Replace("'", "''") + "' where fpCode = " + PublicVars.fpCode
-                            + " and code = " + Convert.ToInt64(firstFactorNo) + " and factortype = '" + factorType.Replace("'", "''") +"'");
+                            + " and code = " + firstFactorNo + " and factortype = '" + factorType.Replace("'", "''") +"'");
 
 
 
