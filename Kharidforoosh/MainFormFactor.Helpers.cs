@@ -348,7 +348,7 @@ namespace Kharidforoosh
                 {
                     try
                     {
-                        label25.Tag = Convert.ToDouble(nTextBox4.SimpleText) * Convert.ToDouble(totalPrice3Total2) / 100;
+                        label25.Tag = Convert.ToDouble(nTextBox4.SimpleText) * totalPrice3Total2 / 100;
                         label25.Text = Class1.money(label25.Tag.ToString());
                         label9.Tag = totalPrice3Total2 + Convert.ToDouble(label25.Tag);
                         label9.Text = label9.Tag.ToString();
