@@ -324,7 +324,7 @@ namespace Kharidforoosh
                          // changing the number on screen renumbers the same header. String values
                          // have quotes doubled because they are placed straight into the SQL text.
                          MainAction.PublicIUD(@"update factorHeader set customerPK = " + Convert.ToInt64(combo1PK[comboBox1.SelectedIndex]) + " ,darkhastCode = " + Convert.ToInt64(nTextBox2.SimpleText)
-                            + ", shenavar = '" + Convert.ToString(Class1.MakeShenavarToString(shenavarTbl)).Replace("'", "''")
+                            + ", shenavar = '" + Class1.MakeShenavarToString(shenavarTbl).Replace("'", "''")
                             + "',code = " + Convert.ToInt64(nTextBox1.SimpleText) + ", date = '" + Convert.ToString(calendar2.GetDate()).Replace("'", "''") + "' where fpCode = " + PublicVars.fpCode
                             + " and code = " + firstFactorNo + " and factortype = '" + factorType.Replace("'", "''") +"'");
 
