@@ -323,8 +323,8 @@ namespace Kharidforoosh
                     tf = Public.DBManagement.MainAction.PublicSelect("select pk,shenavar from pardakht where relatedFactorSource = 'kharid' and relatedFactorPK = " + headerPK + " and fpCode = " + fpCode1);
                     if (tf.Rows.Count > 0)
                     {
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 29, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 29, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtCheque, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtCheque, fpCode1);
                         td = Public.DBManagement.MainAction.PublicSelect("select * from daryaftCheque where daryaftPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
 
                         // td is reassigned here, so only the PardakhtChequeCustomer rows drive the
@@ -344,8 +344,8 @@ namespace Kharidforoosh
                                 }
                             }
                         }
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 30, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 30, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtChequeOut, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtChequeOut, fpCode1);
                         // These are cheques issued by us on this payment. For each one, only the
                         // first bargashtChequeUs row has its type 36 entries removed.
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeUs where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
@@ -364,10 +364,10 @@ namespace Kharidforoosh
                                 }
                             }
                         }
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 27, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 27, fpCode1);
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 28, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 28, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.Pardakht, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.Pardakht, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtBank, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtBank, fpCode1);
                         Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 40, fpCode1);
                         Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 40, fpCode1);
                         // The pardakht row is deleted after all of its entries, for the same
@@ -388,8 +388,8 @@ namespace Kharidforoosh
                     tf = Public.DBManagement.MainAction.PublicSelect("select pk,shenavar from pardakht where relatedFactorSource = 'bforoosh' and relatedFactorPK = " + headerPK + " and fpCode = " + fpCode1);
                     if (tf.Rows.Count > 0)
                     {
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 29, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 29, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtCheque, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtCheque, fpCode1);
                         td = Public.DBManagement.MainAction.PublicSelect("select * from daryaftCheque where daryaftPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
 
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeCustomer where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
@@ -407,8 +407,8 @@ namespace Kharidforoosh
                                 }
                             }
                         }
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 30, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 30, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtChequeOut, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtChequeOut, fpCode1);
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeUs where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                         if (td.Rows.Count > 0)
                         {
@@ -423,10 +423,10 @@ namespace Kharidforoosh
                                 }
                             }
                         }
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 27, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 27, fpCode1);
-                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 28, fpCode1);
-                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 28, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.Pardakht, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.Pardakht, fpCode1);
+                        Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtBank, fpCode1);
+                        Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), (int)Public.SourceType.PardakhtBank, fpCode1);
                         Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(tf.Rows[0]["pk"]), 40, fpCode1);
                         Public.SodooreAsnad.Delete(Convert.ToInt64(tf.Rows[0]["pk"]), 40, fpCode1);
                         Public.DBManagement.MainAction.PublicIUD("delete from pardakht where pk = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
