@@ -490,45 +490,45 @@ namespace Kharidforoosh
                         + " and factorType = '" + this.factorType + "' and fpCode = " + PublicVars.fpCode);
                     TablesRec.factorHeaderRec(this.factorPK, "update", PublicVars.fpCode);
 
-                    var sdf = new DataTable();
-                    sdf =
+                    var factorHeaderTbl = new DataTable();
+                    factorHeaderTbl =
                         MainAction.PublicSelect(
                             "select factorType,code from factorHeader where pk = " + this.factorPK + " and fpCode = "
                             + PublicVars.fpCode);
-                    if (sdf.Rows.Count > 0)
+                    if (factorHeaderTbl.Rows.Count > 0)
                     {
-                        if (sdf.Rows[0]["factorType"].ToString() == "foroosh"
-                            || sdf.Rows[0]["factorType"].ToString() == "carfix")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "foroosh"
+                            || factorHeaderTbl.Rows[0]["factorType"].ToString() == "carfix")
                         {
                             sa.SodooreAsnadForoosh(this.factorPK, this.shenavarTbl);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "bforoosh")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "bforoosh")
                         {
                             sa.SodooreAsnadBForoosh(this.factorPK, this.shenavarTbl);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "kharid")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "kharid")
                         {
                             sa.SodooreAsnadKharid(this.factorPK, this.shenavarTbl);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "bkharid")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "bkharid")
                         {
                             sa.SodooreAsnadBKharid(this.factorPK, this.shenavarTbl);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "pamani")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "pamani")
                         {
                             sa.SodooreAsnadPAmani(this.factorPK, this.shenavarTbl);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "damani")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "damani")
                         {
                             sa.SodooreAsnadDAmani(this.factorPK, this.shenavarTbl);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "zayeat")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "zayeat")
                         {
                             var kav = new ArrayList();
                             kav.Add(55);
@@ -537,7 +537,7 @@ namespace Kharidforoosh
                             SodooreAsnad.ZayeatHazineh(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "resid")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "resid")
                         {
                             var kav = new ArrayList();
                             kav.Add(65);
@@ -546,8 +546,8 @@ namespace Kharidforoosh
                             SodooreAsnad.ResidAnbar(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                         }
 
-                        if (sdf.Rows[0]["factorType"].ToString() == "havaleh"
-                            || sdf.Rows[0]["factorType"].ToString() == "havalehcarfix")
+                        if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "havaleh"
+                            || factorHeaderTbl.Rows[0]["factorType"].ToString() == "havalehcarfix")
                         {
                             var kav = new ArrayList();
                             kav.Add(66);
@@ -559,7 +559,7 @@ namespace Kharidforoosh
                         DBManagement.MainDB.UsersHistory.Reset();
                         DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "تغییر تاریخ و ساعت فاکتور " + this.factorType
-                                                                                    + " به شماره  " + sdf.Rows[0]["code"];
+                                                                                    + " به شماره  " + factorHeaderTbl.Rows[0]["code"];
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
                         DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
