@@ -299,10 +299,10 @@ namespace Kharidforoosh
                         "update vosoolechequecustomer set date ='" + this.calendar2.GetDate() + "',time = '"
                         + this.maskedTextBox1.Text + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text
                         + "' where pk = " + this.factorPK + " and fpCode = " + PublicVars.fpCode);
-                    var kav = new ArrayList();
-                    kav.Add(33);
+                    var types = new ArrayList();
+                    types.Add(33);
                     SodooreAsnad.DeleteShenavar(this.factorPK, 33, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                     SodooreAsnad.VosooleChequeCustomer(this.factorPK.ToString(), this.shenavarTbl, PublicVars.fpCode);
                     DBManagement.MainDB.UsersHistory.Reset();
                     DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -338,10 +338,10 @@ namespace Kharidforoosh
                         "update variznaqdi set date ='" + this.calendar2.GetDate() + "',time = '" + this.maskedTextBox1.Text
                         + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text + "' where pk = "
                         + this.factorPK + " and fpCode = " + PublicVars.fpCode);
-                    var kav = new ArrayList();
-                    kav.Add(3);
+                    var types = new ArrayList();
+                    types.Add(3);
                     SodooreAsnad.DeleteShenavar(this.factorPK, 3, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                     SodooreAsnad.VarizNaqdi(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                     DBManagement.MainDB.UsersHistory.Reset();
                     DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -360,10 +360,10 @@ namespace Kharidforoosh
                         "update daramad set date ='" + this.calendar2.GetDate() + "',time = '" + this.maskedTextBox1.Text
                         + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text + "' where pk = "
                         + this.factorPK + " and fpCode = " + PublicVars.fpCode);
-                    var kav = new ArrayList();
-                    kav.Add(48);
+                    var types = new ArrayList();
+                    types.Add(48);
                     SodooreAsnad.DeleteShenavar(this.factorPK, 48, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                     SodooreAsnad.Daramad(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                     DBManagement.MainDB.UsersHistory.Reset();
                     DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -382,10 +382,10 @@ namespace Kharidforoosh
                         "update hazineh set date ='" + this.calendar2.GetDate() + "',time = '" + this.maskedTextBox1.Text
                         + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text + "' where pk = "
                         + this.factorPK + " and fpCode = " + PublicVars.fpCode);
-                    var kav = new ArrayList();
-                    kav.Add(37);
+                    var types = new ArrayList();
+                    types.Add(37);
                     SodooreAsnad.DeleteShenavar(this.factorPK, 37, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                     SodooreAsnad.Hazineh(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                     DBManagement.MainDB.UsersHistory.Reset();
                     DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -443,10 +443,10 @@ namespace Kharidforoosh
                         + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text + "',time = '" + this.maskedTextBox1.Text
                         + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text + "' where sanadNo = "
                         + this.factorPK + " and fpCode = " + PublicVars.fpCode);
-                    var kav = new ArrayList();
-                    kav.Add(42);
+                    var types = new ArrayList();
+                    types.Add(42);
                     SodooreAsnad.DeleteShenavar(this.factorPK, 42, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                     SodooreAsnad.AnbarToAnbar(this.factorPK.ToString(), this.shenavarTbl, PublicVars.fpCode);
                     DBManagement.MainDB.UsersHistory.Reset();
                     DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -465,10 +465,10 @@ namespace Kharidforoosh
                         "update TolidDastoorHeader set date ='" + this.calendar2.GetDate() + " " + this.maskedTextBox1.Text
                         + ":" + this.maskedTextBox2.Text + ":" + this.maskedTextBox3.Text + "' where pk = " + this.factorPK
                         + " and fpCode = " + PublicVars.fpCode);
-                    var kav = new ArrayList();
-                    kav.Add(64);
+                    var types = new ArrayList();
+                    types.Add(64);
                     SodooreAsnad.DeleteShenavar(this.factorPK, 64, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                     SodooreAsnad.Tolid(this.factorPK.ToString(), this.shenavarTbl, PublicVars.fpCode);
                     DBManagement.MainDB.UsersHistory.Reset();
                     DBManagement.MainDB.UsersHistory.UsersHistory_date = Class1.GetCurrentDate();
@@ -530,29 +530,29 @@ namespace Kharidforoosh
 
                         if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "zayeat")
                         {
-                            var kav = new ArrayList();
-                            kav.Add(55);
+                            var types = new ArrayList();
+                            types.Add(55);
                             SodooreAsnad.DeleteShenavar(this.factorPK, 55, PublicVars.fpCode);
-                            SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                             SodooreAsnad.ZayeatHazineh(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                         }
 
                         if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "resid")
                         {
-                            var kav = new ArrayList();
-                            kav.Add(65);
+                            var types = new ArrayList();
+                            types.Add(65);
                             SodooreAsnad.DeleteShenavar(this.factorPK, 65, PublicVars.fpCode);
-                            SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                             SodooreAsnad.ResidAnbar(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                         }
 
                         if (factorHeaderTbl.Rows[0]["factorType"].ToString() == "havaleh"
                             || factorHeaderTbl.Rows[0]["factorType"].ToString() == "havalehcarfix")
                         {
-                            var kav = new ArrayList();
-                            kav.Add(66);
+                            var types = new ArrayList();
+                            types.Add(66);
                             SodooreAsnad.DeleteShenavar(this.factorPK, 66, PublicVars.fpCode);
-                            SodooreAsnad.DeleteWithSomeType(this.factorPK, kav, PublicVars.fpCode);
+                            SodooreAsnad.DeleteWithSomeType(this.factorPK, types, PublicVars.fpCode);
                             SodooreAsnad.HavalehAnbar(this.factorPK, this.shenavarTbl, PublicVars.fpCode);
                         }
 
