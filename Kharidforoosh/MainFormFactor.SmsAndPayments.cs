@@ -245,11 +245,11 @@ namespace Kharidforoosh
                                 tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[ii]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
                                 if (tb.Rows.Count > 0)
                                 {
-                                    for (int ikj = 0; ikj < tb.Rows.Count; ikj++)
+                                    for (int jj = 0; jj < tb.Rows.Count; jj++)
                                     {
                                         // Only Delete is called for type 34, with no
                                         // DeleteShenavar, unlike the other types.
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[ikj]["maxPK"]), 34, fpCode1);
+                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[jj]["maxPK"]), 34, fpCode1);
                                     }
                                 }
                             }
@@ -284,14 +284,14 @@ namespace Kharidforoosh
                         td = Public.DBManagement.MainAction.PublicSelect("select * from daryaftCheque where daryaftPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                         if (td.Rows.Count > 0)
                         {
-                            for (int iij = 0; iij < td.Rows.Count; iij++)
+                            for (int ii = 0; ii < td.Rows.Count; ii++)
                             {
-                                tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[iij]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
+                                tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[ii]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
                                 if (tb.Rows.Count > 0)
                                 {
-                                    for (int iir = 0; iir < tb.Rows.Count; iir++)
+                                    for (int jj = 0; jj < tb.Rows.Count; jj++)
                                     {
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[iir]["maxPK"]), 34, fpCode1);
+                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[jj]["maxPK"]), 34, fpCode1);
                                     }
                                 }
                             }
@@ -332,14 +332,14 @@ namespace Kharidforoosh
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeCustomer where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                         if (td.Rows.Count > 0)
                         {
-                            for (int iix = 0; iix < td.Rows.Count; iix++)
+                            for (int ii = 0; ii < td.Rows.Count; ii++)
                             {
-                                tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[iix]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
+                                tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[ii]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
                                 if (tb.Rows.Count > 0)
                                 {
-                                    for (int iiq = 0; iiq < tb.Rows.Count; iiq++)
+                                    for (int jj = 0; jj < tb.Rows.Count; jj++)
                                     {
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[iiq]["maxPK"]), 34, fpCode1);
+                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[jj]["maxPK"]), 34, fpCode1);
                                     }
                                 }
                             }
@@ -351,12 +351,12 @@ namespace Kharidforoosh
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeUs where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                         if (td.Rows.Count > 0)
                         {
-                            for (int iiv = 0; iiv < td.Rows.Count; iiv++)
+                            for (int ii = 0; ii < td.Rows.Count; ii++)
                             {
                                 // A new table is made on every pass and is not disposed inside the
                                 // loop.
                                 DataTable t = new DataTable();
-                                t = Public.DBManagement.MainAction.PublicSelect("select pk,shenavar from bargashtChequeUs where chequePK = " + td.Rows[iiv]["chequePK"] + " and fpCode = " + fpCode1);
+                                t = Public.DBManagement.MainAction.PublicSelect("select pk,shenavar from bargashtChequeUs where chequePK = " + td.Rows[ii]["chequePK"] + " and fpCode = " + fpCode1);
                                 if (t.Rows.Count > 0)
                                 {
                                     Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(t.Rows[0]["pk"]), 36, fpCode1);
@@ -395,14 +395,14 @@ namespace Kharidforoosh
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeCustomer where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                         if (td.Rows.Count > 0)
                         {
-                            for (int iip = 0; iip < td.Rows.Count; iip++)
+                            for (int ii = 0; ii < td.Rows.Count; ii++)
                             {
-                                tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[iip]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
+                                tb = Public.DBManagement.MainAction.PublicSelect("select max(bargashtChequeCustomer.pk) as maxPK,shenavar from bargashtChequeCustomer where chequePK = " + td.Rows[ii]["chequePK"] + " and fpCode = " + fpCode1 + " GROUP BY pk, shenavar");
                                 if (tb.Rows.Count > 0)
                                 {
-                                    for (int iio = 0; iio < tb.Rows.Count; iio++)
+                                    for (int jj = 0; jj < tb.Rows.Count; jj++)
                                     {
-                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[iio]["maxPK"]), 34, fpCode1);
+                                        Public.SodooreAsnad.Delete(Convert.ToInt64(tb.Rows[jj]["maxPK"]), 34, fpCode1);
                                     }
                                 }
                             }
@@ -412,10 +412,10 @@ namespace Kharidforoosh
                         td = Public.DBManagement.MainAction.PublicSelect("select * from PardakhtChequeUs where pardakhtPK = " + tf.Rows[0]["pk"] + " and fpCode = " + fpCode1);
                         if (td.Rows.Count > 0)
                         {
-                            for (int iiw = 0; iiw < td.Rows.Count; iiw++)
+                            for (int ii = 0; ii < td.Rows.Count; ii++)
                             {
                                 DataTable t = new DataTable();
-                                t = Public.DBManagement.MainAction.PublicSelect("select pk,shenavar from bargashtChequeUs where chequePK = " + td.Rows[iiw]["chequePK"] + " and fpCode = " + fpCode1);
+                                t = Public.DBManagement.MainAction.PublicSelect("select pk,shenavar from bargashtChequeUs where chequePK = " + td.Rows[ii]["chequePK"] + " and fpCode = " + fpCode1);
                                 if (t.Rows.Count > 0)
                                 {
                                     Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(t.Rows[0]["pk"]), 36, fpCode1);
