@@ -72,7 +72,7 @@ namespace Khazaneh
                                     MainDB.UsersHistory.UsersHistory_description = "حذف درآمد  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " " + nTextBox4.Text + " به مبلغ " + nTextBox1.Text;
                                     MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                     MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                    MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                    MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                     MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                     MainDB.UsersHistory.UsersHistory_source = "daramad";
                                     MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -93,7 +93,7 @@ namespace Khazaneh
                                 MainDB.UsersHistory.UsersHistory_description = "حذف درآمد  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " " + nTextBox4.Text + " به مبلغ " + nTextBox1.Text;
                                 MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                 MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                 MainDB.UsersHistory.UsersHistory_source = "daramad";
                                 MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -124,7 +124,7 @@ namespace Khazaneh
                                             MainDB.UsersHistory.UsersHistory_description = "حذف درآمد فیش شماره " + grid1["fishCode1", i].Value + " تاریخ " + grid1["date1", i].Value + " شرح " + grid1["description1", i].Value;
                                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             MainDB.UsersHistory.UsersHistory_source = "daramad";
                                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -140,7 +140,7 @@ namespace Khazaneh
                                         MainDB.UsersHistory.UsersHistory_description = "حذف درآمد فیش شماره " + grid1["fishCode1", i].Value + " تاریخ " + grid1["date1", i].Value + " شرح " + grid1["description1", i].Value;
                                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         MainDB.UsersHistory.UsersHistory_source = "daramad";
                                         MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -438,7 +438,7 @@ namespace Khazaneh
             }
             else
             {
-                if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), Convert.ToInt64(PublicVars.userPK)) == false)
+                if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), PublicVars.userPK) == false)
                 {
                     calendar1.ClearDate();
                 }

@@ -188,7 +188,7 @@ namespace Khazaneh
                                                                            nTextBox1.Text;
                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             MainDB.UsersHistory.UsersHistory_source = "daramad";
                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -260,7 +260,7 @@ namespace Khazaneh
                                                                                nTextBox1.Text;
                                 MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                 MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                 MainDB.UsersHistory.UsersHistory_source = "daramad";
                                 MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -412,7 +412,7 @@ namespace Khazaneh
                                                                            nTextBox1.Text;
                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             MainDB.UsersHistory.UsersHistory_source = "daramad";
                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -481,7 +481,7 @@ namespace Khazaneh
                                                                                nTextBox1.Text;
                                 MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                 MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                 MainDB.UsersHistory.UsersHistory_source = "daramad";
                                 MainDB.UsersHistory.Insert(PublicVars.publicConString);

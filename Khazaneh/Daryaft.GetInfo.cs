@@ -259,7 +259,7 @@ namespace Khazaneh
                     // The date check uses the receipt's own date converted from Shamsi to Miladi,
                     // so only older receipts can be locked for this user.
                     if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(this.calendar1.GetDate()),
-                        Convert.ToInt64(PublicVars.userPK)) == false)
+                        PublicVars.userPK) == false)
                     {
 
                         this.buttonX1.Enabled = false;

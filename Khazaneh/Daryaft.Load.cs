@@ -58,7 +58,7 @@ namespace Khazaneh
             if (!Public.Class1.UserHasBankAccess_NobodyHasAccessDefault())
             {
                 ArrayList arr = new ArrayList();
-                arr = Public.Class1.UserHasBankAccess_BankList(Convert.ToInt64(Public.PublicVars.userPK));
+                arr = Public.Class1.UserHasBankAccess_BankList(Public.PublicVars.userPK);
                 // With a single permitted bank the filter is a plain equality; with several it
                 // becomes an OR group, e.g. banks 4 and 9 give " and ( pk = 4 or pk = 9)". An
                 // empty list yields a condition that matches no bank.

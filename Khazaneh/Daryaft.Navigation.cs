@@ -337,7 +337,7 @@ namespace Khazaneh
                 calendar1.Enabled = true;
                 return;
             }
-            if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), Convert.ToInt64(PublicVars.userPK)) == false)
+            if (Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), PublicVars.userPK) == false)
             {
                 // A date the user may not set for an earlier day is cleared rather than kept.
                 calendar1.ClearDate();

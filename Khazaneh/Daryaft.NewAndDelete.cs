@@ -446,7 +446,7 @@ namespace Khazaneh
                                         UsersHistory.UsersHistory_description = "حذف سند دریافت به شماره " + " " + nTextBox5.SimpleText + " مربوط به " + textBox5.Text.Trim() + " | مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد " + nTextBox2.Text + " دریافت تخفیف " + nTextBox7.Text + " نام مشتری: " + textBox5.Text.Trim();
                                         UsersHistory.UsersHistory_time = GetCurrentTime();
                                         UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         UsersHistory.UsersHistory_source = "daryaft";
                                         UsersHistory.Insert(PublicVars.publicConString);
@@ -481,7 +481,7 @@ namespace Khazaneh
                                             UsersHistory.UsersHistory_description = "حذف سند دریافت به شماره " + " " + nTextBox5.SimpleText + " | حذف چک مشتری به شماره " + grid1["checkNo", i].Value + " شماره حساب " + grid1["hesabNo", i].Value + " سررسید " + grid1["sarresidDate", i].Value + " بانک " + grid1["bank1", i].Value.ToString() + " شعبه " + grid1["shobe", i].Value + " مبلغ " + grid1["price", i].Value;
                                             UsersHistory.UsersHistory_time = GetCurrentTime();
                                             UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                            UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                            UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                             UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             UsersHistory.UsersHistory_source = "daryaft";
                                             UsersHistory.Insert(PublicVars.publicConString);
@@ -531,7 +531,7 @@ namespace Khazaneh
                                 UsersHistory.UsersHistory_description = "حذف سند دریافت به شماره " + " " + nTextBox5.SimpleText + "مربوط به " + textBox5.Text.Trim() + " | مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد " + nTextBox2.Text + " دریافت تخفیف " + nTextBox7.Text + " نام مشتری: " + textBox5.Text.Trim();
                                 UsersHistory.UsersHistory_time = GetCurrentTime();
                                 UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                 UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                 UsersHistory.UsersHistory_source = "daryaft";
                                 UsersHistory.Insert(PublicVars.publicConString);

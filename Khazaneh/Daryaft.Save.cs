@@ -25,7 +25,7 @@ namespace Khazaneh
                 else
                 {
                     if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()),
-                        Convert.ToInt64(PublicVars.userPK)))
+                        PublicVars.userPK))
                     {
                         calendar1.ClearDate();
                     }
@@ -155,7 +155,7 @@ namespace Khazaneh
                             MainDB.Daryaft.Daryaft_sandoqPK = combo3PK[comboBox3.SelectedIndex];
                             MainDB.Daryaft.Daryaft_naqdDescription = textBox1.Text.Trim();
                             MainDB.Daryaft.Daryaft_takhfifPrice = Convert.ToDouble(nTextBox7.SimpleText);
-                            MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.Daryaft.Daryaft_userPKCreate = PublicVars.userPK;
                             MainDB.Daryaft.Daryaft_shenavar = Class1.MakeShenavarToString(tShenavar1.GetData());
                             MainDB.Daryaft.Daryaft_createDate = Class1.GetCurrentDate() + " " + Class1.GetCurrentTime();
                             MainDB.Daryaft.Daryaft_relatedFactorPK = relatedFactorPK;
@@ -205,7 +205,7 @@ namespace Khazaneh
                                                                   + bankStr;
                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             MainDB.UsersHistory.UsersHistory_source = "daryaft";
                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -243,7 +243,7 @@ namespace Khazaneh
                                                                               + " مبلغ " + Class1.money(grid1["price", i].Tag.ToString());
                                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                         MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -337,7 +337,7 @@ namespace Khazaneh
                                                                               + " مبلغ " + Class1.money(cheqLogTbl.Rows[0]["price"].ToString());
                                         MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                         MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -414,7 +414,7 @@ namespace Khazaneh
                                                                   + bankStr;
                             MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                             MainDB.UsersHistory.UsersHistory_source = "daryaft";
                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -453,7 +453,7 @@ namespace Khazaneh
                                                                           + " مبلغ " + Class1.money(grid1["price", i].Tag.ToString());
                                     MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                     MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                    MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                    MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                     MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                     MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                     MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -477,7 +477,7 @@ namespace Khazaneh
                                                                           + " مبلغ " + Class1.money(grid1["price", i].Tag.ToString());
                                     MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                     MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                    MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                    MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                     MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                     MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                     MainDB.UsersHistory.Insert(PublicVars.publicConString);

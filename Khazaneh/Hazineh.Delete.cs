@@ -81,7 +81,7 @@ namespace Khazaneh
                                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف هزینه  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " (" + nTextBox4.Text + ") به مبلغ " + nTextBox1.Text + " | شماره فیش : " + nTextBox5.SimpleText + " | تاریخ : " + calendar1.GetDate();
                                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazineh";
                                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -105,7 +105,7 @@ namespace Khazaneh
                                     DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف هزینه  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " (" + nTextBox4.Text + ") به مبلغ " + nTextBox1.Text + " | شماره فیش : " + nTextBox5.SimpleText + " | تاریخ : " + calendar1.GetDate();
                                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazineh";
                                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -138,7 +138,7 @@ namespace Khazaneh
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف درآمد فیش شماره " + grid1["fishCode1", i].Value + " تاریخ " + grid1["date1", i].Value + " شرح " + grid1["description1", i].Value;
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                                DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                                DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                                 DBManagement.MainDB.UsersHistory.UsersHistory_source = "daramad";
                                                 DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -155,7 +155,7 @@ namespace Khazaneh
                                             DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف درآمد فیش شماره " + grid1["fishCode1", i].Value + " تاریخ " + grid1["date1", i].Value + " شرح " + grid1["description1", i].Value;
                                             DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                                             DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                            DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                            DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                             DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             DBManagement.MainDB.UsersHistory.UsersHistory_source = "daramad";
                                             DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -534,7 +534,7 @@ namespace Khazaneh
             }
             else
             {
-                if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), Convert.ToInt64(PublicVars.userPK)))
+                if (!Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), PublicVars.userPK))
                 {
                     calendar1.ClearDate();
                 }

@@ -161,7 +161,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت هزینه  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " " + nTextBox4.Text + " به مبلغ " + nTextBox1.Text;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazineh";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -225,7 +225,7 @@ namespace Khazaneh
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت هزینه  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " " + nTextBox4.Text + " به مبلغ " + nTextBox1.Text;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazineh";
                                         Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -355,7 +355,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح هزینه  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " " + nTextBox4.Text + " به مبلغ " + nTextBox1.Text;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazineh";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -409,7 +409,7 @@ namespace Khazaneh
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح هزینه  " + grid2["name2", grid2.CurrentCell.RowIndex].Value + " " + nTextBox4.Text + " به مبلغ " + nTextBox1.Text;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                         Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "hazineh";
                                         Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

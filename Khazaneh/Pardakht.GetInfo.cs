@@ -128,7 +128,7 @@ namespace Khazaneh
             buttonX1.Enabled = true;
             toolStripButton3.Enabled = true;
             if (MainAction.PublicSelect("select * from PrevDateUsers where fpCode = " + PublicVars.fpCode).Rows.Count > 0 &&
-                !Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), Convert.ToInt64(PublicVars.userPK)))
+                !Class1.UsrtCanModifyPreviousDate(Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), PublicVars.userPK))
             {
                 buttonX1.Enabled = false;
                 toolStripButton3.Enabled = false;

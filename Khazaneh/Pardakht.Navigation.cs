@@ -537,7 +537,7 @@ namespace Khazaneh
             }
             else
             {
-                bool rs = Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), Convert.ToInt64(Public.PublicVars.userPK));
+                bool rs = Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()), Public.PublicVars.userPK);
 
                 if (rs == false)
                 {

@@ -468,7 +468,7 @@ namespace Khazaneh
                                     MainDB.UsersHistory.UsersHistory_description = "حذف سند پرداخت به شماره  " + nTextBox5.SimpleText + " مربوط به " + textBox5.Text.Trim() + " | مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد مشتری" + nTextBox2.Text + "  اسناد خودمان " + nTextBox6.Text + " دریافت تخفیف " + nTextBox7.Text + " نام مشتری: " + textBox5.Text.Trim();
                                     MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                    MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                    MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                     MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                     MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                     MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -505,7 +505,7 @@ namespace Khazaneh
                                         MainDB.UsersHistory.UsersHistory_description = "حذف سند پرداخت به شماره  " + nTextBox5.SimpleText + " | حذف چک مشتری به شماره " + grid1["checkNo", i].Value + " شماره حساب " + grid1["hesabNo", i].Value + " سررسید " + grid1["sarresidDate", i].Value + " بانک " + grid1["bank1", i].Value.ToString() + " شعبه " + grid1["shobe", i].Value + " مبلغ " + grid1["price", i].Value;
                                         MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                         MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                        MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                        MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                         MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                         MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                         MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -534,7 +534,7 @@ namespace Khazaneh
                                             MainDB.UsersHistory.UsersHistory_description = "حذف سند پرداخت به شماره  " + nTextBox5.SimpleText + " | حذف چک خودمان به شماره " + grid2["checkNo2", i].Value + " شماره حساب " + grid2["hesabNo2", i].Value + " سررسید " + grid2["sarresidDate2", i].Value + " بانک " + grid2["bank2", i].Value.ToString() + " مبلغ " + grid2["price2", i].Value;
                                             MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                             MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                            MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                            MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                             MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                             MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                             MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -578,7 +578,7 @@ namespace Khazaneh
                                 MainDB.UsersHistory.UsersHistory_description = "حذف سند پرداخت به شماره  " + nTextBox5.SimpleText + " مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد مشتری" + nTextBox2.Text + "  اسناد خودمان " + nTextBox6.Text + " دریافت تخفیف " + nTextBox7.Text + " نام مشتری: " + textBox5.Text.Trim();
                                 MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                 MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                                MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                                 MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                                 MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                 MainDB.UsersHistory.Insert(PublicVars.publicConString);

@@ -29,7 +29,7 @@ namespace Khazaneh
                }
                else
                {
-                   if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()) , Convert.ToInt64(Public.PublicVars.userPK)))
+                   if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar1.GetDate()) , Public.PublicVars.userPK))
                   {
                      calendar1.ClearDate();
                   }
@@ -207,7 +207,7 @@ namespace Khazaneh
                               Public.DBManagement.MainDB.Pardakht.Pardakht_asnad2 = Convert.ToDouble(nTextBox6.SimpleText);
                               Public.DBManagement.MainDB.Pardakht.Pardakht_takhfifPrice = Convert.ToDouble(nTextBox4.SimpleText);
                               Public.DBManagement.MainDB.Pardakht.Pardakht_sandoqPK = sandoq;
-                              Public.DBManagement.MainDB.Pardakht.Pardakht_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
+                              Public.DBManagement.MainDB.Pardakht.Pardakht_userPKCreate = Public.PublicVars.userPK;
                               Public.DBManagement.MainDB.Pardakht.Pardakht_shenavar = Public.Class1.MakeShenavarToString(tShenavar1.GetData());
                               Public.DBManagement.MainDB.Pardakht.Pardakht_createDate = Public.Class1.GetCurrentDate() + " " + Public.Class1.GetCurrentTime();
                               Public.DBManagement.MainDB.Pardakht.Pardakht_relatedFactorSource = relatedFactorSource;
@@ -265,7 +265,7 @@ namespace Khazaneh
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت سند پرداخت به شماره  " + nTextBox5.SimpleText + " به " + textBox5.Text.Trim() + " | مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد مشتری" + nTextBox2.Text + "  اسناد خودمان " + nTextBox6.Text + " دریافت تخفیف " + nTextBox7.Text + bankTxt;
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                              Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                              Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "pardakht";
                               Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -299,7 +299,7 @@ namespace Khazaneh
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت سند پرداخت به شماره  " + nTextBox5.SimpleText + " به " + textBox5.Text.Trim() + " | چک خودمان به شماره " + grid2["checkNo2" , z].Value.ToString() + " شماره حساب " + grid2["hesabNo2" , z].Value.ToString() + " سررسید " + grid2["sarresidDate2" , z].Value.ToString() + " مبلغ " + Public.Class1.money(grid2["price2" , z].Tag.ToString());
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                       Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                       Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                        Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -337,7 +337,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت سند پرداخت به شماره  " + nTextBox5.SimpleText + " به " + textBox5.Text.Trim() + " | پرداخت چک مشتری به شماره " + grid1["checkNo" , z].Value.ToString() + " شماره حساب " + grid1["hesabNo" , z].Value.ToString() + " سررسید " + grid1["sarresidDate" , z].Value.ToString() + " بانک " + grid1["bank1" , z].Value.ToString() + " شعبه " + grid1["shobe" , z].Value.ToString() + " مبلغ " + Public.Class1.money(grid1["price" , z].Tag.ToString());
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -430,7 +430,7 @@ namespace Khazaneh
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سند پرداخت به شماره " + nTextBox5.SimpleText + " | حذف چک مشتری به شماره  " + chequeDetail1.Rows[0]["number"].ToString() + " شماره حساب " + chequeDetail1.Rows[0]["hesab"].ToString() + " سررسید " + chequeDetail1.Rows[0]["sarresidDate"].ToString() + " بانک " + Public.Class1.GetBankName(Convert.ToInt64(chequeDetail1.Rows[0]["bank"])) + " شعبه " + chequeDetail1.Rows[0]["shobe"].ToString() + " مبلغ " + Public.Class1.money(chequeDetail1.Rows[0]["price"].ToString());
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                       Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                       Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                        Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -454,7 +454,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سند پرداخت به شماره " + nTextBox5.SimpleText + " | حذف چک  خودمان به شماره  " + chequeDetail.Rows[0]["number"].ToString() + " شماره حساب " + chequeDetail.Rows[0]["hesab"].ToString() + " سررسید " + chequeDetail.Rows[0]["sarresidDate"].ToString() + " بانک " + Public.Class1.GetBankUSName(Convert.ToInt64(chequeDetail.Rows[0]["bank"])) + " شعبه " + chequeDetail.Rows[0]["shobe"].ToString() + " مبلغ " + Public.Class1.money(chequeDetail.Rows[0]["price"].ToString());
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "daryaft";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -525,7 +525,7 @@ namespace Khazaneh
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سند پرداخت به شماره  " + nTextBox5.SimpleText + " | مبلغ نقدی " + nTextBox1.Text + " کارتخوان " + nTextBox3.Text + " اسناد مشتری" + nTextBox2.Text + "  اسناد خودمان " + nTextBox6.Text + " دریافت تخفیف " + nTextBox7.Text + " | " + historyTxt + bankTxt;
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                              Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                              Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                               Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "پرداخت";
                               Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -559,7 +559,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سند پرداخت به شماره  " + nTextBox5.SimpleText + " به " + textBox5.Text.Trim() + " | ثبت چک خودمان به شماره " + grid2["checkNo2" , z].Value.ToString() + " شماره حساب " + grid2["hesabNo2" , z].Value.ToString() + " سررسید " + grid2["sarresidDate2" , z].Value.ToString() + " مبلغ " + Public.Class1.money(grid2["price2" , z].Tag.ToString());
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -597,7 +597,7 @@ namespace Khazaneh
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سند پرداخت به شماره  " + nTextBox5.SimpleText + " به " + textBox5.Text.Trim() + " | پرداخت چک مشتری به شماره " + grid1["checkNo" , z].Value.ToString() + " شماره حساب " + grid1["hesabNo" , z].Value.ToString() + " سررسید " + grid1["sarresidDate" , z].Value.ToString() + " مبلغ " + Public.Class1.money(grid1["price" , z].Tag.ToString());
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "pardakht";
                                     Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

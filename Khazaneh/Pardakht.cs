@@ -277,7 +277,7 @@ namespace Khazaneh
             else
             {
                 System.Collections.ArrayList banksPK = new System.Collections.ArrayList();
-                banksPK = Public.Class1.UserHasBankAccess_BankList(System.Convert.ToInt64(Public.PublicVars.userPK));
+                banksPK = Public.Class1.UserHasBankAccess_BankList(Public.PublicVars.userPK);
                 // One bank gives " and pk = 5". Several give a grouped OR, for example banks 3 and
                 // 7 give " and ( pk = 3 or pk = 7)". The parentheses keep the OR from escaping the
                 // fpCode condition.
@@ -413,7 +413,7 @@ namespace Khazaneh
             else
             {
                 System.Collections.ArrayList banksPK = new System.Collections.ArrayList();
-                banksPK = Public.Class1.UserHasBankAccess_BankList(System.Convert.ToInt64(Public.PublicVars.userPK));
+                banksPK = Public.Class1.UserHasBankAccess_BankList(Public.PublicVars.userPK);
                 if (banksPK.Count == 0)
                     tempStr = " and 1 = 0";
                 else if (banksPK.Count == 1)
