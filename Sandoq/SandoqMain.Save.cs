@@ -146,7 +146,7 @@ namespace Sandoq
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ایجاد فاکتور فروش صندوق شماره " + (Public.Class1.maxNumberFactor("sandoq", Public.PublicVars.fpCode) - 1) + " مربوط به " + comboBox1.SelectedItem ;
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-					Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+					Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "sandoq";
 					Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -271,7 +271,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_shenavar = "";
 						Public.DBManagement.MainDB.Daryaft.Daryaft_takhfifPrice = 0;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_time = Public.Class1.GetCurrentTime();
-						Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
+						Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Public.PublicVars.userPK;
 						// Insert returns the new receipt's pk. Each bank line below points at it.
 						maxDaryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 						for (int i = 0; i < bankPrices.Rows.Count; i++)
@@ -411,7 +411,7 @@ namespace Sandoq
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح فاکتور فروش صندوق شماره " + code + " مربوط به " + comboBox1.SelectedItem;
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-					Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+					Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
 					Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "sandoq";
 					Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -514,7 +514,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_shenavar = "";
 						Public.DBManagement.MainDB.Daryaft.Daryaft_takhfifPrice = 0;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_time = Public.Class1.GetCurrentTime();
-						Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Convert.ToInt64(Public.PublicVars.userPK);
+						Public.DBManagement.MainDB.Daryaft.Daryaft_userPKCreate = Public.PublicVars.userPK;
 						maxDaryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 						for (int i = 0; i < bankPrices.Rows.Count; i++)
 						{
