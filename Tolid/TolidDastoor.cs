@@ -1046,7 +1046,7 @@ namespace Tolid
                     UsersHistory.UsersHistory_description = "ایجاد دستور تولید شماره  " + nTextBox5.SimpleText + " | کالای ساخته شده : " + textBox2.Text.Trim() + " | تعداد ساخته شده : " + nTextBox1.SimpleText + " | تاریخ : " + calendar1.GetDate() + " | انبار : " + radDropDownList1.SelectedItem.Value + " | فرمول : " + grid2["namef", grid2.CurrentCell.RowIndex].Value.ToString();
                     UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     UsersHistory.UsersHistory_source = "tolid";
                     UsersHistory.Insert(PublicVars.publicConString);
@@ -1142,7 +1142,7 @@ namespace Tolid
                     UsersHistory.UsersHistory_description = "ویرایش دستور تولید شماره  " + nTextBox5.SimpleText + " | کالای ساخته شده : " + textBox2.Text.Trim() + " | تعداد ساخته شده : " + nTextBox1.SimpleText + " | تاریخ : " + calendar1.GetDate() + " | انبار : " + radDropDownList1.SelectedItem.Value + " | فرمول : " + grid2["namef", grid2.CurrentCell.RowIndex].Value.ToString();
                     UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     UsersHistory.UsersHistory_source = "tolid";
                     UsersHistory.Insert(PublicVars.publicConString);
@@ -1585,7 +1585,7 @@ namespace Tolid
                     UsersHistory.UsersHistory_description = "حذف دستور تولید شماره  " + nTextBox5.SimpleText + " | کالای ساخته شده : " + textBox2.Text.Trim() + " | تعداد ساخته شده : " + nTextBox1.SimpleText + " | تاریخ : " + calendar1.GetDate() + " | انبار : " + radDropDownList1.SelectedItem.Value + " | فرمول : " + namef;
                     UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     UsersHistory.UsersHistory_source = "tolid";
                     UsersHistory.Insert(PublicVars.publicConString);

@@ -38,7 +38,7 @@ namespace Tolid
                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "حذف فرمول ساخت " + nTextBox5.SimpleText + "-" + textBox1.Text.Trim() + " | " + textBox2.Text.Trim() + " | انبار : " + radDropDownList1.SelectedItem.Text + " | تعداد : " + nTextBox1.SimpleText + " | سربار : " + nTextBox2.SimpleText + " | حقوق : " + nTextBox3.SimpleText + " | تعداد کالاهای اصلی : " + tolidFormuleBody.Count;
                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
                 Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "tolidFormuleDelete";
                 // The history row is inserted before the usage check, so an attempt that is then

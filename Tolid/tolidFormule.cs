@@ -174,7 +174,7 @@ namespace Tolid
 							});
 							DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
 							DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-							DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+							DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
 							DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
 							DBManagement.MainDB.UsersHistory.UsersHistory_source = "tolidFormuleNew";
 							DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -276,7 +276,7 @@ namespace Tolid
 							});
 							DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
 							DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-							DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+							DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
 							DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
 							DBManagement.MainDB.UsersHistory.UsersHistory_source = "tolidFormuleEdit";
 							DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
