@@ -18,7 +18,7 @@ namespace Khazaneh
         {
             try
             {
-                if (Convert.ToBoolean(Class1.HasAccessIUD("sayerDaramadhaDel")))
+                if (Class1.HasAccessIUD("sayerDaramadhaDel"))
                 {
                     int selectedCount = 0;
                     bool isSelected = false;

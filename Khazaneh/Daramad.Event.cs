@@ -43,7 +43,7 @@ namespace Khazaneh
                 }
                 // The access check gates every write. A user without it only gets the "not
                 // permitted" message.
-                if (Convert.ToBoolean(Class1.HasAccessIUD("sayerdaramadhanew")))
+                if (Class1.HasAccessIUD("sayerdaramadhanew"))
                 {
                     if (calendar1.GetDate() == string.Empty)
                     {

@@ -415,7 +415,7 @@ namespace Khazaneh
         {
             if (status == "edit")
             {
-                if (Convert.ToBoolean(HasAccessIUD("daryaftdel")) == true)
+                if (HasAccessIUD("daryaftdel") == true)
                 {
                     if (MessageBox.Show("آیا مطمئن هستید که می خواهید این سند را حذف کنید", "توجه", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {

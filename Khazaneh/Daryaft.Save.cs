@@ -120,7 +120,7 @@ namespace Khazaneh
                     long selectedBankPK = 0;
                     if (status == "new")
                     {
-                        if (Convert.ToBoolean(Class1.HasAccessIUD("daryaftnew")))
+                        if (Class1.HasAccessIUD("daryaftnew"))
                         {
                             long sanadPK = 0;
 
@@ -300,7 +300,7 @@ namespace Khazaneh
                     }
                     if (status == "edit")
                     {
-                        if (Convert.ToBoolean(Class1.HasAccessIUD("daryaftEdit")))
+                        if (Class1.HasAccessIUD("daryaftEdit"))
                         {
                             if (comboBox2.SelectedIndex == -1)
                             {

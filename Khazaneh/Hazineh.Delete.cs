@@ -23,7 +23,7 @@ namespace Khazaneh
             {
                 if (status != "new")
                 {
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("hazinehDel")))
+                    if (Public.Class1.HasAccessIUD("hazinehDel"))
                     {
                         // count only feeds the confirmation text. With no ticks the current row is
                         // the one deleted, so the prompt shows 1; with three ticked rows it shows

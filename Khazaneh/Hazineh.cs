@@ -42,7 +42,7 @@ namespace Khazaneh
                 }
                 // The permission check for the "hazinehnew" key covers both the new and the edit
                 // paths.
-                if (Convert.ToBoolean(Public.Class1.HasAccessIUD("hazinehnew")) == true)
+                if (Public.Class1.HasAccessIUD("hazinehnew") == true)
                 {
                     if (calendar1.GetDate() == string.Empty)
                     {

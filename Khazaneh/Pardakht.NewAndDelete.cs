@@ -431,7 +431,7 @@ namespace Khazaneh
         /// </summary>
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
-            if (Convert.ToBoolean(Public.Class1.HasAccessIUD("pardakhtDel")))
+            if (Public.Class1.HasAccessIUD("pardakhtDel"))
             {
                 if (status == "edit")
                 {

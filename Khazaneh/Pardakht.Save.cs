@@ -151,7 +151,7 @@ namespace Khazaneh
                         if (status == "new")
                         {
 
-                           if (Convert.ToBoolean(Public.Class1.HasAccessIUD("pardakhtnew")))
+                           if (Public.Class1.HasAccessIUD("pardakhtnew"))
                            {
                               Public.DBManagement.MainDB.Pardakht.Reset();
 
@@ -405,7 +405,7 @@ namespace Khazaneh
 
                         if (status == "edit")
                         {
-                           if (Convert.ToBoolean(Public.Class1.HasAccessIUD("pardakhtEdit")))
+                           if (Public.Class1.HasAccessIUD("pardakhtEdit"))
                            {
                               if (comboBox2.SelectedIndex == -1)
                               {
