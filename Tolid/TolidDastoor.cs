@@ -901,7 +901,7 @@ namespace Tolid
 
                 if (status == "new")
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("toliddastoornew")) == true)
+                    if (Class1.HasAccessIUD("toliddastoornew") == true)
                     {
                     }
                     else
@@ -913,7 +913,7 @@ namespace Tolid
 
                 if (status == "edit")
                 {
-                    if (Convert.ToBoolean(Class1.HasAccessIUD("toliddastooredit")) == true)
+                    if (Class1.HasAccessIUD("toliddastooredit") == true)
                     {
                     }
                     else
@@ -1559,7 +1559,7 @@ namespace Tolid
             try
             {
 
-                if (Convert.ToBoolean(Class1.HasAccessIUD("toliddastoordelete")) == true)
+                if (Class1.HasAccessIUD("toliddastoordelete") == true)
                 {
                 }
                 else

@@ -22,7 +22,7 @@ namespace Tolid
         {
             // Deletion needs the "tolidformuledelete" permission; without it the method returns
             // before asking for confirmation or touching the database.
-            if((Boolean)Convert.ToBoolean(Public.Class1.HasAccessIUD("tolidformuledelete")) != true)
+            if(Public.Class1.HasAccessIUD("tolidformuledelete") != true)
             {
                 MessageBox.Show("شما اجازه حذف ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                 return;

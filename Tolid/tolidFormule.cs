@@ -13,7 +13,7 @@ namespace Tolid
 			{
 				if (this.status == "new")
 				{
-					if (!Convert.ToBoolean(Class1.HasAccessIUD("tolidformulenew")))
+					if (!Class1.HasAccessIUD("tolidformulenew"))
 					{
 						MessageBox.Show("شما اجازه ایجاد ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
 						return;
@@ -21,7 +21,7 @@ namespace Tolid
 				}
 				if (this.status == "edit")
 				{
-					if (!Convert.ToBoolean(Class1.HasAccessIUD("tolidformuleedit")))
+					if (!Class1.HasAccessIUD("tolidformuleedit"))
 					{
 						MessageBox.Show("شما اجازه ویرایش ندارید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
 						return;
