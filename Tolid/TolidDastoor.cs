@@ -1227,8 +1227,8 @@ namespace Tolid
                     // For edit, the old shenavar entries and documents of type 64 for this order
                     // are removed before Tolid posts them again. Otherwise the postings would be
                     // doubled.
-                    SodooreAsnad.DeleteShenavar(Convert.ToInt64(sanadPK1), 64, PublicVars.fpCode);
-                    SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(sanadPK1), aa, PublicVars.fpCode);
+                    SodooreAsnad.DeleteShenavar(sanadPK1, 64, PublicVars.fpCode);
+                    SodooreAsnad.DeleteWithSomeType(sanadPK1, aa, PublicVars.fpCode);
                     string[] a = new string[1];
                     a = SodooreAsnad.Tolid(sanadPK1.ToString(), shenavarTbl1, PublicVars.fpCode);
 
@@ -1596,8 +1596,8 @@ namespace Tolid
 
                     // SodooreAsnad.Delete is used here, while edit uses DeleteWithSomeType with
                     // the same type 64.
-                    SodooreAsnad.DeleteShenavar(Convert.ToInt64(sanadPK1), 64, PublicVars.fpCode);
-                    SodooreAsnad.Delete(Convert.ToInt64(sanadPK1), 64, PublicVars.fpCode);
+                    SodooreAsnad.DeleteShenavar(sanadPK1, 64, PublicVars.fpCode);
+                    SodooreAsnad.Delete(sanadPK1, 64, PublicVars.fpCode);
                     toolStripButton1.PerformClick();
 
                     Class1.SuccessMessage();
