@@ -125,7 +125,7 @@ namespace Khazaneh
                            return;
                         }
 
-                        if (textBox5.Text.ToString() == string.Empty)
+                        if (textBox5.Text == string.Empty)
                         {
                            MessageBox.Show("لطفا نام مشتری را وارد نمائید" , "توجه" , MessageBoxButtons.OK , MessageBoxIcon.Information);
                            textBox5.Focus();
