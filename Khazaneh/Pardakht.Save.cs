@@ -620,26 +620,26 @@ namespace Khazaneh
 
                               }
 
-                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK, 29 , Public.PublicVars.fpCode);
-                              Public.SodooreAsnad.Delete(pardakhtPK , 29, Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK, (int)Public.SourceType.PardakhtCheque , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.Delete(pardakhtPK , (int)Public.SourceType.PardakhtCheque, Public.PublicVars.fpCode);
                               Public.SodooreAsnad.PardakhtChequeCustomer(pardakhtPK , tShenavar1.GetData() , Public.PublicVars.fpCode );
 
-                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , 30 , Public.PublicVars.fpCode);
-                              Public.SodooreAsnad.Delete(pardakhtPK , 30 , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , (int)Public.SourceType.PardakhtChequeOut , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.Delete(pardakhtPK , (int)Public.SourceType.PardakhtChequeOut , Public.PublicVars.fpCode);
                               Public.SodooreAsnad.PardakhtChequeUs(pardakhtPK , tShenavar1.GetData() , Public.PublicVars.fpCode );
 
 
-                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , 27 , Public.PublicVars.fpCode);
-                              Public.SodooreAsnad.Delete(pardakhtPK , 27 , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , (int)Public.SourceType.Pardakht , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.Delete(pardakhtPK , (int)Public.SourceType.Pardakht , Public.PublicVars.fpCode);
                               if(Convert.ToDouble(nTextBox1.SimpleText) > 0)
                               {
                                  Public.SodooreAsnad.PardakhtNaqd(pardakhtPK , tShenavar1.GetData() , Public.PublicVars.fpCode );
                               }
 
-                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , 28 , Public.PublicVars.fpCode);
-                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , 63 , Public.PublicVars.fpCode);
-                              Public.SodooreAsnad.Delete(pardakhtPK , 28 , Public.PublicVars.fpCode);
-                              Public.SodooreAsnad.Delete(pardakhtPK , 63 , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , (int)Public.SourceType.PardakhtBank , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.DeleteShenavar(pardakhtPK , (int)Public.SourceType.ChequeOutReciveCost , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.Delete(pardakhtPK , (int)Public.SourceType.PardakhtBank , Public.PublicVars.fpCode);
+                              Public.SodooreAsnad.Delete(pardakhtPK , (int)Public.SourceType.ChequeOutReciveCost , Public.PublicVars.fpCode);
 
                               if(Convert.ToDouble(nTextBox3.SimpleText) > 0)
                               {
