@@ -531,22 +531,22 @@ namespace Sandoq
 					}
 					//****** END - Insert Daryaft ******
 					//****** Sodoor Asnad ******
-					DataTable dt1111 = new DataTable();
+					DataTable emptyShenavar = new DataTable();
 					if (naqdPriceTXT.Text != string.Empty)
 					{
 						if (Convert.ToDouble(naqdPriceTXT.SimpleText) > 0)
 						{
-							Public.SodooreAsnad.DaryaftNaqd(maxDaryaftPK, dt1111, Public.PublicVars.fpCode);
+							Public.SodooreAsnad.DaryaftNaqd(maxDaryaftPK, emptyShenavar, Public.PublicVars.fpCode);
 						}
 					}
 					if (bankPricesTotal > 0)
 					{
-						Public.SodooreAsnad.DaryaftBank(maxDaryaftPK, dt1111, Public.PublicVars.fpCode);
+						Public.SodooreAsnad.DaryaftBank(maxDaryaftPK, emptyShenavar, Public.PublicVars.fpCode);
 					}
-					Public.SodooreAsnad.Foroosh(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
-					Public.SodooreAsnad.TakhfifatForoosh(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
-					Public.SodooreAsnad.TakhfifatForooshTotal(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
-					Public.SodooreAsnad.AFForooshTotal(maxFactorHPK.ToString(), dt1111, Public.PublicVars.fpCode);
+					Public.SodooreAsnad.Foroosh(maxFactorHPK.ToString(), emptyShenavar, Public.PublicVars.fpCode);
+					Public.SodooreAsnad.TakhfifatForoosh(maxFactorHPK.ToString(), emptyShenavar, Public.PublicVars.fpCode);
+					Public.SodooreAsnad.TakhfifatForooshTotal(maxFactorHPK.ToString(), emptyShenavar, Public.PublicVars.fpCode);
+					Public.SodooreAsnad.AFForooshTotal(maxFactorHPK.ToString(), emptyShenavar, Public.PublicVars.fpCode);
 					Public.SodooreAsnad.HazinehHamlTotal(maxFactorHPK.ToString(), Public.PublicVars.fpCode);
 					Public.SodooreAsnad.HazinehServiceTotal(maxFactorHPK.ToString(), Public.PublicVars.fpCode);
 					//****** END - Sodoor Asnad ******
