@@ -45,11 +45,11 @@ namespace Tolid
                 // refused is still logged as a deletion.
                 Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
 
-                DataTable deleteBone = new DataTable();
-                deleteBone = Public.DBManagement.MainAction.PublicSelect("select * from TolidDastoorHeader where formulePK = " + sanadPK1);
+                DataTable ordersUsingFormula = new DataTable();
+                ordersUsingFormula = Public.DBManagement.MainAction.PublicSelect("select * from TolidDastoorHeader where formulePK = " + sanadPK1);
                 // A recipe referenced by any production order header is kept; only the message is
                 // shown and nothing is deleted.
-                if (deleteBone.Rows.Count > 0)
+                if (ordersUsingFormula.Rows.Count > 0)
                 {
                     MessageBox.Show("از این فرمول در دستور تولید استفاده شده و بنابراین قابل حذف نیست", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                 }
