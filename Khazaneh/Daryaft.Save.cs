@@ -585,22 +585,22 @@ namespace Khazaneh
                             MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         long quantity;
-                        var qnTayperTbl = new DataTable();
-                        qnTayperTbl = MainAction.PublicSelect("select * from settingkhazaneh where fpCode = " + PublicVars.fpCode);
+                        var printSettingTbl = new DataTable();
+                        printSettingTbl = MainAction.PublicSelect("select * from settingkhazaneh where fpCode = " + PublicVars.fpCode);
 
-                        if (qnTayperTbl.Rows.Count < 1)
+                        if (printSettingTbl.Rows.Count < 1)
                         {
                             quantity = 0;
                         }
                         else
                         {
-                            if (qnTayperTbl.Rows[0]["printDaryaftQuantity"] == DBNull.Value)
+                            if (printSettingTbl.Rows[0]["printDaryaftQuantity"] == DBNull.Value)
                             {
                                 quantity = 0;
                             }
                             else
                             {
-                                quantity = Convert.ToInt16(qnTayperTbl.Rows[0]["printDaryaftQuantity"]);
+                                quantity = Convert.ToInt16(printSettingTbl.Rows[0]["printDaryaftQuantity"]);
                                 var daryTbl = new DataTable();
                                 daryTbl = MainAction.PublicSelect("select * from daryaft where code = " + code + " and fpCode = " + PublicVars.fpCode);
                                 if (daryTbl.Rows.Count < 1)
@@ -694,7 +694,7 @@ namespace Khazaneh
                                 daryTbl.Dispose();
                             }
                         }
-                        qnTayperTbl.Dispose();
+                        printSettingTbl.Dispose();
                     }
                     if (status == "new" || status == "edit")
                     {
