@@ -236,21 +236,21 @@ namespace Khazaneh
                                 // The query matches on code and fiscal period rather than on a
                                 // single pk, so every row sharing this code is reposted, and the
                                 // loop does nothing if the insert above was skipped.
-                                DataTable DeleteShenavar = new DataTable();
-                                DeleteShenavar = Public.DBManagement.MainAction.PublicSelect("select pk from hazineh where code = " + code + " and fpCode = " + Public.PublicVars.fpCode + "");
-                                for (int i = 0; i < DeleteShenavar.Rows.Count; i++)
+                                DataTable hazinehRows = new DataTable();
+                                hazinehRows = Public.DBManagement.MainAction.PublicSelect("select pk from hazineh where code = " + code + " and fpCode = " + Public.PublicVars.fpCode + "");
+                                for (int i = 0; i < hazinehRows.Rows.Count; i++)
                                 {
                                     // For each matching row, the existing entries are removed
                                     // first and then posted again, so repeated saves of the same
                                     // code replace entries instead of adding to them. The order
                                     // matters: deleting after posting would wipe out the new
                                     // entries.
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(DeleteShenavar.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
-                                    Public.SodooreAsnad.Delete(Convert.ToInt64(DeleteShenavar.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
+                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(hazinehRows.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
+                                    Public.SodooreAsnad.Delete(Convert.ToInt64(hazinehRows.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
                                     // Posting reads the current rows of tShenavar1, so the grid
                                     // must still hold the values that were saved with the record
                                     // when this runs.
-                                    Public.SodooreAsnad.Hazineh(Convert.ToInt64(DeleteShenavar.Rows[i]["pk"]), tShenavar1.GetData(), Public.PublicVars.fpCode);
+                                    Public.SodooreAsnad.Hazineh(Convert.ToInt64(hazinehRows.Rows[i]["pk"]), tShenavar1.GetData(), Public.PublicVars.fpCode);
                                 }
 
                                 // Clearing status ends the pending new or edit state, so a second
@@ -420,15 +420,15 @@ namespace Khazaneh
                                 // The same reposting as in the new-record path, run after the old
                                 // row was deleted and the replacement inserted. Only rows carrying
                                 // the final code are touched.
-                                DataTable DeleteShenavar = new DataTable();
-                                DeleteShenavar = Public.DBManagement.MainAction.PublicSelect("select pk from hazineh where code = " + code + " and fpCode = " + Public.PublicVars.fpCode + "");
-                                for (int i = 0; i < DeleteShenavar.Rows.Count; i++)
+                                DataTable hazinehRows = new DataTable();
+                                hazinehRows = Public.DBManagement.MainAction.PublicSelect("select pk from hazineh where code = " + code + " and fpCode = " + Public.PublicVars.fpCode + "");
+                                for (int i = 0; i < hazinehRows.Rows.Count; i++)
                                 {
                                     // Removing before reposting keeps each row to one set of
                                     // entries, no matter how many times it is edited.
-                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(DeleteShenavar.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
-                                    Public.SodooreAsnad.Delete(Convert.ToInt64(DeleteShenavar.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
-                                    Public.SodooreAsnad.Hazineh(Convert.ToInt64(DeleteShenavar.Rows[i]["pk"]), tShenavar1.GetData(), Public.PublicVars.fpCode);
+                                    Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(hazinehRows.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
+                                    Public.SodooreAsnad.Delete(Convert.ToInt64(hazinehRows.Rows[i]["pk"]), 37, Public.PublicVars.fpCode);
+                                    Public.SodooreAsnad.Hazineh(Convert.ToInt64(hazinehRows.Rows[i]["pk"]), tShenavar1.GetData(), Public.PublicVars.fpCode);
                                 }
 
                                 status = string.Empty;
