@@ -181,7 +181,7 @@ namespace Khazaneh
 
         private void nTextBox4_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (Char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 nTextBox1.Focus();
             }

@@ -111,7 +111,7 @@ namespace Khazaneh
 
         private void nTextBox4_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 submit();
             }

@@ -349,7 +349,7 @@ namespace Khazaneh
 
         private void comboBox3_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 textBox1.Focus();
             }

@@ -375,7 +375,7 @@ namespace Khazaneh
         }
         private void nTextBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
                 comboBox3.Focus();
         }
         private void nTextBox1_KeyDown(object sender, KeyEventArgs e)

@@ -200,7 +200,7 @@ namespace Khazaneh
         private void nTextBox4_KeyPress(object sender, KeyPressEventArgs e)
         {
             // 13 is the carriage return, so Enter moves to the amount field.
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 nTextBox1.Focus();
             }
@@ -447,7 +447,7 @@ namespace Khazaneh
         /// </summary>
         private void grid2_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 if (firstLine)
                 {
@@ -543,7 +543,7 @@ namespace Khazaneh
 
         private void grid3_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 if (firstLine2)
                 {

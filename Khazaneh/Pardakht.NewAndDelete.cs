@@ -119,7 +119,7 @@ namespace Khazaneh
         /// </summary>
         private void nTextBox7_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 submit2();
             }
