@@ -26,7 +26,7 @@ namespace WindowsFormsControlLibrary1
         public void GetInfoLoad()
         {
             grid1.DataSource = MainAction.PublicSelectParams("select CRMTasks.pk, CRMTasks.createDateTime as [تاریخ], trim(ifnull(contacts.HAFamily, '') || ' ' || ifnull(contacts.HAName, '') || ' ' || ifnull(contacts.HOName, '')) as [طرف حساب], CRMTasks.description as [شرح] from CRMTasks left join contacts on contacts.pk = CRMTasks.contactPK where ifnull(CRMTasks.finished, 0) = 0 and ifnull(CRMTasks.tarhKarPK, 0) = 0 and CRMTasks.userPK = @u and CRMTasks.FpCode = @fp order by CRMTasks.pk desc",
-                "@u", Convert.ToInt64(PublicVars.userPK), "@fp", PublicVars.fpCode);
+                "@u", PublicVars.userPK, "@fp", PublicVars.fpCode);
             timer1.Start();
         }
 

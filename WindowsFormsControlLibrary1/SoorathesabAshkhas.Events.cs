@@ -70,7 +70,7 @@ namespace WindowsFormsControlLibrary1
                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "برداشتن تمام تیک ها در در صورتحساب اشخاص | " + label6.Text.Trim();
                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = PublicVars.fpCode;
                     Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "soorathesabashkhas";
                     Public.DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -724,7 +724,7 @@ namespace WindowsFormsControlLibrary1
                     DBManagement.MainDB.CustomVariables.Reset();
                     DBManagement.MainDB.CustomVariables.CustomVariables_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.CustomVariables.CustomVariables_val = "0";
-                    DBManagement.MainDB.CustomVariables.CustomVariables_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.CustomVariables.CustomVariables_userPK = PublicVars.userPK;
                     DBManagement.MainDB.CustomVariables.CustomVariables_variable = "showchequenumberinsoorathesab";
                     DBManagement.MainDB.CustomVariables.Insert(PublicVars.publicConString);
                 }
@@ -748,7 +748,7 @@ namespace WindowsFormsControlLibrary1
                     DBManagement.MainDB.CustomVariables.Reset();
                     DBManagement.MainDB.CustomVariables.CustomVariables_fpCode = PublicVars.fpCode;
                     DBManagement.MainDB.CustomVariables.CustomVariables_val = "1";
-                    DBManagement.MainDB.CustomVariables.CustomVariables_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.CustomVariables.CustomVariables_userPK = PublicVars.userPK;
                     DBManagement.MainDB.CustomVariables.CustomVariables_variable = "showchequenumberinsoorathesab";
                     DBManagement.MainDB.CustomVariables.Insert(PublicVars.publicConString);
                 }

@@ -68,7 +68,7 @@ namespace WindowsFormsControlLibrary1.CRM1
                 textBox2.Text = dt.Rows[0]["description"].ToString();
             }
             grid1.DataSource = MainAction.PublicSelectParams("select CRMForsat.pk, CRMForsat.date as [تاریخ], CRMForsat.title as [عنوان], trim(ifnull(contacts.HAFamily, '') || ' ' || ifnull(contacts.HAName, '') || ' ' || ifnull(contacts.HOName, '')) as [مخاطب], CRMForsat.price as [مبلغ], CRMForsat.description as [توضیحات] from CRMForsat left join contacts on contacts.pk = CRMForsat.contactPK where CRMForsat.fpCode = @fp and CRMForsat.userPK = @u order by CRMForsat.date desc, CRMForsat.pk desc",
-                "@fp", PublicVars.fpCode, "@u", Convert.ToInt64(PublicVars.userPK));
+                "@fp", PublicVars.fpCode, "@u", PublicVars.userPK);
         }
 
         private void buttonX1_Click(object sender, EventArgs e)
@@ -78,7 +78,7 @@ namespace WindowsFormsControlLibrary1.CRM1
                 MessageBox.Show("کاربر گرامی، لطفا مخاطب و عنوان فرصت را وارد نمائید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            object[] values = { "@c", comboBox1.SelectedValue, "@t", textBox1.Text.Trim(), "@p", numericUpDown1.Value, "@d", calendar1.GetDate(), "@s", textBox2.Text.Trim(), "@fp", PublicVars.fpCode, "@u", Convert.ToInt64(PublicVars.userPK), "@pk", pk };
+            object[] values = { "@c", comboBox1.SelectedValue, "@t", textBox1.Text.Trim(), "@p", numericUpDown1.Value, "@d", calendar1.GetDate(), "@s", textBox2.Text.Trim(), "@fp", PublicVars.fpCode, "@u", PublicVars.userPK, "@pk", pk };
             if (status == "edit")
                 MainAction.Execute("update CRMForsat set contactPK = @c, title = @t, price = @p, date = @d, description = @s where pk = @pk", PublicVars.publicConString, values);
             else

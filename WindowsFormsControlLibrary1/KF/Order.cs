@@ -99,7 +99,7 @@ namespace WindowsFormsControlLibrary1.KF
                         DBManagement.MainDB.UsersHistory.UsersHistory_description = "ایجاد سفارش فروش جدید به شماره " + factorCode + " | مشتری : " + Class1.GetCustomerName(customerPK1) + " | تاریخ : " + Class1.GetCurrentDate() + " " + Class1.GetCurrentTime() + " | " + textBox1.Text.Trim();
                         DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                         DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                         DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = fpCode1;
                         DBManagement.MainDB.UsersHistory.UsersHistory_source = "ordernew";
                         DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);
@@ -114,7 +114,7 @@ namespace WindowsFormsControlLibrary1.KF
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_factorType = "order";
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_fpCode = fpCode1;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Class1.GetCurrentTime();
-                        DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(PublicVars.userPK);
+                        DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = PublicVars.userPK;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_exPK = exPK;
                         DBManagement.MainDB.FactorHeader.FACTORHEADER_exType = exType;
                         // The new header's pk is the one its own insert returns, so the lines hang
@@ -235,7 +235,7 @@ namespace WindowsFormsControlLibrary1.KF
                     DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح سفارش فروش به شماره " + orderCode + " | مشتری : " + Class1.GetCustomerName(customerPK1) + " | تاریخ : " + orderDate + " | " + textBox1.Text.Trim();
                     DBManagement.MainDB.UsersHistory.UsersHistory_time = Class1.GetCurrentTime();
                     DBManagement.MainDB.UsersHistory.UsersHistory_userName = PublicVars.userName;
-                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(PublicVars.userPK);
+                    DBManagement.MainDB.UsersHistory.UsersHistory_userPK = PublicVars.userPK;
                     DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = fpCode1;
                     DBManagement.MainDB.UsersHistory.UsersHistory_source = "orderEdit";
                     DBManagement.MainDB.UsersHistory.Insert(PublicVars.publicConString);

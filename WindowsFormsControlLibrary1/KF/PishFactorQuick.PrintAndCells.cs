@@ -192,7 +192,7 @@ namespace WindowsFormsControlLibrary1.KF
                         // whose SetTakhfifAccess check passes.
                         if (Convert.ToInt16(grid1["takhfiftype", grid1.CurrentCell.RowIndex].Value) < 0)
                         {
-                            if (Public.Class1.SetTakhfifAccess(Convert.ToInt64(Public.PublicVars.userPK)))
+                            if (Public.Class1.SetTakhfifAccess(Public.PublicVars.userPK))
                             {
                                 combo1ExShow();
                             }

@@ -41,7 +41,7 @@ namespace WindowsFormsControlLibrary1.KF
                 {
                     this.calendar2.Enabled = true;
                 }
-                else if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(this.calendar2.GetDate()), Convert.ToInt64(Public.PublicVars.userPK)))
+                else if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(this.calendar2.GetDate()), Public.PublicVars.userPK))
                 {
                     this.calendar2.ClearDate();
                 }
@@ -302,7 +302,7 @@ namespace WindowsFormsControlLibrary1.KF
                                     MainDB.FactorHeader.FACTORHEADER_takhfifTypeAll = this.comboBox3.SelectedIndex;
                                     MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll = Convert.ToDouble(this.nTextBox2.SimpleText);
                                     MainDB.FactorHeader.FACTORHEADER_ashkhasName = this.ashkhasName;
-                                    MainDB.FactorHeader.FACTORHEADER_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
                                     MainDB.FactorHeader.FACTORHEADER_tasviyehDate = this.calendar1.GetDate();
                                     MainDB.FactorHeader.FACTORHEADER_PanevisPK = panevisPK;
                                     MainDB.FactorHeader.FACTORHEADER_PanevisText = panevisText;
@@ -321,7 +321,7 @@ namespace WindowsFormsControlLibrary1.KF
                                     MainDB.UsersHistory.UsersHistory_description = ("ایجاد " + Public.Class1.GetFactorType(this.factorType) + " شماره " + factorCode.ToString()) + " | مشتری : " + ((((this.nameTxt.Text.Trim() + " " + this.familyTxt.Text.Trim() + " " + this.companyTxt.Text.Trim()).Trim() + " | مبلغ : ") + this.label9.Text.Trim()));
                                     MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                     MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                    MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                    MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                     MainDB.UsersHistory.UsersHistory_fpCode = this.fpCode1;
                                     MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                                     MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
@@ -488,7 +488,7 @@ namespace WindowsFormsControlLibrary1.KF
                                 MainDB.UsersHistory.UsersHistory_description = ("اصلاح " + Public.Class1.GetFactorType(this.factorType) + " شماره " + this.nTextBox1.SimpleText) + " | مشتری : " + ((((this.nameTxt.Text.Trim() + " " + this.familyTxt.Text.Trim() + " " + this.companyTxt.Text.Trim()).Trim() + " | مبلغ : ") + this.label9.Text.Trim()) + " " + shmsg);
                                 MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
                                 MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                MainDB.UsersHistory.UsersHistory_userPK = Convert.ToInt64(Public.PublicVars.userPK);
+                                MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
                                 MainDB.UsersHistory.UsersHistory_fpCode = this.fpCode1;
                                 MainDB.UsersHistory.UsersHistory_source = "kfFactor";
                                 MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);

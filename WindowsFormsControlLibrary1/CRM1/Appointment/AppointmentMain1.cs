@@ -48,7 +48,7 @@ namespace WindowsFormsControlLibrary1.CRM1.Appointment
             if (calendar2.GetDate() == string.Empty)
                 calendar2.SetDate(Class1.GetCurrentDate());
             grid1.DataSource = MainAction.PublicSelectParams("select CRMTasks.startDateTime as [زمان], trim(ifnull(contacts.HAFamily, '') || ' ' || ifnull(contacts.HAName, '') || ' ' || ifnull(contacts.HOName, '')) as [مخاطب], contacts.haMobile as [موبایل], CRMTarhKar.name as [طرح کار], CRMTasks.description as [توضیحات] from CRMTasks left join contacts on contacts.pk = CRMTasks.contactPK left join CRMTarhKar on CRMTarhKar.pk = CRMTasks.tarhKarPK where ifnull(CRMTasks.finished, 0) = 0 and CRMTasks.userPK = @u and CRMTasks.FpCode = @fp and CRMTasks.startDateTime between @f and @t order by CRMTasks.startDateTime",
-                "@u", Convert.ToInt64(PublicVars.userPK), "@fp", PublicVars.fpCode, "@f", calendar1.GetDate() + " 00:00:00", "@t", calendar2.GetDate() + " 23:59:59");
+                "@u", PublicVars.userPK, "@fp", PublicVars.fpCode, "@f", calendar1.GetDate() + " 00:00:00", "@t", calendar2.GetDate() + " 23:59:59");
         }
     }
 }

@@ -83,7 +83,7 @@ namespace WindowsFormsControlLibrary1.CRM1.Requests
                 return;
             }
             MainAction.Execute("update CRMTasksShenavar set finished = 1, description = @d, userPK = @u, createDateTime = ifnull(createDateTime, @t) where pk = @pk", PublicVars.publicConString,
-                "@d", textBox2.Text.Trim(), "@u", Convert.ToInt64(PublicVars.userPK), "@t", Class1.GetCurrentDate() + " " + Class1.GetCurrentTime(), "@pk", requestTaskPK);
+                "@d", textBox2.Text.Trim(), "@u", PublicVars.userPK, "@t", Class1.GetCurrentDate() + " " + Class1.GetCurrentTime(), "@pk", requestTaskPK);
             Class1.SuccessMessage();
             if (CRMRequestsList._instance != null)
                 CRMRequestsList._instance.GetInfo("", false, "");
