@@ -92,7 +92,7 @@ namespace WindowsFormsControlLibrary1.KF
                 }
                 try
                 {
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformpishfactorforooshnew")))
+                    if (Public.Class1.HasAccessIUD("mainformpishfactorforooshnew"))
                     {
                         this.goNew = true;
                     }
@@ -100,7 +100,7 @@ namespace WindowsFormsControlLibrary1.KF
                     {
                         this.goNew = false;
                     }
-                    if (Convert.ToBoolean(Public.Class1.HasAccessIUD("mainformpishfactorforooshEdit")))
+                    if (Public.Class1.HasAccessIUD("mainformpishfactorforooshEdit"))
                     {
                         this.goEdit = true;
                     }
