@@ -361,7 +361,7 @@ namespace Reports.SoodoZian
            
 
 
-            kharidNaKhales = Convert.ToDouble(tableResultFactorKharid);
+            kharidNaKhales = tableResultFactorKharid;
             // With afCalc set to 1, ledger type 18 is added back to net purchases. Otherwise it is
             // left out, and the breakdown shows 0 for it.
             if (afCalc == 1)
@@ -369,11 +369,11 @@ namespace Reports.SoodoZian
                 // Example: purchases 1,000,000, type 7 entries 50,000, type 10 entries 20,000,
                 // type 14 entries 10,000, payment discounts 5,000 and type 18 entries 15,000. Net
                 // purchases = 1,000,000 − 50,000 − 20,000 − 10,000 − 5,000 + 15,000 = 930,000.
-                kharidKhales = Convert.ToDouble(kharidNaKhales) - Convert.ToDouble(tableResult) - Convert.ToDouble(tableResultTakhfifFactorKharid) - Convert.ToDouble(tableResultBedeh) - Convert.ToDouble(tableResultTakhfifPardakht) + Convert.ToDouble(tableResultAF);
+                kharidKhales = kharidNaKhales - tableResult - tableResultTakhfifFactorKharid - tableResultBedeh - tableResultTakhfifPardakht + tableResultAF;
             }
             else
             {
-                kharidKhales = System.Convert.ToDouble(kharidNaKhales) - Convert.ToDouble(tableResult) - Convert.ToDouble(tableResultTakhfifFactorKharid) - Convert.ToDouble(tableResultBedeh) - Convert.ToDouble(tableResultTakhfifPardakht) + 0;
+                kharidKhales = kharidNaKhales - tableResult - tableResultTakhfifFactorKharid - tableResultBedeh - tableResultTakhfifPardakht + 0;
 
             }
 
@@ -466,16 +466,16 @@ namespace Reports.SoodoZian
             
             
             
-            forooshNaKhales = Convert.ToDouble(tableResultFactorForoosh);
+            forooshNaKhales = tableResultFactorForoosh;
             // With afCalc set to 1, ledger type 16 is added to net sales, mirroring the type 18
             // addition on purchases.
             if (afCalc == 1)
             {
-                forooshKhales = Convert.ToDouble(forooshNaKhales) - Convert.ToDouble(tableResultTakhfifFactorForoosh) - Convert.ToDouble(tableResultTakhfifAFAmani) - Convert.ToDouble(tableResulttBedehkarAmani) - Convert.ToDouble(tableResultTakhfifDaryaft) + Convert.ToDouble(tableResultDaryaftAmani);
+                forooshKhales = forooshNaKhales - tableResultTakhfifFactorForoosh - tableResultTakhfifAFAmani - tableResulttBedehkarAmani - tableResultTakhfifDaryaft + tableResultDaryaftAmani;
             }
             else
             {
-                forooshKhales = Convert.ToDouble(forooshNaKhales) - Convert.ToDouble(tableResultTakhfifFactorForoosh) - Convert.ToDouble(tableResultTakhfifAFAmani) - Convert.ToDouble(tableResulttBedehkarAmani) - Convert.ToDouble(tableResultTakhfifDaryaft);
+                forooshKhales = forooshNaKhales - tableResultTakhfifFactorForoosh - tableResultTakhfifAFAmani - tableResulttBedehkarAmani - tableResultTakhfifDaryaft;
 
             }
 
@@ -602,7 +602,7 @@ namespace Reports.SoodoZian
             }
             
             // Subtracts expenses from gross profit. A negative expense total raises profit.
-            SZKhales = SZNaKhales - Convert.ToDouble(tableResultHazineh);
+            SZKhales = SZNaKhales - tableResultHazineh;
 
 
             double khadamat = 0;
@@ -629,7 +629,7 @@ namespace Reports.SoodoZian
                     }
                 }
             }
-            SZKhales += Convert.ToDouble(khadamat);
+            SZKhales += khadamat;
 
             // dif gathers other income: the daramad table, plus or minus ledger amounts on the
             // accounts set up for other income.
@@ -777,7 +777,7 @@ namespace Reports.SoodoZian
                 MessageBox.Show(ex.Message);
                 
             }
-            SZKhales += Convert.ToDouble(dif);
+            SZKhales += dif;
             // Only the foreground run opens the breakdown. Its values are passed through static
             // fields, so each must be set before ShowDialog.
             if (!workInBackground)
@@ -799,7 +799,7 @@ namespace Reports.SoodoZian
                 SoodoZian.SoodoZianShow.kharidBForoosh = tableResultTakhfifFactorForoosh;
                 SoodoZian.SoodoZianShow.takhfifFactorKharid = tableResultTakhfifFactorKharid + tableResultBedeh;
                 SoodoZian.SoodoZianShow.takhfifPardakht = tableResultTakhfifPardakht;
-                SoodoZian.SoodoZianShow.avaleDore = Convert.ToDouble(avaledoreVar);
+                SoodoZian.SoodoZianShow.avaleDore = avaledoreVar;
                 SoodoZian.SoodoZianShow.btsAmadehForoosh = btsAmadehForoosh;
                 SoodoZian.SoodoZianShow.payaneDoreh = finalPrice;
                 SoodoZian.SoodoZianShow.btsForooshRafteh = forooshRafteh;
@@ -818,8 +818,8 @@ namespace Reports.SoodoZian
                 SoodoZian.SoodoZianShow.takhfifFactorForoosh = tableResulttBedehkarAmani + tableResultTakhfifAFAmani;
                 SoodoZian.SoodoZianShow.takhfifDaryaft = tableResultTakhfifDaryaft;
                 SoodoZian.SoodoZianShow.SZNaKhales = SZNaKhales;
-                SoodoZian.SoodoZianShow.hazineh = Convert.ToDouble(tableResultHazineh);
-                SoodoZian.SoodoZianShow.sdVar = Convert.ToDouble( dif);
+                SoodoZian.SoodoZianShow.hazineh = tableResultHazineh;
+                SoodoZian.SoodoZianShow.sdVar = dif;
                 SoodoZian.SoodoZianShow.SZKhales = SZKhales;
                 SoodoZian.SoodoZianShow.khadamat = khadamat;
                 SoodoZian.SoodoZianShow.date1 = date1;
