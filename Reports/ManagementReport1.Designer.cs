@@ -256,10 +256,10 @@ namespace Reports
             }
 
 
-            string HasselectProduct = customerCheck + depoCheck + productCheck + conGroup1Check + conGroup2Check + rakm + brandCheck + brand2Check;
-            if (HasselectProduct == " and ")
+            string conditions = customerCheck + depoCheck + productCheck + conGroup1Check + conGroup2Check + rakm + brandCheck + brand2Check;
+            if (conditions == " and ")
             {
-                HasselectProduct = string.Empty;
+                conditions = string.Empty;
             }
 
 
@@ -284,7 +284,7 @@ namespace Reports
                         progressBar1.Value = i;
                         if (Convert.ToBoolean(grid6["tik6", i].Value))
                         {
-                            dt = act.PublicSelectThread("select sum(totalPrice2) as totalPrice from factorHeader inner join  factorBody on factorHeader.pk = factorBody.headerCode left join products on products.pk = factorBody.productPK  left join contacts on factorHeader.customerPK = contacts.pk left join brand on products.brandPK = brand.pk  left join brand2 on brand2.pk = products.brand2PK left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk  left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk where (FactorHeader.factorType = 'foroosh')  and factorHeader.date >= '" + grid2["startDate2", i].Value + " 00:00:00' and factorHeader.date <= '" + grid2["endDate2", i].Value + " 23:59:59' " + HasselectProduct + " and factorHeader.fpCode =" + PublicVars.fpCode, PublicVars.publicConString);
+                            dt = act.PublicSelectThread("select sum(totalPrice2) as totalPrice from factorHeader inner join  factorBody on factorHeader.pk = factorBody.headerCode left join products on products.pk = factorBody.productPK  left join contacts on factorHeader.customerPK = contacts.pk left join brand on products.brandPK = brand.pk  left join brand2 on brand2.pk = products.brand2PK left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk  left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk where (FactorHeader.factorType = 'foroosh')  and factorHeader.date >= '" + grid2["startDate2", i].Value + " 00:00:00' and factorHeader.date <= '" + grid2["endDate2", i].Value + " 23:59:59' " + conditions + " and factorHeader.fpCode =" + PublicVars.fpCode, PublicVars.publicConString);
                             if (dt.Rows.Count > 0)
                             {
                                 for (int j = 0; j < dt.Rows.Count; j++)
@@ -313,7 +313,7 @@ namespace Reports
                         progressBar1.Value = i;
                         if (Convert.ToBoolean(grid7["tik7", i].Value))
                         {
-                            dt = act.PublicSelectThread("select sum(totalPrice2) as totalPrice from factorHeader inner join  factorBody on factorHeader.pk = factorBody.headerCode left join products on products.pk = factorBody.productPK  left join contacts on factorHeader.customerPK = contacts.pk left join brand on products.brandPK = brand.pk  left join brand2 on brand2.pk = products.brand2PK left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk  left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk where (FactorHeader.factorType = 'foroosh')  and factorHeader.date >= '" + grid3["startDate3", i].Value + " 00:00:00' and factorHeader.date <= '" + grid3["endDate3", i].Value + " 23:59:59' " + HasselectProduct + " and factorHeader.fpCode =" + PublicVars.fpCode, PublicVars.publicConString);
+                            dt = act.PublicSelectThread("select sum(totalPrice2) as totalPrice from factorHeader inner join  factorBody on factorHeader.pk = factorBody.headerCode left join products on products.pk = factorBody.productPK  left join contacts on factorHeader.customerPK = contacts.pk left join brand on products.brandPK = brand.pk  left join brand2 on brand2.pk = products.brand2PK left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk  left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk where (FactorHeader.factorType = 'foroosh')  and factorHeader.date >= '" + grid3["startDate3", i].Value + " 00:00:00' and factorHeader.date <= '" + grid3["endDate3", i].Value + " 23:59:59' " + conditions + " and factorHeader.fpCode =" + PublicVars.fpCode, PublicVars.publicConString);
                             if (dt.Rows.Count > 0)
                             {
                                 for (int j = 0; j < dt.Rows.Count; j++)
@@ -342,7 +342,7 @@ namespace Reports
                         progressBar1.Value = i;
                         if (Convert.ToBoolean(grid8["tik8", i].Value))
                         {
-                            dt = act.PublicSelectThread("select sum(totalPrice2) as totalPrice from factorHeader inner join  factorBody on factorHeader.pk = factorBody.headerCode left join products on products.pk = factorBody.productPK  left join contacts on factorHeader.customerPK = contacts.pk left join brand on products.brandPK = brand.pk  left join brand2 on brand2.pk = products.brand2PK left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk  left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk where (FactorHeader.factorType = 'foroosh') and factorHeader.date >= '" + grid4["startDate4", i].Value + " 00:00:00' and factorHeader.date <= '" + grid4["endDate4", i].Value + " 23:59:59' " + HasselectProduct + " and factorHeader.fpCode =" + PublicVars.fpCode, PublicVars.publicConString);
+                            dt = act.PublicSelectThread("select sum(totalPrice2) as totalPrice from factorHeader inner join  factorBody on factorHeader.pk = factorBody.headerCode left join products on products.pk = factorBody.productPK  left join contacts on factorHeader.customerPK = contacts.pk left join brand on products.brandPK = brand.pk  left join brand2 on brand2.pk = products.brand2PK left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk  left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk where (FactorHeader.factorType = 'foroosh') and factorHeader.date >= '" + grid4["startDate4", i].Value + " 00:00:00' and factorHeader.date <= '" + grid4["endDate4", i].Value + " 23:59:59' " + conditions + " and factorHeader.fpCode =" + PublicVars.fpCode, PublicVars.publicConString);
                             if (dt.Rows.Count > 0)
                             {
                                 for (int j = 0; j < dt.Rows.Count; j++)

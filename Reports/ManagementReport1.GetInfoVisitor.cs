@@ -298,11 +298,11 @@ namespace Reports
 
             // All fragments start with " and ", so their order does not change the result. An
             // empty fragment simply vanishes from the joined string.
-            string jsn = customers + Depo + prds + gp1 + gp2 + type + brads + brad2s;
+            string conditions = customers + Depo + prds + gp1 + gp2 + type + brads + brad2s;
 
-            if (jsn == " and ")
+            if (conditions == " and ")
             {
-                jsn = string.Empty;
+                conditions = string.Empty;
             }
 
             // Re-reads the same selection as visitorPKs. The tick was already required above, so
@@ -412,7 +412,7 @@ namespace Reports
                             " left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk" +
                             " left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk" +
                             " where factorHeader.factorType = 'foroosh' " +
-                            "" + SearchDate + jsn + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
+                            "" + SearchDate + conditions + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                         // SUM with no aggregation group returns a single row. That row holds NULL
                         // when nothing matched, so visitors with no sales get no grid row.
                         if (dt.Rows.Count > 0)
@@ -468,7 +468,7 @@ namespace Reports
                                         " left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk" +
                                         " left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk" +
                                         " where factorHeader.factorType = 'foroosh' " +
-                                        "and factorHeader.date >= '" + SqlText(grid2["startDate2", i].Value) + " 00:00:00' and factorHeader.date <= '" + SqlText(grid2["endDate2", i].Value) + " 23:59:59' " + jsn + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
+                                        "and factorHeader.date >= '" + SqlText(grid2["startDate2", i].Value) + " 00:00:00' and factorHeader.date <= '" + SqlText(grid2["endDate2", i].Value) + " 23:59:59' " + conditions + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                                     if (dt.Rows.Count > 0)
                                     {
                                         for (int j = 0; j < dt.Rows.Count; j++)
@@ -517,7 +517,7 @@ namespace Reports
                                         " left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk" +
                                         " left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk" +
                                         " where factorHeader.factorType = 'foroosh' " +
-                                        "and factorHeader.date >= '" + SqlText(grid3["startDate3", i].Value) + " 00:00:00' and factorHeader.date <= '" + SqlText(grid3["endDate3", i].Value) + " 23:59:59' " + jsn + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
+                                        "and factorHeader.date >= '" + SqlText(grid3["startDate3", i].Value) + " 00:00:00' and factorHeader.date <= '" + SqlText(grid3["endDate3", i].Value) + " 23:59:59' " + conditions + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                                     if (dt.Rows.Count > 0)
                                     {
                                         for (int j = 0; j < dt.Rows.Count; j++)
@@ -566,7 +566,7 @@ namespace Reports
                                         " left join ContactsGroups1 on contacts.group1pk = ContactsGroups1.pk" +
                                         " left join ContactsGroups2 on contacts.group2PK = ContactsGroups2.pk" +
                                         " where factorHeader.factorType = 'foroosh' " +
-                                        "and factorHeader.date >= '" + SqlText(grid4["startDate4", i].Value) + " 00:00:00' and factorHeader.date <= '" + SqlText(grid4["endDate4", i].Value) + " 23:59:59' " + jsn + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
+                                        "and factorHeader.date >= '" + SqlText(grid4["startDate4", i].Value) + " 00:00:00' and factorHeader.date <= '" + SqlText(grid4["endDate4", i].Value) + " 23:59:59' " + conditions + " and visitors like('" + visitors[k].ToString() + "-%') and factorHeader.fpCode =" + Public.PublicVars.fpCode, Public.PublicVars.publicConString);
                                     if (dt.Rows.Count > 0)
                                     {
                                         for (int j = 0; j < dt.Rows.Count; j++)
