@@ -75,14 +75,14 @@ namespace Reports.Cardex
 
             if (dt.Rows.Count > 0)
             {
-                bool okhel;
+                bool customerMatches;
                 foreach (DataRow r in dt.Rows)
                 {
-                    okhel = false;
+                    customerMatches = false;
                     // An empty contacts list means no customer filter, so every row is kept.
                     if (contacts.Count == 0)
                     {
-                        okhel = true;
+                        customerMatches = true;
                     }
                     else
                     {
@@ -92,12 +92,12 @@ namespace Reports.Cardex
                         {
                             if (Convert.ToInt64(contacts[k]) == Convert.ToInt64(r["customerPK"]))
                             {
-                                okhel = true;
+                                customerMatches = true;
                                 break;
                             }
                         }
                     }
-                    if (okhel)
+                    if (customerMatches)
                     {
                         // Each factorType is tested with its own if, not else-if. A row is added
                         // at most once only because each row has a single type.
