@@ -81,16 +81,16 @@ namespace Reports.SoodoZian
 
                             DataRow dr = list.NewRow();
 
-                            DataTable ddd = new DataTable();
-                            ddd = DBManagement.MainAction.PublicSelect("select products.pk as productPK, brand.name as brandName," +
+                            DataTable productInfo = new DataTable();
+                            productInfo = DBManagement.MainAction.PublicSelect("select products.pk as productPK, brand.name as brandName," +
                                     "products.name as productName ,products.serialNo,products.code as productCode from products left join brand" +
                                      " on products.brandPK = brand.pk where products.fpCode =  " + Public.PublicVars.fpCode + " and products.pk = " + products.Rows[j]["pk"]);
-                            dr["pk"] = ddd.Rows[0]["productPK"].ToString();
-                            dr["code"] = ddd.Rows[0]["productcode"].ToString();
-                            dr["name"] = ddd.Rows[0]["productName"].ToString();
-                            dr["serial"] = ddd.Rows[0]["SerialNo"].ToString();
+                            dr["pk"] = productInfo.Rows[0]["productPK"].ToString();
+                            dr["code"] = productInfo.Rows[0]["productcode"].ToString();
+                            dr["name"] = productInfo.Rows[0]["productName"].ToString();
+                            dr["serial"] = productInfo.Rows[0]["SerialNo"].ToString();
                             dr["szPrice"] = szprice;
-                            dr["brand"] = ddd.Rows[0]["brandName"].ToString();
+                            dr["brand"] = productInfo.Rows[0]["brandName"].ToString();
                             list.Rows.Add(dr);
                         }
                     }
