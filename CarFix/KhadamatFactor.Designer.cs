@@ -1,1100 +1,1159 @@
-using System;
-using System.Windows.Forms;
 namespace CarFix
 {
     public partial class KhadamatFactor
     {
-        private static string EscapeSqlText(object value)
+        protected override void Dispose(bool disposing)
         {
-            if (value == null)
-            {
-                return string.Empty;
-            }
-            return value.ToString().Replace("'", "''");
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void InitializeComponent()
         {
-            try
-            {
-                Public.Class1 public1 = new Public.Class1();
-                System.Data.DataTable dtM5 = new System.Data.DataTable();
-                dtM5 = Public.DBManagement.MainAction.PublicSelect("select * from PrevDateUsers where fpCode = " + Public.PublicVars.fpCode);
-                if (dtM5.Rows.Count == 0)
-                {
-                    calendar2.Enabled = true;
-                }
-                else
-                {
-                    if (!Public.Class1.UsrtCanModifyPreviousDate(Public.Class1.ConvertShamsiDateToMiladiDate(calendar2.GetDate())
-                                                                , Public.PublicVars.userPK))
-                    {
-                        calendar2.ClearDate();
-                    }
-                }
-                if (!Public.PublicVars.hasLock)
-                {
-                    //---------Check Version---------------
-                    System.Data.DataTable dt = new System.Data.DataTable();
-                    dt = Public.DBManagement.MainAction.PublicSelect("select count(pk) as co from factorHeader where factorType = '" + factorType + "' and fpCode = " + Public.PublicVars.fpCode);
-                    if (dt.Rows.Count < 1)
-                    {
-                        //--------------------------
-                    }
-                    else
-                    {
-                        if (Convert.ToInt64(dt.Rows[0]["co"]) < 100)
-                        {
-                            //--------------------
-                        }
-                        else
-                        {
-                            Public.ExamVersion examVersion = new Public.ExamVersion();
-                            examVersion.ShowDialog();
-                            return;
-                        }
-                    }
-                    //---------------------------------
-                }
-                try
-                {
-                    //------------Check for Access-------------------------
-
-                    if (Public.Class1.HasAccessIUD("khadamatfactornew"))
-                    {
-                        goNew = true;
-                    }
-                    else
-                    {
-                        goNew = false;
-                    }
-                    if (Public.Class1.HasAccessIUD("khadamatfactoredit"))
-                    {
-                        goEdit = true;
-                    }
-                    else
-                    {
-                        goEdit = false;
-                    }
-                    //------------------------------------
-                    if (status == "new")
-                    {
-                        System.Data.DataTable dt = new System.Data.DataTable();
-                        dt = Public.DBManagement.MainAction.PublicSelect("select code from factorHeader where code = " + Convert.ToInt64(nTextBox5.SimpleText) + " and fpCode = " + Public.PublicVars.fpCode + " and factorType = '" + factorType + "'");
-                        if (dt.Rows.Count < 1)
-                        {
-                            //---------------------------------
-                        }
-                        else
-                        {
-                            nTextBox5.Text = Public.Class1.maxNumberFactor(factorType, Public.PublicVars.fpCode).ToString();
-                        }
-                    }
-                    //----------------Move to the name3 cell of the current row-------------
-                    if (grid3.Rows.Count > 0)
-                    {
-                        if (grid3.Rows.Count > 0)
-                        {
-                            grid3.CurrentCell = grid3["name3", grid3.CurrentCell.RowIndex];
-                        }
-                    }
-
-
-
-                    if (comboBox1.SelectedIndex == -1)
-                    {
-                        MessageBox.Show("مشتری انتخاب نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        comboBox1.Focus();
-                        comboBox1.DroppedDown = true;
-                        return;
-                    }
-                    else if (grid1.Rows.Count < 2 && grid2.Rows.Count < 2)
-                    {
-                        MessageBox.Show("کاربر گرامی ، هیچ سطری ثبت نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        grid1.Focus();
-                        return;
-                    }
-
-                    else
-                    {
-                        ConvertTakhfifatTblToString();
-
-                        if (calendar2.GetDate() == string.Empty)
-                        {
-                            MessageBox.Show("کاربر گرامی ، لطفا تاریخ را وارد نمائید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        }
-                        else if (Public.Class1.IsDateInFPRange(calendar2.GetDate(), Public.PublicVars.fpCode))
-                        {
-                            Public.Class1 c = new Public.Class1();
-                            System.Collections.Hashtable hashAcc = new System.Collections.Hashtable();
-                            hashAcc = c.BedBesQuickFromRoot(combo1PK[comboBox1.SelectedIndex], Public.PublicVars.fpCode, Public.PublicVars.publicConString
-                                                          , "1300/01/01 00:00:00", "1450/01/01 00:00:00");
-                            lastBedehi = Convert.ToDouble(hashAcc[combo1PK[comboBox1.SelectedIndex]]);
-                            bool newSaved = false;
-                            #region "New"
-                            //----------------New----------------
-                            IsGrid1Empty();
-                            IsGrid2Empty();
-                            if (status == "new")
-                            {
-                                if (Public.Class1.HasAccessIUD("khadamatfactornew"))
-                                {
-                                    IsGrid1Empty();
-                                    IsGrid2Empty();
-                                    if (grid1Empty == false || grid2Empty == false)
-                                    {
-                                        long forDeleteHeaderPK = headerPK;
-                                        headerPK = 0;
-                                        if (goNew)
-                                        {
-                                            if (grid1Empty == false)
-                                            {
-                                                CheckDataGrid1();
-                                            }
-                                            if (grid2Empty == false)
-                                            {
-                                                CheckDataGrid2();
-                                            }
-                                            if (checkDataStatus == false)
-                                            {
-                                                return;
-                                            }
-                                            if (factorType != "pishfactorforooshcarfix")
-                                            {
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 4, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 4, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 8, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 8, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 12, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 12, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 16, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 16, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 20, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 20, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 49, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 49, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 58, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 58, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 59, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 59, Public.PublicVars.fpCode);
-
-                                                Public.SodooreAsnad.DeleteShenavar(forDeleteHeaderPK, 62, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.Delete(forDeleteHeaderPK, 62, Public.PublicVars.fpCode);
-                                            }
-
-                                            if (grid1.Rows.Count < 1 && grid2.Rows.Count < 1)
-                                            {
-                                                MessageBox.Show("هیچ خطی برای ثبت وجود ندارد", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                                return;
-                                            }
-                                            System.Data.DataTable dt = new System.Data.DataTable();
-                                            dt = Public.DBManagement.MainAction.PublicSelect("select * from factorHeader where fpCode = " + Public.PublicVars.fpCode + " and factorType = '" + factorType + "' and code = " + Convert.ToInt64(nTextBox5.SimpleText));
-                                            if (dt.Rows.Count == 0)
-                                            {
-                                                if (nTextBox2.Text == string.Empty)
-                                                {
-                                                    nTextBox2.Text = "0.0";
-                                                }
-
-                                                Public.DBManagement.MainDB.UsersHistory.Reset();
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_date = Public.Class1.GetCurrentDate();
-                                                if (factorType == "pishfactorforooshcarfix")
-                                                {
-                                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت پیش فاکتور قطعات و خدمات تعمیرگاه شماره " + nTextBox5.SimpleText;
-                                                }
-                                                else
-                                                {
-                                                    Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "ثبت فاکتور قطعات و خدمات تعمیرگاه شماره " + nTextBox5.SimpleText;
-                                                }
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
-                                                Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "carKhadamatFactor";
-                                                Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
-
-                                                if (nTextBox1.SimpleText == "0.0")
-                                                {
-                                                    nTextBox1.Text = "0.0";
-                                                }
-
-                                                Public.DBManagement.MainDB.FactorHeader.Reset();
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_created = "1";
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifat = takhPK;
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_createdDate = Public.Class1.GetCurrentDate();
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hazinehPrice = Convert.ToDouble(label26.Tag);
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hazinehDescription = hazinehDescription;
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hazinehType = comboBox5.SelectedIndex;
-                                                try
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hazinehValue = Convert.ToDouble(nTextBox1.SimpleText);
-                                                }
-                                                catch
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hazinehValue = 0;
-                                                }
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_code = Convert.ToInt64(nTextBox5.SimpleText);
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_customerPK = combo1PK[comboBox1.SelectedIndex];
-                                                if (calendar2.Tag == null)
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_date = calendar2.GetDate() + " " + Public.Class1.GetCurrentTime();
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Public.Class1.GetCurrentTime();
-                                                }
-                                                else
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_date = calendar2.GetDate() + " " + calendar2.Tag.ToString();
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = calendar2.Tag.ToString();
-                                                }
-
-                                                if (factorType == "pishfactorforooshcarfix")
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_factorType = factorType;
-                                                }
-                                                else
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_factorType = "carfix";
-                                                }
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_fpCode = Public.PublicVars.fpCode;
-
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_description = textBox1.Text.Trim();
-
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifTypeAll = comboBox3.SelectedIndex;
-
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll =
-                                                       Convert.ToDouble(nTextBox2.SimpleText);
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afTypeAll = comboBox4.SelectedIndex;
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPercent = Convert.ToDouble(label12.Tag);
-                                                if (label11.Tag == string.Empty)
-                                                {
-                                                    label11.Tag = 0;
-                                                }
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPrice = Convert.ToDouble(label11.Tag);
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_userPK = Public.PublicVars.userPK;
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriName = motoriName;
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_shenavar = Public.Class1.MakeShenavarToString(shenavarTbl);
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriTel = motoriTel;
-                                                if (motoriPardakht == true)
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriPardakht = 1;
-                                                }
-                                                else
-                                                {
-                                                    Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_motoriPardakht = 0;
-                                                }
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = textBox5.Text.Trim();
-
-                                                if (nTextBox4.Text != string.Empty)
-                                                {
-                                                    System.Data.DataTable dttmp = new System.Data.DataTable();
-                                                    dttmp = Public.DBManagement.MainAction.PublicSelect("select pk from carreception where pCode = " + nTextBox4.SimpleText + " and fpCode = "
-                                                                + Public.PublicVars.fpCode);
-                                                    if (dttmp.Rows.Count < 1)
-                                                    {
-                                                        //------------------
-                                                    }
-                                                    else
-                                                    {
-                                                        Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_carReceptionPK = Convert.ToInt64(dttmp.Rows[0]["pk"]);
-                                                    }
-                                                }
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_TaxFactorType = radDropDownList1.SelectedItem.Tag.ToString();
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_TaxAction = radDropDownList2.SelectedItem.Tag.ToString();
-                                                Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_smTasviyeh = radDropDownList3.SelectedItem.Tag.ToString();
-
-                                                Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
-
-                                                System.Data.DataTable dtHeader = new System.Data.DataTable();
-                                                dtHeader = Public.DBManagement.MainAction.PublicSelect("select pk from factorHeader where factorType = '" + factorType + "' and fpCode = "
-                                                            + Public.PublicVars.fpCode + " and code = " + Convert.ToInt64(nTextBox5.SimpleText));
-                                                long lastHeaderPK = Convert.ToInt64(dtHeader.Rows[0]["pk"]);
-                                                headerPK = lastHeaderPK;
-
-                                                //---------------------------------
-                                                if (factorType != "pishfactorforooshcarfix")
-                                                {
-                                                    if (residHavalehPK1.Count > 0)
-                                                    {
-                                                        for (int i = 0; i < residHavalehPK1.Count; i++)
-                                                        {
-                                                            Public.DBManagement.MainDB.FactorRH.Reset();
-                                                            Public.DBManagement.MainDB.FactorRH.FactorRH_factorPK = lastHeaderPK;
-                                                            Public.DBManagement.MainDB.FactorRH.FactorRH_fpCode = Public.PublicVars.fpCode;
-                                                            Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK1[i]);
-                                                            Public.DBManagement.MainDB.FactorRH.Insert(Public.PublicVars.publicConString);
-                                                            Public.DBManagement.MainAction.PublicIUD("update factorHeader set active = 0 where fpCode = " + Public.PublicVars.fpCode + " and pk = " + Convert.ToInt64(residHavalehPK1[i]));
-                                                        }
-                                                    }
-                                                }
-                                                //---------------------------------------
-                                                if (grid3.Rows.Count > 0)
-                                                {
-                                                    for (int i = 0; i < grid3.Rows.Count; i++)
-                                                    {
-                                                        if (Convert.ToBoolean(grid3["tik3", i].Value) == true)
-                                                        {
-                                                            Public.DBManagement.MainDB.SD2Factor.Reset();
-                                                            Public.DBManagement.MainDB.SD2Factor.SD2Factor_factorPK = lastHeaderPK;
-                                                            Public.DBManagement.MainDB.SD2Factor.SD2Factor_fpCode = Public.PublicVars.fpCode;
-                                                            Public.DBManagement.MainDB.SD2Factor.SD2Factor_sdPK = Convert.ToInt64(grid3["pk3", i].Value);
-                                                            Public.DBManagement.MainDB.SD2Factor.Insert(Public.PublicVars.publicConString);
-                                                        }
-                                                    }
-                                                }
-                                                //------------------------------------
-                                                if (grid1Empty == false)
-                                                {
-                                                    for (int i = 0; i < grid1.Rows.Count - 1; i++)
-                                                    {
-                                                        Public.DBManagement.MainDB.FactorBody.Reset();
-                                                        int af = 0;
-                                                        if (grid1["af", i].Value == null)
-                                                        {
-                                                            af = 0;
-                                                        }
-                                                        else
-                                                        if (grid1["af", i].Value.ToString() == "محاسبه نشود")
-                                                        {
-                                                            af = 0;
-                                                        }
-                                                        else
-                                                            if (grid1["af", i].Value.ToString() == "محاسبه شود")
-                                                        {
-                                                            af = 1;
-                                                        }
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_af = af;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_created = "1";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_createdDate = Public.Class1.GetCurrentDate();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_bigUnitquantity = Convert.ToDouble(grid1["bigUnitQuantity", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_depoPK = Convert.ToInt64(grid1["anbarPK", i].Value);
-                                                        if (grid1["description", i].Value == null)
-                                                        {
-                                                            grid1["description", i].Value = "";
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_description = grid1["description", i].Value.ToString();
-                                                        if (grid1["mostarName", i].Value == null)
-                                                        {
-                                                            grid1["mostarName", i].Value = "";
-                                                            grid1["mostarName", i].Tag = "0";
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_mostarName = grid1["mostarName", i].Value.ToString();
-                                                        if (grid1["visitor", i].Tag == null)
-                                                        {
-                                                            grid1["visitor", i].Tag = string.Empty;
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_visitors = grid1["visitor", i].Tag.ToString();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_mostarPK = Convert.ToInt64(grid1["mostarName", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_headerCode = lastHeaderPK;
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart1Percent = Convert.ToDouble(grid1["afPart1Percent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart2Percent = Convert.ToDouble(grid1["afPart2Percent", i].Value);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_littleUnitQuantity = Convert.ToDouble(grid1["littleUnitQuantity", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_productPK = Convert.ToInt64(grid1["kalaPK", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = Convert.ToInt64(grid1["takhfifPrice", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifType = Convert.ToInt64(grid1["takhfiftype", i].Value);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice1 = Convert.ToInt64(grid1["totalPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64(grid1["totalPrice2", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid1["totalPrice3", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPercent = Convert.ToDouble(grid1["afpercent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPrice = Convert.ToDouble(grid1["afPrice", i].Tag);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_uniqPrice = Convert.ToInt64(Math.Abs(Convert.ToDouble(grid1["uniqPrice", i].Tag)));
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_unitPK = Convert.ToInt64(grid1["vahedPK", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_quantity = Convert.ToDouble(grid1["quan", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_minForooshPrice = Convert.ToDouble(grid1["minForooshPrice", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_recordType = "factor";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_canSaveZeroPrice = Convert.ToInt64(grid1["canSaveZeroPrice", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifat = Convert.ToInt64(grid1["takhfifat", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifatPercent = grid1["takhfifatPercent", i].Value.ToString();
-                                                        if (Convert.ToBoolean(grid1["daghi", i].Value) == true)
-                                                        {
-                                                            Public.DBManagement.MainDB.FactorBody.FactorBody_daghi = 1;
-                                                        }
-                                                        if (Convert.ToBoolean(grid1["daghi", i].Value) == false)
-                                                        {
-                                                            Public.DBManagement.MainDB.FactorBody.FactorBody_daghi = 0;
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.Insert(Public.PublicVars.publicConString);
-                                                    }
-                                                }
-                                                if (grid2Empty == false)
-                                                {
-                                                    for (int i = 0; i < grid2.Rows.Count - 1; i++)
-                                                    {
-                                                        Public.DBManagement.MainDB.FactorBody.Reset();
-                                                        int af = 0;
-                                                        if (grid2["af1", i].Value == null)
-                                                        {
-                                                            af = 0;
-                                                        }
-                                                        else
-                                                        if (grid2["af1", i].Value.ToString() == "محاسبه نشود")
-                                                        {
-                                                            af = 0;
-                                                        }
-                                                        else
-                                                            if (grid2["af1", i].Value.ToString() == "محاسبه شود")
-                                                        {
-                                                            af = 1;
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_af = af;
-
-                                                        if (grid2["description1", i].Value == null)
-                                                        {
-                                                            grid2["description1", i].Value = "";
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_description = grid2["description1", i].Value.ToString();
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_created = "1";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_createdDate = Public.Class1.GetCurrentDate();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_headerCode = lastHeaderPK;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart1Percent = Convert.ToDouble(grid2["afPart1Percent1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart2Percent = Convert.ToDouble(grid2["afPart2Percent1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_littleUnitQuantity = Convert.ToDouble(grid2["littleUnitQuantity1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_productPK = Convert.ToInt64(grid2["kalaPK1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = Convert.ToInt64(grid2["takhfifPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifType = Convert.ToInt64(grid2["takhfiftype1", i].Value);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice1 = Convert.ToInt64(grid2["totalPrice1_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64(grid2["totalPrice2_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid2["totalPrice3_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPercent = Convert.ToDouble(grid2["afpercent1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPrice = Convert.ToDouble(grid2["afPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_uniqPrice = Convert.ToInt64(grid2["uniqPrice1", i].Tag);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_quantity = Convert.ToDouble(grid2["quan1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_recordType = "khadamat";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_carFixUserPK = Convert.ToInt64(grid2["tamirkar", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_carFixSherkatPercent = Convert.ToDouble(grid2["sherkatPercent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_carFixTamirkarPercent = Convert.ToDouble(grid2["tamirkarPercent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifat = Convert.ToInt64(grid2["takhfifat1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifatPercent = grid2["takhfifatPercent1", i].Value.ToString();
-
-                                                        Public.DBManagement.MainDB.FactorBody.Insert(Public.PublicVars.publicConString);
-
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.Reset();
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_factorPK = lastHeaderPK;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_khedmatPK = Convert.ToInt64(grid2["kalaPK1", i].Value);
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmPeymankarPercent = Convert.ToDouble(grid2["sahmPeymankar", i].Value);
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmPeymankarPrice = Convert.ToDouble(grid2["sahmPeymankar", i].Value)*Convert.ToInt64(grid2["totalPrice3_1", i].Tag)/100;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmSherkatPercent = Convert.ToDouble(grid2["sahmSherkat", i].Value);
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmSherkatPrice = Convert.ToDouble(grid2["sahmSherkat", i].Value)*Convert.ToInt64(grid2["totalPrice3_1", i].Tag)/100;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_totalPrice = 0;
-
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.Insert(Public.PublicVars.publicConString);
-
-                                                    }
-                                                }
-                                                //--------------------
-                                                if (nTextBox4.Tag != null)
-                                                {
-                                                    if (Convert.ToInt64(nTextBox4.Tag) != 0)
-                                                    {
-                                                        Public.DBManagement.MainDB.CarFactorReceptionAssign.Reset();
-                                                        Public.DBManagement.MainDB.CarFactorReceptionAssign.CarFactorReceptionAssign_factorPK = lastHeaderPK;
-                                                        Public.DBManagement.MainDB.CarFactorReceptionAssign.CarFactorReceptionAssign_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.CarFactorReceptionAssign.CarFactorReceptionAssign_receptionPK = Convert.ToInt64(nTextBox4.Tag);
-                                                        Public.DBManagement.MainDB.CarFactorReceptionAssign.Insert(Public.PublicVars.publicConString);
-                                                    }
-                                                }
-                                                //----------------------------------
-                                                Public.TablesRec.factorHeaderRec(lastHeaderPK, "insert", Public.PublicVars.fpCode);
-                                                //------------sodooreAsnad---------------
-                                                if (factorType != "pishfactorforooshcarfix")
-                                                {
-                                                    Public.SodooreAsnad.Foroosh(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.CarfixTamirkar(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.TakhfifatForooshTotal(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.AFForoosh(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.AFForooshTotal(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.HazinehFactorForoosh(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.ForooshPoorsant(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                    Public.SodooreAsnad.CarFixTakhfifatForoosh(lastHeaderPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                                }
-                                                //-------------------
-                                                SendSMSNew(lastHeaderPK);
-                                                public1.SendSMSCarfixFactorUserKarkard(lastHeaderPK);
-                                                newSaved = true;
-                                                Public.Class1.SuccessMessage();
-                                            }
-                                            else
-                                            {
-                                                MessageBox.Show("کد فاکتور قبلا ثبت شده است ، لطفا کد دیگری وارد نمائید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                                nTextBox5.Focus();
-                                            }
-                                        }
-                                        else
-                                        {
-                                            MessageBox.Show("کاربر گرامی ، شما مجاز به انجام این عمل نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                        }
-                                    }
-                                }
-                                else
-                                {
-                                    MessageBox.Show("کاربر گرامی ، شما مجاز به انجام این عمل نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                }
-
-                            }
-                            #endregion
-                            #region "Edit"
-                            //-----------------Edit -------------------------
-
-                            bool bforooshM = false;
-                            if (status == "edit")
-                            {
-                                if (Public.Class1.HasAccessIUD("khadamatfactoredit"))
-                                {
-
-                                    if (public1.GetSanadLock("factor", headerPK))
-                                    {
-                                        MessageBox.Show("این فاکتور قفل است و قابل تغییر نیست", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
-                                        return;
-                                    }
-                                    //---------------invisibleColumn---------------------------
-                                    try
-                                    {
-                                        grid1.CurrentCell = grid1[0, grid1.CurrentCell.RowIndex];
-                                    }
-                                    catch
-                                    {
-
-                                    }
-                                    //------------------
-                                    if (goEdit)
-                                    {
-                                        CheckDataEditGrid1();
-                                        if (checkDataStatus == false)
-                                        {
-                                            return;
-                                        }
-                                        CheckDataEditGrid2();
-                                        if (checkDataStatus == false)
-                                        {
-                                            return;
-                                        }
-
-                                        Public.DBManagement.MainDB.UsersHistory.Reset();
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_date = Public.Class1.GetCurrentDate();
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_description = "اصلاح فاکتور قطعات و خدمات تعمیرگاه شماره " + nTextBox5.SimpleText;
-
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_time = Public.Class1.GetCurrentTime();
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userName = Public.PublicVars.userName;
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_userPK = Public.PublicVars.userPK;
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_fpCode = Public.PublicVars.fpCode;
-                                        Public.DBManagement.MainDB.UsersHistory.UsersHistory_source = "carKhadamatFactor";
-                                        Public.DBManagement.MainDB.UsersHistory.Insert(Public.PublicVars.publicConString);
-
-                                        //--------------------------deleted PK--------------------------
-                                        if (deletedRecord.Count > 0)
-                                        {
-                                            for (int i = 0; i < deletedRecord.Count; i++)
-                                            {
-                                                Public.DBManagement.MainAction.PublicIUD("delete from factorBody where pk = " + deletedRecord[i] + " and fpCode = "
-                                                                                         + Public.PublicVars.fpCode);
-                                            }
-                                            deletedRecord.Clear();
-                                        }
-                                        //----------------------------------------------------------------
-                                        int motoriPardakhtInt = 0;
-                                        if (motoriPardakht == true)
-                                        {
-                                            motoriPardakhtInt = 1;
-                                        }
-                                        else
-                                        {
-                                            motoriPardakhtInt = 0;
-                                        }
-                                        //------------------
-                                        ConvertTakhfifatTblToString();
-                                        //------------------
-                                        Public.DBManagement.MainAction.PublicIUD("update factorHeader set customerPK = " + combo1PK[comboBox1.SelectedIndex] + " , date = '" + calendar2.GetDate() + " " + calendar2.Tag + "', time = '" + calendar2.Tag + "',takhfifat = '"
-                                                                                     + takhPK + "',takhfifTypeall = " + comboBox3.SelectedIndex + ", takhfifPriceAll = " + nTextBox2.SimpleText + " ,shenavar = '" + Public.Class1.MakeShenavarToString(shenavarTbl) + "' "
-                                                                        + ",edited = '1',editedDate = '" + Public.Class1.GetCurrentDate() + "', hazinehPrice = " + label26.Tag + ",hazinehDescription = '" + EscapeSqlText(hazinehDescription) + "',taxFactorType = '" + radDropDownList1.SelectedItem.Tag.ToString() + "', smTasviyeh = '" + radDropDownList3.SelectedItem.Tag.ToString() + "'"
-                                                                                        + ",taxAction = '" + radDropDownList2.SelectedItem.Tag.ToString() + "',hazinehType = " + comboBox5.SelectedIndex + " , hazinehValue = " + nTextBox1.SimpleText + ""
-                                                                                        + ",afTypeAll = " + comboBox4.SelectedIndex + ",afPrice = " + label11.Tag + ",description = '" + EscapeSqlText(textBox1.Text.Trim()) + "', tel = '" + EscapeSqlText(textBox5.Text.Trim()) + "' ,afPercent = " + label12.Tag + ",motoriName = '" + EscapeSqlText(motoriName) + "',motoriTel = '" + EscapeSqlText(motoriTel)
-                                                                                        + "',motoriPardakht = " + motoriPardakhtInt + "  where fpCode = " + Public.PublicVars.fpCode + " and code = "
-                                                                                        + Convert.ToInt64(nTextBox5.SimpleText) + " and factortype = '" + factorType + "'");
-
-                                        //----------------residHavaleh----------------------------
-                                        if (factorType != "pishfactorforooshcarfix")
-                                        {
-                                            if (residHavalehPK.Count > 0)
-                                            {
-                                                for (int i = 0; i < residHavalehPK.Count; i++)
-                                                {
-                                                    Public.DBManagement.MainDB.FactorRH.Reset();
-                                                    Public.DBManagement.MainDB.FactorRH.FactorRH_factorPK = headerPK;
-                                                    Public.DBManagement.MainDB.FactorRH.FactorRH_fpCode = Public.PublicVars.fpCode;
-                                                    Public.DBManagement.MainDB.FactorRH.FactorRH_rhPK = Convert.ToInt64(residHavalehPK[i]);
-                                                    Public.DBManagement.MainDB.FactorRH.Insert(Public.PublicVars.publicConString);
-                                                    Public.DBManagement.MainAction.PublicIUD("update factorHeader set active = 0 where fpCode = " + Public.PublicVars.fpCode + " and pk = " + Convert.ToInt64(residHavalehPK[i]));
-                                                }
-                                            }
-                                        }
-                                        //---------------------------------------
-                                        int af = 0;
-                                        if (grid3.Rows.Count > 0)
-                                        {
-                                            Public.DBManagement.MainAction.PublicIUD("delete from sd2Factor where factorPK = " + headerPK + " and fpCode = "
-                                                                                     + Public.PublicVars.fpCode);
-                                            for (int i = 0; i < grid3.Rows.Count; i++)
-                                            {
-                                                if (Convert.ToBoolean(grid3["tik3", i].Value) == true)
-                                                {
-                                                    Public.DBManagement.MainDB.SD2Factor.Reset();
-                                                    Public.DBManagement.MainDB.SD2Factor.SD2Factor_factorPK = headerPK;
-                                                    Public.DBManagement.MainDB.SD2Factor.SD2Factor_fpCode = Public.PublicVars.fpCode;
-                                                    Public.DBManagement.MainDB.SD2Factor.SD2Factor_sdPK = Convert.ToInt64(grid3["pk3", i].Value);
-                                                    Public.DBManagement.MainDB.SD2Factor.Insert(Public.PublicVars.publicConString);
-                                                }
-                                            }
-                                        }
-                                        if (grid1Empty == false)
-                                        {
-                                            for (int i = 0; i < grid1.Rows.Count - 1; i++)
-                                            {
-                                                if (grid1["edited", i].Value.ToString() == "1")
-                                                {
-                                                    if (grid1["af", i].Value == null)
-                                                    {
-                                                        af = 0;
-                                                    }
-                                                    else
-                                                    {
-                                                        if (grid1["af", i].Value.ToString() == string.Empty)
-                                                        {
-                                                            af = 0;
-                                                        }
-                                                        else
-                                                        {
-                                                            if (grid1["af", i].Value.ToString() == "محاسبه نشود")
-                                                            {
-                                                                af = 0;
-                                                            }
-                                                            else
-                                                            {
-                                                                if (grid1["af", i].Value.ToString() == "محاسبه شود")
-                                                                {
-                                                                    af = 1;
-                                                                }
-                                                            }
-                                                        }
-                                                    }
-                                                    if (grid1["pk", i].Value == null)
-                                                    {
-                                                        evsaLiaDoInsert = true;
-                                                        Public.DBManagement.MainDB.FactorBody.Reset();
-                                                        int af1 = 0;
-                                                        if (grid1["af", i].Value == null)
-                                                        {
-                                                            af1 = 0;
-                                                        }
-                                                        else
-                                                        if (grid1["af", i].Value.ToString() == "محاسبه نشود")
-                                                        {
-                                                            af1 = 0;
-                                                        }
-                                                        else
-                                                            if (grid1["af", i].Value.ToString() == "محاسبه شود")
-                                                        {
-                                                            af1 = 1;
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_af = af1;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_created = "1";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_createdDate = Public.Class1.GetCurrentDate();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_bigUnitquantity = Convert.ToDouble(grid1["bigUnitQuantity", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_depoPK = Convert.ToInt64(grid1["anbarPK", i].Value);
-                                                        if (grid1["description", i].Value == null)
-                                                        {
-                                                            grid1["description", i].Value = "";
-                                                        }
-                                                        if (grid1["mostarName", i].Value == null)
-                                                        {
-                                                            grid1["mostarName", i].Value = "";
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_description = grid1["description", i].Value.ToString();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_mostarName = grid1["mostarName", i].Value.ToString();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_visitors = Convert.ToString(grid1["visitor", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_mostarPK = Convert.ToInt64(grid1["mostarName", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_headerCode = headerPK;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart1Percent = Convert.ToDouble(grid1["afPart1Percent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart2Percent = Convert.ToDouble(grid1["afPart2Percent", i].Value);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_littleUnitQuantity = Convert.ToDouble(grid1["littleUnitQuantity", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_productPK = Convert.ToInt64(grid1["kalaPK", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = Convert.ToInt64(grid1["takhfifPrice", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifType = Convert.ToInt64(grid1["takhfiftype", i].Value);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice1 = Convert.ToInt64(grid1["totalPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64(grid1["totalPrice2", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid1["totalPrice3", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPercent = Convert.ToDouble(grid1["afpercent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPrice = Convert.ToDouble(grid1["afPrice", i].Tag);
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_uniqPrice = Convert.ToInt64(grid1["uniqPrice", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_unitPK = Convert.ToInt64(grid1["vahedPK", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_quantity = Convert.ToDouble(grid1["quan", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifat = Convert.ToDouble(grid1["takhfifat", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice23 = Convert.ToDouble(grid1["totalPrice23", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_minForooshPrice = Convert.ToDouble(grid1["minForooshPrice", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_recordType = "factor";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_canSaveZeroPrice = Convert.ToInt64(grid1["canSaveZeroPrice", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifat = Convert.ToInt64(grid1["takhfifat", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifatPercent = grid1["takhfifatPercent", i].Value.ToString();
-                                                        if (Convert.ToBoolean(grid1["daghi", i].Value) == true)
-                                                        {
-                                                            Public.DBManagement.MainDB.FactorBody.FactorBody_daghi = 1;
-                                                        }
-                                                        if (Convert.ToBoolean(grid1["daghi", i].Value) == false)
-                                                        {
-                                                            Public.DBManagement.MainDB.FactorBody.FactorBody_daghi = 0;
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.Insert(Public.PublicVars.publicConString);
-                                                    }
-                                                    else
-                                                    {
-                                                        string forooshMComm = string.Empty;
-                                                        string forooshMCommSecond = string.Empty;
-                                                        if (Convert.ToBoolean(grid1["bforooshM", i].Value) == true)
-                                                        {
-                                                            if (grid1["bforooshMQuantity", i].Value != null)
-                                                            {
-                                                                if (grid1["bforooshMQuantity", i].Value.ToString() != string.Empty)
-                                                                {
-                                                                    if (grid1["bforooshMQuantity", i].Value.ToString() != "0")
-                                                                    {
-                                                                        if (grid1["bforooshMQuantity", i].Tag == null)
-                                                                        {
-                                                                            grid1["bforooshMQuantity", i].Tag = "";
-                                                                        }
-                                                                        forooshMComm = ",bforooshM = 1";
-                                                                        forooshMCommSecond = ",bforooshMQuantity = '" + EscapeSqlText(grid1["bforooshMQuantity", i].Tag.ToString() + "%" + grid1["bforooshMQuantity", i].Value.ToString() + "%") + "'";
-                                                                        bforooshM = true;
-                                                                    }
-                                                                }
-                                                            }
-                                                        }
-                                                        long daghi = 0;
-                                                        if (Convert.ToBoolean(grid1["daghi", i].Value) == true)
-                                                        {
-                                                            daghi = 1;
-                                                        }
-                                                        if (Convert.ToBoolean(grid1["daghi", i].Value) == false)
-                                                        {
-                                                            daghi = 0;
-                                                        }
-                                                        Public.DBManagement.MainAction.PublicIUD("update factorBody set productPK = " + grid1["kalaPK", i].Value + " , depoPK = " + grid1["anbarPK", i].Value + ", unitPK = " + grid1["vahedPK", i].Value + ", bigUnitQuantity = "
-                                                        + grid1["bigUnitQuantity", i].Tag + " , littleUnitQuantity = " + grid1["littleUnitQuantity", i].Tag + " , uniqPrice = " + grid1["uniqPrice", i].Tag + " , totalPrice1 =  " + grid1["totalPrice1", i].Tag + ""
-                                                        + ",edited = '1', editedDate = '" + Public.Class1.GetCurrentDate() + "' , takhfifType = " + grid1["takhfifType", i].Value + " , takhfifPrice = " + grid1["takhfifPrice", i].Tag + " , totalPrice2 = "
-                                                        + grid1["totalPrice2", i].Tag + ", totalPrice3 = " + grid1["totalPrice3", i].Tag + ", afPrice = " + grid1["afPrice", i].Tag + ",canSaveZeroPrice = " + grid1["canSaveZeroPrice", i].Value
-                                                        + ", description = '" + EscapeSqlText(grid1["description", i].Value) + "', takhfifat = " + grid1["takhfifat", i].Tag + forooshMComm + forooshMCommSecond + ", totalPrice23 = " + grid1["totalPrice23", i].Tag
-                                                        + ", takhfifatPercent = '" + EscapeSqlText(grid1["takhfifatPercent", i].Value) + "', mostarPK = " + grid1["mostarName", i].Tag + ", mostarName = '" + EscapeSqlText(grid1["mostarName", i].Value) + "', daghi = " + daghi
-                                                        + " , visitors = '" + EscapeSqlText(grid1["visitor", i].Tag) + "' , quantity = " + grid1["quan", i].Value + " , afpercent = " + grid1["afpercent", i].Value + ", af = " + af
-                                                        + "  where fpCode = " + Public.PublicVars.fpCode + " and  pk = " + grid1["pk", i].Value);
-                                                    }
-                                                }
-                                            }
-                                        }
-                                        if (grid2Empty == false)
-                                        {
-                                            for (int i = 0; i < grid2.Rows.Count - 1; i++)
-                                            {
-                                                if (grid2["edited1", i].Value.ToString() == "1")
-                                                {
-                                                    if (grid2["af1", i].Value == null)
-                                                    {
-                                                        af = 0;
-                                                    }
-                                                    else
-                                                    {
-                                                        if (grid2["af1", i].Value.ToString() == string.Empty)
-                                                        {
-                                                            af = 0;
-                                                        }
-                                                        else
-                                                        {
-                                                            if (grid2["af1", i].Value.ToString() == "محاسبه نشود")
-                                                            {
-                                                                af = 0;
-                                                            }
-                                                            else
-                                                            {
-                                                                if (grid2["af1", i].Value.ToString() == "محاسبه شود")
-                                                                {
-                                                                    af = 1;
-                                                                }
-                                                            }
-                                                        }
-                                                    }
-                                                    if (grid2["pk1", i].Value == null)
-                                                    {
-                                                        evsaLiaDoInsert = true;
-                                                        Public.DBManagement.MainDB.FactorBody.Reset();
-                                                        int af1 = 0;
-                                                        if (grid2["af1", i].Value == null)
-                                                        {
-                                                            af1 = 0;
-                                                        }
-                                                        else
-                                                        if (grid2["af1", i].Value.ToString() == "محاسبه نشود")
-                                                        {
-                                                            af1 = 0;
-                                                        }
-                                                        else
-                                                            if (grid2["af1", i].Value.ToString() == "محاسبه شود")
-                                                        {
-                                                            af1 = 1;
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_af = af1;
-
-                                                        if (grid2["description1", i].Value == null)
-                                                        {
-                                                            grid2["description1", i].Value = "";
-                                                        }
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_description = grid2["description1", i].Value.ToString();
-
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_created = "1";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_createdDate = Public.Class1.GetCurrentDate();
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_headerCode = headerPK;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart1Percent = Convert.ToDouble(grid2["afPart1Percent1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPart2Percent = Convert.ToDouble(grid2["afPart2Percent1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_littleUnitQuantity = Convert.ToDouble(grid2["littleUnitQuantity1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_productPK = Convert.ToInt64(grid2["kalaPK1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = Convert.ToInt64(grid2["takhfifPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifType = Convert.ToInt64(grid2["takhfiftype1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice1 = Convert.ToInt64(grid2["totalPrice1_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64(grid2["totalPrice2_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid2["totalPrice3_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPercent = Convert.ToDouble(grid2["afpercent1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_afPrice = Convert.ToDouble(grid2["afPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_uniqPrice = Convert.ToInt64(grid2["uniqPrice1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_quantity = Convert.ToDouble(grid2["quan1", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_carFixUserPK = Convert.ToInt64(grid2["tamirkar", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_carFixSherkatPercent = Convert.ToDouble(grid2["sherkatPercent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_carFixTamirkarPercent = Convert.ToDouble(grid2["tamirkarPercent", i].Value);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_recordType = "khadamat";
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifat = Convert.ToDouble(grid2["takhfifat1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice23 = Convert.ToDouble(grid2["totalPrice23_1", i].Tag);
-                                                        Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifatPercent = grid2["takhfifatPercent1", i].Value.ToString();
-
-                                                        Public.DBManagement.MainDB.FactorBody.Insert(Public.PublicVars.publicConString);
-
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.Reset();
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_factorPK = headerPK;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_fpCode = Public.PublicVars.fpCode;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_khedmatPK = Convert.ToInt64(grid2["kalaPK1", i].Value);
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmPeymankarPercent = Convert.ToDouble(grid2["sahmPeymankar", i].Value);
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmPeymankarPrice = Convert.ToDouble(grid2["sahmPeymankar", i].Value)*Convert.ToInt64(grid2["totalPrice3_1", i].Tag)/100;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmSherkatPercent = Convert.ToDouble(grid2["sahmSherkat", i].Value);
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_sahmSherkatPrice = Convert.ToDouble(grid2["sahmSherkat", i].Value)*Convert.ToInt64(grid2["totalPrice3_1", i].Tag)/100;
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.CarFactorKhadamatInfo_totalPrice = 0;
-
-                                                        Public.DBManagement.MainDB.CarFactorKhadamatInfo.Insert(Public.PublicVars.publicConString);
-                                                    }
-                                                    else
-                                                    {
-                                                        string forooshMComm="";
-                                                        string forooshMCommSecond="";
-                                                        if (Convert.ToBoolean(grid2["bforooshM1", i].Value) == true)
-                                                        {
-                                                            if (grid2["bforooshMQuantity1", i].Value != null)
-                                                            {
-                                                                if (grid2["bforooshMQuantity1", i].Value.ToString() != string.Empty)
-                                                                {
-                                                                    if (grid2["bforooshMQuantity1", i].Value.ToString() != "0")
-                                                                    {
-                                                                        if (grid2["bforooshMQuantity1", i].Tag == null)
-                                                                        {
-                                                                            grid2["bforooshMQuantity1", i].Tag = "";
-                                                                        }
-                                                                        forooshMComm = ",bforooshM = 1";
-                                                                        forooshMCommSecond = ",bforooshMQuantity = '" + EscapeSqlText(grid2["bforooshMQuantity1", i].Tag.ToString() + "%" + grid2["bforooshMQuantity1", i].Value.ToString() + "%") + "'";
-                                                                        bforooshM = true;
-                                                                    }
-                                                                }
-                                                            }
-                                                        }
-                                                        Public.DBManagement.MainAction.PublicIUD("update factorBody set productPK = " + grid2["kalaPK1", i].Value + " ,littleUnitQuantity = " + grid2["littleUnitQuantity1", i].Tag + " , uniqPrice = " + grid2["uniqPrice1", i].Tag + " , totalPrice1 =  "
-                                                            + grid2["totalPrice1_1", i].Tag + " , takhfifType = " + grid2["takhfifType1", i].Value + " , takhfifPrice = " + grid2["takhfifPrice1", i].Tag + forooshMComm + forooshMCommSecond + ",edited = '1', "
-                                                            + "editedDate = '" + Public.Class1.GetCurrentDate() + "', totalPrice2 = " + grid2["totalPrice2_1", i].Tag + ", takhfifat = " + grid2["takhfifat1", i].Tag + ", totalPrice23 = " + grid2["totalPrice23_1", i].Tag
-                                                            + ", takhfifatPercent = '" + EscapeSqlText(grid2["takhfifatPercent1", i].Value) + "', totalPrice3 = " + grid2["totalPrice3_1", i].Tag + ", afPrice = " + grid2["afPrice1", i].Tag + ", description = '" + EscapeSqlText(grid2["description1", i].Value) + "', "
-                                                             + "quantity = " + grid2["quan1", i].Value + " , afpercent = " + grid2["afpercent1", i].Value + ", af = " + af + ", carfixUserPK = " + grid2["tamirkar", i].Tag
-                                                            + " , carfixSherkatPercent = " + grid2["sherkatPercent", i].Value + ", carfixTamirkarPercent = " + grid2["tamirkarPercent", i].Value + "  where fpCode = " + Public.PublicVars.fpCode + " and  pk = " + grid2["pk1", i].Value);
-
-
-                                                        Public.DBManagement.MainAction.PublicIUD("update CarFactorKhadamatInfo set sahmSherkatPrice = " + Convert.ToDouble(grid2["totalPrice3_1", i].Tag)*Convert.ToDouble(grid2["sahmSherkat", i].Value)/100
-                                                              + ",sahmPeymankarPrice = " + Convert.ToDouble(grid2["totalPrice3_1", i].Tag)*Convert.ToDouble(grid2["sahmPeymankar", i].Value)/100 + " where factorPK = " + headerPK
-                                                              + " and khedmatPK = " + grid2["kalaPK1", i].Value);
-                                                    }
-                                                }
-                                            }
-                                        }
-                                        //-------------------------------
-                                        Public.DBManagement.MainAction.PublicIUD("delete from CarFactorReceptionAssign where fpCode = " + Public.PublicVars.fpCode + " and factorPK = " + headerPK);
-                                        if (nTextBox4.Tag != null)
-                                        {
-                                            if (Convert.ToInt64(nTextBox4.Tag) != 0)
-                                            {
-                                                Public.DBManagement.MainDB.CarFactorReceptionAssign.Reset();
-                                                Public.DBManagement.MainDB.CarFactorReceptionAssign.CarFactorReceptionAssign_factorPK = headerPK;
-                                                Public.DBManagement.MainDB.CarFactorReceptionAssign.CarFactorReceptionAssign_fpCode = Public.PublicVars.fpCode;
-                                                Public.DBManagement.MainDB.CarFactorReceptionAssign.CarFactorReceptionAssign_receptionPK = Convert.ToInt64(nTextBox4.Tag);
-                                                Public.DBManagement.MainDB.CarFactorReceptionAssign.Insert(Public.PublicVars.publicConString);
-                                            }
-                                        }
-                                        //--------------------
-                                        if (bforooshM)
-                                        {
-                                            CreateBforooshFactor();
-                                        }
-                                        //-----------sodoorAsnad--------
-                                        if (factorType != "pishfactorforooshcarfix")
-                                        {
-                                            System.Collections.ArrayList tmp = new System.Collections.ArrayList();
-                                            for (int i = 0; i < delPK.Count; i++)
-                                            {
-                                                tmp.Add(4);
-                                                tmp.Add(8);
-                                                tmp.Add(12);
-                                                tmp.Add(16);
-                                                tmp.Add(20);
-                                                tmp.Add(44);
-                                                tmp.Add(49);
-                                                tmp.Add(58);
-                                                tmp.Add(59);
-                                                tmp.Add(62);
-
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 4, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 8, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 12, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 16, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 20, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 44, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 49, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 58, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 59, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteShenavar(Convert.ToInt64(delPK[i]), 62, Public.PublicVars.fpCode);
-                                                Public.SodooreAsnad.DeleteWithSomeType(Convert.ToInt64(delPK[i]), tmp, Public.PublicVars.fpCode);
-                                            }
-                                            tmp.Add(4);
-                                            tmp.Add(8);
-                                            tmp.Add(12);
-                                            tmp.Add(16);
-                                            tmp.Add(20);
-                                            tmp.Add(49);
-                                            tmp.Add(58);
-                                            tmp.Add(59);
-                                            tmp.Add(62);
-
-
-
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 4, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 8, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 12, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 16, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 20, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 49, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 58, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 59, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteShenavar(headerPK, 62, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.DeleteWithSomeType(headerPK, tmp, Public.PublicVars.fpCode);
-
-                                        }
-                                        Public.TablesRec.factorHeaderRec(headerPK, "update", Public.PublicVars.fpCode);
-                                        if (factorType != "pishfactorforooshcarfix")
-                                        {
-                                            Public.SodooreAsnad.Foroosh(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.CarfixTamirkar(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.ForooshPoorsant(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            Public.SodooreAsnad.CarFixTakhfifatForoosh(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            if (Convert.ToDouble(label8.Tag) > 0)
-                                            {
-                                                Public.SodooreAsnad.TakhfifatForooshTotal(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            }
-                                            Public.SodooreAsnad.AFForoosh(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            if (Convert.ToDouble(label11.Tag) > 0)
-                                            {
-                                                Public.SodooreAsnad.AFForooshTotal(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            }
-                                            if (Convert.ToDouble(nTextBox1.SimpleText) > 0)
-                                            {
-                                                Public.SodooreAsnad.HazinehFactorForoosh(headerPK.ToString(), shenavarTbl, Public.PublicVars.fpCode);
-                                            }
-
-
-                                        }
-                                        // The CRM gets the edited lines, and the invoice again when lines were added to it.
-                                        if (Public.PublicVars.customizeName.ToLower() == "evsalia")
-                                        {
-                                            EvsaLiaEdit(headerPK, "network", string.Empty);
-                                            if (evsaLiaDoInsert)
-                                                EvsaLia.EvsaLiaCreateFactor1(headerPK, "network", string.Empty);
-                                        }
-                                        evsaLiaDoInsert = false;
-                                        Public.Class1.SuccessMessage();
-                                    }
-                                    else
-                                    {
-                                        MessageBox.Show("کاربر گرامی ، شما مجاز به انجام این عمل نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                    }
-                                }
-                                else
-                                {
-                                    MessageBox.Show("کاربر گرامی ، شما مجاز به انجام این عمل نیستید", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                }
-                            }
-                            //-----------------End Edit--------------------
-                            #endregion
-                            if (status == "new" && newSaved)
-                            {
-                                System.Data.DataTable dtS = new System.Data.DataTable();
-                                dtS = Public.DBManagement.MainAction.PublicSelect("select sendPriceToDaryaft from settingKhazaneh where fpCode = " + Public.PublicVars.fpCode);
-                                if (dtS.Rows.Count > 0)
-                                {
-                                    if (dtS.Rows[0]["sendPriceToDaryaft"].ToString() == "1")
-                                    {
-                                        Kharidforoosh.BedehkarList frmSharh = new Kharidforoosh.BedehkarList(combo1PK[comboBox1.SelectedIndex].ToString()
-                                            , calendar2.GetDate(), Convert.ToDouble(label9.Tag), "carfixforoosh", headerPK);
-                                        frmSharh.ShowDialog();
-                                    }
-                                    if (dtS.Rows[0]["sendPriceToDaryaft"].ToString() == "0")
-                                    {
-                                        Kharidforoosh.BedehkarList frmSharh = new Kharidforoosh.BedehkarList(combo1PK[comboBox1.SelectedIndex].ToString()
-                                            , calendar2.GetDate(), 0, "carfixforoosh", headerPK);
-                                        frmSharh.ShowDialog();
-                                    }
-                                }
-                            }
-                            status = string.Empty;
-                        }
-                    }
-
-                    residHavalehDate = string.Empty;
-                    toolStripButton1.PerformClick();
-
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message);
-                }
-            }
-            catch { }
+            this.components = new System.ComponentModel.Container();
+            this.MasterTemplate = new Telerik.WinControls.UI.RadGridView();
+            this.grid1 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.comboBoxEx1 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboItem1 = new DevComponents.Editors.ComboItem();
+            this.comboItem2 = new DevComponents.Editors.ComboItem();
+            this.comboItem3 = new DevComponents.Editors.ComboItem();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton4 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
+            this.label2 = new System.Windows.Forms.Label();
+            this.calendar2 = new WindowsFormsControlLibrary1.Calendar();
+            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.toolStrip2 = new System.Windows.Forms.ToolStrip();
+            this.toolStripButton5 = new System.Windows.Forms.ToolStripButton();
+            this.label3 = new System.Windows.Forms.Label();
+            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.toolStripButton6 = new System.Windows.Forms.ToolStripSeparator();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label6 = new System.Windows.Forms.Label();
+            this.label7 = new System.Windows.Forms.Label();
+            this.comboBox3 = new System.Windows.Forms.ComboBox();
+            this.label8 = new System.Windows.Forms.Label();
+            this.label9 = new System.Windows.Forms.Label();
+            this.label10 = new System.Windows.Forms.Label();
+            this.nTextBox2 = new NumericTextBox.NTextBox();
+            this.label11 = new System.Windows.Forms.Label();
+            this.comboBox4 = new System.Windows.Forms.ComboBox();
+            this.label12 = new System.Windows.Forms.Label();
+            this.superTooltip1 = new DevComponents.DotNetBar.SuperTooltip();
+            this.toolStripButton8 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton9 = new System.Windows.Forms.ToolStripLabel();
+            this.toolStripButton10 = new System.Windows.Forms.ToolStripTextBox();
+            this.toolStripButton11 = new System.Windows.Forms.ToolStripSeparator();
+            this.groupPanel1 = new DevComponents.DotNetBar.Controls.GroupPanel();
+            this.toolStripButton13 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton15 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton16 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.معرفیکالاToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.معرفیانبارToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton17 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.label21 = new System.Windows.Forms.Label();
+            this.label20 = new System.Windows.Forms.Label();
+            this.label19 = new System.Windows.Forms.Label();
+            this.label18 = new System.Windows.Forms.Label();
+            this.buttonX2 = new DevComponents.DotNetBar.ButtonX();
+            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.سودیازیاناینخطToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripButton18 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton19 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.buttonX3 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX1 = new DevComponents.DotNetBar.ButtonX();
+            this.label22 = new System.Windows.Forms.Label();
+            this.nTextBox4 = new NumericTextBox.NTextBox();
+            this.label23 = new System.Windows.Forms.Label();
+            this.nTextBox5 = new NumericTextBox.NTextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.textBox4 = new System.Windows.Forms.TextBox();
+            this.label15 = new System.Windows.Forms.Label();
+            this.textBox5 = new System.Windows.Forms.TextBox();
+            this.label16 = new System.Windows.Forms.Label();
+            this.textBox3 = new System.Windows.Forms.TextBox();
+            this.label14 = new System.Windows.Forms.Label();
+            this.textBox2 = new System.Windows.Forms.TextBox();
+            this.label13 = new System.Windows.Forms.Label();
+            this.tabControl1 = new DevComponents.DotNetBar.TabControl();
+            this.tabControlPanel1 = new DevComponents.DotNetBar.TabControlPanel();
+            this.tabItem1 = new DevComponents.DotNetBar.TabItem();
+            this.tabControlPanel2 = new DevComponents.DotNetBar.TabControlPanel();
+            this.tabItem2 = new DevComponents.DotNetBar.TabItem();
+            this.grid2 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.comboBoxEx2 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboItem4 = new DevComponents.Editors.ComboItem();
+            this.comboItem5 = new DevComponents.Editors.ComboItem();
+            this.comboItem6 = new DevComponents.Editors.ComboItem();
+            this.toolStripButton7 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.فروشلوازمToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.اجرتدستمزدToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStrip3 = new System.Windows.Forms.ToolStrip();
+            this.toolStripButton12 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
+            this.toolStripTextBox1 = new System.Windows.Forms.ToolStripTextBox();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton20 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton21 = new System.Windows.Forms.ToolStripSeparator();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label17 = new System.Windows.Forms.Label();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton22 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton26 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton23 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.فراخوانیحوالهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.فراخوانیخودکارحوالهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.فراخوانیخدماتToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.فراخوانیخودکارخدماتToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.textBox6 = new System.Windows.Forms.TextBox();
+            this.label24 = new System.Windows.Forms.Label();
+            this.buttonX4 = new DevComponents.DotNetBar.ButtonX();
+            this.nTextBox1 = new NumericTextBox.NTextBox();
+            this.label25 = new System.Windows.Forms.Label();
+            this.comboBox5 = new System.Windows.Forms.ComboBox();
+            this.label26 = new System.Windows.Forms.Label();
+            this.toolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
+            this.کاردکسیککالاToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripButton24 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton28 = new System.Windows.Forms.ToolStripButton();
+            this.label28 = new System.Windows.Forms.Label();
+            this.label27 = new System.Windows.Forms.Label();
+            this.label29 = new System.Windows.Forms.Label();
+            this.label30 = new System.Windows.Forms.Label();
+            this.toolStripButton25 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton27 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripDropDownButton1 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.دریافتToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.پرداختToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.خریدToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.برگشتازخریدToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.برگشتازفروشToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ثبتهزینهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.سایردرآمدهاToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.واریزسودبانکیToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.جابجاییبینصندوقوبانکToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.سندحسابداریToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.textBox7 = new System.Windows.Forms.TextBox();
+            this.label31 = new System.Windows.Forms.Label();
+            this.toolStripButton30 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton29 = new System.Windows.Forms.ToolStripSeparator();
+            this.tabControlPanel3 = new DevComponents.DotNetBar.TabControlPanel();
+            this.tabItem3 = new DevComponents.DotNetBar.TabItem();
+            this.grid3 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.tik3 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.name3 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.time3 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.pk3 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.buttonX5 = new DevComponents.DotNetBar.ButtonX();
+            this.تخفیفاتToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.label33 = new System.Windows.Forms.Label();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.label34 = new System.Windows.Forms.Label();
+            this.contextMenuStrip2 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.سابقهفاکتورToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripButton31 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.انتخابطرحToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.بدونطرحتخفیفToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.buttonX8 = new DevComponents.DotNetBar.ButtonX();
+            this.toolStripButton34 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton32 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.panelEx2 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx3 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx6 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx5 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx1 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx4 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx7 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx9 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx8 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx11 = new DevComponents.DotNetBar.PanelEx();
+            this.panelEx10 = new DevComponents.DotNetBar.PanelEx();
+            this.toolStripButton14 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.print1Page = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem6 = new System.Windows.Forms.ToolStripMenuItem();
+            this.شخصیسازیToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.print1PageAF = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem14 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem15 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem16 = new System.Windows.Forms.ToolStripMenuItem();
+            this.print1PageBrand = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
+            this.print3Page = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپکاملToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ssToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
+            this.چاپفاکتورمجموعToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپفاکتورلوازمToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپفاکتورخدماتToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem10 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripSeparator();
+            this.PrintProductBtn = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem11 = new System.Windows.Forms.ToolStripMenuItem();
+            this.PrintDaraeeBtn = new System.Windows.Forms.ToolStripMenuItem();
+            this.چاپToolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
+            this.تنظیمپسزمینهToolStripMenuItem6 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem12 = new System.Windows.Forms.ToolStripMenuItem();
+            this.شخصیسازیToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.daghiPrintBtn = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripDropDownButton2 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.toolStripMenuItem13 = new System.Windows.Forms.ToolStripMenuItem();
+            this.product = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.serial = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.brand1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.depo = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.unit = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.bigUnitQuantity = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.littleUnitQuantity = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.uniqPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifat = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifatPercent = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice23 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.af = new System.Windows.Forms.DataGridViewComboBoxColumn();
+            this.afPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice3 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.visitor = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.description = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.daghi = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.bforooshm = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.bforooshmquantity = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifType = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.edited = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.pk = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.kalaPK = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.anbarPK = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.vahedPK = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.afpercent = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.quan = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.minForooshPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.canSaveZeroPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.mostarName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.afPart1Percent = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.afPart2Percent = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.mabnaUniqPrice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.product1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.littleUnitQuantity1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.uniqPrice1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice1_1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifPrice1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice2_1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifat1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice23_1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifatPercent1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.af1 = new System.Windows.Forms.DataGridViewComboBoxColumn();
+            this.afPrice1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.totalPrice3_1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.tamirkar = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.sherkatPercent = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.tamirkarPercent = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.description1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.takhfifType1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.edited1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.column1_1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.pk1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.kalaPK1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.afPercent1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.quan1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.sahmSherkat = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.sahmPeymankar = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.bforooshm1 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.bforooshmquantity1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.afPart2Percent1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.afPart1Percent1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.tabControlPanel4 = new DevComponents.DotNetBar.TabControlPanel();
+            this.tabItem4 = new DevComponents.DotNetBar.TabItem();
+            this.radDropDownList3 = new Telerik.WinControls.UI.RadDropDownList();
+            this.label32 = new System.Windows.Forms.Label();
+            this.buttonX10 = new DevComponents.DotNetBar.ButtonX();
+            this.radDropDownList2 = new Telerik.WinControls.UI.RadDropDownList();
+            this.label35 = new System.Windows.Forms.Label();
+            this.buttonX9 = new DevComponents.DotNetBar.ButtonX();
+            this.radDropDownList1 = new Telerik.WinControls.UI.RadDropDownList();
+            this.label36 = new System.Windows.Forms.Label();
+            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.قفلفاکتورToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.اینفاکتورراقفلکنToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.اینفاکتوررابازکنToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.قفلکردنفاکتورهابهصورتگروهیToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.product.Name = "product";
+            this.product.HeaderText = "product";
+            this.serial.Name = "serial";
+            this.serial.HeaderText = "serial";
+            this.brand1.Name = "brand1";
+            this.brand1.HeaderText = "brand1";
+            this.depo.Name = "depo";
+            this.depo.HeaderText = "depo";
+            this.unit.Name = "unit";
+            this.unit.HeaderText = "unit";
+            this.bigUnitQuantity.Name = "bigUnitQuantity";
+            this.bigUnitQuantity.HeaderText = "bigUnitQuantity";
+            this.littleUnitQuantity.Name = "littleUnitQuantity";
+            this.littleUnitQuantity.HeaderText = "littleUnitQuantity";
+            this.uniqPrice.Name = "uniqPrice";
+            this.uniqPrice.HeaderText = "uniqPrice";
+            this.totalPrice1.Name = "totalPrice1";
+            this.totalPrice1.HeaderText = "totalPrice1";
+            this.takhfifPrice.Name = "takhfifPrice";
+            this.takhfifPrice.HeaderText = "takhfifPrice";
+            this.totalPrice2.Name = "totalPrice2";
+            this.totalPrice2.HeaderText = "totalPrice2";
+            this.takhfifat.Name = "takhfifat";
+            this.takhfifat.HeaderText = "takhfifat";
+            this.takhfifatPercent.Name = "takhfifatPercent";
+            this.takhfifatPercent.HeaderText = "takhfifatPercent";
+            this.totalPrice23.Name = "totalPrice23";
+            this.totalPrice23.HeaderText = "totalPrice23";
+            this.af.Name = "af";
+            this.af.HeaderText = "af";
+            this.afPrice.Name = "afPrice";
+            this.afPrice.HeaderText = "afPrice";
+            this.totalPrice3.Name = "totalPrice3";
+            this.totalPrice3.HeaderText = "totalPrice3";
+            this.visitor.Name = "visitor";
+            this.visitor.HeaderText = "visitor";
+            this.description.Name = "description";
+            this.description.HeaderText = "description";
+            this.daghi.Name = "daghi";
+            this.daghi.HeaderText = "daghi";
+            this.bforooshm.Name = "bforooshm";
+            this.bforooshm.HeaderText = "bforooshm";
+            this.bforooshmquantity.Name = "bforooshmquantity";
+            this.bforooshmquantity.HeaderText = "bforooshmquantity";
+            this.bforooshmquantity.Visible = false;
+            this.takhfifType.Name = "takhfifType";
+            this.takhfifType.HeaderText = "takhfifType";
+            this.takhfifType.Visible = false;
+            this.edited.Name = "edited";
+            this.edited.HeaderText = "edited";
+            this.edited.Visible = false;
+            this.Column1.Name = "Column1";
+            this.Column1.HeaderText = "Column1";
+            this.Column1.Visible = false;
+            this.pk.Name = "pk";
+            this.pk.HeaderText = "pk";
+            this.pk.Visible = false;
+            this.kalaPK.Name = "kalaPK";
+            this.kalaPK.HeaderText = "kalaPK";
+            this.kalaPK.Visible = false;
+            this.anbarPK.Name = "anbarPK";
+            this.anbarPK.HeaderText = "anbarPK";
+            this.anbarPK.Visible = false;
+            this.vahedPK.Name = "vahedPK";
+            this.vahedPK.HeaderText = "vahedPK";
+            this.vahedPK.Visible = false;
+            this.afpercent.Name = "afpercent";
+            this.afpercent.HeaderText = "afpercent";
+            this.afpercent.Visible = false;
+            this.quan.Name = "quan";
+            this.quan.HeaderText = "quan";
+            this.quan.Visible = false;
+            this.minForooshPrice.Name = "minForooshPrice";
+            this.minForooshPrice.HeaderText = "minForooshPrice";
+            this.minForooshPrice.Visible = false;
+            this.canSaveZeroPrice.Name = "canSaveZeroPrice";
+            this.canSaveZeroPrice.HeaderText = "canSaveZeroPrice";
+            this.canSaveZeroPrice.Visible = false;
+            this.mostarName.Name = "mostarName";
+            this.mostarName.HeaderText = "mostarName";
+            this.mostarName.Visible = false;
+            this.afPart1Percent.Name = "afPart1Percent";
+            this.afPart1Percent.HeaderText = "afPart1Percent";
+            this.afPart1Percent.Visible = false;
+            this.afPart2Percent.Name = "afPart2Percent";
+            this.afPart2Percent.HeaderText = "afPart2Percent";
+            this.afPart2Percent.Visible = false;
+            this.mabnaUniqPrice.Name = "mabnaUniqPrice";
+            this.mabnaUniqPrice.HeaderText = "mabnaUniqPrice";
+            this.mabnaUniqPrice.Visible = false;
+            this.grid1.AllowUserToAddRows = false;
+            this.grid1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.product, this.serial, this.brand1, this.depo, this.unit, this.bigUnitQuantity, this.littleUnitQuantity, this.uniqPrice, this.totalPrice1, this.takhfifPrice, this.totalPrice2, this.takhfifat, this.takhfifatPercent, this.totalPrice23, this.af, this.afPrice, this.totalPrice3, this.visitor, this.description, this.daghi, this.bforooshm, this.bforooshmquantity, this.takhfifType, this.edited, this.Column1, this.pk, this.kalaPK, this.anbarPK, this.vahedPK, this.afpercent, this.quan, this.minForooshPrice, this.canSaveZeroPrice, this.mostarName, this.afPart1Percent, this.afPart2Percent, this.mabnaUniqPrice });
+            this.product1.Name = "product1";
+            this.product1.HeaderText = "product1";
+            this.littleUnitQuantity1.Name = "littleUnitQuantity1";
+            this.littleUnitQuantity1.HeaderText = "littleUnitQuantity1";
+            this.uniqPrice1.Name = "uniqPrice1";
+            this.uniqPrice1.HeaderText = "uniqPrice1";
+            this.totalPrice1_1.Name = "totalPrice1_1";
+            this.totalPrice1_1.HeaderText = "totalPrice1_1";
+            this.takhfifPrice1.Name = "takhfifPrice1";
+            this.takhfifPrice1.HeaderText = "takhfifPrice1";
+            this.totalPrice2_1.Name = "totalPrice2_1";
+            this.totalPrice2_1.HeaderText = "totalPrice2_1";
+            this.takhfifat1.Name = "takhfifat1";
+            this.takhfifat1.HeaderText = "takhfifat1";
+            this.totalPrice23_1.Name = "totalPrice23_1";
+            this.totalPrice23_1.HeaderText = "totalPrice23_1";
+            this.takhfifatPercent1.Name = "takhfifatPercent1";
+            this.takhfifatPercent1.HeaderText = "takhfifatPercent1";
+            this.af1.Name = "af1";
+            this.af1.HeaderText = "af1";
+            this.afPrice1.Name = "afPrice1";
+            this.afPrice1.HeaderText = "afPrice1";
+            this.totalPrice3_1.Name = "totalPrice3_1";
+            this.totalPrice3_1.HeaderText = "totalPrice3_1";
+            this.tamirkar.Name = "tamirkar";
+            this.tamirkar.HeaderText = "tamirkar";
+            this.sherkatPercent.Name = "sherkatPercent";
+            this.sherkatPercent.HeaderText = "sherkatPercent";
+            this.tamirkarPercent.Name = "tamirkarPercent";
+            this.tamirkarPercent.HeaderText = "tamirkarPercent";
+            this.description1.Name = "description1";
+            this.description1.HeaderText = "description1";
+            this.takhfifType1.Name = "takhfifType1";
+            this.takhfifType1.HeaderText = "takhfifType1";
+            this.takhfifType1.Visible = false;
+            this.edited1.Name = "edited1";
+            this.edited1.HeaderText = "edited1";
+            this.edited1.Visible = false;
+            this.column1_1.Name = "column1_1";
+            this.column1_1.HeaderText = "column1_1";
+            this.column1_1.Visible = false;
+            this.pk1.Name = "pk1";
+            this.pk1.HeaderText = "pk1";
+            this.pk1.Visible = false;
+            this.kalaPK1.Name = "kalaPK1";
+            this.kalaPK1.HeaderText = "kalaPK1";
+            this.kalaPK1.Visible = false;
+            this.afPercent1.Name = "afPercent1";
+            this.afPercent1.HeaderText = "afPercent1";
+            this.afPercent1.Visible = false;
+            this.quan1.Name = "quan1";
+            this.quan1.HeaderText = "quan1";
+            this.quan1.Visible = false;
+            this.sahmSherkat.Name = "sahmSherkat";
+            this.sahmSherkat.HeaderText = "sahmSherkat";
+            this.sahmPeymankar.Name = "sahmPeymankar";
+            this.sahmPeymankar.HeaderText = "sahmPeymankar";
+            this.bforooshm1.Name = "bforooshm1";
+            this.bforooshm1.HeaderText = "bforooshm1";
+            this.bforooshmquantity1.Name = "bforooshmquantity1";
+            this.bforooshmquantity1.HeaderText = "bforooshmquantity1";
+            this.bforooshmquantity1.Visible = false;
+            this.afPart2Percent1.Name = "afPart2Percent1";
+            this.afPart2Percent1.HeaderText = "afPart2Percent1";
+            this.afPart2Percent1.Visible = false;
+            this.afPart1Percent1.Name = "afPart1Percent1";
+            this.afPart1Percent1.HeaderText = "afPart1Percent1";
+            this.afPart1Percent1.Visible = false;
+            this.grid2.AllowUserToAddRows = false;
+            this.grid2.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.product1, this.littleUnitQuantity1, this.uniqPrice1, this.totalPrice1_1, this.takhfifPrice1, this.totalPrice2_1, this.takhfifat1, this.totalPrice23_1, this.takhfifatPercent1, this.af1, this.afPrice1, this.totalPrice3_1, this.tamirkar, this.sherkatPercent, this.tamirkarPercent, this.description1, this.takhfifType1, this.edited1, this.column1_1, this.pk1, this.kalaPK1, this.afPercent1, this.quan1, this.sahmSherkat, this.sahmPeymankar, this.bforooshm1, this.bforooshmquantity1, this.afPart2Percent1, this.afPart1Percent1 });
+            this.tik3.Name = "tik3";
+            this.tik3.HeaderText = "tik3";
+            this.name3.Name = "name3";
+            this.name3.HeaderText = "name3";
+            this.time3.Name = "time3";
+            this.time3.HeaderText = "time3";
+            this.pk3.Name = "pk3";
+            this.pk3.HeaderText = "pk3";
+            this.pk3.Visible = false;
+            this.grid3.AllowUserToAddRows = false;
+            this.grid3.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.tik3, this.name3, this.time3, this.pk3 });
+            this.toolStripButton16.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.معرفیکالاToolStripMenuItem, this.معرفیانبارToolStripMenuItem });
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripMenuItem1, this.toolStripMenuItem2, this.toolStripMenuItem3, this.سودیازیاناینخطToolStripMenuItem, this.toolStripMenuItem5, this.کاردکسیککالاToolStripMenuItem, this.تخفیفاتToolStripMenuItem, this.toolStripMenuItem14, this.toolStripMenuItem15, this.toolStripMenuItem16, this.toolStripMenuItem10, this.toolStripMenuItem11, this.toolStripMenuItem12, this.toolStripMenuItem13 });
+            this.toolStripButton7.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.فروشلوازمToolStripMenuItem, this.اجرتدستمزدToolStripMenuItem });
+            this.toolStripButton23.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.فراخوانیحوالهToolStripMenuItem, this.فراخوانیخودکارحوالهToolStripMenuItem, this.فراخوانیخدماتToolStripMenuItem, this.فراخوانیخودکارخدماتToolStripMenuItem });
+            this.toolStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.دریافتToolStripMenuItem, this.پرداختToolStripMenuItem, this.خریدToolStripMenuItem, this.برگشتازخریدToolStripMenuItem, this.برگشتازفروشToolStripMenuItem, this.ثبتهزینهToolStripMenuItem, this.سایردرآمدهاToolStripMenuItem, this.واریزسودبانکیToolStripMenuItem, this.جابجاییبینصندوقوبانکToolStripMenuItem, this.سندحسابداریToolStripMenuItem });
+            this.contextMenuStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.سابقهفاکتورToolStripMenuItem });
+            this.toolStripButton31.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.انتخابطرحToolStripMenuItem, this.بدونطرحتخفیفToolStripMenuItem });
+            this.toolStripButton14.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.print1Page, this.چاپToolStripMenuItem, this.تنظیمپسزمینهToolStripMenuItem, this.toolStripMenuItem6, this.شخصیسازیToolStripMenuItem, this.print1PageAF, this.print1PageBrand, this.چاپToolStripMenuItem5, this.تنظیمپسزمینهToolStripMenuItem5, this.toolStripMenuItem7, this.print3Page, this.چاپکاملToolStripMenuItem, this.ssToolStripMenuItem, this.چاپفاکتورمجموعToolStripMenuItem, this.چاپToolStripMenuItem1, this.تنظیمپسزمینهToolStripMenuItem2, this.toolStripMenuItem8, this.چاپفاکتورلوازمToolStripMenuItem, this.چاپToolStripMenuItem2, this.تنظیمپسزمینهToolStripMenuItem3, this.toolStripMenuItem9, this.چاپفاکتورخدماتToolStripMenuItem, this.چاپToolStripMenuItem3, this.تنظیمپسزمینهToolStripMenuItem4, this.toolStripMenuItem4, this.PrintProductBtn, this.چاپToolStripMenuItem4, this.تنظیمپسزمینهToolStripMenuItem1, this.PrintDaraeeBtn, this.چاپToolStripMenuItem7, this.تنظیمپسزمینهToolStripMenuItem6, this.شخصیسازیToolStripMenuItem1, this.daghiPrintBtn });
+            this.toolStripDropDownButton2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.قفلفاکتورToolStripMenuItem, this.اینفاکتورراقفلکنToolStripMenuItem, this.اینفاکتوررابازکنToolStripMenuItem, this.قفلکردنفاکتورهابهصورتگروهیToolStripMenuItem });
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton1, this.toolStripButton4, this.toolStripButton3, this.toolStripButton2, this.toolStripSeparator1, this.toolStripButton5, this.toolStripButton6, this.toolStripButton8, this.toolStripButton9, this.toolStripButton10, this.toolStripButton11, this.toolStripButton13, this.toolStripButton15, this.toolStripButton16, this.toolStripSeparator3, this.toolStripButton17, this.toolStripButton18, this.toolStripButton19, this.toolStripButton7, this.toolStripSeparator5, this.toolStripButton22, this.toolStripButton26, this.toolStripButton23, this.toolStripButton24, this.toolStripButton28, this.toolStripButton25, this.toolStripButton27, this.toolStripDropDownButton1, this.toolStripButton30, this.toolStripButton29, this.toolStripSeparator6, this.toolStripButton31, this.toolStripButton34, this.toolStripSeparator7, this.toolStripButton32, this.toolStripSeparator8, this.toolStripButton14, this.toolStripSeparator9, this.toolStripDropDownButton2 });
+            this.toolStrip3.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton12, this.toolStripSeparator2, this.toolStripLabel1, this.toolStripTextBox1, this.toolStripSeparator4, this.toolStripButton20, this.toolStripButton21 });
+            this.statusStrip1.Items.Add(this.toolStripStatusLabel1);
+            this.toolStripButton1.Name = "toolStripButton1";
+            this.toolStripButton1.Text = "جدید";
+            this.toolStripButton3.Name = "toolStripButton3";
+            this.toolStripButton3.Text = "حذف";
+            this.toolStripButton2.Name = "toolStripButton2";
+            this.toolStripButton2.Text = "ثبت";
+            this.toolStripButton5.Name = "toolStripButton5";
+            this.toolStripButton5.Text = "toolStripButton5";
+            this.toolStripButton9.Name = "toolStripButton9";
+            this.toolStripButton9.Text = "toolStripButton9";
+            this.toolStripButton10.Name = "toolStripButton10";
+            this.toolStripButton13.Name = "toolStripButton13";
+            this.toolStripButton13.Text = "toolStripButton13";
+            this.toolStripButton16.Name = "toolStripButton16";
+            this.toolStripButton16.Text = "معرفی";
+            this.معرفیکالاToolStripMenuItem.Name = "معرفیکالاToolStripMenuItem";
+            this.معرفیکالاToolStripMenuItem.Text = "معرفی کالا";
+            this.معرفیانبارToolStripMenuItem.Name = "معرفیانبارToolStripMenuItem";
+            this.معرفیانبارToolStripMenuItem.Text = "معرفی انبار";
+            this.toolStripButton17.Name = "toolStripButton17";
+            this.toolStripButton17.Text = "toolStripButton17";
+            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
+            this.toolStripMenuItem1.Text = "toolStripMenuItem1";
+            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
+            this.toolStripMenuItem2.Text = "toolStripMenuItem2";
+            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
+            this.toolStripMenuItem3.Text = "toolStripMenuItem3";
+            this.سودیازیاناینخطToolStripMenuItem.Name = "سودیازیاناینخطToolStripMenuItem";
+            this.سودیازیاناینخطToolStripMenuItem.Text = "سود یا زیان این خط";
+            this.toolStripButton19.Name = "toolStripButton19";
+            this.toolStripButton19.Text = "toolStripButton19";
+            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+            this.toolStripStatusLabel1.Text = "toolStripStatusLabel1";
+            this.toolStripButton7.Name = "toolStripButton7";
+            this.toolStripButton7.Text = "لوازم و دستمزد";
+            this.فروشلوازمToolStripMenuItem.Name = "فروشلوازمToolStripMenuItem";
+            this.فروشلوازمToolStripMenuItem.Text = "فروش لوازم";
+            this.اجرتدستمزدToolStripMenuItem.Name = "اجرتدستمزدToolStripMenuItem";
+            this.اجرتدستمزدToolStripMenuItem.Text = "اجرت دستمزد";
+            this.toolStripButton12.Name = "toolStripButton12";
+            this.toolStripButton12.Text = "toolStripButton12";
+            this.toolStripLabel1.Name = "toolStripLabel1";
+            this.toolStripLabel1.Text = "toolStripLabel1";
+            this.toolStripTextBox1.Name = "toolStripTextBox1";
+            this.toolStripButton20.Name = "toolStripButton20";
+            this.toolStripButton20.Text = "toolStripButton20";
+            this.toolStripButton26.Name = "toolStripButton26";
+            this.toolStripButton26.Text = "toolStripButton26";
+            this.toolStripButton23.Name = "toolStripButton23";
+            this.toolStripButton23.Text = "فراخوانی";
+            this.فراخوانیحوالهToolStripMenuItem.Name = "فراخوانیحوالهToolStripMenuItem";
+            this.فراخوانیحوالهToolStripMenuItem.Text = "فراخوانی حواله";
+            this.فراخوانیخودکارحوالهToolStripMenuItem.Name = "فراخوانیخودکارحوالهToolStripMenuItem";
+            this.فراخوانیخودکارحوالهToolStripMenuItem.Text = "فراخوانی خودکار حواله";
+            this.فراخوانیخدماتToolStripMenuItem.Name = "فراخوانیخدماتToolStripMenuItem";
+            this.فراخوانیخدماتToolStripMenuItem.Text = "فراخوانی خدمات";
+            this.فراخوانیخودکارخدماتToolStripMenuItem.Name = "فراخوانیخودکارخدماتToolStripMenuItem";
+            this.فراخوانیخودکارخدماتToolStripMenuItem.Text = "فراخوانی خودکار خدمات";
+            this.toolStripMenuItem5.Name = "toolStripMenuItem5";
+            this.toolStripMenuItem5.Text = "toolStripMenuItem5";
+            this.کاردکسیککالاToolStripMenuItem.Name = "کاردکسیککالاToolStripMenuItem";
+            this.کاردکسیککالاToolStripMenuItem.Text = "کاردکس یک کالا";
+            this.toolStripButton28.Name = "toolStripButton28";
+            this.toolStripButton28.Text = "toolStripButton28";
+            this.toolStripButton25.Name = "toolStripButton25";
+            this.toolStripButton25.Text = "toolStripButton25";
+            this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
+            this.toolStripDropDownButton1.Text = "سایر اسناد";
+            this.دریافتToolStripMenuItem.Name = "دریافتToolStripMenuItem";
+            this.دریافتToolStripMenuItem.Text = "دریافت";
+            this.پرداختToolStripMenuItem.Name = "پرداختToolStripMenuItem";
+            this.پرداختToolStripMenuItem.Text = "پرداخت";
+            this.خریدToolStripMenuItem.Name = "خریدToolStripMenuItem";
+            this.خریدToolStripMenuItem.Text = "خرید";
+            this.برگشتازخریدToolStripMenuItem.Name = "برگشتازخریدToolStripMenuItem";
+            this.برگشتازخریدToolStripMenuItem.Text = "برگشت از خرید";
+            this.برگشتازفروشToolStripMenuItem.Name = "برگشتازفروشToolStripMenuItem";
+            this.برگشتازفروشToolStripMenuItem.Text = "برگشت از فروش";
+            this.ثبتهزینهToolStripMenuItem.Name = "ثبتهزینهToolStripMenuItem";
+            this.ثبتهزینهToolStripMenuItem.Text = "ثبت هزینه";
+            this.سایردرآمدهاToolStripMenuItem.Name = "سایردرآمدهاToolStripMenuItem";
+            this.سایردرآمدهاToolStripMenuItem.Text = "سایر درآمدها";
+            this.واریزسودبانکیToolStripMenuItem.Name = "واریزسودبانکیToolStripMenuItem";
+            this.واریزسودبانکیToolStripMenuItem.Text = "واریز سود بانکی";
+            this.جابجاییبینصندوقوبانکToolStripMenuItem.Name = "جابجاییبینصندوقوبانکToolStripMenuItem";
+            this.جابجاییبینصندوقوبانکToolStripMenuItem.Text = "جابجایی بین صندوق و بانک";
+            this.سندحسابداریToolStripMenuItem.Name = "سندحسابداریToolStripMenuItem";
+            this.سندحسابداریToolStripMenuItem.Text = "سند حسابداری";
+            this.toolStripButton30.Name = "toolStripButton30";
+            this.toolStripButton30.Text = "toolStripButton30";
+            this.تخفیفاتToolStripMenuItem.Name = "تخفیفاتToolStripMenuItem";
+            this.تخفیفاتToolStripMenuItem.Text = "تخفیفات";
+            this.سابقهفاکتورToolStripMenuItem.Name = "سابقهفاکتورToolStripMenuItem";
+            this.سابقهفاکتورToolStripMenuItem.Text = "سابقه فاکتور";
+            this.toolStripButton31.Name = "toolStripButton31";
+            this.toolStripButton31.Text = "طرح تخفیف";
+            this.انتخابطرحToolStripMenuItem.Name = "انتخابطرحToolStripMenuItem";
+            this.انتخابطرحToolStripMenuItem.Text = "انتخاب طرح";
+            this.بدونطرحتخفیفToolStripMenuItem.Name = "بدونطرحتخفیفToolStripMenuItem";
+            this.بدونطرحتخفیفToolStripMenuItem.Text = "بدون طرح تخفیف";
+            this.toolStripButton34.Name = "toolStripButton34";
+            this.toolStripButton34.Text = "toolStripButton34";
+            this.toolStripButton32.Name = "toolStripButton32";
+            this.toolStripButton32.Text = "toolStripButton32";
+            this.toolStripButton14.Name = "toolStripButton14";
+            this.toolStripButton14.Text = "چاپ";
+            this.print1Page.Name = "print1Page";
+            this.print1Page.Text = "فاکتور یک صفحه ای";
+            this.چاپToolStripMenuItem.Name = "چاپToolStripMenuItem";
+            this.چاپToolStripMenuItem.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem.Name = "تنظیمپسزمینهToolStripMenuItem";
+            this.تنظیمپسزمینهToolStripMenuItem.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem6.Name = "toolStripMenuItem6";
+            this.toolStripMenuItem6.Text = "toolStripMenuItem6";
+            this.شخصیسازیToolStripMenuItem.Name = "شخصیسازیToolStripMenuItem";
+            this.شخصیسازیToolStripMenuItem.Text = "شخصی سازی";
+            this.print1PageAF.Name = "print1PageAF";
+            this.print1PageAF.Text = "فاکتور یک صفحه ای ارزش افزوده";
+            this.toolStripMenuItem14.Name = "toolStripMenuItem14";
+            this.toolStripMenuItem14.Text = "toolStripMenuItem14";
+            this.toolStripMenuItem15.Name = "toolStripMenuItem15";
+            this.toolStripMenuItem15.Text = "toolStripMenuItem15";
+            this.toolStripMenuItem16.Name = "toolStripMenuItem16";
+            this.toolStripMenuItem16.Text = "toolStripMenuItem16";
+            this.print1PageBrand.Name = "print1PageBrand";
+            this.print1PageBrand.Text = "فاکتور یک صفحه ای با برند";
+            this.چاپToolStripMenuItem5.Name = "چاپToolStripMenuItem5";
+            this.چاپToolStripMenuItem5.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem5.Name = "تنظیمپسزمینهToolStripMenuItem5";
+            this.تنظیمپسزمینهToolStripMenuItem5.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem7.Name = "toolStripMenuItem7";
+            this.toolStripMenuItem7.Text = "toolStripMenuItem7";
+            this.print3Page.Name = "print3Page";
+            this.print3Page.Text = "فاکتور سه صفحه ای";
+            this.چاپکاملToolStripMenuItem.Name = "چاپکاملToolStripMenuItem";
+            this.چاپکاملToolStripMenuItem.Text = "چاپ کامل";
+            this.چاپفاکتورمجموعToolStripMenuItem.Name = "چاپفاکتورمجموعToolStripMenuItem";
+            this.چاپفاکتورمجموعToolStripMenuItem.Text = "چاپ فاکتور مجموع";
+            this.چاپToolStripMenuItem1.Name = "چاپToolStripMenuItem1";
+            this.چاپToolStripMenuItem1.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem2.Name = "تنظیمپسزمینهToolStripMenuItem2";
+            this.تنظیمپسزمینهToolStripMenuItem2.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem8.Name = "toolStripMenuItem8";
+            this.toolStripMenuItem8.Text = "toolStripMenuItem8";
+            this.چاپفاکتورلوازمToolStripMenuItem.Name = "چاپفاکتورلوازمToolStripMenuItem";
+            this.چاپفاکتورلوازمToolStripMenuItem.Text = "چاپ فاکتور لوازم";
+            this.چاپToolStripMenuItem2.Name = "چاپToolStripMenuItem2";
+            this.چاپToolStripMenuItem2.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem3.Name = "تنظیمپسزمینهToolStripMenuItem3";
+            this.تنظیمپسزمینهToolStripMenuItem3.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem9.Name = "toolStripMenuItem9";
+            this.toolStripMenuItem9.Text = "toolStripMenuItem9";
+            this.چاپفاکتورخدماتToolStripMenuItem.Name = "چاپفاکتورخدماتToolStripMenuItem";
+            this.چاپفاکتورخدماتToolStripMenuItem.Text = "چاپ فاکتور خدمات";
+            this.چاپToolStripMenuItem3.Name = "چاپToolStripMenuItem3";
+            this.چاپToolStripMenuItem3.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem4.Name = "تنظیمپسزمینهToolStripMenuItem4";
+            this.تنظیمپسزمینهToolStripMenuItem4.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem10.Name = "toolStripMenuItem10";
+            this.toolStripMenuItem10.Text = "toolStripMenuItem10";
+            this.PrintProductBtn.Name = "PrintProductBtn";
+            this.PrintProductBtn.Text = "چاپ کالاها";
+            this.چاپToolStripMenuItem4.Name = "چاپToolStripMenuItem4";
+            this.چاپToolStripMenuItem4.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem1.Name = "تنظیمپسزمینهToolStripMenuItem1";
+            this.تنظیمپسزمینهToolStripMenuItem1.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem11.Name = "toolStripMenuItem11";
+            this.toolStripMenuItem11.Text = "toolStripMenuItem11";
+            this.PrintDaraeeBtn.Name = "PrintDaraeeBtn";
+            this.PrintDaraeeBtn.Text = "چاپ دارایی";
+            this.چاپToolStripMenuItem7.Name = "چاپToolStripMenuItem7";
+            this.چاپToolStripMenuItem7.Text = "چاپ";
+            this.تنظیمپسزمینهToolStripMenuItem6.Name = "تنظیمپسزمینهToolStripMenuItem6";
+            this.تنظیمپسزمینهToolStripMenuItem6.Text = "تنظیم پس زمینه";
+            this.toolStripMenuItem12.Name = "toolStripMenuItem12";
+            this.toolStripMenuItem12.Text = "toolStripMenuItem12";
+            this.شخصیسازیToolStripMenuItem1.Name = "شخصیسازیToolStripMenuItem1";
+            this.شخصیسازیToolStripMenuItem1.Text = "شخصی سازی";
+            this.daghiPrintBtn.Name = "daghiPrintBtn";
+            this.daghiPrintBtn.Text = "چاپ قطعات داغی";
+            this.toolStripDropDownButton2.Name = "toolStripDropDownButton2";
+            this.toolStripDropDownButton2.Text = "قفل فاکتور";
+            this.toolStripMenuItem13.Name = "toolStripMenuItem13";
+            this.toolStripMenuItem13.Text = "toolStripMenuItem13";
+            this.قفلفاکتورToolStripMenuItem.Name = "قفلفاکتورToolStripMenuItem";
+            this.قفلفاکتورToolStripMenuItem.Text = "قفل فاکتور";
+            this.اینفاکتورراقفلکنToolStripMenuItem.Name = "اینفاکتورراقفلکنToolStripMenuItem";
+            this.اینفاکتورراقفلکنToolStripMenuItem.Text = "این فاکتور را قفل کن";
+            this.اینفاکتوررابازکنToolStripMenuItem.Name = "اینفاکتوررابازکنToolStripMenuItem";
+            this.اینفاکتوررابازکنToolStripMenuItem.Text = "این فاکتور را باز کن";
+            this.قفلکردنفاکتورهابهصورتگروهیToolStripMenuItem.Name = "قفلکردنفاکتورهابهصورتگروهیToolStripMenuItem";
+            this.قفلکردنفاکتورهابهصورتگروهیToolStripMenuItem.Text = "قفل کردن فاکتورها به صورت گروهی";
+            this.comboBoxEx1.Items.AddRange(new object[] { this.comboItem1, this.comboItem2, this.comboItem3 });
+            this.comboBoxEx2.Items.AddRange(new object[] { this.comboItem4, this.comboItem5, this.comboItem6 });
+            this.radDropDownList1.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نوع اول", Tag = "1" });
+            this.radDropDownList1.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نوع دوم", Tag = "2" });
+            this.radDropDownList2.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "اصلی", Tag = "new" });
+            this.radDropDownList2.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "اصلاحی", Tag = "edit" });
+            this.radDropDownList2.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "ابطالی", Tag = "cancel" });
+            this.radDropDownList3.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نقدی", Tag = "1" });
+            this.radDropDownList3.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نسیه", Tag = "2" });
+            this.radDropDownList3.Items.Add(new Telerik.WinControls.UI.RadListDataItem { Text = "نقدی و نسیه", Tag = "3" });
+            this.grid1.ContextMenuStrip = this.contextMenuStrip1;
+            this.comboItem1.Text = "بدون تخفیف";
+            this.comboItem2.Text = "مبلغ";
+            this.comboItem3.Text = "درصد";
+            this.comboItem4.Text = "بدون تخفیف";
+            this.comboItem5.Text = "مبلغ";
+            this.comboItem6.Text = "درصد";
+            this.comboBox3.Items.AddRange(new object[] { "بدون تخفیف", "مبلغ", "درصد" });
+            this.comboBox4.Items.AddRange(new object[] { "محاسبه نشود", "محاسبه شود" });
+            this.comboBox5.Items.AddRange(new object[] { "بدون هزینه", "مبلغ", "درصد" });
+            this.af.Items.AddRange(new object[] { "محاسبه نشود", "محاسبه شود" });
+            this.af1.Items.AddRange(new object[] { "محاسبه نشود", "محاسبه شود" });
+            this.comboBoxEx1.Visible = false;
+            this.comboBoxEx2.Visible = false;
+            this.tabControlPanel1.TabItem = this.tabItem1;
+            this.tabItem1.AttachedControl = this.tabControlPanel1;
+            this.tabItem1.Text = "لوازم";
+            this.tabControlPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Controls.Add(this.tabControlPanel1);
+            this.tabControl1.Tabs.Add(this.tabItem1);
+            this.tabControlPanel2.TabItem = this.tabItem2;
+            this.tabItem2.AttachedControl = this.tabControlPanel2;
+            this.tabItem2.Text = "اجرت و دستمزد";
+            this.tabControlPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Controls.Add(this.tabControlPanel2);
+            this.tabControl1.Tabs.Add(this.tabItem2);
+            this.tabControlPanel3.TabItem = this.tabItem3;
+            this.tabItem3.AttachedControl = this.tabControlPanel3;
+            this.tabItem3.Text = "tabItem3";
+            this.tabControlPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Controls.Add(this.tabControlPanel3);
+            this.tabControl1.Tabs.Add(this.tabItem3);
+            this.tabControlPanel4.TabItem = this.tabItem4;
+            this.tabItem4.AttachedControl = this.tabControlPanel4;
+            this.tabItem4.Text = "tabItem4";
+            this.tabControlPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Controls.Add(this.tabControlPanel4);
+            this.tabControl1.Tabs.Add(this.tabItem4);
+            this.grid1.Name = "grid1";
+            this.grid1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControlPanel1.Controls.Add(this.grid1);
+            this.grid2.Name = "grid2";
+            this.grid2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControlPanel2.Controls.Add(this.grid2);
+            this.grid3.Name = "grid3";
+            this.grid3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControlPanel3.Controls.Add(this.grid3);
+            this.grid1.AllowUserToAddRows = true;
+            this.grid2.AllowUserToAddRows = true;
+            this.grid3.AllowUserToAddRows = false;
+            this.tabControl1.Location = new System.Drawing.Point(10, 430);
+            this.tabControl1.Size = new System.Drawing.Size(980, 300);
+            this.comboBoxEx1.Name = "comboBoxEx1";
+            this.comboBoxEx1.Location = new System.Drawing.Point(10, 60);
+            this.comboBoxEx1.Size = new System.Drawing.Size(150, 24);
+            this.comboBoxEx1.TabIndex = 0;
+            this.label2.Name = "label2";
+            this.label2.Location = new System.Drawing.Point(170, 60);
+            this.label2.Size = new System.Drawing.Size(150, 24);
+            this.label2.TabIndex = 1;
+            this.label2.Text = "تاریخ";
+            this.calendar2.Name = "calendar2";
+            this.calendar2.Location = new System.Drawing.Point(330, 60);
+            this.calendar2.Size = new System.Drawing.Size(150, 24);
+            this.calendar2.TabIndex = 2;
+            this.comboBox1.Name = "comboBox1";
+            this.comboBox1.Location = new System.Drawing.Point(490, 60);
+            this.comboBox1.Size = new System.Drawing.Size(150, 24);
+            this.comboBox1.TabIndex = 3;
+            this.label3.Name = "label3";
+            this.label3.Location = new System.Drawing.Point(650, 60);
+            this.label3.Size = new System.Drawing.Size(150, 24);
+            this.label3.TabIndex = 4;
+            this.label3.Text = "توضیحات";
+            this.textBox1.Name = "textBox1";
+            this.textBox1.Location = new System.Drawing.Point(810, 60);
+            this.textBox1.Size = new System.Drawing.Size(150, 24);
+            this.textBox1.TabIndex = 5;
+            this.label4.Name = "label4";
+            this.label4.Location = new System.Drawing.Point(10, 90);
+            this.label4.Size = new System.Drawing.Size(150, 24);
+            this.label4.TabIndex = 6;
+            this.label4.Text = "جمع";
+            this.label6.Name = "label6";
+            this.label6.Location = new System.Drawing.Point(170, 90);
+            this.label6.Size = new System.Drawing.Size(150, 24);
+            this.label6.TabIndex = 7;
+            this.label6.Text = "label6";
+            this.label7.Name = "label7";
+            this.label7.Location = new System.Drawing.Point(330, 90);
+            this.label7.Size = new System.Drawing.Size(150, 24);
+            this.label7.TabIndex = 8;
+            this.label7.Text = "تخفیف";
+            this.comboBox3.Name = "comboBox3";
+            this.comboBox3.Location = new System.Drawing.Point(490, 90);
+            this.comboBox3.Size = new System.Drawing.Size(150, 24);
+            this.comboBox3.TabIndex = 9;
+            this.label8.Name = "label8";
+            this.label8.Location = new System.Drawing.Point(650, 90);
+            this.label8.Size = new System.Drawing.Size(150, 24);
+            this.label8.TabIndex = 10;
+            this.label8.Text = "0";
+            this.label9.Name = "label9";
+            this.label9.Location = new System.Drawing.Point(810, 90);
+            this.label9.Size = new System.Drawing.Size(150, 24);
+            this.label9.TabIndex = 11;
+            this.label9.Text = "0";
+            this.label10.Name = "label10";
+            this.label10.Location = new System.Drawing.Point(10, 120);
+            this.label10.Size = new System.Drawing.Size(150, 24);
+            this.label10.TabIndex = 12;
+            this.label10.Text = "مقدار تخفیف";
+            this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Location = new System.Drawing.Point(170, 120);
+            this.nTextBox2.Size = new System.Drawing.Size(150, 24);
+            this.nTextBox2.TabIndex = 13;
+            this.nTextBox2.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.label11.Name = "label11";
+            this.label11.Location = new System.Drawing.Point(330, 120);
+            this.label11.Size = new System.Drawing.Size(150, 24);
+            this.label11.TabIndex = 14;
+            this.label11.Text = "ارزش افزوده";
+            this.comboBox4.Name = "comboBox4";
+            this.comboBox4.Location = new System.Drawing.Point(490, 120);
+            this.comboBox4.Size = new System.Drawing.Size(150, 24);
+            this.comboBox4.TabIndex = 15;
+            this.label12.Name = "label12";
+            this.label12.Location = new System.Drawing.Point(650, 120);
+            this.label12.Size = new System.Drawing.Size(150, 24);
+            this.label12.TabIndex = 16;
+            this.label12.Text = "درصد ارزش افزوده";
+            this.label21.Name = "label21";
+            this.label21.Location = new System.Drawing.Point(810, 120);
+            this.label21.Size = new System.Drawing.Size(150, 24);
+            this.label21.TabIndex = 17;
+            this.label21.Text = "";
+            this.label20.Name = "label20";
+            this.label20.Location = new System.Drawing.Point(10, 150);
+            this.label20.Size = new System.Drawing.Size(150, 24);
+            this.label20.TabIndex = 18;
+            this.label20.Text = "label20";
+            this.label19.Name = "label19";
+            this.label19.Location = new System.Drawing.Point(170, 150);
+            this.label19.Size = new System.Drawing.Size(150, 24);
+            this.label19.TabIndex = 19;
+            this.label19.Text = "label19";
+            this.label18.Name = "label18";
+            this.label18.Location = new System.Drawing.Point(330, 150);
+            this.label18.Size = new System.Drawing.Size(150, 24);
+            this.label18.TabIndex = 20;
+            this.label18.Text = "label18";
+            this.buttonX2.Name = "buttonX2";
+            this.buttonX2.Location = new System.Drawing.Point(490, 150);
+            this.buttonX2.Size = new System.Drawing.Size(150, 24);
+            this.buttonX2.TabIndex = 21;
+            this.buttonX2.Text = "buttonX2";
+            this.buttonX3.Name = "buttonX3";
+            this.buttonX3.Location = new System.Drawing.Point(650, 150);
+            this.buttonX3.Size = new System.Drawing.Size(150, 24);
+            this.buttonX3.TabIndex = 22;
+            this.buttonX3.Text = "buttonX3";
+            this.buttonX1.Name = "buttonX1";
+            this.buttonX1.Location = new System.Drawing.Point(810, 150);
+            this.buttonX1.Size = new System.Drawing.Size(150, 24);
+            this.buttonX1.TabIndex = 23;
+            this.buttonX1.Text = "buttonX1";
+            this.label22.Name = "label22";
+            this.label22.Location = new System.Drawing.Point(10, 180);
+            this.label22.Size = new System.Drawing.Size(150, 24);
+            this.label22.TabIndex = 24;
+            this.label22.Text = "شماره پذیرش";
+            this.nTextBox4.Name = "nTextBox4";
+            this.nTextBox4.Location = new System.Drawing.Point(170, 180);
+            this.nTextBox4.Size = new System.Drawing.Size(150, 24);
+            this.nTextBox4.TabIndex = 25;
+            this.nTextBox4.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.label23.Name = "label23";
+            this.label23.Location = new System.Drawing.Point(330, 180);
+            this.label23.Size = new System.Drawing.Size(150, 24);
+            this.label23.TabIndex = 26;
+            this.label23.Text = "شماره فاکتور";
+            this.nTextBox5.Name = "nTextBox5";
+            this.nTextBox5.Location = new System.Drawing.Point(490, 180);
+            this.nTextBox5.Size = new System.Drawing.Size(150, 24);
+            this.nTextBox5.TabIndex = 27;
+            this.nTextBox5.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.label1.Name = "label1";
+            this.label1.Location = new System.Drawing.Point(650, 180);
+            this.label1.Size = new System.Drawing.Size(150, 24);
+            this.label1.TabIndex = 28;
+            this.label1.Text = "تاریخ پذیرش";
+            this.textBox4.Name = "textBox4";
+            this.textBox4.Location = new System.Drawing.Point(810, 180);
+            this.textBox4.Size = new System.Drawing.Size(150, 24);
+            this.textBox4.TabIndex = 29;
+            this.label15.Name = "label15";
+            this.label15.Location = new System.Drawing.Point(10, 210);
+            this.label15.Size = new System.Drawing.Size(150, 24);
+            this.label15.TabIndex = 30;
+            this.label15.Text = "تلفن";
+            this.textBox5.Name = "textBox5";
+            this.textBox5.Location = new System.Drawing.Point(170, 210);
+            this.textBox5.Size = new System.Drawing.Size(150, 24);
+            this.textBox5.TabIndex = 31;
+            this.label16.Name = "label16";
+            this.label16.Location = new System.Drawing.Point(330, 210);
+            this.label16.Size = new System.Drawing.Size(150, 24);
+            this.label16.TabIndex = 32;
+            this.label16.Text = "خودرو";
+            this.textBox3.Name = "textBox3";
+            this.textBox3.Location = new System.Drawing.Point(490, 210);
+            this.textBox3.Size = new System.Drawing.Size(150, 24);
+            this.textBox3.TabIndex = 33;
+            this.label14.Name = "label14";
+            this.label14.Location = new System.Drawing.Point(650, 210);
+            this.label14.Size = new System.Drawing.Size(150, 24);
+            this.label14.TabIndex = 34;
+            this.label14.Text = "پلاک";
+            this.textBox2.Name = "textBox2";
+            this.textBox2.Location = new System.Drawing.Point(810, 210);
+            this.textBox2.Size = new System.Drawing.Size(150, 24);
+            this.textBox2.TabIndex = 35;
+            this.label13.Name = "label13";
+            this.label13.Location = new System.Drawing.Point(10, 240);
+            this.label13.Size = new System.Drawing.Size(150, 24);
+            this.label13.TabIndex = 36;
+            this.label13.Text = "label13";
+            this.comboBoxEx2.Name = "comboBoxEx2";
+            this.comboBoxEx2.Location = new System.Drawing.Point(170, 240);
+            this.comboBoxEx2.Size = new System.Drawing.Size(150, 24);
+            this.comboBoxEx2.TabIndex = 37;
+            this.label5.Name = "label5";
+            this.label5.Location = new System.Drawing.Point(330, 240);
+            this.label5.Size = new System.Drawing.Size(150, 24);
+            this.label5.TabIndex = 38;
+            this.label5.Text = "0";
+            this.label17.Name = "label17";
+            this.label17.Location = new System.Drawing.Point(490, 240);
+            this.label17.Size = new System.Drawing.Size(150, 24);
+            this.label17.TabIndex = 39;
+            this.label17.Text = "دستور کار";
+            this.textBox6.Name = "textBox6";
+            this.textBox6.Location = new System.Drawing.Point(650, 240);
+            this.textBox6.Size = new System.Drawing.Size(150, 24);
+            this.textBox6.TabIndex = 40;
+            this.label24.Name = "label24";
+            this.label24.Location = new System.Drawing.Point(810, 240);
+            this.label24.Size = new System.Drawing.Size(150, 24);
+            this.label24.TabIndex = 41;
+            this.label24.Text = "label24";
+            this.buttonX4.Name = "buttonX4";
+            this.buttonX4.Location = new System.Drawing.Point(10, 270);
+            this.buttonX4.Size = new System.Drawing.Size(150, 24);
+            this.buttonX4.TabIndex = 42;
+            this.buttonX4.Text = "buttonX4";
+            this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Location = new System.Drawing.Point(170, 270);
+            this.nTextBox1.Size = new System.Drawing.Size(150, 24);
+            this.nTextBox1.TabIndex = 43;
+            this.nTextBox1.Mode = NumericTextBox.NTextBox.TextBoxMode.IntNumber;
+            this.label25.Name = "label25";
+            this.label25.Location = new System.Drawing.Point(330, 270);
+            this.label25.Size = new System.Drawing.Size(150, 24);
+            this.label25.TabIndex = 44;
+            this.label25.Text = "هزینه";
+            this.comboBox5.Name = "comboBox5";
+            this.comboBox5.Location = new System.Drawing.Point(490, 270);
+            this.comboBox5.Size = new System.Drawing.Size(150, 24);
+            this.comboBox5.TabIndex = 45;
+            this.label26.Name = "label26";
+            this.label26.Location = new System.Drawing.Point(650, 270);
+            this.label26.Size = new System.Drawing.Size(150, 24);
+            this.label26.TabIndex = 46;
+            this.label26.Text = "label26";
+            this.label28.Name = "label28";
+            this.label28.Location = new System.Drawing.Point(810, 270);
+            this.label28.Size = new System.Drawing.Size(150, 24);
+            this.label28.TabIndex = 47;
+            this.label28.Text = "label28";
+            this.label27.Name = "label27";
+            this.label27.Location = new System.Drawing.Point(10, 300);
+            this.label27.Size = new System.Drawing.Size(150, 24);
+            this.label27.TabIndex = 48;
+            this.label27.Text = "label27";
+            this.label29.Name = "label29";
+            this.label29.Location = new System.Drawing.Point(170, 300);
+            this.label29.Size = new System.Drawing.Size(150, 24);
+            this.label29.TabIndex = 49;
+            this.label29.Text = "label29";
+            this.label30.Name = "label30";
+            this.label30.Location = new System.Drawing.Point(330, 300);
+            this.label30.Size = new System.Drawing.Size(150, 24);
+            this.label30.TabIndex = 50;
+            this.label30.Text = "شماره شاسی";
+            this.textBox7.Name = "textBox7";
+            this.textBox7.Location = new System.Drawing.Point(490, 300);
+            this.textBox7.Size = new System.Drawing.Size(150, 24);
+            this.textBox7.TabIndex = 51;
+            this.label31.Name = "label31";
+            this.label31.Location = new System.Drawing.Point(650, 300);
+            this.label31.Size = new System.Drawing.Size(150, 24);
+            this.label31.TabIndex = 52;
+            this.label31.Text = "label31";
+            this.buttonX5.Name = "buttonX5";
+            this.buttonX5.Location = new System.Drawing.Point(810, 300);
+            this.buttonX5.Size = new System.Drawing.Size(150, 24);
+            this.buttonX5.TabIndex = 53;
+            this.buttonX5.Text = "buttonX5";
+            this.label33.Name = "label33";
+            this.label33.Location = new System.Drawing.Point(10, 330);
+            this.label33.Size = new System.Drawing.Size(150, 24);
+            this.label33.TabIndex = 54;
+            this.label33.Text = "label33";
+            this.label34.Name = "label34";
+            this.label34.Location = new System.Drawing.Point(170, 330);
+            this.label34.Size = new System.Drawing.Size(150, 24);
+            this.label34.TabIndex = 55;
+            this.label34.Text = "label34";
+            this.buttonX8.Name = "buttonX8";
+            this.buttonX8.Location = new System.Drawing.Point(330, 330);
+            this.buttonX8.Size = new System.Drawing.Size(150, 24);
+            this.buttonX8.TabIndex = 56;
+            this.buttonX8.Text = "buttonX8";
+            this.radDropDownList3.Name = "radDropDownList3";
+            this.radDropDownList3.Location = new System.Drawing.Point(490, 330);
+            this.radDropDownList3.Size = new System.Drawing.Size(150, 24);
+            this.radDropDownList3.TabIndex = 57;
+            this.label32.Name = "label32";
+            this.label32.Location = new System.Drawing.Point(650, 330);
+            this.label32.Size = new System.Drawing.Size(150, 24);
+            this.label32.TabIndex = 58;
+            this.label32.Text = "label32";
+            this.buttonX10.Name = "buttonX10";
+            this.buttonX10.Location = new System.Drawing.Point(810, 330);
+            this.buttonX10.Size = new System.Drawing.Size(150, 24);
+            this.buttonX10.TabIndex = 59;
+            this.buttonX10.Text = "buttonX10";
+            this.radDropDownList2.Name = "radDropDownList2";
+            this.radDropDownList2.Location = new System.Drawing.Point(10, 360);
+            this.radDropDownList2.Size = new System.Drawing.Size(150, 24);
+            this.radDropDownList2.TabIndex = 60;
+            this.label35.Name = "label35";
+            this.label35.Location = new System.Drawing.Point(170, 360);
+            this.label35.Size = new System.Drawing.Size(150, 24);
+            this.label35.TabIndex = 61;
+            this.label35.Text = "label35";
+            this.buttonX9.Name = "buttonX9";
+            this.buttonX9.Location = new System.Drawing.Point(330, 360);
+            this.buttonX9.Size = new System.Drawing.Size(150, 24);
+            this.buttonX9.TabIndex = 62;
+            this.buttonX9.Text = "buttonX9";
+            this.radDropDownList1.Name = "radDropDownList1";
+            this.radDropDownList1.Location = new System.Drawing.Point(490, 360);
+            this.radDropDownList1.Size = new System.Drawing.Size(150, 24);
+            this.radDropDownList1.TabIndex = 63;
+            this.label36.Name = "label36";
+            this.label36.Location = new System.Drawing.Point(650, 360);
+            this.label36.Size = new System.Drawing.Size(150, 24);
+            this.label36.TabIndex = 64;
+            this.label36.Text = "label36";
+            this.pictureBox1.Name = "pictureBox1";
+            this.pictureBox1.Location = new System.Drawing.Point(810, 360);
+            this.pictureBox1.Size = new System.Drawing.Size(150, 24);
+            this.pictureBox1.TabIndex = 65;
+            this.Load += this.MainForm_Load;
+            // Under Mono the items that come back from the overflow when the form is shown stay at the drop-down's place until the strip is laid out again.
+            this.Shown += (s, e) => this.toolStrip1.PerformLayout();
+            this.grid1.CellValidated += this.grid1_CellValidated;
+            this.KeyPress += this.MainForm_KeyPress;
+            this.grid1.CellBeginEdit += this.grid1_CellBeginEdit;
+            this.grid1.CellLeave += this.grid1_CellLeave;
+            this.grid1.Enter += this.grid1_Enter;
+            this.grid1.CellEnter += this.grid1_CellEnter;
+            this.comboBoxEx1.KeyDown += this.comboBoxEx1_KeyDown;
+            this.grid1.Leave += this.grid1_Leave;
+            this.comboBoxEx1.MouseDoubleClick += this.comboBoxEx1_MouseDoubleClick;
+            this.grid1.KeyDown += this.grid1_KeyDown;
+            this.comboBox1.TextChanged += this.comboBox1_TextChanged;
+            this.nTextBox1.KeyPress += this.nTextBox1_KeyPress;
+            this.toolStripButton1.Click += this.toolStripButton1_Click;
+            this.grid2.CellValidated += this.grid2_CellValidated;
+            this.toolStripButton2.Click += this.toolStripButton2_Click;
+            this.toolStripButton3.Click += this.toolStripButton3_Click;
+            this.nTextBox4.KeyDown += this.nTextBox4_KeyDown;
+            this.Activated += this.KhadamatFactor_Activated;
+            this.Controls.Add(this.comboBoxEx1);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.calendar2);
+            this.Controls.Add(this.comboBox1);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.comboBox3);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.label9);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.nTextBox2);
+            this.Controls.Add(this.label11);
+            this.Controls.Add(this.comboBox4);
+            this.Controls.Add(this.label12);
+            this.Controls.Add(this.label21);
+            this.Controls.Add(this.label20);
+            this.Controls.Add(this.label19);
+            this.Controls.Add(this.label18);
+            this.Controls.Add(this.buttonX2);
+            this.Controls.Add(this.buttonX3);
+            this.Controls.Add(this.buttonX1);
+            this.Controls.Add(this.label22);
+            this.Controls.Add(this.nTextBox4);
+            this.Controls.Add(this.label23);
+            this.Controls.Add(this.nTextBox5);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.textBox4);
+            this.Controls.Add(this.label15);
+            this.Controls.Add(this.textBox5);
+            this.Controls.Add(this.label16);
+            this.Controls.Add(this.textBox3);
+            this.Controls.Add(this.label14);
+            this.Controls.Add(this.textBox2);
+            this.Controls.Add(this.label13);
+            this.Controls.Add(this.comboBoxEx2);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label17);
+            this.Controls.Add(this.textBox6);
+            this.Controls.Add(this.label24);
+            this.Controls.Add(this.buttonX4);
+            this.Controls.Add(this.nTextBox1);
+            this.Controls.Add(this.label25);
+            this.Controls.Add(this.comboBox5);
+            this.Controls.Add(this.label26);
+            this.Controls.Add(this.label28);
+            this.Controls.Add(this.label27);
+            this.Controls.Add(this.label29);
+            this.Controls.Add(this.label30);
+            this.Controls.Add(this.textBox7);
+            this.Controls.Add(this.label31);
+            this.Controls.Add(this.buttonX5);
+            this.Controls.Add(this.label33);
+            this.Controls.Add(this.label34);
+            this.Controls.Add(this.buttonX8);
+            this.Controls.Add(this.radDropDownList3);
+            this.Controls.Add(this.label32);
+            this.Controls.Add(this.buttonX10);
+            this.Controls.Add(this.radDropDownList2);
+            this.Controls.Add(this.label35);
+            this.Controls.Add(this.buttonX9);
+            this.Controls.Add(this.radDropDownList1);
+            this.Controls.Add(this.label36);
+            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.tabControl1);
+            this.toolStrip3.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.Controls.Add(this.toolStrip3);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.statusStrip1);
+            this.AutoScroll = true;
+            this.KeyPreview = true;
+            this.ClientSize = new System.Drawing.Size(1000, 790);
+            this.Name = "KhadamatFactor";
+            this.Text = "KhadamatFactor";
         }
-
     }
-
 }
