@@ -1,282 +1,1236 @@
-using Public;
-using MainForm; using Newtonsoft.Json; using Stimulsoft.Report; using System; using System.Collections.Generic; using System.Data; using System.IO; using System.Windows.Forms; using System.Linq;
+// Designer part of Products: creates and places the controls its code uses and wires its handlers.
+using NumericTextBox;
 
 namespace Customization.CylaNo
 {
-    public partial class Products : Form
+    partial class Products
     {
-        private void comboBox1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private System.ComponentModel.IContainer components = null;
+        private DevComponents.DotNetBar.ButtonX buttonX2;
+        private System.Windows.Forms.CheckBox checkBox1;
+        private System.Windows.Forms.CheckBox checkBox2;
+        private System.Windows.Forms.CheckBox checkBox3;
+        private System.Windows.Forms.ComboBox comboBox1;
+        private System.Windows.Forms.ComboBox comboBox2;
+        private System.Windows.Forms.ComboBox comboBox3;
+        private System.Windows.Forms.ComboBox comboBox4;
+        private System.Windows.Forms.ComboBox comboBox6;
+        private System.Windows.Forms.ComboBox comboBox7;
+        private Telerik.WinControls.UI.RadGridView grid1;
+        private DevComponents.DotNetBar.Controls.DataGridViewX grid3;
+        private DevComponents.DotNetBar.Controls.DataGridViewX grid4;
+        private DevComponents.DotNetBar.Controls.DataGridViewX grid5;
+        private DevComponents.DotNetBar.Controls.DataGridViewX grid7;
+        private System.Windows.Forms.Label label187;
+        private System.Windows.Forms.Label label207;
+        private System.Windows.Forms.Label label208;
+        private System.Windows.Forms.Label label209;
+        private System.Windows.Forms.Label label7;
+        private NumericTextBox.NTextBox nTextBox1;
+        private NumericTextBox.NTextBox nTextBox10;
+        private NumericTextBox.NTextBox nTextBox11;
+        private NumericTextBox.NTextBox nTextBox13;
+        private NumericTextBox.NTextBox nTextBox14;
+        private NumericTextBox.NTextBox nTextBox148;
+        private NumericTextBox.NTextBox nTextBox149;
+        private NumericTextBox.NTextBox nTextBox150;
+        private NumericTextBox.NTextBox nTextBox151;
+        private NumericTextBox.NTextBox nTextBox152;
+        private NumericTextBox.NTextBox nTextBox153;
+        private NumericTextBox.NTextBox nTextBox154;
+        private NumericTextBox.NTextBox nTextBox155;
+        private NumericTextBox.NTextBox nTextBox156;
+        private NumericTextBox.NTextBox nTextBox157;
+        private NumericTextBox.NTextBox nTextBox158;
+        private NumericTextBox.NTextBox nTextBox159;
+        private NumericTextBox.NTextBox nTextBox161;
+        private NumericTextBox.NTextBox nTextBox169;
+        private NumericTextBox.NTextBox nTextBox17;
+        private NumericTextBox.NTextBox nTextBox170;
+        private NumericTextBox.NTextBox nTextBox171;
+        private NumericTextBox.NTextBox nTextBox172;
+        private NumericTextBox.NTextBox nTextBox173;
+        private NumericTextBox.NTextBox nTextBox174;
+        private NumericTextBox.NTextBox nTextBox175;
+        private NumericTextBox.NTextBox nTextBox176;
+        private NumericTextBox.NTextBox nTextBox177;
+        private NumericTextBox.NTextBox nTextBox178;
+        private NumericTextBox.NTextBox nTextBox19;
+        private NumericTextBox.NTextBox nTextBox2;
+        private NumericTextBox.NTextBox nTextBox23;
+        private NumericTextBox.NTextBox nTextBox25;
+        private NumericTextBox.NTextBox nTextBox26;
+        private NumericTextBox.NTextBox nTextBox27;
+        private NumericTextBox.NTextBox nTextBox28;
+        private NumericTextBox.NTextBox nTextBox29;
+        private NumericTextBox.NTextBox nTextBox3;
+        private NumericTextBox.NTextBox nTextBox33;
+        private NumericTextBox.NTextBox nTextBox37;
+        private NumericTextBox.NTextBox nTextBox38;
+        private NumericTextBox.NTextBox nTextBox4;
+        private NumericTextBox.NTextBox nTextBox44;
+        private NumericTextBox.NTextBox nTextBox46;
+        private NumericTextBox.NTextBox nTextBox47;
+        private NumericTextBox.NTextBox nTextBox48;
+        private NumericTextBox.NTextBox nTextBox49;
+        private NumericTextBox.NTextBox nTextBox5;
+        private NumericTextBox.NTextBox nTextBox53;
+        private NumericTextBox.NTextBox nTextBox57;
+        private NumericTextBox.NTextBox nTextBox59;
+        private NumericTextBox.NTextBox nTextBox6;
+        private NumericTextBox.NTextBox nTextBox60;
+        private NumericTextBox.NTextBox nTextBox61;
+        private NumericTextBox.NTextBox nTextBox62;
+        private NumericTextBox.NTextBox nTextBox63;
+        private NumericTextBox.NTextBox nTextBox64;
+        private NumericTextBox.NTextBox nTextBox65;
+        private NumericTextBox.NTextBox nTextBox66;
+        private NumericTextBox.NTextBox nTextBox67;
+        private NumericTextBox.NTextBox nTextBox68;
+        private NumericTextBox.NTextBox nTextBox69;
+        private NumericTextBox.NTextBox nTextBox7;
+        private NumericTextBox.NTextBox nTextBox77;
+        private NumericTextBox.NTextBox nTextBox78;
+        private NumericTextBox.NTextBox nTextBox79;
+        private NumericTextBox.NTextBox nTextBox8;
+        private NumericTextBox.NTextBox nTextBox80;
+        private NumericTextBox.NTextBox nTextBox81;
+        private NumericTextBox.NTextBox nTextBox9;
+        private Telerik.WinControls.UI.RadDropDownList radDropDownList1;
+        private Telerik.WinControls.UI.RadGridView radGridView1;
+        private Telerik.WinControls.UI.RadGridView radGridView2;
+        private Telerik.WinControls.UI.RadGridView radGridView3;
+        private DevComponents.DotNetBar.SuperTooltip superTooltip1;
+        private DevComponents.DotNetBar.TabControl tabControl3;
+        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.TextBox textBox2;
+        private System.Windows.Forms.TextBox textBox3;
+        private System.Windows.Forms.TextBox textBox4;
+        private System.Windows.Forms.TextBox textBox5;
+        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.ToolStripButton toolStripButton2;
+        private System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
+        private System.Windows.Forms.TreeView treeView1;
+        private System.Windows.Forms.TextBox txtMoeen1;
+        private System.Windows.Forms.TextBox txtMoeen10;
+        private System.Windows.Forms.TextBox txtMoeen11;
+        private System.Windows.Forms.TextBox txtMoeen12;
+        private System.Windows.Forms.TextBox txtMoeen2;
+        private System.Windows.Forms.TextBox txtMoeen3;
+        private System.Windows.Forms.TextBox txtMoeen4;
+        private System.Windows.Forms.TextBox txtMoeen5;
+        private System.Windows.Forms.TextBox txtMoeen6;
+        private System.Windows.Forms.TextBox txtMoeen7;
+        private System.Windows.Forms.TextBox txtMoeen8;
+        private System.Windows.Forms.TextBox txtMoeen9;
+        private System.Windows.Forms.TextBox txtTafsili1_1;
+        private System.Windows.Forms.TextBox txtTafsili1_10;
+        private System.Windows.Forms.TextBox txtTafsili1_11;
+        private System.Windows.Forms.TextBox txtTafsili1_12;
+        private System.Windows.Forms.TextBox txtTafsili1_2;
+        private System.Windows.Forms.TextBox txtTafsili1_3;
+        private System.Windows.Forms.TextBox txtTafsili1_4;
+        private System.Windows.Forms.TextBox txtTafsili1_5;
+        private System.Windows.Forms.TextBox txtTafsili1_6;
+        private System.Windows.Forms.TextBox txtTafsili1_7;
+        private System.Windows.Forms.TextBox txtTafsili1_8;
+        private System.Windows.Forms.TextBox txtTafsili1_9;
+        private System.Windows.Forms.TextBox txtTafsili2_1;
+        private System.Windows.Forms.TextBox txtTafsili2_10;
+        private System.Windows.Forms.TextBox txtTafsili2_11;
+        private System.Windows.Forms.TextBox txtTafsili2_12;
+        private System.Windows.Forms.TextBox txtTafsili2_2;
+        private System.Windows.Forms.TextBox txtTafsili2_3;
+        private System.Windows.Forms.TextBox txtTafsili2_4;
+        private System.Windows.Forms.TextBox txtTafsili2_5;
+        private System.Windows.Forms.TextBox txtTafsili2_6;
+        private System.Windows.Forms.TextBox txtTafsili2_7;
+        private System.Windows.Forms.TextBox txtTafsili2_8;
+        private System.Windows.Forms.TextBox txtTafsili2_9;
+        private System.Windows.Forms.TextBox txtTafsili3_1;
+        private System.Windows.Forms.TextBox txtTafsili3_10;
+        private System.Windows.Forms.TextBox txtTafsili3_11;
+        private System.Windows.Forms.TextBox txtTafsili3_12;
+        private System.Windows.Forms.TextBox txtTafsili3_2;
+        private System.Windows.Forms.TextBox txtTafsili3_3;
+        private System.Windows.Forms.TextBox txtTafsili3_4;
+        private System.Windows.Forms.TextBox txtTafsili3_5;
+        private System.Windows.Forms.TextBox txtTafsili3_6;
+        private System.Windows.Forms.TextBox txtTafsili3_7;
+        private System.Windows.Forms.TextBox txtTafsili3_8;
+        private System.Windows.Forms.TextBox txtTafsili3_9;
+        private System.Windows.Forms.TextBox txtTafsili4_1;
+        private System.Windows.Forms.TextBox txtTafsili4_10;
+        private System.Windows.Forms.TextBox txtTafsili4_11;
+        private System.Windows.Forms.TextBox txtTafsili4_12;
+        private System.Windows.Forms.TextBox txtTafsili4_2;
+        private System.Windows.Forms.TextBox txtTafsili4_3;
+        private System.Windows.Forms.TextBox txtTafsili4_4;
+        private System.Windows.Forms.TextBox txtTafsili4_5;
+        private System.Windows.Forms.TextBox txtTafsili4_6;
+        private System.Windows.Forms.TextBox txtTafsili4_7;
+        private System.Windows.Forms.TextBox txtTafsili4_8;
+        private System.Windows.Forms.TextBox txtTafsili4_9;
+        private System.Windows.Forms.TextBox txtkol1;
+        private System.Windows.Forms.TextBox txtkol10;
+        private System.Windows.Forms.TextBox txtkol11;
+        private System.Windows.Forms.TextBox txtkol12;
+        private System.Windows.Forms.TextBox txtkol2;
+        private System.Windows.Forms.TextBox txtkol3;
+        private System.Windows.Forms.TextBox txtkol4;
+        private System.Windows.Forms.TextBox txtkol5;
+        private System.Windows.Forms.TextBox txtkol6;
+        private System.Windows.Forms.TextBox txtkol7;
+        private System.Windows.Forms.TextBox txtkol8;
+        private System.Windows.Forms.TextBox txtkol9;
+        private System.Windows.Forms.ToolStrip toolStrip1;
+        private System.Windows.Forms.StatusStrip statusStrip1;
+        private DevComponents.DotNetBar.ButtonX buttonX1;
+        private DevComponents.DotNetBar.ButtonX buttonX16;
+        private DevComponents.DotNetBar.ButtonX buttonX17;
+        private System.Windows.Forms.ToolStripButton toolStripButton12;
+        private System.Windows.Forms.ToolStripButton toolStripButton13;
+        private System.Windows.Forms.ToolStripButton toolStripButton17;
+        private System.Windows.Forms.ToolStripMenuItem گذاشتنگروهدرنامکالاToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem گردشیککالاToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem دریکنگاهToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem عرضToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem طولToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem الگوازیککالاToolStripMenuItem;
+        int afbf = 0;
+        long afbfKol = 0;
+        long afbfMoeen = 0;
+        long afbfTafsili1 = 0;
+        long afbfTafsili2 = 0;
+        long afbfTafsili3 = 0;
+        long afbfTafsili4 = 0;
+        int afbk = 0;
+        long afbkKol = 0;
+        long afbkMoeen = 0;
+        long afbkTafsili1 = 0;
+        long afbkTafsili2 = 0;
+        long afbkTafsili3 = 0;
+        long afbkTafsili4 = 0;
+        int aff = 0;
+        long affKol = 0;
+        long affMoeen = 0;
+        long affTafsili1 = 0;
+        long affTafsili2 = 0;
+        long affTafsili3 = 0;
+        long affTafsili4 = 0;
+        int afk = 0;
+        long afkKol = 0;
+        long afkMoeen = 0;
+        long afkTafsili1 = 0;
+        long afkTafsili2 = 0;
+        long afkTafsili3 = 0;
+        long afkTafsili4 = 0;
+        bool afterSelect = false;
+        public static bool beNew;
+        int bf = 0;
+        long bfKol = 0;
+        long bfMoeen = 0;
+        long bfTafsili1 = 0;
+        long bfTafsili2 = 0;
+        long bfTafsili3 = 0;
+        long bfTafsili4 = 0;
+        int bk = 0;
+        long bkKol = 0;
+        long bkMoeen = 0;
+        long bkTafsili1 = 0;
+        long bkTafsili2 = 0;
+        long bkTafsili3 = 0;
+        long bkTafsili4 = 0;
+        long[] combo1FormTypePK = new long[0];
+        long[] combo2PK = new long[0];
+        long[] combo3PK = new long[0];
+        long[] combo4PK = new long[0];
+        long[] combo6PK = new long[0];
+        long[] combo7PK = new long[0];
+        public static long dPK;
+        long fKol = 0;
+        long fMoeen = 0;
+        long fTafsili1 = 0;
+        long fTafsili2 = 0;
+        long fTafsili3 = 0;
+        long fTafsili4 = 0;
+        public string firstName = string.Empty;
+        long groupCode = 0;
+        int k = 0;
+        long kKol = 0;
+        long kMoeen = 0;
+        long kTafsili1 = 0;
+        long kTafsili2 = 0;
+        long kTafsili3 = 0;
+        long kTafsili4 = 0;
+        public static long kolPK;
+        public static long moeenPK;
+        long oldCode = 0;
+        int pendingCount = 0;
+        long[] rad1Code = new long[0];
+        public string revisionStatus = string.Empty;
+        public string searchMode = string.Empty;
+        long selectedPK = 0;
+        public string status = string.Empty;
+        public static long tafsili1PK;
+        public static long tafsili2PK;
+        public static long tafsili3PK;
+        public static long tafsili4PK;
+        int tbf = 0;
+        long tbfKol = 0;
+        long tbfMoeen = 0;
+        long tbfTafsili1 = 0;
+        long tbfTafsili2 = 0;
+        long tbfTafsili3 = 0;
+        long tbfTafsili4 = 0;
+        int tbk = 0;
+        long tbkKol = 0;
+        long tbkMoeen = 0;
+        long tbkTafsili1 = 0;
+        long tbkTafsili2 = 0;
+        long tbkTafsili3 = 0;
+        long tbkTafsili4 = 0;
+        int tf = 0;
+        long tfKol = 0;
+        long tfMoeen = 0;
+        long tfTafsili1 = 0;
+        long tfTafsili2 = 0;
+        long tfTafsili3 = 0;
+        long tfTafsili4 = 0;
+        int tk = 0;
+        long tkKol = 0;
+        long tkMoeen = 0;
+        long tkTafsili1 = 0;
+        long tkTafsili2 = 0;
+        long tkTafsili3 = 0;
+        long tkTafsili4 = 0;
+        public string txtFind = string.Empty;
+        public string wichCom = string.Empty;
+        public string wichGrid = string.Empty;
+        public static string wichProduct;
+
+        private void InitializeComponent()
         {
-            if (e.KeyCode == Keys.Return)
-            {
-                textBox2.Focus();
-            }
-        }
-
-        private void label137_Click(object sender, EventArgs e)
-        {
-
-        }
-
-        private void label159_Click(object sender, EventArgs e)
-        {
-
-        }
-
-        private void label164_Click(object sender, EventArgs e)
-        {
-
-        }
-
-        private void nTextBox148_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox148.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox149_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox149.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox150_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox150.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox151_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox151.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox152_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox152.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox153_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox153.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox154_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox154.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox155_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox155.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox156_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox156.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox157_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox157.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox158_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox158.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox159_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox159.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox161_Enter(object sender, EventArgs e)
-        {
-            this.nTextBox161.BackColor = System.Drawing.Color.Yellow;
-        }
-
-        private void nTextBox161_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox161.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox159_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox159.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox158_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox158.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox157_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox157.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox156_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox156.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox155_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox155.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox154_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox154.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox153_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox153.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox152_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox152.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox151_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox151.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox150_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox150.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox149_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox149.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox148_Leave(object sender, EventArgs e)
-        {
-            this.nTextBox148.BackColor = System.Drawing.Color.White;
-        }
-
-        private void nTextBox148_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox149.Focus();
-            }
-        }
-
-        private void nTextBox149_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox150.Focus();
-            }
-        }
-
-        private void nTextBox150_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox151.Focus();
-            }
-        }
-
-        private void nTextBox151_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox152.Focus();
-            }
-        }
-
-        private void nTextBox152_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox153.Focus();
-            }
-        }
-
-        private void nTextBox153_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox154.Focus();
-            }
-        }
-
-        private void nTextBox154_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox155.Focus();
-            }
-        }
-
-        private void nTextBox155_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox156.Focus();
-            }
-        }
-
-        private void nTextBox156_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox157.Focus();
-            }
-        }
-
-        private void nTextBox157_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox158.Focus();
-            }
-        }
-
-        private void nTextBox158_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox159.Focus();
-            }
-        }
-
-        private void nTextBox159_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Return)
-            {
-                this.nTextBox161.Focus();
-            }
-        }
-
-        private void toolStripButton17_Click(object sender, EventArgs e)
-        {
-            rtlOrder();
-            CommonHelpers.GetControlImageJPEG(this, "", "");
-        }
-
-        private void nTextBox26_TextChanged(object sender, EventArgs e)
-        {
-            CalcWithLenghtWidth();
-        }
-
-        private void nTextBox25_TextChanged(object sender, EventArgs e)
-        {
-            CalcWithLenghtWidth();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            this.components = new System.ComponentModel.Container();
+            System.Windows.Forms.FlowLayoutPanel flow = new System.Windows.Forms.FlowLayoutPanel();
+            this.buttonX2 = new DevComponents.DotNetBar.ButtonX();
+            this.checkBox1 = new System.Windows.Forms.CheckBox();
+            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.checkBox3 = new System.Windows.Forms.CheckBox();
+            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.comboBox2 = new System.Windows.Forms.ComboBox();
+            this.comboBox3 = new System.Windows.Forms.ComboBox();
+            this.comboBox4 = new System.Windows.Forms.ComboBox();
+            this.comboBox6 = new System.Windows.Forms.ComboBox();
+            this.comboBox7 = new System.Windows.Forms.ComboBox();
+            this.grid1 = new Telerik.WinControls.UI.RadGridView();
+            this.grid3 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.grid4 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.grid5 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.grid7 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.label187 = new System.Windows.Forms.Label();
+            this.label207 = new System.Windows.Forms.Label();
+            this.label208 = new System.Windows.Forms.Label();
+            this.label209 = new System.Windows.Forms.Label();
+            this.label7 = new System.Windows.Forms.Label();
+            this.nTextBox1 = new NumericTextBox.NTextBox();
+            this.nTextBox10 = new NumericTextBox.NTextBox();
+            this.nTextBox11 = new NumericTextBox.NTextBox();
+            this.nTextBox13 = new NumericTextBox.NTextBox();
+            this.nTextBox14 = new NumericTextBox.NTextBox();
+            this.nTextBox148 = new NumericTextBox.NTextBox();
+            this.nTextBox149 = new NumericTextBox.NTextBox();
+            this.nTextBox150 = new NumericTextBox.NTextBox();
+            this.nTextBox151 = new NumericTextBox.NTextBox();
+            this.nTextBox152 = new NumericTextBox.NTextBox();
+            this.nTextBox153 = new NumericTextBox.NTextBox();
+            this.nTextBox154 = new NumericTextBox.NTextBox();
+            this.nTextBox155 = new NumericTextBox.NTextBox();
+            this.nTextBox156 = new NumericTextBox.NTextBox();
+            this.nTextBox157 = new NumericTextBox.NTextBox();
+            this.nTextBox158 = new NumericTextBox.NTextBox();
+            this.nTextBox159 = new NumericTextBox.NTextBox();
+            this.nTextBox161 = new NumericTextBox.NTextBox();
+            this.nTextBox169 = new NumericTextBox.NTextBox();
+            this.nTextBox17 = new NumericTextBox.NTextBox();
+            this.nTextBox170 = new NumericTextBox.NTextBox();
+            this.nTextBox171 = new NumericTextBox.NTextBox();
+            this.nTextBox172 = new NumericTextBox.NTextBox();
+            this.nTextBox173 = new NumericTextBox.NTextBox();
+            this.nTextBox174 = new NumericTextBox.NTextBox();
+            this.nTextBox175 = new NumericTextBox.NTextBox();
+            this.nTextBox176 = new NumericTextBox.NTextBox();
+            this.nTextBox177 = new NumericTextBox.NTextBox();
+            this.nTextBox178 = new NumericTextBox.NTextBox();
+            this.nTextBox19 = new NumericTextBox.NTextBox();
+            this.nTextBox2 = new NumericTextBox.NTextBox();
+            this.nTextBox23 = new NumericTextBox.NTextBox();
+            this.nTextBox25 = new NumericTextBox.NTextBox();
+            this.nTextBox26 = new NumericTextBox.NTextBox();
+            this.nTextBox27 = new NumericTextBox.NTextBox();
+            this.nTextBox28 = new NumericTextBox.NTextBox();
+            this.nTextBox29 = new NumericTextBox.NTextBox();
+            this.nTextBox3 = new NumericTextBox.NTextBox();
+            this.nTextBox33 = new NumericTextBox.NTextBox();
+            this.nTextBox37 = new NumericTextBox.NTextBox();
+            this.nTextBox38 = new NumericTextBox.NTextBox();
+            this.nTextBox4 = new NumericTextBox.NTextBox();
+            this.nTextBox44 = new NumericTextBox.NTextBox();
+            this.nTextBox46 = new NumericTextBox.NTextBox();
+            this.nTextBox47 = new NumericTextBox.NTextBox();
+            this.nTextBox48 = new NumericTextBox.NTextBox();
+            this.nTextBox49 = new NumericTextBox.NTextBox();
+            this.nTextBox5 = new NumericTextBox.NTextBox();
+            this.nTextBox53 = new NumericTextBox.NTextBox();
+            this.nTextBox57 = new NumericTextBox.NTextBox();
+            this.nTextBox59 = new NumericTextBox.NTextBox();
+            this.nTextBox6 = new NumericTextBox.NTextBox();
+            this.nTextBox60 = new NumericTextBox.NTextBox();
+            this.nTextBox61 = new NumericTextBox.NTextBox();
+            this.nTextBox62 = new NumericTextBox.NTextBox();
+            this.nTextBox63 = new NumericTextBox.NTextBox();
+            this.nTextBox64 = new NumericTextBox.NTextBox();
+            this.nTextBox65 = new NumericTextBox.NTextBox();
+            this.nTextBox66 = new NumericTextBox.NTextBox();
+            this.nTextBox67 = new NumericTextBox.NTextBox();
+            this.nTextBox68 = new NumericTextBox.NTextBox();
+            this.nTextBox69 = new NumericTextBox.NTextBox();
+            this.nTextBox7 = new NumericTextBox.NTextBox();
+            this.nTextBox77 = new NumericTextBox.NTextBox();
+            this.nTextBox78 = new NumericTextBox.NTextBox();
+            this.nTextBox79 = new NumericTextBox.NTextBox();
+            this.nTextBox8 = new NumericTextBox.NTextBox();
+            this.nTextBox80 = new NumericTextBox.NTextBox();
+            this.nTextBox81 = new NumericTextBox.NTextBox();
+            this.nTextBox9 = new NumericTextBox.NTextBox();
+            this.radDropDownList1 = new Telerik.WinControls.UI.RadDropDownList();
+            this.radGridView1 = new Telerik.WinControls.UI.RadGridView();
+            this.radGridView2 = new Telerik.WinControls.UI.RadGridView();
+            this.radGridView3 = new Telerik.WinControls.UI.RadGridView();
+            this.superTooltip1 = new DevComponents.DotNetBar.SuperTooltip();
+            this.tabControl3 = new DevComponents.DotNetBar.TabControl();
+            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.textBox2 = new System.Windows.Forms.TextBox();
+            this.textBox3 = new System.Windows.Forms.TextBox();
+            this.textBox4 = new System.Windows.Forms.TextBox();
+            this.textBox5 = new System.Windows.Forms.TextBox();
+            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.treeView1 = new System.Windows.Forms.TreeView();
+            this.txtMoeen1 = new System.Windows.Forms.TextBox();
+            this.txtMoeen10 = new System.Windows.Forms.TextBox();
+            this.txtMoeen11 = new System.Windows.Forms.TextBox();
+            this.txtMoeen12 = new System.Windows.Forms.TextBox();
+            this.txtMoeen2 = new System.Windows.Forms.TextBox();
+            this.txtMoeen3 = new System.Windows.Forms.TextBox();
+            this.txtMoeen4 = new System.Windows.Forms.TextBox();
+            this.txtMoeen5 = new System.Windows.Forms.TextBox();
+            this.txtMoeen6 = new System.Windows.Forms.TextBox();
+            this.txtMoeen7 = new System.Windows.Forms.TextBox();
+            this.txtMoeen8 = new System.Windows.Forms.TextBox();
+            this.txtMoeen9 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_1 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_10 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_11 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_12 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_2 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_3 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_4 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_5 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_6 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_7 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_8 = new System.Windows.Forms.TextBox();
+            this.txtTafsili1_9 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_1 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_10 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_11 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_12 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_2 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_3 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_4 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_5 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_6 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_7 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_8 = new System.Windows.Forms.TextBox();
+            this.txtTafsili2_9 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_1 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_10 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_11 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_12 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_2 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_3 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_4 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_5 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_6 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_7 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_8 = new System.Windows.Forms.TextBox();
+            this.txtTafsili3_9 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_1 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_10 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_11 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_12 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_2 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_3 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_4 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_5 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_6 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_7 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_8 = new System.Windows.Forms.TextBox();
+            this.txtTafsili4_9 = new System.Windows.Forms.TextBox();
+            this.txtkol1 = new System.Windows.Forms.TextBox();
+            this.txtkol10 = new System.Windows.Forms.TextBox();
+            this.txtkol11 = new System.Windows.Forms.TextBox();
+            this.txtkol12 = new System.Windows.Forms.TextBox();
+            this.txtkol2 = new System.Windows.Forms.TextBox();
+            this.txtkol3 = new System.Windows.Forms.TextBox();
+            this.txtkol4 = new System.Windows.Forms.TextBox();
+            this.txtkol5 = new System.Windows.Forms.TextBox();
+            this.txtkol6 = new System.Windows.Forms.TextBox();
+            this.txtkol7 = new System.Windows.Forms.TextBox();
+            this.txtkol8 = new System.Windows.Forms.TextBox();
+            this.txtkol9 = new System.Windows.Forms.TextBox();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.SuspendLayout();
+            flow.Dock = System.Windows.Forms.DockStyle.Fill;
+            flow.AutoScroll = true;
+            this.Controls.Add(flow);
+            this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.statusStrip1);
+            this.toolStripButton1.Name = "toolStripButton1";
+            this.toolStripButton1.Text = "جدید (Insert)";
+            this.toolStrip1.Items.Add(this.toolStripButton1);
+            this.toolStripButton2.Name = "toolStripButton2";
+            this.toolStripButton2.Text = "ذخیره (F2)";
+            this.toolStrip1.Items.Add(this.toolStripButton2);
+            this.toolStripButton3.Name = "toolStripButton3";
+            this.toolStripButton3.Text = "حذف (Ctrl+D)";
+            this.toolStrip1.Items.Add(this.toolStripButton3);
+            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+            this.toolStripStatusLabel1.Text = "";
+            this.statusStrip1.Items.Add(this.toolStripStatusLabel1);
+            this.buttonX2.Name = "buttonX2";
+            this.buttonX2.Text = "جدید";
+            flow.Controls.Add(this.buttonX2);
+            this.checkBox1.Name = "checkBox1";
+            this.checkBox1.Text = "گارانتی دارد";
+            flow.Controls.Add(this.checkBox1);
+            this.checkBox2.Name = "checkBox2";
+            this.checkBox2.Text = "ارزش افزوده";
+            flow.Controls.Add(this.checkBox2);
+            this.checkBox3.Name = "checkBox3";
+            this.checkBox3.Text = "ثبت با قیمت صفر";
+            flow.Controls.Add(this.checkBox3);
+            this.comboBox1.Name = "comboBox1";
+            this.comboBox1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.comboBox1);
+            this.comboBox2.Name = "comboBox2";
+            this.comboBox2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.comboBox2);
+            this.comboBox3.Name = "comboBox3";
+            this.comboBox3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.comboBox3);
+            this.comboBox4.Name = "comboBox4";
+            this.comboBox4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.comboBox4);
+            this.comboBox6.Name = "comboBox6";
+            this.comboBox6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.comboBox6);
+            this.comboBox7.Name = "comboBox7";
+            this.comboBox7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.comboBox7);
+            this.label187.Name = "label187";
+            this.label187.Text = "label187";
+            this.label187.AutoSize = true;
+            flow.Controls.Add(this.label187);
+            this.label207.Name = "label207";
+            this.label207.Text = "کالای موتور";
+            this.label207.AutoSize = true;
+            flow.Controls.Add(this.label207);
+            this.label208.Name = "label208";
+            this.label208.Text = "کالای حمل";
+            this.label208.AutoSize = true;
+            flow.Controls.Add(this.label208);
+            this.label209.Name = "label209";
+            this.label209.Text = "کالای جعبه";
+            this.label209.AutoSize = true;
+            flow.Controls.Add(this.label209);
+            this.label7.Name = "label7";
+            this.label7.Text = "label7";
+            this.label7.AutoSize = true;
+            flow.Controls.Add(this.label7);
+            this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox1);
+            this.nTextBox10.Name = "nTextBox10";
+            this.nTextBox10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox10);
+            this.nTextBox11.Name = "nTextBox11";
+            this.nTextBox11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox11);
+            this.nTextBox13.Name = "nTextBox13";
+            this.nTextBox13.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox13);
+            this.nTextBox14.Name = "nTextBox14";
+            this.nTextBox14.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox14);
+            this.nTextBox148.Name = "nTextBox148";
+            this.nTextBox148.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox148);
+            this.nTextBox149.Name = "nTextBox149";
+            this.nTextBox149.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox149);
+            this.nTextBox150.Name = "nTextBox150";
+            this.nTextBox150.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox150);
+            this.nTextBox151.Name = "nTextBox151";
+            this.nTextBox151.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox151);
+            this.nTextBox152.Name = "nTextBox152";
+            this.nTextBox152.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox152);
+            this.nTextBox153.Name = "nTextBox153";
+            this.nTextBox153.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox153);
+            this.nTextBox154.Name = "nTextBox154";
+            this.nTextBox154.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox154);
+            this.nTextBox155.Name = "nTextBox155";
+            this.nTextBox155.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox155);
+            this.nTextBox156.Name = "nTextBox156";
+            this.nTextBox156.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox156);
+            this.nTextBox157.Name = "nTextBox157";
+            this.nTextBox157.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox157);
+            this.nTextBox158.Name = "nTextBox158";
+            this.nTextBox158.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox158);
+            this.nTextBox159.Name = "nTextBox159";
+            this.nTextBox159.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox159);
+            this.nTextBox161.Name = "nTextBox161";
+            this.nTextBox161.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox161);
+            this.nTextBox169.Name = "nTextBox169";
+            this.nTextBox169.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox169);
+            this.nTextBox17.Name = "nTextBox17";
+            this.nTextBox17.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox17);
+            this.nTextBox170.Name = "nTextBox170";
+            this.nTextBox170.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox170);
+            this.nTextBox171.Name = "nTextBox171";
+            this.nTextBox171.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox171);
+            this.nTextBox172.Name = "nTextBox172";
+            this.nTextBox172.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox172);
+            this.nTextBox173.Name = "nTextBox173";
+            this.nTextBox173.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox173);
+            this.nTextBox174.Name = "nTextBox174";
+            this.nTextBox174.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox174);
+            this.nTextBox175.Name = "nTextBox175";
+            this.nTextBox175.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox175);
+            this.nTextBox176.Name = "nTextBox176";
+            this.nTextBox176.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox176);
+            this.nTextBox177.Name = "nTextBox177";
+            this.nTextBox177.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox177);
+            this.nTextBox178.Name = "nTextBox178";
+            this.nTextBox178.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox178);
+            this.nTextBox19.Name = "nTextBox19";
+            this.nTextBox19.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox19);
+            this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox2);
+            this.nTextBox23.Name = "nTextBox23";
+            this.nTextBox23.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox23);
+            this.nTextBox25.Name = "nTextBox25";
+            this.nTextBox25.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox25);
+            this.nTextBox26.Name = "nTextBox26";
+            this.nTextBox26.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox26);
+            this.nTextBox27.Name = "nTextBox27";
+            this.nTextBox27.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox27);
+            this.nTextBox28.Name = "nTextBox28";
+            this.nTextBox28.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox28);
+            this.nTextBox29.Name = "nTextBox29";
+            this.nTextBox29.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox29);
+            this.nTextBox3.Name = "nTextBox3";
+            this.nTextBox3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox3);
+            this.nTextBox33.Name = "nTextBox33";
+            this.nTextBox33.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox33);
+            this.nTextBox37.Name = "nTextBox37";
+            this.nTextBox37.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox37);
+            this.nTextBox38.Name = "nTextBox38";
+            this.nTextBox38.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox38);
+            this.nTextBox4.Name = "nTextBox4";
+            this.nTextBox4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox4);
+            this.nTextBox44.Name = "nTextBox44";
+            this.nTextBox44.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox44);
+            this.nTextBox46.Name = "nTextBox46";
+            this.nTextBox46.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox46);
+            this.nTextBox47.Name = "nTextBox47";
+            this.nTextBox47.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox47);
+            this.nTextBox48.Name = "nTextBox48";
+            this.nTextBox48.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox48);
+            this.nTextBox49.Name = "nTextBox49";
+            this.nTextBox49.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox49);
+            this.nTextBox5.Name = "nTextBox5";
+            this.nTextBox5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox5);
+            this.nTextBox53.Name = "nTextBox53";
+            this.nTextBox53.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox53);
+            this.nTextBox57.Name = "nTextBox57";
+            this.nTextBox57.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox57);
+            this.nTextBox59.Name = "nTextBox59";
+            this.nTextBox59.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox59);
+            this.nTextBox6.Name = "nTextBox6";
+            this.nTextBox6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox6);
+            this.nTextBox60.Name = "nTextBox60";
+            this.nTextBox60.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox60);
+            this.nTextBox61.Name = "nTextBox61";
+            this.nTextBox61.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox61);
+            this.nTextBox62.Name = "nTextBox62";
+            this.nTextBox62.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox62);
+            this.nTextBox63.Name = "nTextBox63";
+            this.nTextBox63.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox63);
+            this.nTextBox64.Name = "nTextBox64";
+            this.nTextBox64.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox64);
+            this.nTextBox65.Name = "nTextBox65";
+            this.nTextBox65.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox65);
+            this.nTextBox66.Name = "nTextBox66";
+            this.nTextBox66.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox66);
+            this.nTextBox67.Name = "nTextBox67";
+            this.nTextBox67.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox67);
+            this.nTextBox68.Name = "nTextBox68";
+            this.nTextBox68.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox68);
+            this.nTextBox69.Name = "nTextBox69";
+            this.nTextBox69.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox69);
+            this.nTextBox7.Name = "nTextBox7";
+            this.nTextBox7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox7);
+            this.nTextBox77.Name = "nTextBox77";
+            this.nTextBox77.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox77);
+            this.nTextBox78.Name = "nTextBox78";
+            this.nTextBox78.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox78);
+            this.nTextBox79.Name = "nTextBox79";
+            this.nTextBox79.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox79);
+            this.nTextBox8.Name = "nTextBox8";
+            this.nTextBox8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox8);
+            this.nTextBox80.Name = "nTextBox80";
+            this.nTextBox80.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox80);
+            this.nTextBox81.Name = "nTextBox81";
+            this.nTextBox81.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox81);
+            this.nTextBox9.Name = "nTextBox9";
+            this.nTextBox9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.nTextBox9);
+            this.radDropDownList1.Name = "radDropDownList1";
+            this.radDropDownList1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.radDropDownList1);
+            this.textBox1.Name = "textBox1";
+            this.textBox1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.textBox1);
+            this.textBox2.Name = "textBox2";
+            this.textBox2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.textBox2);
+            this.textBox3.Name = "textBox3";
+            this.textBox3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.textBox3);
+            this.textBox4.Name = "textBox4";
+            this.textBox4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.textBox4);
+            this.textBox5.Name = "textBox5";
+            this.textBox5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.textBox5);
+            this.txtMoeen1.Name = "txtMoeen1";
+            this.txtMoeen1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen1);
+            this.txtMoeen10.Name = "txtMoeen10";
+            this.txtMoeen10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen10);
+            this.txtMoeen11.Name = "txtMoeen11";
+            this.txtMoeen11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen11);
+            this.txtMoeen12.Name = "txtMoeen12";
+            this.txtMoeen12.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen12);
+            this.txtMoeen2.Name = "txtMoeen2";
+            this.txtMoeen2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen2);
+            this.txtMoeen3.Name = "txtMoeen3";
+            this.txtMoeen3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen3);
+            this.txtMoeen4.Name = "txtMoeen4";
+            this.txtMoeen4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen4);
+            this.txtMoeen5.Name = "txtMoeen5";
+            this.txtMoeen5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen5);
+            this.txtMoeen6.Name = "txtMoeen6";
+            this.txtMoeen6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen6);
+            this.txtMoeen7.Name = "txtMoeen7";
+            this.txtMoeen7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen7);
+            this.txtMoeen8.Name = "txtMoeen8";
+            this.txtMoeen8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen8);
+            this.txtMoeen9.Name = "txtMoeen9";
+            this.txtMoeen9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtMoeen9);
+            this.txtTafsili1_1.Name = "txtTafsili1_1";
+            this.txtTafsili1_1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_1);
+            this.txtTafsili1_10.Name = "txtTafsili1_10";
+            this.txtTafsili1_10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_10);
+            this.txtTafsili1_11.Name = "txtTafsili1_11";
+            this.txtTafsili1_11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_11);
+            this.txtTafsili1_12.Name = "txtTafsili1_12";
+            this.txtTafsili1_12.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_12);
+            this.txtTafsili1_2.Name = "txtTafsili1_2";
+            this.txtTafsili1_2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_2);
+            this.txtTafsili1_3.Name = "txtTafsili1_3";
+            this.txtTafsili1_3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_3);
+            this.txtTafsili1_4.Name = "txtTafsili1_4";
+            this.txtTafsili1_4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_4);
+            this.txtTafsili1_5.Name = "txtTafsili1_5";
+            this.txtTafsili1_5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_5);
+            this.txtTafsili1_6.Name = "txtTafsili1_6";
+            this.txtTafsili1_6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_6);
+            this.txtTafsili1_7.Name = "txtTafsili1_7";
+            this.txtTafsili1_7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_7);
+            this.txtTafsili1_8.Name = "txtTafsili1_8";
+            this.txtTafsili1_8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_8);
+            this.txtTafsili1_9.Name = "txtTafsili1_9";
+            this.txtTafsili1_9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili1_9);
+            this.txtTafsili2_1.Name = "txtTafsili2_1";
+            this.txtTafsili2_1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_1);
+            this.txtTafsili2_10.Name = "txtTafsili2_10";
+            this.txtTafsili2_10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_10);
+            this.txtTafsili2_11.Name = "txtTafsili2_11";
+            this.txtTafsili2_11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_11);
+            this.txtTafsili2_12.Name = "txtTafsili2_12";
+            this.txtTafsili2_12.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_12);
+            this.txtTafsili2_2.Name = "txtTafsili2_2";
+            this.txtTafsili2_2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_2);
+            this.txtTafsili2_3.Name = "txtTafsili2_3";
+            this.txtTafsili2_3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_3);
+            this.txtTafsili2_4.Name = "txtTafsili2_4";
+            this.txtTafsili2_4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_4);
+            this.txtTafsili2_5.Name = "txtTafsili2_5";
+            this.txtTafsili2_5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_5);
+            this.txtTafsili2_6.Name = "txtTafsili2_6";
+            this.txtTafsili2_6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_6);
+            this.txtTafsili2_7.Name = "txtTafsili2_7";
+            this.txtTafsili2_7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_7);
+            this.txtTafsili2_8.Name = "txtTafsili2_8";
+            this.txtTafsili2_8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_8);
+            this.txtTafsili2_9.Name = "txtTafsili2_9";
+            this.txtTafsili2_9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili2_9);
+            this.txtTafsili3_1.Name = "txtTafsili3_1";
+            this.txtTafsili3_1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_1);
+            this.txtTafsili3_10.Name = "txtTafsili3_10";
+            this.txtTafsili3_10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_10);
+            this.txtTafsili3_11.Name = "txtTafsili3_11";
+            this.txtTafsili3_11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_11);
+            this.txtTafsili3_12.Name = "txtTafsili3_12";
+            this.txtTafsili3_12.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_12);
+            this.txtTafsili3_2.Name = "txtTafsili3_2";
+            this.txtTafsili3_2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_2);
+            this.txtTafsili3_3.Name = "txtTafsili3_3";
+            this.txtTafsili3_3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_3);
+            this.txtTafsili3_4.Name = "txtTafsili3_4";
+            this.txtTafsili3_4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_4);
+            this.txtTafsili3_5.Name = "txtTafsili3_5";
+            this.txtTafsili3_5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_5);
+            this.txtTafsili3_6.Name = "txtTafsili3_6";
+            this.txtTafsili3_6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_6);
+            this.txtTafsili3_7.Name = "txtTafsili3_7";
+            this.txtTafsili3_7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_7);
+            this.txtTafsili3_8.Name = "txtTafsili3_8";
+            this.txtTafsili3_8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_8);
+            this.txtTafsili3_9.Name = "txtTafsili3_9";
+            this.txtTafsili3_9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili3_9);
+            this.txtTafsili4_1.Name = "txtTafsili4_1";
+            this.txtTafsili4_1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_1);
+            this.txtTafsili4_10.Name = "txtTafsili4_10";
+            this.txtTafsili4_10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_10);
+            this.txtTafsili4_11.Name = "txtTafsili4_11";
+            this.txtTafsili4_11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_11);
+            this.txtTafsili4_12.Name = "txtTafsili4_12";
+            this.txtTafsili4_12.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_12);
+            this.txtTafsili4_2.Name = "txtTafsili4_2";
+            this.txtTafsili4_2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_2);
+            this.txtTafsili4_3.Name = "txtTafsili4_3";
+            this.txtTafsili4_3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_3);
+            this.txtTafsili4_4.Name = "txtTafsili4_4";
+            this.txtTafsili4_4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_4);
+            this.txtTafsili4_5.Name = "txtTafsili4_5";
+            this.txtTafsili4_5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_5);
+            this.txtTafsili4_6.Name = "txtTafsili4_6";
+            this.txtTafsili4_6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_6);
+            this.txtTafsili4_7.Name = "txtTafsili4_7";
+            this.txtTafsili4_7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_7);
+            this.txtTafsili4_8.Name = "txtTafsili4_8";
+            this.txtTafsili4_8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_8);
+            this.txtTafsili4_9.Name = "txtTafsili4_9";
+            this.txtTafsili4_9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtTafsili4_9);
+            this.txtkol1.Name = "txtkol1";
+            this.txtkol1.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol1);
+            this.txtkol10.Name = "txtkol10";
+            this.txtkol10.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol10);
+            this.txtkol11.Name = "txtkol11";
+            this.txtkol11.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol11);
+            this.txtkol12.Name = "txtkol12";
+            this.txtkol12.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol12);
+            this.txtkol2.Name = "txtkol2";
+            this.txtkol2.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol2);
+            this.txtkol3.Name = "txtkol3";
+            this.txtkol3.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol3);
+            this.txtkol4.Name = "txtkol4";
+            this.txtkol4.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol4);
+            this.txtkol5.Name = "txtkol5";
+            this.txtkol5.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol5);
+            this.txtkol6.Name = "txtkol6";
+            this.txtkol6.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol6);
+            this.txtkol7.Name = "txtkol7";
+            this.txtkol7.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol7);
+            this.txtkol8.Name = "txtkol8";
+            this.txtkol8.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol8);
+            this.txtkol9.Name = "txtkol9";
+            this.txtkol9.Size = new System.Drawing.Size(150, 22);
+            flow.Controls.Add(this.txtkol9);
+            this.grid1.Name = "grid1";
+            this.grid1.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.grid1);
+            this.grid3.Name = "grid3";
+            this.grid3.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.grid3);
+            this.grid4.Name = "grid4";
+            this.grid4.AllowUserToAddRows = false;
+            this.grid4.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.grid4);
+            this.grid5.Name = "grid5";
+            this.grid5.AllowUserToAddRows = false;
+            this.grid5.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.grid5);
+            this.grid7.Name = "grid7";
+            this.grid7.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.grid7);
+            this.radGridView1.Name = "radGridView1";
+            this.radGridView1.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.radGridView1);
+            this.radGridView2.Name = "radGridView2";
+            this.radGridView2.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.radGridView2);
+            this.radGridView3.Name = "radGridView3";
+            this.radGridView3.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.radGridView3);
+            this.tabControl3.Name = "tabControl3";
+            this.tabControl3.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.tabControl3);
+            this.treeView1.Name = "treeView1";
+            this.treeView1.Size = new System.Drawing.Size(1000, 260);
+            flow.Controls.Add(this.treeView1);
+            this.grid3.Columns.Add("depo", "depo");
+            this.grid3.Columns.Add("quantity", "quantity");
+            this.grid3.Columns.Add("price", "price");
+            this.grid4.Columns.Add("quantity1", "quantity1");
+            this.grid7.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn { Name = "tik7", HeaderText = "tik7" });
+            this.grid7.Columns.Add("name7", "name7");
+            this.grid7.Columns.Add("revision", "revision");
+            this.grid7.Columns.Add("pk7", "pk7");
+            this.toolStripButton3.Click += this.toolStripButton3_Click;
+            this.treeView1.AfterSelect += this.treeView1_AfterSelect;
+            this.KeyDown += this.Products_KeyDown;
+            this.nTextBox1.Enter += this.nTextBox1_Enter;
+            this.textBox1.Enter += this.textBox1_Enter;
+            this.comboBox2.Enter += this.comboBox2_Enter;
+            this.comboBox2.Leave += this.comboBox2_Leave;
+            this.textBox1.Leave += this.textBox1_Leave;
+            this.nTextBox1.Leave += this.nTextBox1_Leave;
+            this.nTextBox1.KeyPress += this.nTextBox1_KeyPress;
+            this.textBox1.KeyPress += this.textBox1_KeyPress;
+            this.comboBox1.KeyPress += this.comboBox1_KeyPress;
+            this.comboBox2.KeyPress += this.comboBox2_KeyPress;
+            this.treeView1.KeyPress += this.treeView1_KeyPress;
+            this.buttonX2.Click += this.buttonX2_Click;
+            this.nTextBox1.KeyDown += this.nTextBox1_KeyDown;
+            this.textBox1.KeyDown += this.textBox1_KeyDown;
+            this.comboBox3.KeyDown += this.comboBox3_KeyDown;
+            this.textBox4.TextChanged += this.textBox4_TextChanged;
+            this.textBox4.Enter += this.textBox4_Enter;
+            this.textBox4.Leave += this.textBox4_Leave;
+            this.textBox4.KeyDown += this.textBox4_KeyDown;
+            this.grid1.KeyDown += this.grid1_KeyDown;
+            this.grid1.CellClick += (s, e) => getInfo();
+            this.toolStripButton2.Click += this.toolStripButton2_Click_1;
+            this.label7.Click += this.label7_Click;
+            this.Activated += this.Products_Activated;
+            this.txtkol4.MouseEnter += this.txtkol4_MouseEnter;
+            this.txtkol3.MouseEnter += this.txtkol3_MouseEnter;
+            this.txtkol2.MouseEnter += this.txtkol2_MouseEnter;
+            this.txtkol1.MouseEnter += this.txtkol1_MouseEnter;
+            this.textBox5.Enter += this.textBox5_Enter;
+            this.textBox3.Enter += this.textBox3_Enter;
+            this.textBox3.Leave += this.textBox3_Leave;
+            this.textBox5.Leave += this.textBox5_Leave;
+            this.textBox3.KeyDown += this.textBox3_KeyDown;
+            this.checkBox2.KeyDown += this.checkBox2_KeyDown;
+            this.treeView1.Enter += this.treeView1_Enter;
+            this.grid4.CellValidated += this.grid4_CellValidated;
+            this.grid4.Enter += this.grid4_Enter;
+            this.grid4.Leave += this.grid4_Leave;
+            this.nTextBox2.Enter += this.nTextBox2_Enter;
+            this.nTextBox2.Leave += this.nTextBox2_Leave;
+            this.comboBox6.Enter += this.comboBox6_Enter;
+            this.comboBox6.KeyDown += this.comboBox6_KeyDown;
+            this.comboBox6.Leave += this.comboBox6_Leave;
+            this.comboBox6.TextChanged += this.comboBox6_TextChanged;
+            this.nTextBox3.Enter += this.nTextBox3_Enter;
+            this.nTextBox3.Leave += this.nTextBox3_Leave;
+            this.nTextBox6.Enter += this.nTextBox6_Enter;
+            this.nTextBox7.Enter += this.nTextBox7_Enter;
+            this.nTextBox10.Enter += this.nTextBox10_Enter;
+            this.nTextBox13.Enter += this.nTextBox13_Enter;
+            this.nTextBox17.Enter += this.nTextBox17_Enter;
+            this.nTextBox19.Enter += this.nTextBox19_Enter;
+            this.nTextBox23.Enter += this.nTextBox23_Enter;
+            this.nTextBox6.Leave += this.nTextBox6_Leave;
+            this.nTextBox7.Leave += this.nTextBox7_Leave;
+            this.nTextBox10.Leave += this.nTextBox10_Leave;
+            this.nTextBox13.Leave += this.nTextBox13_Leave;
+            this.nTextBox17.Leave += this.nTextBox17_Leave;
+            this.nTextBox19.Leave += this.nTextBox19_Leave;
+            this.nTextBox23.Leave += this.nTextBox23_Leave;
+            this.nTextBox6.KeyDown += this.nTextBox6_KeyDown_1;
+            this.nTextBox7.KeyDown += this.nTextBox7_KeyDown;
+            this.nTextBox8.KeyDown += this.nTextBox8_KeyDown;
+            this.nTextBox9.KeyDown += this.nTextBox9_KeyDown;
+            this.nTextBox10.KeyDown += this.nTextBox10_KeyDown;
+            this.nTextBox13.KeyDown += this.nTextBox13_KeyDown;
+            this.comboBox1.KeyDown += this.comboBox1_KeyDown;
+            this.nTextBox148.Enter += this.nTextBox148_Enter;
+            this.nTextBox149.Enter += this.nTextBox149_Enter;
+            this.nTextBox150.Enter += this.nTextBox150_Enter;
+            this.nTextBox151.Enter += this.nTextBox151_Enter;
+            this.nTextBox152.Enter += this.nTextBox152_Enter;
+            this.nTextBox153.Enter += this.nTextBox153_Enter;
+            this.nTextBox154.Enter += this.nTextBox154_Enter;
+            this.nTextBox155.Enter += this.nTextBox155_Enter;
+            this.nTextBox156.Enter += this.nTextBox156_Enter;
+            this.nTextBox157.Enter += this.nTextBox157_Enter;
+            this.nTextBox158.Enter += this.nTextBox158_Enter;
+            this.nTextBox159.Enter += this.nTextBox159_Enter;
+            this.nTextBox161.Enter += this.nTextBox161_Enter;
+            this.nTextBox161.Leave += this.nTextBox161_Leave;
+            this.nTextBox159.Leave += this.nTextBox159_Leave;
+            this.nTextBox158.Leave += this.nTextBox158_Leave;
+            this.nTextBox157.Leave += this.nTextBox157_Leave;
+            this.nTextBox156.Leave += this.nTextBox156_Leave;
+            this.nTextBox155.Leave += this.nTextBox155_Leave;
+            this.nTextBox154.Leave += this.nTextBox154_Leave;
+            this.nTextBox153.Leave += this.nTextBox153_Leave;
+            this.nTextBox152.Leave += this.nTextBox152_Leave;
+            this.nTextBox151.Leave += this.nTextBox151_Leave;
+            this.nTextBox150.Leave += this.nTextBox150_Leave;
+            this.nTextBox149.Leave += this.nTextBox149_Leave;
+            this.nTextBox148.Leave += this.nTextBox148_Leave;
+            this.nTextBox148.KeyDown += this.nTextBox148_KeyDown;
+            this.nTextBox149.KeyDown += this.nTextBox149_KeyDown;
+            this.nTextBox150.KeyDown += this.nTextBox150_KeyDown;
+            this.nTextBox151.KeyDown += this.nTextBox151_KeyDown;
+            this.nTextBox152.KeyDown += this.nTextBox152_KeyDown;
+            this.nTextBox153.KeyDown += this.nTextBox153_KeyDown;
+            this.nTextBox154.KeyDown += this.nTextBox154_KeyDown;
+            this.nTextBox155.KeyDown += this.nTextBox155_KeyDown;
+            this.nTextBox156.KeyDown += this.nTextBox156_KeyDown;
+            this.nTextBox157.KeyDown += this.nTextBox157_KeyDown;
+            this.nTextBox158.KeyDown += this.nTextBox158_KeyDown;
+            this.nTextBox159.KeyDown += this.nTextBox159_KeyDown;
+            this.nTextBox26.TextChanged += this.nTextBox26_TextChanged;
+            this.nTextBox25.TextChanged += this.nTextBox25_TextChanged;
+            this.Load += this.Products_Load;
+            this.toolStripButton1.Click += this.toolStripButton1_Click;
+            this.buttonX1 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX1.Name = "buttonX1";
+            this.buttonX1.Text = "کد حساب فروش";
+            this.buttonX1.AutoSize = true;
+            flow.Controls.Add(this.buttonX1);
+            flow.Controls.SetChildIndex(this.buttonX1, flow.Controls.GetChildIndex(this.txtkol1) + 1);
+            this.buttonX1.Click += this.buttonX1_Click_1;
+            this.buttonX16 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX16.Name = "buttonX16";
+            this.buttonX16.Text = "برند 2";
+            this.buttonX16.AutoSize = true;
+            flow.Controls.Add(this.buttonX16);
+            flow.Controls.SetChildIndex(this.buttonX16, flow.Controls.GetChildIndex(this.comboBox6) + 1);
+            this.buttonX16.Click += this.buttonX16_Click_1;
+            this.buttonX17 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX17.Name = "buttonX17";
+            this.buttonX17.Text = "حداقل قیمت فروش کالاها";
+            this.buttonX17.AutoSize = true;
+            flow.Controls.Add(this.buttonX17);
+            this.buttonX17.Click += this.buttonX17_Click;
+            this.toolStripButton12 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton12.Name = "toolStripButton12";
+            this.toolStripButton12.Text = "خروجی گروه ها به اکسل";
+            this.toolStrip1.Items.Add(this.toolStripButton12);
+            this.toolStripButton12.Click += this.toolStripButton12_Click;
+            this.toolStripButton13 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton13.Name = "toolStripButton13";
+            this.toolStripButton13.Text = "ورودی کالاها از اکسل";
+            this.toolStrip1.Items.Add(this.toolStripButton13);
+            this.toolStripButton13.Click += this.toolStripButton13_Click;
+            this.toolStripButton17 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton17.Name = "toolStripButton17";
+            this.toolStripButton17.Text = "ذخیره تصویر فرم";
+            this.toolStrip1.Items.Add(this.toolStripButton17);
+            this.toolStripButton17.Click += this.toolStripButton17_Click;
+            this.گذاشتنگروهدرنامکالاToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.گذاشتنگروهدرنامکالاToolStripMenuItem1.Name = "گذاشتنگروهدرنامکالاToolStripMenuItem1";
+            this.گذاشتنگروهدرنامکالاToolStripMenuItem1.Text = "گذاشتن گروه در نام کالا";
+            this.toolStrip1.Items.Add(this.گذاشتنگروهدرنامکالاToolStripMenuItem1);
+            this.گذاشتنگروهدرنامکالاToolStripMenuItem1.Click += this.گذاشتنگروهدرنامکالاToolStripMenuItem1_Click;
+            this.گردشیککالاToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.گردشیککالاToolStripMenuItem.Name = "گردشیککالاToolStripMenuItem";
+            this.گردشیککالاToolStripMenuItem.Text = "گردش یک کالا";
+            this.toolStrip1.Items.Add(this.گردشیککالاToolStripMenuItem);
+            this.گردشیککالاToolStripMenuItem.Click += this.گردشیککالاToolStripMenuItem_Click;
+            this.دریکنگاهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.دریکنگاهToolStripMenuItem.Name = "دریکنگاهToolStripMenuItem";
+            this.دریکنگاهToolStripMenuItem.Text = "در یک نگاه";
+            this.toolStrip1.Items.Add(this.دریکنگاهToolStripMenuItem);
+            this.دریکنگاهToolStripMenuItem.Click += this.دریکنگاهToolStripMenuItem_Click;
+            this.عرضToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.عرضToolStripMenuItem.Name = "عرضToolStripMenuItem";
+            this.عرضToolStripMenuItem.Text = "عرض";
+            this.toolStrip1.Items.Add(this.عرضToolStripMenuItem);
+            this.عرضToolStripMenuItem.Click += this.عرضToolStripMenuItem_Click;
+            this.طولToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.طولToolStripMenuItem.Name = "طولToolStripMenuItem";
+            this.طولToolStripMenuItem.Text = "طول";
+            this.toolStrip1.Items.Add(this.طولToolStripMenuItem);
+            this.طولToolStripMenuItem.Click += this.طولToolStripMenuItem_Click;
+            this.الگوازیککالاToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.الگوازیککالاToolStripMenuItem.Name = "الگوازیککالاToolStripMenuItem";
+            this.الگوازیککالاToolStripMenuItem.Text = "الگو از یک کالا";
+            this.toolStrip1.Items.Add(this.الگوازیککالاToolStripMenuItem);
+            this.الگوازیککالاToolStripMenuItem.Click += this.الگوازیککالاToolStripMenuItem_Click;
+            flow.BringToFront();
+            this.ClientSize = new System.Drawing.Size(1100, 700);
+            this.Name = "Products";
+            this.Text = "Products";
+            this.KeyPreview = true;
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
