@@ -1,802 +1,1482 @@
-using System;
-using System.Windows.Forms;
-
+// Designer part of Contacts: the controls its code uses, created and placed plainly, and its handlers wired.
 namespace Dossiers.Contacts
 {
     partial class Contacts
     {
-        private void TXTHOProjectName_Leave(object sender, EventArgs e)
-        {
-            TXTHOProjectName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiEmail_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiEmail.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiManagerName_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiManagerName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiFax_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiFax.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiURL_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiURL.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiTel_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHONamayandegiName_Leave(object sender, EventArgs e)
-        {
-            TXTHONamayandegiName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiEmail_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiEmail.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiManagerName_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiManagerName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiFax_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiFax.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiTel_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiFactoryAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiFactoryAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiOfficeAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiOfficeAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTolidiName_Leave(object sender, EventArgs e)
-        {
-            TXTHOTolidiName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFactoryEmail_Leave(object sender, EventArgs e)
-        {
-            TXTHOFactoryEmail.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFactoryURL_Leave(object sender, EventArgs e)
-        {
-            TXTHOFactoryURL.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFactoryFax_Leave(object sender, EventArgs e)
-        {
-            TXTHOFactoryFax.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFactoryTel_Leave(object sender, EventArgs e)
-        {
-            TXTHOFactoryTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFactoryAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHOFactoryAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFactoryMAnagerName_Leave(object sender, EventArgs e)
-        {
-            TXTHOFactoryMAnagerName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOUnitsDescription_Leave(object sender, EventArgs e)
-        {
-            TXTHOUnitsDescription.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOUnitsAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHOUnitsAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOUnitsManagerName_Leave(object sender, EventArgs e)
-        {
-            TXTHOUnitsManagerName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOUnitsDakheli_Leave(object sender, EventArgs e)
-        {
-            TXTHOUnitsDakheli.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOUnitsTel_Leave(object sender, EventArgs e)
-        {
-            TXTHOUnitsTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOUnitsName_Leave(object sender, EventArgs e)
-        {
-            TXTHOUnitsName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOEmail_Leave(object sender, EventArgs e)
-        {
-            TXTHOEmail.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOURL_Leave(object sender, EventArgs e)
-        {
-            TXTHOURL.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOFax_Leave(object sender, EventArgs e)
-        {
-            TXTHOFax.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOTel_Leave(object sender, EventArgs e)
-        {
-            TXTHOTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOMainOfficeAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHOMainOfficeAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOISO_Leave(object sender, EventArgs e)
-        {
-            TXTHOISO.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHORotbeh_Leave(object sender, EventArgs e)
-        {
-            TXTHORotbeh.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOManagerName_Leave(object sender, EventArgs e)
-        {
-            TXTHOManagerName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOWorkType_Leave(object sender, EventArgs e)
-        {
-            TXTHOWorkType.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOEqtesadiCode_Leave(object sender, EventArgs e)
-        {
-            TXTHOEqtesadiCode.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHOName_Leave(object sender, EventArgs e)
-        {
-            TXTHOName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAOtherDescription_Leave(object sender, EventArgs e)
-        {
-            TXTHAOtherDescription.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAOtherBimehNo_Leave(object sender, EventArgs e)
-        {
-            TXTHAOtherBimehNo.BackColor = System.Drawing.Color.White;
-        }
-        private void comboBoxEx6_Leave(object sender, EventArgs e)
-        {
-            comboBoxEx6.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAOtherGovahinamehMotor_Leave(object sender, EventArgs e)
-        {
-            TXTHAOtherGovahinamehMotor.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAOtherGovahinamehNo_Leave(object sender, EventArgs e)
-        {
-            TXTHAOtherGovahinamehNo.BackColor = System.Drawing.Color.White;
-        }
-        private void comboBoxEx7_Leave(object sender, EventArgs e)
-        {
-            comboBoxEx7.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAOtherGozarnameh_Leave(object sender, EventArgs e)
-        {
-            TXTHAOtherGozarnameh.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAZamenDescription_Leave(object sender, EventArgs e)
-        {
-            TXTHAZamenDescription.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAZamenMadrak_Leave(object sender, EventArgs e)
-        {
-            TXTHAZamenMadrak.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAZamenNationalCode_Leave(object sender, EventArgs e)
-        {
-            TXTHAZamenNationalCode.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAZamenTel_Leave(object sender, EventArgs e)
-        {
-            TXTHAZamenTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAZamenName_Leave(object sender, EventArgs e)
-        {
-            TXTHAZamenName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAZamenAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHAZamenAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAMoarefName_Leave(object sender, EventArgs e)
-        {
-            TXTHAMoarefName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAMoarefTel_Leave(object sender, EventArgs e)
-        {
-            TXTHAMoarefTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAChildBirthDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAChildBirthDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAChildGender_Leave(object sender, EventArgs e)
-        {
-            TXTHAChildGender.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAChildNationalCode_Leave(object sender, EventArgs e)
-        {
-            TXTHAChildNationalCode.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAChildBirthPlace_Leave(object sender, EventArgs e)
-        {
-            TXTHAChildBirthPlace.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAChildName_Leave(object sender, EventArgs e)
-        {
-            TXTHAChildName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarReshteh_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarReshteh.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarEducation_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarEducation.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarNAtionalCode_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarNAtionalCode.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarBirthPlace_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarBirthPlace.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarSHSH_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarSHSH.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarBirthDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarBirthDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarFatherName_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarFatherName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarMostar_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarMostar.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarFamily_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarFamily.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAHamsarName_Leave(object sender, EventArgs e)
-        {
-            TXTHAHamsarName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqDescription_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqDescription.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqSalary_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqSalary.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqManagerName_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqManagerName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqEllat_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqEllat.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqTel_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqSemat_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqSemat.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqEndDate_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqEndDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqStartDate_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqStartDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHASavabeqName_Leave(object sender, EventArgs e)
-        {
-            TXTHASavabeqName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAAmoozeshEndDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAAmoozeshEndDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAAmoozeshStartDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAAmoozeshStartDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAAmoozeshNomreh_Leave(object sender, EventArgs e)
-        {
-            TXTHAAmoozeshNomreh.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAAmoozeshInstitueName_Leave(object sender, EventArgs e)
-        {
-            TXTHAAmoozeshInstitueName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAAmoozeshName_Leave(object sender, EventArgs e)
-        {
-            TXTHAAmoozeshName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAPajhooheshDescription_Leave(object sender, EventArgs e)
-        {
-            TXTHAPajhooheshDescription.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAPajhooheshDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAPajhooheshDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAPajhooheshType_Leave(object sender, EventArgs e)
-        {
-            TXTHAPajhooheshType.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAPajhooheshName_Leave(object sender, EventArgs e)
-        {
-            TXTHAPajhooheshName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAEducationMoadel_Leave(object sender, EventArgs e)
-        {
-            TXTHAEducationMoadel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAEducationEndDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAEducationEndDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAEducationStartDate_Leave(object sender, EventArgs e)
-        {
-            TXTHAEducationStartDate.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAEducationUniversityName_Leave(object sender, EventArgs e)
-        {
-            TXTHAEducationUniversityName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAEducationGerayesh_Leave(object sender, EventArgs e)
-        {
-            TXTHAEducationGerayesh.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAEducationReshteh_Leave(object sender, EventArgs e)
-        {
-            TXTHAEducationReshteh.BackColor = System.Drawing.Color.White;
-        }
-        private void comboBoxEx3_Leave(object sender, EventArgs e)
-        {
-            comboBoxEx3.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkDescription_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkDescription.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkSemat_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkSemat.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkBakhsh_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkBakhsh.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkType_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkType.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkPostalCode_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkPostalCode.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkFax_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkFax.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkDakheli_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkDakheli.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkTel_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkTel.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkAddress_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkAddress.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkManager_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkManager.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAWorkName_Leave(object sender, EventArgs e)
-        {
-            TXTHAWorkName.BackColor = System.Drawing.Color.White;
-        }
-        private void TXTHAName_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAFamily.Focus();
-            }
-        }
-        private void TXTHAFamily_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAName.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAMostar.Focus();
-            }
-        }
-        private void TXTHAMostar_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAFamily.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAFatherName.Focus();
-            }
-        }
-        private void TXTHAFatherName_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAMostar.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHABirthDate.Focus();
-            }
-        }
-        private void TXTHABirthDate_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAFatherName.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHASHSH.Focus();
-            }
-        }
-        private void TXTHASHSH_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHABirthDate.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHANationalCode.Focus();
-            }
-        }
-        private void checkBox1_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHANationalCode.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHABirthPlace.Focus();
-            }
-        }
-        private void TXTHABirthPlace_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                checkBox1.Focus();
-            }
-            if (e.KeyCode == Keys.Enter)
-            {
-                TXTHAGender.Focus();
-            }
-        }
-        private void TXTHAGender_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Enter)
-            {
-                TXTHASHSHSeri.Focus();
-            }
-        }
-        private void TXTHASHSHSeri_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAGender.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAHomeAddress.Focus();
-            }
-        }
-        private void TXTHAHomeAddress_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHASHSHSeri.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAHomePostalCode.Focus();
-            }
-        }
-        private void TXTHAHomePostalCode_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAHomeAddress.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAFax.Focus();
-            }
-        }
-        private void TXTHAFax_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAHomePostalCode.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWebLog.Focus();
-            }
-        }
-        private void TXTHAWebLog_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAFax.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAHomeTel.Focus();
-            }
-        }
-        private void TXTHAHomeTel_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWebLog.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAMobile.Focus();
-            }
-        }
-        private void TXTHAMobile_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAHomeTel.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAEmail.Focus();
-            }
-        }
-        private void TXTHAEmail_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAMobile.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAURL.Focus();
-            }
-        }
-        private void TXTHAURL_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAEmail.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkName.Focus();
-            }
-        }
-        private void TXTHAWorkName_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAURL.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkManager.Focus();
-            }
-        }
-        private void TXTHAWorkManager_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkName.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkAddress.Focus();
-            }
-        }
-        private void TXTHAWorkAddress_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkManager.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkTel.Focus();
-            }
-        }
-        private void TXTHAWorkTel_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkAddress.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkDakheli.Focus();
-            }
-        }
-        private void TXTHAWorkDakheli_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkTel.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkFax.Focus();
-            }
-        }
-        private void TXTHAWorkFax_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkDakheli.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkPostalCode.Focus();
-            }
-        }
-        private void TXTHAWorkPostalCode_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkFax.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkType.Focus();
-            }
-        }
-        private void TXTHAWorkType_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkPostalCode.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkBakhsh.Focus();
-            }
-        }
-        private void TXTHAWorkBakhsh_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkType.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkSemat.Focus();
-            }
-        }
-        private void TXTHAWorkSemat_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAWorkBakhsh.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAWorkDescription.Focus();
-            }
-        }
-        private void comboBoxEx3_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Enter)
-            {
-                TXTHAEducationReshteh.Focus();
-            }
-        }
-        private void TXTHAEducationReshteh_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                comboBoxEx3.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAEducationGerayesh.Focus();
-            }
-        }
-        private void TXTHAEducationGerayesh_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAEducationReshteh.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAEducationUniversityName.Focus();
-            }
-        }
-        private void TXTHAEducationUniversityName_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAEducationGerayesh.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAEducationStartDate.Focus();
-            }
-        }
-        private void TXTHAEducationStartDate_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAEducationUniversityName.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAEducationEndDate.Focus();
-            }
-        }
-        private void TXTHAEducationEndDate_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAEducationStartDate.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                TXTHAEducationMoadel.Focus();
-            }
-        }
-        private void TXTHAEducationMoadel_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up)
-            {
-                TXTHAEducationEndDate.Focus();
-            }
-            if (e.KeyCode == Keys.Enter | e.KeyCode == Keys.Down)
-            {
-                checkBox2.Focus();
-            }
-        }
+        private System.ComponentModel.IContainer components = null;
+
+        private void InitializeComponent()
+        {
+            this.TXTHAAmoozeshEndDate = new System.Windows.Forms.TextBox();
+            this.TXTHAAmoozeshInstitueName = new System.Windows.Forms.TextBox();
+            this.TXTHAAmoozeshName = new System.Windows.Forms.TextBox();
+            this.TXTHAAmoozeshNomreh = new System.Windows.Forms.TextBox();
+            this.TXTHAAmoozeshStartDate = new System.Windows.Forms.TextBox();
+            this.TXTHABirthDate = new System.Windows.Forms.TextBox();
+            this.TXTHABirthPlace = new System.Windows.Forms.TextBox();
+            this.TXTHAChildBirthDate = new System.Windows.Forms.TextBox();
+            this.TXTHAChildBirthPlace = new System.Windows.Forms.TextBox();
+            this.TXTHAChildGender = new System.Windows.Forms.TextBox();
+            this.TXTHAChildName = new System.Windows.Forms.TextBox();
+            this.TXTHAChildNationalCode = new System.Windows.Forms.TextBox();
+            this.TXTHAEducationEndDate = new System.Windows.Forms.TextBox();
+            this.TXTHAEducationGerayesh = new System.Windows.Forms.TextBox();
+            this.TXTHAEducationMoadel = new System.Windows.Forms.TextBox();
+            this.TXTHAEducationReshteh = new System.Windows.Forms.TextBox();
+            this.TXTHAEducationStartDate = new System.Windows.Forms.TextBox();
+            this.TXTHAEducationUniversityName = new System.Windows.Forms.TextBox();
+            this.TXTHAEmail = new System.Windows.Forms.TextBox();
+            this.TXTHAFamily = new System.Windows.Forms.TextBox();
+            this.TXTHAFatherName = new System.Windows.Forms.TextBox();
+            this.TXTHAFax = new System.Windows.Forms.TextBox();
+            this.TXTHAGender = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarBirthDate = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarBirthPlace = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarEducation = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarFamily = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarFatherName = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarMostar = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarNAtionalCode = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarName = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarReshteh = new System.Windows.Forms.TextBox();
+            this.TXTHAHamsarSHSH = new System.Windows.Forms.TextBox();
+            this.TXTHAHomeAddress = new System.Windows.Forms.TextBox();
+            this.TXTHAHomePostalCode = new System.Windows.Forms.TextBox();
+            this.TXTHAHomeTel = new System.Windows.Forms.TextBox();
+            this.TXTHAMoarefName = new System.Windows.Forms.TextBox();
+            this.TXTHAMoarefTel = new System.Windows.Forms.TextBox();
+            this.TXTHAMobile = new System.Windows.Forms.TextBox();
+            this.TXTHAMostar = new System.Windows.Forms.TextBox();
+            this.TXTHAName = new System.Windows.Forms.TextBox();
+            this.TXTHANationalCode = new System.Windows.Forms.TextBox();
+            this.TXTHAOtherBimehNo = new System.Windows.Forms.TextBox();
+            this.TXTHAOtherDescription = new System.Windows.Forms.TextBox();
+            this.TXTHAOtherGovahinamehMotor = new System.Windows.Forms.TextBox();
+            this.TXTHAOtherGovahinamehNo = new System.Windows.Forms.TextBox();
+            this.TXTHAOtherGozarnameh = new System.Windows.Forms.TextBox();
+            this.TXTHAPajhooheshDate = new System.Windows.Forms.TextBox();
+            this.TXTHAPajhooheshDescription = new System.Windows.Forms.TextBox();
+            this.TXTHAPajhooheshName = new System.Windows.Forms.TextBox();
+            this.TXTHAPajhooheshType = new System.Windows.Forms.TextBox();
+            this.TXTHASHSH = new System.Windows.Forms.TextBox();
+            this.TXTHASHSHSeri = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqAddress = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqDescription = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqEllat = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqEndDate = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqManagerName = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqName = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqSalary = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqSemat = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqStartDate = new System.Windows.Forms.TextBox();
+            this.TXTHASavabeqTel = new System.Windows.Forms.TextBox();
+            this.TXTHAURL = new System.Windows.Forms.TextBox();
+            this.TXTHAWebLog = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkAddress = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkBakhsh = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkDakheli = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkDescription = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkFax = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkManager = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkName = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkPostalCode = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkSemat = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkTel = new System.Windows.Forms.TextBox();
+            this.TXTHAWorkType = new System.Windows.Forms.TextBox();
+            this.TXTHAZamenAddress = new System.Windows.Forms.TextBox();
+            this.TXTHAZamenDescription = new System.Windows.Forms.TextBox();
+            this.TXTHAZamenMadrak = new System.Windows.Forms.TextBox();
+            this.TXTHAZamenName = new System.Windows.Forms.TextBox();
+            this.TXTHAZamenNationalCode = new System.Windows.Forms.TextBox();
+            this.TXTHAZamenTel = new System.Windows.Forms.TextBox();
+            this.TXTHOEmail = new System.Windows.Forms.TextBox();
+            this.TXTHOEqtesadiCode = new System.Windows.Forms.TextBox();
+            this.TXTHOFactoryAddress = new System.Windows.Forms.TextBox();
+            this.TXTHOFactoryEmail = new System.Windows.Forms.TextBox();
+            this.TXTHOFactoryFax = new System.Windows.Forms.TextBox();
+            this.TXTHOFactoryMAnagerName = new System.Windows.Forms.TextBox();
+            this.TXTHOFactoryTel = new System.Windows.Forms.TextBox();
+            this.TXTHOFactoryURL = new System.Windows.Forms.TextBox();
+            this.TXTHOFax = new System.Windows.Forms.TextBox();
+            this.TXTHOISO = new System.Windows.Forms.TextBox();
+            this.TXTHOMainOfficeAddress = new System.Windows.Forms.TextBox();
+            this.TXTHOManagerName = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiAddress = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiEmail = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiFax = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiManagerName = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiName = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiTel = new System.Windows.Forms.TextBox();
+            this.TXTHONamayandegiURL = new System.Windows.Forms.TextBox();
+            this.TXTHOName = new System.Windows.Forms.TextBox();
+            this.TXTHOProjectDescription = new System.Windows.Forms.TextBox();
+            this.TXTHOProjectEndDate = new System.Windows.Forms.TextBox();
+            this.TXTHOProjectKarfarma = new System.Windows.Forms.TextBox();
+            this.TXTHOProjectName = new System.Windows.Forms.TextBox();
+            this.TXTHOProjectStartDate = new System.Windows.Forms.TextBox();
+            this.TXTHOProjectType = new System.Windows.Forms.TextBox();
+            this.TXTHORotbeh = new System.Windows.Forms.TextBox();
+            this.TXTHOTel = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiEmail = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiFactoryAddress = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiFax = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiManagerName = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiName = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiOfficeAddress = new System.Windows.Forms.TextBox();
+            this.TXTHOTolidiTel = new System.Windows.Forms.TextBox();
+            this.TXTHOURL = new System.Windows.Forms.TextBox();
+            this.TXTHOUnitsAddress = new System.Windows.Forms.TextBox();
+            this.TXTHOUnitsDakheli = new System.Windows.Forms.TextBox();
+            this.TXTHOUnitsDescription = new System.Windows.Forms.TextBox();
+            this.TXTHOUnitsManagerName = new System.Windows.Forms.TextBox();
+            this.TXTHOUnitsName = new System.Windows.Forms.TextBox();
+            this.TXTHOUnitsTel = new System.Windows.Forms.TextBox();
+            this.TXTHOWorkType = new System.Windows.Forms.TextBox();
+            this.buttonX1 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX16 = new DevComponents.DotNetBar.ButtonX();
+            this.checkBox1 = new System.Windows.Forms.CheckBox();
+            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.cityCBO = new System.Windows.Forms.ComboBox();
+            this.comboBoxEx1 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx2 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx3 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx4 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx5 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx6 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx7 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.comboBoxEx8 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.countryCBO = new System.Windows.Forms.ComboBox();
+            this.customerHistory1 = new WindowsFormsControlLibrary1.CustomerHistory();
+            this.dataGridViewX1 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX10 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX2 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX3 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX4 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX5 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX6 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX7 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX8 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.dataGridViewX9 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.grid11 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.grid2 = new DevComponents.DotNetBar.Controls.DataGridViewX();
+            this.kolTextBox = new System.Windows.Forms.TextBox();
+            this.lKol = new System.Windows.Forms.Label();
+            this.lMoeen = new System.Windows.Forms.Label();
+            this.lTafsili1 = new System.Windows.Forms.Label();
+            this.lTafsili2 = new System.Windows.Forms.Label();
+            this.lTafsili3 = new System.Windows.Forms.Label();
+            this.lTafsili4 = new System.Windows.Forms.Label();
+            this.label10 = new System.Windows.Forms.Label();
+            this.label11 = new System.Windows.Forms.Label();
+            this.label12 = new System.Windows.Forms.Label();
+            this.label130 = new System.Windows.Forms.Label();
+            this.label150 = new System.Windows.Forms.Label();
+            this.label16 = new System.Windows.Forms.Label();
+            this.label19 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.label20 = new System.Windows.Forms.Label();
+            this.label22 = new System.Windows.Forms.Label();
+            this.label23 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label84 = new System.Windows.Forms.Label();
+            this.label85 = new System.Windows.Forms.Label();
+            this.label89 = new System.Windows.Forms.Label();
+            this.moeenTextBox = new System.Windows.Forms.TextBox();
+            this.nTextBox1 = new NumericTextBox.NTextBox();
+            this.nTextBox2 = new NumericTextBox.NTextBox();
+            this.ostanCBO = new System.Windows.Forms.ComboBox();
+            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.pishNoHomeTxt = new System.Windows.Forms.TextBox();
+            this.pishNoWorkTxt = new System.Windows.Forms.TextBox();
+            this.publicCode1 = new WindowsFormsControlLibrary1.PublicCode();
+            this.radCheckedDropDownList1 = new Telerik.WinControls.UI.RadCheckedDropDownList();
+            this.radDropDownList1 = new Telerik.WinControls.UI.RadDropDownList();
+            this.radDropDownList2 = new Telerik.WinControls.UI.RadDropDownList();
+            this.radGridView1 = new Telerik.WinControls.UI.RadGridView();
+            this.richTextBox1 = new System.Windows.Forms.RichTextBox();
+            this.soorathesabAshkhas1 = new WindowsFormsControlLibrary1.SoorathesabAshkhas();
+            this.tabControl1 = new DevComponents.DotNetBar.TabControl();
+            this.tabItem19 = new DevComponents.DotNetBar.TabItem();
+            this.tabItem21 = new DevComponents.DotNetBar.TabItem();
+            this.tabItem23 = new DevComponents.DotNetBar.TabItem();
+            this.tabItem24 = new DevComponents.DotNetBar.TabItem();
+            this.tafsili1TextBox = new System.Windows.Forms.TextBox();
+            this.tafsili2TextBox = new System.Windows.Forms.TextBox();
+            this.tafsili3TextBox = new System.Windows.Forms.TextBox();
+            this.tafsili4TextBox = new System.Windows.Forms.TextBox();
+            this.telegramTxt = new System.Windows.Forms.TextBox();
+            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.textBox2 = new System.Windows.Forms.TextBox();
+            this.textBox4 = new System.Windows.Forms.TextBox();
+            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.txtSearch = new System.Windows.Forms.TextBox();
+            this.txtShenasehMelli = new System.Windows.Forms.TextBox();
+            this.buttonX10 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX9 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX8 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX7 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX6 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX5 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX4 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX3 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX11 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX2 = new DevComponents.DotNetBar.ButtonX();
+            this.حذفToolStripMenuItem6 = new System.Windows.Forms.ToolStripMenuItem();
+            this.حذفToolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
+            this.حToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.حذفToolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripButton68 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton4 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton6 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton70 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton7 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton16 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton17 = new System.Windows.Forms.ToolStripButton();
+            this.buttonX12 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX13 = new DevComponents.DotNetBar.ButtonX();
+            this.toolStripButton10 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton14 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton5 = new System.Windows.Forms.ToolStripButton();
+            this.buttonX14 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX15 = new DevComponents.DotNetBar.ButtonX();
+            this.خروجیToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ورودیToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.buttonX17 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX20 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX19 = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX18 = new DevComponents.DotNetBar.ButtonX();
+            this.comboBoxEx9 = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.toolStripButton11 = new System.Windows.Forms.ToolStripButton();
+            this.مشاهدهتاریخچهToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ثبتتاریخچهجدیدToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tabItem22 = new DevComponents.DotNetBar.TabItem();
+            this.SuspendLayout();
+            System.Windows.Forms.FlowLayoutPanel flowPanel = new System.Windows.Forms.FlowLayoutPanel();
+            flowPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowPanel.AutoScroll = true;
+            System.Windows.Forms.ToolStrip toolStripMain = new System.Windows.Forms.ToolStrip();
+            this.toolStripButton1.Name = "toolStripButton1";
+            this.toolStripButton1.Text = "جدید";
+            this.حذفToolStripMenuItem6.Name = "حذفToolStripMenuItem6";
+            this.حذفToolStripMenuItem6.Text = "حذف واحد";
+            this.حذفToolStripMenuItem7.Name = "حذفToolStripMenuItem7";
+            this.حذفToolStripMenuItem7.Text = "حذف واحد تولیدی";
+            this.حToolStripMenuItem.Name = "حToolStripMenuItem";
+            this.حToolStripMenuItem.Text = "حذف نمایندگی";
+            this.حذفToolStripMenuItem8.Name = "حذفToolStripMenuItem8";
+            this.حذفToolStripMenuItem8.Text = "حذف پروژه";
+            this.toolStripButton68.Name = "toolStripButton68";
+            this.toolStripButton68.Text = "انتخاب عکس";
+            this.toolStripButton4.Name = "toolStripButton4";
+            this.toolStripButton4.Text = "حذف عکس";
+            this.toolStripButton6.Name = "toolStripButton6";
+            this.toolStripButton6.Text = "حذف عکس همسر";
+            this.toolStripButton70.Name = "toolStripButton70";
+            this.toolStripButton70.Text = "انتخاب عکس همسر";
+            this.toolStripButton7.Name = "toolStripButton7";
+            this.toolStripButton7.Text = "انتخاب همه";
+            this.toolStripButton16.Name = "toolStripButton16";
+            this.toolStripButton16.Text = "لغو انتخاب همه";
+            this.toolStripButton17.Name = "toolStripButton17";
+            this.toolStripButton17.Text = "خروجی اکسل";
+            this.toolStripButton10.Name = "toolStripButton10";
+            this.toolStripButton10.Text = "خروجی به اکسل";
+            this.toolStripButton14.Name = "toolStripButton14";
+            this.toolStripButton14.Text = "ورودی از اکسل";
+            this.toolStripButton5.Name = "toolStripButton5";
+            this.toolStripButton5.Text = "حذف";
+            this.خروجیToolStripMenuItem.Name = "خروجیToolStripMenuItem";
+            this.خروجیToolStripMenuItem.Text = "خروجی";
+            this.ورودیToolStripMenuItem.Name = "ورودیToolStripMenuItem";
+            this.ورودیToolStripMenuItem.Text = "ورودی";
+            this.toolStripButton11.Name = "toolStripButton11";
+            this.toolStripButton11.Text = "انتخاب همه";
+            this.مشاهدهتاریخچهToolStripMenuItem.Name = "مشاهدهتاریخچهToolStripMenuItem";
+            this.مشاهدهتاریخچهToolStripMenuItem.Text = "مشاهده تاریخچه";
+            this.ثبتتاریخچهجدیدToolStripMenuItem.Name = "ثبتتاریخچهجدیدToolStripMenuItem";
+            this.ثبتتاریخچهجدیدToolStripMenuItem.Text = "ثبت تاریخچه جدید";
+            toolStripMain.Size = new System.Drawing.Size(1000, 25);
+            toolStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripButton1, this.حذفToolStripMenuItem6, this.حذفToolStripMenuItem7, this.حToolStripMenuItem, this.حذفToolStripMenuItem8, this.toolStripButton68, this.toolStripButton4, this.toolStripButton6, this.toolStripButton70, this.toolStripButton7, this.toolStripButton16, this.toolStripButton17, this.toolStripButton10, this.toolStripButton14, this.toolStripButton5, this.خروجیToolStripMenuItem, this.ورودیToolStripMenuItem, this.toolStripButton11, this.مشاهدهتاریخچهToolStripMenuItem, this.ثبتتاریخچهجدیدToolStripMenuItem });
+            this.dataGridViewX1.AllowUserToAddRows = false;
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "level", HeaderText = "level" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "educationEndDate", HeaderText = "educationEndDate" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "gerayesh", HeaderText = "gerayesh" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "daneshnameh", HeaderText = "daneshnameh" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "moadel", HeaderText = "moadel" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "reshteh", HeaderText = "reshteh" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "educationstartdate", HeaderText = "educationstartdate" });
+            this.dataGridViewX1.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "universityName", HeaderText = "universityName" });
+            this.dataGridViewX10.AllowUserToAddRows = false;
+            this.dataGridViewX10.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pajhooheshDate", HeaderText = "pajhooheshDate" });
+            this.dataGridViewX10.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pajhooheshDescription", HeaderText = "pajhooheshDescription" });
+            this.dataGridViewX10.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pajhooheshName", HeaderText = "pajhooheshName" });
+            this.dataGridViewX10.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pajhooheshType", HeaderText = "pajhooheshType" });
+            this.dataGridViewX2.AllowUserToAddRows = false;
+            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshEnddate", HeaderText = "grdAmoozeshEnddate" });
+            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshInstitueName", HeaderText = "grdAmoozeshInstitueName" });
+            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshNAME", HeaderText = "grdAmoozeshNAME" });
+            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshNomreh", HeaderText = "grdAmoozeshNomreh" });
+            this.dataGridViewX2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdAmoozeshStartdate", HeaderText = "grdAmoozeshStartdate" });
+            this.dataGridViewX3.AllowUserToAddRows = false;
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqAddress", HeaderText = "grdSavabeqAddress" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqDescription", HeaderText = "grdSavabeqDescription" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqEllat", HeaderText = "grdSavabeqEllat" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqEndDate", HeaderText = "grdSavabeqEndDate" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqManagerName", HeaderText = "grdSavabeqManagerName" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqName", HeaderText = "grdSavabeqName" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqSalary", HeaderText = "grdSavabeqSalary" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqSemat", HeaderText = "grdSavabeqSemat" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqStartDate", HeaderText = "grdSavabeqStartDate" });
+            this.dataGridViewX3.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdSavabeqTel", HeaderText = "grdSavabeqTel" });
+            this.dataGridViewX4.AllowUserToAddRows = false;
+            this.dataGridViewX4.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdChildBirthDate", HeaderText = "grdChildBirthDate" });
+            this.dataGridViewX4.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdChildBirthPlace", HeaderText = "grdChildBirthPlace" });
+            this.dataGridViewX4.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdChildGender", HeaderText = "grdChildGender" });
+            this.dataGridViewX4.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdChildName", HeaderText = "grdChildName" });
+            this.dataGridViewX4.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdChildNationalCode", HeaderText = "grdChildNationalCode" });
+            this.dataGridViewX5.AllowUserToAddRows = false;
+            this.dataGridViewX5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdZamenAddress", HeaderText = "grdZamenAddress" });
+            this.dataGridViewX5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdZamenDescription", HeaderText = "grdZamenDescription" });
+            this.dataGridViewX5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdZamenMadrak", HeaderText = "grdZamenMadrak" });
+            this.dataGridViewX5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdZamenName", HeaderText = "grdZamenName" });
+            this.dataGridViewX5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdZamenNationalCode", HeaderText = "grdZamenNationalCode" });
+            this.dataGridViewX5.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdZamenTel", HeaderText = "grdZamenTel" });
+            this.dataGridViewX6.AllowUserToAddRows = false;
+            this.dataGridViewX6.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdVahedAddress", HeaderText = "grdVahedAddress" });
+            this.dataGridViewX6.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdVahedDakheli", HeaderText = "grdVahedDakheli" });
+            this.dataGridViewX6.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdVahedDescription", HeaderText = "grdVahedDescription" });
+            this.dataGridViewX6.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdVahedManagerName", HeaderText = "grdVahedManagerName" });
+            this.dataGridViewX6.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdVahedName", HeaderText = "grdVahedName" });
+            this.dataGridViewX6.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdVahedTel", HeaderText = "grdVahedTel" });
+            this.dataGridViewX7.AllowUserToAddRows = false;
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiEmail", HeaderText = "grdTolidiEmail" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiFax", HeaderText = "grdTolidiFax" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiFactoryaddress", HeaderText = "grdTolidiFactoryaddress" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiManagerName", HeaderText = "grdTolidiManagerName" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiName", HeaderText = "grdTolidiName" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiOfficeAddress", HeaderText = "grdTolidiOfficeAddress" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiTel", HeaderText = "grdTolidiTel" });
+            this.dataGridViewX7.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdTolidiKargahaddress", HeaderText = "grdTolidiKargahaddress" });
+            this.dataGridViewX8.AllowUserToAddRows = false;
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiAddress", HeaderText = "grdNamayandegiAddress" });
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiEmail", HeaderText = "grdNamayandegiEmail" });
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiFax", HeaderText = "grdNamayandegiFax" });
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiManagerName", HeaderText = "grdNamayandegiManagerName" });
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiName", HeaderText = "grdNamayandegiName" });
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiTel", HeaderText = "grdNamayandegiTel" });
+            this.dataGridViewX8.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdNamayandegiUrl", HeaderText = "grdNamayandegiUrl" });
+            this.dataGridViewX9.AllowUserToAddRows = false;
+            this.dataGridViewX9.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdProjectDescription", HeaderText = "grdProjectDescription" });
+            this.dataGridViewX9.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdProjectEndDate", HeaderText = "grdProjectEndDate" });
+            this.dataGridViewX9.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdProjectKarfarmaName", HeaderText = "grdProjectKarfarmaName" });
+            this.dataGridViewX9.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdProjectName", HeaderText = "grdProjectName" });
+            this.dataGridViewX9.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdProjectStartDate", HeaderText = "grdProjectStartDate" });
+            this.dataGridViewX9.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "grdProjectType", HeaderText = "grdProjectType" });
+            this.grid11.AllowUserToAddRows = false;
+            this.grid11.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pk11", HeaderText = "pk11" });
+            this.grid11.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "code11", HeaderText = "code11" });
+            this.grid11.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "name11", HeaderText = "name11" });
+            this.grid11.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn { Name = "tik11", HeaderText = "tik11" });
+            this.grid2.AllowUserToAddRows = false;
+            this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "name2", HeaderText = "name2" });
+            this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "pk2", HeaderText = "pk2" });
+            this.grid2.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn { Name = "tik2", HeaderText = "tik2" });
+            this.comboBoxEx1.Items.AddRange(new object[] { "مشتری", "هزینه", "درآمد", "شرکا" });
+            this.comboBoxEx5.Items.AddRange(new object[] { "بدهکار", "بستانکار" });
+            this.comboBoxEx6.Items.AddRange(new object[] { "تامین اجتماعی", "خدمات درمانی", "سایر" });
+            this.comboBoxEx7.Items.AddRange(new object[] { "پایه یک", "پایه دو", "پایه سه" });
+            DevComponents.DotNetBar.TabControlPanel tabControlPanel19 = new DevComponents.DotNetBar.TabControlPanel();
+            tabControlPanel19.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabItem19.Name = "tabItem19";
+            this.tabItem19.Text = "شخص";
+            this.tabItem19.AttachedControl = tabControlPanel19;
+            tabControlPanel19.TabItem = this.tabItem19;
+            this.tabControl1.Controls.Add(tabControlPanel19);
+            this.tabControl1.Tabs.Add(this.tabItem19);
+            DevComponents.DotNetBar.TabControlPanel tabControlPanel21 = new DevComponents.DotNetBar.TabControlPanel();
+            this.soorathesabAshkhas1.Dock = System.Windows.Forms.DockStyle.Fill;
+            tabControlPanel21.Controls.Add(this.soorathesabAshkhas1);
+            tabControlPanel21.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabItem21.Name = "tabItem21";
+            this.tabItem21.Text = "صورتحساب";
+            this.tabItem21.AttachedControl = tabControlPanel21;
+            tabControlPanel21.TabItem = this.tabItem21;
+            this.tabControl1.Controls.Add(tabControlPanel21);
+            this.tabControl1.Tabs.Add(this.tabItem21);
+            DevComponents.DotNetBar.TabControlPanel tabControlPanel23 = new DevComponents.DotNetBar.TabControlPanel();
+            tabControlPanel23.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabItem23.Name = "tabItem23";
+            this.tabItem23.Text = "شرکت";
+            this.tabItem23.AttachedControl = tabControlPanel23;
+            tabControlPanel23.TabItem = this.tabItem23;
+            this.tabControl1.Controls.Add(tabControlPanel23);
+            this.tabControl1.Tabs.Add(this.tabItem23);
+            DevComponents.DotNetBar.TabControlPanel tabControlPanel24 = new DevComponents.DotNetBar.TabControlPanel();
+            tabControlPanel24.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabItem24.Name = "tabItem24";
+            this.tabItem24.Text = "جزئیات";
+            this.tabItem24.AttachedControl = tabControlPanel24;
+            tabControlPanel24.TabItem = this.tabItem24;
+            this.tabControl1.Controls.Add(tabControlPanel24);
+            this.tabControl1.Tabs.Add(this.tabItem24);
+            DevComponents.DotNetBar.TabControlPanel tabControlPanel22 = new DevComponents.DotNetBar.TabControlPanel();
+            this.customerHistory1.Dock = System.Windows.Forms.DockStyle.Fill;
+            tabControlPanel22.Controls.Add(this.customerHistory1);
+            tabControlPanel22.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabItem22.Name = "tabItem22";
+            this.tabItem22.Text = "تاریخچه";
+            this.tabItem22.AttachedControl = tabControlPanel22;
+            tabControlPanel22.TabItem = this.tabItem22;
+            this.tabControl1.Controls.Add(tabControlPanel22);
+            this.tabControl1.Tabs.Add(this.tabItem22);
+            this.TXTHAAmoozeshEndDate.Name = "TXTHAAmoozeshEndDate";
+            this.TXTHAAmoozeshInstitueName.Name = "TXTHAAmoozeshInstitueName";
+            this.TXTHAAmoozeshName.Name = "TXTHAAmoozeshName";
+            this.TXTHAAmoozeshNomreh.Name = "TXTHAAmoozeshNomreh";
+            this.TXTHAAmoozeshStartDate.Name = "TXTHAAmoozeshStartDate";
+            this.TXTHABirthDate.Name = "TXTHABirthDate";
+            this.TXTHABirthPlace.Name = "TXTHABirthPlace";
+            this.TXTHAChildBirthDate.Name = "TXTHAChildBirthDate";
+            this.TXTHAChildBirthPlace.Name = "TXTHAChildBirthPlace";
+            this.TXTHAChildGender.Name = "TXTHAChildGender";
+            this.TXTHAChildName.Name = "TXTHAChildName";
+            this.TXTHAChildNationalCode.Name = "TXTHAChildNationalCode";
+            this.TXTHAEducationEndDate.Name = "TXTHAEducationEndDate";
+            this.TXTHAEducationGerayesh.Name = "TXTHAEducationGerayesh";
+            this.TXTHAEducationMoadel.Name = "TXTHAEducationMoadel";
+            this.TXTHAEducationReshteh.Name = "TXTHAEducationReshteh";
+            this.TXTHAEducationStartDate.Name = "TXTHAEducationStartDate";
+            this.TXTHAEducationUniversityName.Name = "TXTHAEducationUniversityName";
+            this.TXTHAEmail.Name = "TXTHAEmail";
+            this.TXTHAFamily.Name = "TXTHAFamily";
+            this.TXTHAFatherName.Name = "TXTHAFatherName";
+            this.TXTHAFax.Name = "TXTHAFax";
+            this.TXTHAGender.Name = "TXTHAGender";
+            this.TXTHAHamsarBirthDate.Name = "TXTHAHamsarBirthDate";
+            this.TXTHAHamsarBirthPlace.Name = "TXTHAHamsarBirthPlace";
+            this.TXTHAHamsarEducation.Name = "TXTHAHamsarEducation";
+            this.TXTHAHamsarFamily.Name = "TXTHAHamsarFamily";
+            this.TXTHAHamsarFatherName.Name = "TXTHAHamsarFatherName";
+            this.TXTHAHamsarMostar.Name = "TXTHAHamsarMostar";
+            this.TXTHAHamsarNAtionalCode.Name = "TXTHAHamsarNAtionalCode";
+            this.TXTHAHamsarName.Name = "TXTHAHamsarName";
+            this.TXTHAHamsarReshteh.Name = "TXTHAHamsarReshteh";
+            this.TXTHAHamsarSHSH.Name = "TXTHAHamsarSHSH";
+            this.TXTHAHomeAddress.Name = "TXTHAHomeAddress";
+            this.TXTHAHomePostalCode.Name = "TXTHAHomePostalCode";
+            this.TXTHAHomeTel.Name = "TXTHAHomeTel";
+            this.TXTHAMoarefName.Name = "TXTHAMoarefName";
+            this.TXTHAMoarefTel.Name = "TXTHAMoarefTel";
+            this.TXTHAMobile.Name = "TXTHAMobile";
+            this.TXTHAMostar.Name = "TXTHAMostar";
+            this.TXTHAName.Name = "TXTHAName";
+            this.TXTHANationalCode.Name = "TXTHANationalCode";
+            this.TXTHAOtherBimehNo.Name = "TXTHAOtherBimehNo";
+            this.TXTHAOtherDescription.Name = "TXTHAOtherDescription";
+            this.TXTHAOtherGovahinamehMotor.Name = "TXTHAOtherGovahinamehMotor";
+            this.TXTHAOtherGovahinamehNo.Name = "TXTHAOtherGovahinamehNo";
+            this.TXTHAOtherGozarnameh.Name = "TXTHAOtherGozarnameh";
+            this.TXTHAPajhooheshDate.Name = "TXTHAPajhooheshDate";
+            this.TXTHAPajhooheshDescription.Name = "TXTHAPajhooheshDescription";
+            this.TXTHAPajhooheshName.Name = "TXTHAPajhooheshName";
+            this.TXTHAPajhooheshType.Name = "TXTHAPajhooheshType";
+            this.TXTHASHSH.Name = "TXTHASHSH";
+            this.TXTHASHSHSeri.Name = "TXTHASHSHSeri";
+            this.TXTHASavabeqAddress.Name = "TXTHASavabeqAddress";
+            this.TXTHASavabeqDescription.Name = "TXTHASavabeqDescription";
+            this.TXTHASavabeqEllat.Name = "TXTHASavabeqEllat";
+            this.TXTHASavabeqEndDate.Name = "TXTHASavabeqEndDate";
+            this.TXTHASavabeqManagerName.Name = "TXTHASavabeqManagerName";
+            this.TXTHASavabeqName.Name = "TXTHASavabeqName";
+            this.TXTHASavabeqSalary.Name = "TXTHASavabeqSalary";
+            this.TXTHASavabeqSemat.Name = "TXTHASavabeqSemat";
+            this.TXTHASavabeqStartDate.Name = "TXTHASavabeqStartDate";
+            this.TXTHASavabeqTel.Name = "TXTHASavabeqTel";
+            this.TXTHAURL.Name = "TXTHAURL";
+            this.TXTHAWebLog.Name = "TXTHAWebLog";
+            this.TXTHAWorkAddress.Name = "TXTHAWorkAddress";
+            this.TXTHAWorkBakhsh.Name = "TXTHAWorkBakhsh";
+            this.TXTHAWorkDakheli.Name = "TXTHAWorkDakheli";
+            this.TXTHAWorkDescription.Name = "TXTHAWorkDescription";
+            this.TXTHAWorkFax.Name = "TXTHAWorkFax";
+            this.TXTHAWorkManager.Name = "TXTHAWorkManager";
+            this.TXTHAWorkName.Name = "TXTHAWorkName";
+            this.TXTHAWorkPostalCode.Name = "TXTHAWorkPostalCode";
+            this.TXTHAWorkSemat.Name = "TXTHAWorkSemat";
+            this.TXTHAWorkTel.Name = "TXTHAWorkTel";
+            this.TXTHAWorkType.Name = "TXTHAWorkType";
+            this.TXTHAZamenAddress.Name = "TXTHAZamenAddress";
+            this.TXTHAZamenDescription.Name = "TXTHAZamenDescription";
+            this.TXTHAZamenMadrak.Name = "TXTHAZamenMadrak";
+            this.TXTHAZamenName.Name = "TXTHAZamenName";
+            this.TXTHAZamenNationalCode.Name = "TXTHAZamenNationalCode";
+            this.TXTHAZamenTel.Name = "TXTHAZamenTel";
+            this.TXTHOEmail.Name = "TXTHOEmail";
+            this.TXTHOEqtesadiCode.Name = "TXTHOEqtesadiCode";
+            this.TXTHOFactoryAddress.Name = "TXTHOFactoryAddress";
+            this.TXTHOFactoryEmail.Name = "TXTHOFactoryEmail";
+            this.TXTHOFactoryFax.Name = "TXTHOFactoryFax";
+            this.TXTHOFactoryMAnagerName.Name = "TXTHOFactoryMAnagerName";
+            this.TXTHOFactoryTel.Name = "TXTHOFactoryTel";
+            this.TXTHOFactoryURL.Name = "TXTHOFactoryURL";
+            this.TXTHOFax.Name = "TXTHOFax";
+            this.TXTHOISO.Name = "TXTHOISO";
+            this.TXTHOMainOfficeAddress.Name = "TXTHOMainOfficeAddress";
+            this.TXTHOManagerName.Name = "TXTHOManagerName";
+            this.TXTHONamayandegiAddress.Name = "TXTHONamayandegiAddress";
+            this.TXTHONamayandegiEmail.Name = "TXTHONamayandegiEmail";
+            this.TXTHONamayandegiFax.Name = "TXTHONamayandegiFax";
+            this.TXTHONamayandegiManagerName.Name = "TXTHONamayandegiManagerName";
+            this.TXTHONamayandegiName.Name = "TXTHONamayandegiName";
+            this.TXTHONamayandegiTel.Name = "TXTHONamayandegiTel";
+            this.TXTHONamayandegiURL.Name = "TXTHONamayandegiURL";
+            this.TXTHOName.Name = "TXTHOName";
+            this.TXTHOProjectDescription.Name = "TXTHOProjectDescription";
+            this.TXTHOProjectEndDate.Name = "TXTHOProjectEndDate";
+            this.TXTHOProjectKarfarma.Name = "TXTHOProjectKarfarma";
+            this.TXTHOProjectName.Name = "TXTHOProjectName";
+            this.TXTHOProjectStartDate.Name = "TXTHOProjectStartDate";
+            this.TXTHOProjectType.Name = "TXTHOProjectType";
+            this.TXTHORotbeh.Name = "TXTHORotbeh";
+            this.TXTHOTel.Name = "TXTHOTel";
+            this.TXTHOTolidiEmail.Name = "TXTHOTolidiEmail";
+            this.TXTHOTolidiFactoryAddress.Name = "TXTHOTolidiFactoryAddress";
+            this.TXTHOTolidiFax.Name = "TXTHOTolidiFax";
+            this.TXTHOTolidiManagerName.Name = "TXTHOTolidiManagerName";
+            this.TXTHOTolidiName.Name = "TXTHOTolidiName";
+            this.TXTHOTolidiOfficeAddress.Name = "TXTHOTolidiOfficeAddress";
+            this.TXTHOTolidiTel.Name = "TXTHOTolidiTel";
+            this.TXTHOURL.Name = "TXTHOURL";
+            this.TXTHOUnitsAddress.Name = "TXTHOUnitsAddress";
+            this.TXTHOUnitsDakheli.Name = "TXTHOUnitsDakheli";
+            this.TXTHOUnitsDescription.Name = "TXTHOUnitsDescription";
+            this.TXTHOUnitsManagerName.Name = "TXTHOUnitsManagerName";
+            this.TXTHOUnitsName.Name = "TXTHOUnitsName";
+            this.TXTHOUnitsTel.Name = "TXTHOUnitsTel";
+            this.TXTHOWorkType.Name = "TXTHOWorkType";
+            this.buttonX1.Name = "buttonX1";
+            this.buttonX1.Text = "ثبت";
+            this.buttonX16.Name = "buttonX16";
+            this.buttonX16.Text = "تعریف آدرس";
+            this.checkBox1.Name = "checkBox1";
+            this.checkBox1.Text = "checkBox1";
+            this.checkBox2.Name = "checkBox2";
+            this.checkBox2.Text = "checkBox2";
+            this.cityCBO.Name = "cityCBO";
+            this.comboBoxEx1.Name = "comboBoxEx1";
+            this.comboBoxEx2.Name = "comboBoxEx2";
+            this.comboBoxEx3.Name = "comboBoxEx3";
+            this.comboBoxEx4.Name = "comboBoxEx4";
+            this.comboBoxEx5.Name = "comboBoxEx5";
+            this.comboBoxEx6.Name = "comboBoxEx6";
+            this.comboBoxEx7.Name = "comboBoxEx7";
+            this.comboBoxEx8.Name = "comboBoxEx8";
+            this.countryCBO.Name = "countryCBO";
+            this.dataGridViewX1.Name = "dataGridViewX1";
+            this.dataGridViewX1.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX10.Name = "dataGridViewX10";
+            this.dataGridViewX10.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX2.Name = "dataGridViewX2";
+            this.dataGridViewX2.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX3.Name = "dataGridViewX3";
+            this.dataGridViewX3.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX4.Name = "dataGridViewX4";
+            this.dataGridViewX4.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX5.Name = "dataGridViewX5";
+            this.dataGridViewX5.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX6.Name = "dataGridViewX6";
+            this.dataGridViewX6.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX7.Name = "dataGridViewX7";
+            this.dataGridViewX7.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX8.Name = "dataGridViewX8";
+            this.dataGridViewX8.Size = new System.Drawing.Size(700, 180);
+            this.dataGridViewX9.Name = "dataGridViewX9";
+            this.dataGridViewX9.Size = new System.Drawing.Size(700, 180);
+            this.grid11.Name = "grid11";
+            this.grid11.Size = new System.Drawing.Size(700, 180);
+            this.grid2.Name = "grid2";
+            this.grid2.Size = new System.Drawing.Size(700, 180);
+            this.kolTextBox.Name = "kolTextBox";
+            this.kolTextBox.Tag = "";
+            this.kolTextBox.Text = "0";
+            this.lKol.Name = "lKol";
+            this.lKol.Text = "";
+            this.lKol.AutoSize = true;
+            this.lMoeen.Name = "lMoeen";
+            this.lMoeen.Text = "";
+            this.lMoeen.AutoSize = true;
+            this.lTafsili1.Name = "lTafsili1";
+            this.lTafsili1.Text = "";
+            this.lTafsili1.AutoSize = true;
+            this.lTafsili2.Name = "lTafsili2";
+            this.lTafsili2.Text = "";
+            this.lTafsili2.AutoSize = true;
+            this.lTafsili3.Name = "lTafsili3";
+            this.lTafsili3.Text = "";
+            this.lTafsili3.AutoSize = true;
+            this.lTafsili4.Name = "lTafsili4";
+            this.lTafsili4.Text = "";
+            this.lTafsili4.AutoSize = true;
+            this.label10.Name = "label10";
+            this.label10.Text = "کد ملی";
+            this.label10.AutoSize = true;
+            this.label11.Name = "label11";
+            this.label11.Text = "تلفن منزل";
+            this.label11.AutoSize = true;
+            this.label12.Name = "label12";
+            this.label12.Text = "تلفن محل کار";
+            this.label12.AutoSize = true;
+            this.label130.Name = "label130";
+            this.label130.Text = "توضیحات";
+            this.label130.AutoSize = true;
+            this.label150.Name = "label150";
+            this.label150.Text = "شناسه ملی";
+            this.label150.AutoSize = true;
+            this.label16.Name = "label16";
+            this.label16.Text = "موبایل";
+            this.label16.AutoSize = true;
+            this.label19.Name = "label19";
+            this.label19.Text = "کد پستی منزل";
+            this.label19.AutoSize = true;
+            this.label2.Name = "label2";
+            this.label2.Text = "نام";
+            this.label2.AutoSize = true;
+            this.label20.Name = "label20";
+            this.label20.Text = "کد پستی محل کار";
+            this.label20.AutoSize = true;
+            this.label22.Name = "label22";
+            this.label22.Text = "آدرس منزل";
+            this.label22.AutoSize = true;
+            this.label23.Name = "label23";
+            this.label23.Text = "ایمیل";
+            this.label23.AutoSize = true;
+            this.label3.Name = "label3";
+            this.label3.Text = "نام خانوادگی";
+            this.label3.AutoSize = true;
+            this.label84.Name = "label84";
+            this.label84.Text = "نام شرکت";
+            this.label84.AutoSize = true;
+            this.label85.Name = "label85";
+            this.label85.Text = "کد اقتصادی";
+            this.label85.AutoSize = true;
+            this.label89.Name = "label89";
+            this.label89.Text = "آدرس دفتر مرکزی";
+            this.label89.AutoSize = true;
+            this.moeenTextBox.Name = "moeenTextBox";
+            this.moeenTextBox.Tag = "";
+            this.moeenTextBox.Text = "0";
+            this.nTextBox1.Name = "nTextBox1";
+            this.nTextBox1.Text = "0";
+            this.nTextBox2.Name = "nTextBox2";
+            this.nTextBox2.Text = "0";
+            this.ostanCBO.Name = "ostanCBO";
+            this.pictureBox1.Name = "pictureBox1";
+            this.pictureBox1.Size = new System.Drawing.Size(120, 120);
+            this.pictureBox2.Name = "pictureBox2";
+            this.pictureBox2.Size = new System.Drawing.Size(120, 120);
+            this.pishNoHomeTxt.Name = "pishNoHomeTxt";
+            this.pishNoWorkTxt.Name = "pishNoWorkTxt";
+            this.publicCode1.Name = "publicCode1";
+            this.publicCode1.Size = new System.Drawing.Size(700, 300);
+            this.radCheckedDropDownList1.Name = "radCheckedDropDownList1";
+            this.radCheckedDropDownList1.Size = new System.Drawing.Size(200, 100);
+            this.radDropDownList1.Name = "radDropDownList1";
+            this.radDropDownList2.Name = "radDropDownList2";
+            this.radGridView1.Name = "radGridView1";
+            this.radGridView1.Size = new System.Drawing.Size(700, 180);
+            this.richTextBox1.Name = "richTextBox1";
+            this.richTextBox1.Size = new System.Drawing.Size(300, 60);
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.Size = new System.Drawing.Size(900, 450);
+            this.tafsili1TextBox.Name = "tafsili1TextBox";
+            this.tafsili1TextBox.Tag = "";
+            this.tafsili1TextBox.Text = "0";
+            this.tafsili2TextBox.Name = "tafsili2TextBox";
+            this.tafsili2TextBox.Tag = "";
+            this.tafsili2TextBox.Text = "0";
+            this.tafsili3TextBox.Name = "tafsili3TextBox";
+            this.tafsili3TextBox.Tag = "";
+            this.tafsili3TextBox.Text = "0";
+            this.tafsili4TextBox.Name = "tafsili4TextBox";
+            this.tafsili4TextBox.Tag = "";
+            this.tafsili4TextBox.Text = "0";
+            this.telegramTxt.Name = "telegramTxt";
+            this.textBox1.Name = "textBox1";
+            this.textBox2.Name = "textBox2";
+            this.textBox4.Name = "textBox4";
+            this.txtSearch.Name = "txtSearch";
+            this.txtShenasehMelli.Name = "txtShenasehMelli";
+            this.buttonX10.Name = "buttonX10";
+            this.buttonX10.Text = "buttonX10";
+            this.buttonX9.Name = "buttonX9";
+            this.buttonX9.Text = "buttonX9";
+            this.buttonX8.Name = "buttonX8";
+            this.buttonX8.Text = "buttonX8";
+            this.buttonX7.Name = "buttonX7";
+            this.buttonX7.Text = "buttonX7";
+            this.buttonX6.Name = "buttonX6";
+            this.buttonX6.Text = "buttonX6";
+            this.buttonX5.Name = "buttonX5";
+            this.buttonX5.Text = "buttonX5";
+            this.buttonX4.Name = "buttonX4";
+            this.buttonX4.Text = "buttonX4";
+            this.buttonX3.Name = "buttonX3";
+            this.buttonX3.Text = "buttonX3";
+            this.buttonX11.Name = "buttonX11";
+            this.buttonX11.Text = "buttonX11";
+            this.buttonX2.Name = "buttonX2";
+            this.buttonX2.Text = "buttonX2";
+            this.buttonX12.Name = "buttonX12";
+            this.buttonX12.Text = "VIP اشخاص";
+            this.buttonX13.Name = "buttonX13";
+            this.buttonX13.Text = "تعریف شهر";
+            this.buttonX14.Name = "buttonX14";
+            this.buttonX14.Text = "نحوه آشنایی";
+            this.buttonX15.Name = "buttonX15";
+            this.buttonX15.Text = "نمودار آشنایی";
+            this.buttonX17.Name = "buttonX17";
+            this.buttonX17.Text = "مشاغل";
+            this.buttonX20.Name = "buttonX20";
+            this.buttonX20.Text = "تعریف کشور";
+            this.buttonX19.Name = "buttonX19";
+            this.buttonX19.Text = "تعریف استان";
+            this.buttonX18.Name = "buttonX18";
+            this.buttonX18.Text = "تعریف شهر";
+            this.comboBoxEx9.Name = "comboBoxEx9";
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("پایان دوره آموزشی"), this.TXTHAAmoozeshEndDate, Caption("نام موسسه آموزشی"), this.TXTHAAmoozeshInstitueName, Caption("نام دوره آموزشی"), this.TXTHAAmoozeshName, Caption("نمره دوره"), this.TXTHAAmoozeshNomreh });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("شروع دوره آموزشی"), this.TXTHAAmoozeshStartDate, Caption("تاریخ تولد"), this.TXTHABirthDate, Caption("محل تولد"), this.TXTHABirthPlace, Caption("تاریخ تولد فرزند"), this.TXTHAChildBirthDate });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("محل تولد فرزند"), this.TXTHAChildBirthPlace, Caption("جنسیت فرزند"), this.TXTHAChildGender, Caption("نام فرزند"), this.TXTHAChildName, Caption("کد ملی فرزند"), this.TXTHAChildNationalCode });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("پایان تحصیل"), this.TXTHAEducationEndDate, Caption("گرایش"), this.TXTHAEducationGerayesh, Caption("معدل"), this.TXTHAEducationMoadel, Caption("رشته تحصیلی"), this.TXTHAEducationReshteh });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("شروع تحصیل"), this.TXTHAEducationStartDate, Caption("نام دانشگاه"), this.TXTHAEducationUniversityName, Caption("ایمیل"), this.TXTHAEmail, Caption("نام خانوادگی"), this.TXTHAFamily });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("نام پدر"), this.TXTHAFatherName, Caption("فکس"), this.TXTHAFax, Caption("جنسیت"), this.TXTHAGender, Caption("تاریخ تولد همسر"), this.TXTHAHamsarBirthDate });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("محل تولد همسر"), this.TXTHAHamsarBirthPlace, Caption("تحصیلات همسر"), this.TXTHAHamsarEducation, Caption("نام خانوادگی همسر"), this.TXTHAHamsarFamily, Caption("نام پدر همسر"), this.TXTHAHamsarFatherName });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("HamsarMostar"), this.TXTHAHamsarMostar, Caption("کد ملی همسر"), this.TXTHAHamsarNAtionalCode, Caption("نام همسر"), this.TXTHAHamsarName, Caption("رشته تحصیلی همسر"), this.TXTHAHamsarReshteh });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("شماره شناسنامه همسر"), this.TXTHAHamsarSHSH, Caption("آدرس منزل"), this.TXTHAHomeAddress, Caption("کد پستی منزل"), this.TXTHAHomePostalCode, Caption("تلفن منزل"), this.TXTHAHomeTel });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("نام معرف"), this.TXTHAMoarefName, Caption("تلفن معرف"), this.TXTHAMoarefTel, Caption("موبایل"), this.TXTHAMobile, Caption("Mostar"), this.TXTHAMostar });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("نام"), this.TXTHAName, Caption("کد ملی"), this.TXTHANationalCode, Caption("شماره بیمه"), this.TXTHAOtherBimehNo, Caption("توضیحات دیگر"), this.TXTHAOtherDescription });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("گواهینامه موتور"), this.TXTHAOtherGovahinamehMotor, Caption("شماره گواهینامه"), this.TXTHAOtherGovahinamehNo, Caption("شماره گذرنامه"), this.TXTHAOtherGozarnameh, Caption("تاریخ پژوهش"), this.TXTHAPajhooheshDate });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("توضیحات پژوهش"), this.TXTHAPajhooheshDescription, Caption("نام پژوهش"), this.TXTHAPajhooheshName, Caption("نوع پژوهش"), this.TXTHAPajhooheshType, Caption("شماره شناسنامه"), this.TXTHASHSH });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("سری شناسنامه"), this.TXTHASHSHSeri, Caption("آدرس محل کار قبلی"), this.TXTHASavabeqAddress, Caption("توضیحات سابقه کار"), this.TXTHASavabeqDescription, Caption("علت ترک کار"), this.TXTHASavabeqEllat });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("پایان همکاری"), this.TXTHASavabeqEndDate, Caption("نام مدیر قبلی"), this.TXTHASavabeqManagerName, Caption("نام محل کار قبلی"), this.TXTHASavabeqName, Caption("حقوق"), this.TXTHASavabeqSalary });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("سمت قبلی"), this.TXTHASavabeqSemat, Caption("شروع همکاری"), this.TXTHASavabeqStartDate, Caption("تلفن محل کار قبلی"), this.TXTHASavabeqTel, Caption("وب سایت"), this.TXTHAURL });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("وبلاگ"), this.TXTHAWebLog, Caption("آدرس محل کار"), this.TXTHAWorkAddress, Caption("بخش"), this.TXTHAWorkBakhsh, Caption("داخلی"), this.TXTHAWorkDakheli });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("توضیحات محل کار"), this.TXTHAWorkDescription, Caption("فکس محل کار"), this.TXTHAWorkFax, Caption("مدیر محل کار"), this.TXTHAWorkManager, Caption("نام محل کار"), this.TXTHAWorkName });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("کد پستی محل کار"), this.TXTHAWorkPostalCode, Caption("سمت"), this.TXTHAWorkSemat, Caption("تلفن محل کار"), this.TXTHAWorkTel, Caption("نوع کار"), this.TXTHAWorkType });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("آدرس ضامن"), this.TXTHAZamenAddress, Caption("توضیحات ضامن"), this.TXTHAZamenDescription, Caption("مدرک ضامن"), this.TXTHAZamenMadrak, Caption("نام ضامن"), this.TXTHAZamenName });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("کد ملی ضامن"), this.TXTHAZamenNationalCode, Caption("تلفن ضامن"), this.TXTHAZamenTel, Caption("ایمیل"), this.TXTHOEmail, Caption("کد اقتصادی"), this.TXTHOEqtesadiCode });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("آدرس کارخانه"), this.TXTHOFactoryAddress, Caption("ایمیل کارخانه"), this.TXTHOFactoryEmail, Caption("فکس کارخانه"), this.TXTHOFactoryFax, Caption("مدیر کارخانه"), this.TXTHOFactoryMAnagerName });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("تلفن کارخانه"), this.TXTHOFactoryTel, Caption("وب سایت کارخانه"), this.TXTHOFactoryURL, Caption("فکس"), this.TXTHOFax, Caption("ISO"), this.TXTHOISO });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("آدرس دفتر مرکزی"), this.TXTHOMainOfficeAddress, Caption("نام مدیر"), this.TXTHOManagerName, Caption("آدرس نمایندگی"), this.TXTHONamayandegiAddress, Caption("ایمیل نمایندگی"), this.TXTHONamayandegiEmail });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("فکس نمایندگی"), this.TXTHONamayandegiFax, Caption("مدیر نمایندگی"), this.TXTHONamayandegiManagerName, Caption("نام نمایندگی"), this.TXTHONamayandegiName, Caption("تلفن نمایندگی"), this.TXTHONamayandegiTel });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("وب سایت نمایندگی"), this.TXTHONamayandegiURL, Caption("نام شرکت"), this.TXTHOName, Caption("توضیحات پروژه"), this.TXTHOProjectDescription, Caption("پایان پروژه"), this.TXTHOProjectEndDate });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("کارفرمای پروژه"), this.TXTHOProjectKarfarma, Caption("نام پروژه"), this.TXTHOProjectName, Caption("شروع پروژه"), this.TXTHOProjectStartDate, Caption("نوع پروژه"), this.TXTHOProjectType });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("رتبه"), this.TXTHORotbeh, Caption("تلفن"), this.TXTHOTel, Caption("ایمیل واحد تولیدی"), this.TXTHOTolidiEmail, Caption("آدرس کارخانه واحد تولیدی"), this.TXTHOTolidiFactoryAddress });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("فکس واحد تولیدی"), this.TXTHOTolidiFax, Caption("مدیر واحد تولیدی"), this.TXTHOTolidiManagerName, Caption("نام واحد تولیدی"), this.TXTHOTolidiName, Caption("آدرس دفتر واحد تولیدی"), this.TXTHOTolidiOfficeAddress });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("تلفن واحد تولیدی"), this.TXTHOTolidiTel, Caption("وب سایت"), this.TXTHOURL, Caption("آدرس واحد"), this.TXTHOUnitsAddress, Caption("داخلی واحد"), this.TXTHOUnitsDakheli });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("توضیحات واحد"), this.TXTHOUnitsDescription, Caption("مدیر واحد"), this.TXTHOUnitsManagerName, Caption("نام واحد"), this.TXTHOUnitsName, Caption("تلفن واحد"), this.TXTHOUnitsTel });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("نوع فعالیت"), this.TXTHOWorkType, this.buttonX1, this.buttonX16, this.checkBox1, this.checkBox2, Caption("شهر"), this.cityCBO });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("نوع طرف حساب"), this.comboBoxEx1, Caption("گروه 1"), this.comboBoxEx2, Caption("comboBoxEx3"), this.comboBoxEx3, Caption("گروه 2"), this.comboBoxEx4 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("بدهکار / بستانکار"), this.comboBoxEx5, Caption("نوع بیمه"), this.comboBoxEx6, Caption("نوع گواهینامه"), this.comboBoxEx7, Caption("VIP"), this.comboBoxEx8 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("کشور"), this.countryCBO, Caption("تحصیلات"), this.dataGridViewX1, Caption("پژوهش ها"), this.dataGridViewX10, Caption("دوره های آموزشی"), this.dataGridViewX2 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("سوابق کاری"), this.dataGridViewX3, Caption("فرزندان"), this.dataGridViewX4, Caption("ضامن ها"), this.dataGridViewX5, Caption("واحدها"), this.dataGridViewX6 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("واحدهای تولیدی"), this.dataGridViewX7, Caption("نمایندگی ها"), this.dataGridViewX8, Caption("پروژه ها"), this.dataGridViewX9, Caption("اشخاص"), this.grid11 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { Caption("کاربران"), this.grid2, Caption("کد کل"), this.kolTextBox, this.lKol, this.lMoeen, this.lTafsili1, this.lTafsili2 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.lTafsili3, this.lTafsili4, this.label10, this.label11, this.label12, this.label130, this.label150, this.label16 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label19, this.label2, this.label20, this.label22, this.label23, this.label3, this.label84, this.label85 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.label89, Caption("کد معین"), this.moeenTextBox, Caption("مانده اول دوره"), this.nTextBox1, Caption("سقف فروش"), this.nTextBox2, Caption("استان") });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.ostanCBO, Caption("عکس"), this.pictureBox1, Caption("عکس همسر"), this.pictureBox2, Caption("پیش شماره منزل"), this.pishNoHomeTxt, Caption("پیش شماره محل کار") });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.pishNoWorkTxt, Caption("کد عمومی"), this.publicCode1, Caption("مشاغل"), this.radCheckedDropDownList1, Caption("نوع شخص"), this.radDropDownList1, Caption("نحوه آشنایی") });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.radDropDownList2, Caption("radGridView1"), this.radGridView1, Caption("توضیحات"), this.richTextBox1, Caption("tabControl1"), this.tabControl1, Caption("کد تفصیلی 1") });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.tafsili1TextBox, Caption("کد تفصیلی 2"), this.tafsili2TextBox, Caption("کد تفصیلی 3"), this.tafsili3TextBox, Caption("کد تفصیلی 4"), this.tafsili4TextBox, Caption("تلگرام") });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.telegramTxt, Caption("جستجو"), this.textBox1, Caption("کد مشتری"), this.textBox2, Caption("رابط"), this.textBox4, Caption("txtSearch") });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.txtSearch, Caption("شناسه ملی"), this.txtShenasehMelli, this.buttonX10, this.buttonX9, this.buttonX8, this.buttonX7, this.buttonX6 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.buttonX5, this.buttonX4, this.buttonX3, this.buttonX11, this.buttonX2, this.buttonX12, this.buttonX13, this.buttonX14 });
+            flowPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.buttonX15, this.buttonX17, this.buttonX20, this.buttonX19, this.buttonX18, Caption("comboBoxEx9"), this.comboBoxEx9 });
+            this.toolStripButton1.Click += this.toolStripButton1_Click;
+            this.TXTHAName.Enter += this.TXTHAName_Enter;
+            this.TXTHAFamily.Enter += this.TXTHAFamily_Enter;
+            this.TXTHAMostar.Enter += this.TXTHAMostar_Enter;
+            this.TXTHAFatherName.Enter += this.TXTHAFatherName_Enter;
+            this.TXTHABirthDate.Enter += this.TXTHABirthDate_Enter;
+            this.TXTHASHSH.Enter += this.TXTHASHSH_Enter;
+            this.TXTHANationalCode.Enter += this.TXTHANationalCode_Enter;
+            this.TXTHASHSHSeri.Enter += this.TXTHASHSHSeri_Enter;
+            this.TXTHAGender.Enter += this.TXTHAGender_Enter;
+            this.TXTHABirthPlace.Enter += this.TXTHABirthPlace_Enter;
+            this.TXTHABirthPlace.Leave += this.TXTHABirthPlace_Leave;
+            this.TXTHAGender.Leave += this.TXTHAGender_Leave;
+            this.TXTHASHSHSeri.Leave += this.TXTHASHSHSeri_Leave;
+            this.TXTHANationalCode.Leave += this.TXTHANationalCode_Leave;
+            this.TXTHASHSH.Leave += this.TXTHASHSH_Leave;
+            this.TXTHABirthDate.Leave += this.TXTHABirthDate_Leave;
+            this.TXTHAFatherName.Leave += this.TXTHAFatherName_Leave;
+            this.TXTHAMostar.Leave += this.TXTHAMostar_Leave;
+            this.TXTHAFamily.Leave += this.TXTHAFamily_Leave;
+            this.TXTHAName.Leave += this.TXTHAName_Leave;
+            this.TXTHAHomeAddress.Enter += this.TXTHAHomeAddress_Enter;
+            this.TXTHAHomePostalCode.Enter += this.TXTHAHomePostalCode_Enter;
+            this.TXTHAFax.Enter += this.TXTHAFax_Enter;
+            this.TXTHAWebLog.Enter += this.TXTHAWebLog_Enter;
+            this.TXTHAHomeTel.Enter += this.TXTHAHomeTel_Enter;
+            this.TXTHAMobile.Enter += this.TXTHAMobile_Enter;
+            this.TXTHAURL.Enter += this.TXTHAURL_Enter;
+            this.TXTHAEmail.Enter += this.TXTHAEmail_Enter;
+            this.TXTHAEmail.Leave += this.TXTHAEmail_Leave;
+            this.TXTHAURL.Leave += this.TXTHAURL_Leave;
+            this.TXTHAMobile.Leave += this.TXTHAMobile_Leave;
+            this.TXTHAHomeTel.Leave += this.TXTHAHomeTel_Leave;
+            this.TXTHAWebLog.Leave += this.TXTHAWebLog_Leave;
+            this.TXTHAFax.Leave += this.TXTHAFax_Leave;
+            this.TXTHAHomePostalCode.Leave += this.TXTHAHomePostalCode_Leave;
+            this.TXTHAHomeAddress.Leave += this.TXTHAHomeAddress_Leave;
+            this.comboBoxEx3.Enter += this.comboBoxEx3_Enter;
+            this.TXTHAEducationReshteh.Enter += this.TXTHAEducationReshteh_Enter;
+            this.TXTHAEducationGerayesh.Enter += this.TXTHAEducationGerayesh_Enter;
+            this.TXTHAEducationUniversityName.Enter += this.TXTHAEducationUniversityName_Enter;
+            this.TXTHAEducationStartDate.Enter += this.TXTHAEducationStartDate_Enter;
+            this.TXTHAEducationEndDate.Enter += this.TXTHAEducationEndDate_Enter;
+            this.TXTHAEducationMoadel.Enter += this.TXTHAEducationMoadel_Enter;
+            this.TXTHAWorkName.Enter += this.TXTHAWorkName_Enter;
+            this.TXTHAWorkManager.Enter += this.TXTHAWorkManager_Enter;
+            this.TXTHAWorkAddress.Enter += this.TXTHAWorkAddress_Enter;
+            this.TXTHAWorkTel.Enter += this.TXTHAWorkTel_Enter;
+            this.TXTHAWorkDakheli.Enter += this.TXTHAWorkDakheli_Enter;
+            this.TXTHAWorkFax.Enter += this.TXTHAWorkFax_Enter;
+            this.TXTHAWorkPostalCode.Enter += this.TXTHAWorkPostalCode_Enter;
+            this.TXTHAWorkType.Enter += this.TXTHAWorkType_Enter;
+            this.TXTHAWorkBakhsh.Enter += this.TXTHAWorkBakhsh_Enter;
+            this.TXTHAWorkSemat.Enter += this.TXTHAWorkSemat_Enter;
+            this.TXTHAWorkDescription.Enter += this.TXTHAWorkDescription_Enter;
+            this.TXTHAPajhooheshName.Enter += this.TXTHAPajhooheshName_Enter;
+            this.TXTHAPajhooheshDate.Enter += this.TXTHAPajhooheshDate_Enter;
+            this.TXTHAPajhooheshType.Enter += this.TXTHAPajhooheshType_Enter;
+            this.TXTHAPajhooheshDescription.Enter += this.TXTHAPajhooheshDescription_Enter;
+            this.TXTHAAmoozeshName.Enter += this.TXTHAAmoozeshName_Enter;
+            this.TXTHAAmoozeshInstitueName.Enter += this.TXTHAAmoozeshInstitueName_Enter;
+            this.TXTHAAmoozeshNomreh.Enter += this.TXTHAAmoozeshNomreh_Enter;
+            this.TXTHAAmoozeshStartDate.Enter += this.TXTHAAmoozeshStartDate_Enter;
+            this.TXTHAAmoozeshEndDate.Enter += this.TXTHAAmoozeshEndDate_Enter;
+            this.TXTHASavabeqName.Enter += this.TXTHASavabeqName_Enter;
+            this.TXTHASavabeqStartDate.Enter += this.TXTHASavabeqStartDate_Enter;
+            this.TXTHASavabeqEndDate.Enter += this.TXTHASavabeqEndDate_Enter;
+            this.TXTHASavabeqSemat.Enter += this.TXTHASavabeqSemat_Enter;
+            this.TXTHASavabeqAddress.Enter += this.TXTHASavabeqAddress_Enter;
+            this.TXTHASavabeqTel.Enter += this.TXTHASavabeqTel_Enter;
+            this.TXTHASavabeqEllat.Enter += this.TXTHASavabeqEllat_Enter;
+            this.TXTHASavabeqManagerName.Enter += this.TXTHASavabeqManagerName_Enter;
+            this.TXTHASavabeqSalary.Enter += this.TXTHASavabeqSalary_Enter;
+            this.TXTHASavabeqDescription.Enter += this.TXTHASavabeqDescription_Enter;
+            this.TXTHAHamsarName.Enter += this.TXTHAHamsarName_Enter;
+            this.TXTHAHamsarFamily.Enter += this.TXTHAHamsarFamily_Enter;
+            this.TXTHAHamsarMostar.Enter += this.TXTHAHamsarMostar_Enter;
+            this.TXTHAHamsarFatherName.Enter += this.TXTHAHamsarFatherName_Enter;
+            this.TXTHAHamsarBirthDate.Enter += this.TXTHAHamsarBirthDate_Enter;
+            this.TXTHAHamsarSHSH.Enter += this.TXTHAHamsarSHSH_Enter;
+            this.TXTHAHamsarBirthPlace.Enter += this.TXTHAHamsarBirthPlace_Enter;
+            this.TXTHAHamsarNAtionalCode.Enter += this.TXTHAHamsarNAtionalCode_Enter;
+            this.TXTHAHamsarEducation.Enter += this.TXTHAHamsarEducation_Enter;
+            this.TXTHAHamsarReshteh.Enter += this.TXTHAHamsarReshteh_Enter;
+            this.TXTHAChildName.Enter += this.TXTHAChildName_Enter;
+            this.TXTHAChildBirthPlace.Enter += this.TXTHAChildBirthPlace_Enter;
+            this.TXTHAChildNationalCode.Enter += this.TXTHAChildNationalCode_Enter;
+            this.TXTHAChildGender.Enter += this.TXTHAChildGender_Enter;
+            this.TXTHAChildBirthDate.Enter += this.TXTHAChildBirthDate_Enter;
+            this.TXTHAMoarefName.Enter += this.TXTHAMoarefName_Enter;
+            this.TXTHAMoarefTel.Enter += this.TXTHAMoarefTel_Enter;
+            this.TXTHAZamenName.Enter += this.TXTHAZamenName_Enter;
+            this.TXTHAZamenTel.Enter += this.TXTHAZamenTel_Enter;
+            this.TXTHAZamenDescription.Enter += this.TXTHAZamenDescription_Enter;
+            this.TXTHAZamenAddress.Enter += this.TXTHAZamenAddress_Enter;
+            this.TXTHAZamenNationalCode.Enter += this.TXTHAZamenNationalCode_Enter;
+            this.TXTHAZamenMadrak.Enter += this.TXTHAZamenMadrak_Enter;
+            this.TXTHAOtherGozarnameh.Enter += this.TXTHAOtherGozarnameh_Enter;
+            this.comboBoxEx7.Enter += this.comboBoxEx7_Enter;
+            this.TXTHAOtherGovahinamehNo.Enter += this.TXTHAOtherGovahinamehNo_Enter;
+            this.TXTHAOtherGovahinamehMotor.Enter += this.TXTHAOtherGovahinamehMotor_Enter;
+            this.comboBoxEx6.Enter += this.comboBoxEx6_Enter;
+            this.TXTHAOtherBimehNo.Enter += this.TXTHAOtherBimehNo_Enter;
+            this.TXTHAOtherDescription.Enter += this.TXTHAOtherDescription_Enter;
+            this.TXTHOName.Enter += this.TXTHOName_Enter;
+            this.TXTHOEqtesadiCode.Enter += this.TXTHOEqtesadiCode_Enter;
+            this.TXTHOWorkType.Enter += this.TXTHOWorkType_Enter;
+            this.TXTHOManagerName.Enter += this.TXTHOManagerName_Enter;
+            this.TXTHORotbeh.Enter += this.TXTHORotbeh_Enter;
+            this.TXTHOISO.Enter += this.TXTHOISO_Enter;
+            this.TXTHOMainOfficeAddress.Enter += this.TXTHOMainOfficeAddress_Enter;
+            this.TXTHOTel.Enter += this.TXTHOTel_Enter;
+            this.TXTHOFax.Enter += this.TXTHOFax_Enter;
+            this.TXTHOURL.Enter += this.TXTHOURL_Enter;
+            this.TXTHOEmail.Enter += this.TXTHOEmail_Enter;
+            this.TXTHOUnitsName.Enter += this.TXTHOUnitsName_Enter;
+            this.TXTHOUnitsTel.Enter += this.TXTHOUnitsTel_Enter;
+            this.TXTHOUnitsDakheli.Enter += this.TXTHOUnitsDakheli_Enter;
+            this.TXTHOUnitsDescription.Enter += this.TXTHOUnitsDescription_Enter;
+            this.TXTHOUnitsManagerName.Enter += this.TXTHOUnitsManagerName_Enter;
+            this.TXTHOUnitsAddress.Enter += this.TXTHOUnitsAddress_Enter;
+            this.TXTHOFactoryMAnagerName.Enter += this.TXTHOFactoryMAnagerName_Enter;
+            this.TXTHOFactoryAddress.Enter += this.TXTHOFactoryAddress_Enter;
+            this.TXTHOFactoryTel.Enter += this.TXTHOFactoryTel_Enter;
+            this.TXTHOFactoryFax.Enter += this.TXTHOFactoryFax_Enter;
+            this.TXTHOFactoryURL.Enter += this.TXTHOFactoryURL_Enter;
+            this.TXTHOFactoryEmail.Enter += this.TXTHOFactoryEmail_Enter;
+            this.TXTHOTolidiName.Enter += this.TXTHOTolidiName_Enter;
+            this.TXTHOTolidiOfficeAddress.Enter += this.TXTHOTolidiOfficeAddress_Enter;
+            this.TXTHOTolidiFactoryAddress.Enter += this.TXTHOTolidiFactoryAddress_Enter;
+            this.TXTHOTolidiTel.Enter += this.TXTHOTolidiTel_Enter;
+            this.TXTHOTolidiFax.Enter += this.TXTHOTolidiFax_Enter;
+            this.TXTHOTolidiManagerName.Enter += this.TXTHOTolidiManagerName_Enter;
+            this.TXTHOTolidiEmail.Enter += this.TXTHOTolidiEmail_Enter;
+            this.TXTHONamayandegiName.Enter += this.TXTHONamayandegiName_Enter;
+            this.TXTHONamayandegiAddress.Enter += this.TXTHONamayandegiAddress_Enter;
+            this.TXTHONamayandegiTel.Enter += this.TXTHONamayandegiTel_Enter;
+            this.TXTHONamayandegiURL.Enter += this.TXTHONamayandegiURL_Enter;
+            this.TXTHONamayandegiFax.Enter += this.TXTHONamayandegiFax_Enter;
+            this.TXTHONamayandegiManagerName.Enter += this.TXTHONamayandegiManagerName_Enter;
+            this.TXTHONamayandegiEmail.Enter += this.TXTHONamayandegiEmail_Enter;
+            this.TXTHOProjectName.Enter += this.TXTHOProjectName_Enter;
+            this.TXTHOProjectType.Enter += this.TXTHOProjectType_Enter;
+            this.TXTHOProjectDescription.Enter += this.TXTHOProjectDescription_Enter;
+            this.TXTHOProjectStartDate.Enter += this.TXTHOProjectStartDate_Enter;
+            this.TXTHOProjectEndDate.Enter += this.TXTHOProjectEndDate_Enter;
+            this.TXTHOProjectKarfarma.Enter += this.TXTHOProjectKarfarma_Enter;
+            this.TXTHOProjectKarfarma.Leave += this.TXTHOProjectKarfarma_Leave;
+            this.TXTHOProjectEndDate.Leave += this.TXTHOProjectEndDate_Leave;
+            this.TXTHOProjectStartDate.Leave += this.TXTHOProjectStartDate_Leave;
+            this.TXTHOProjectDescription.Leave += this.TXTHOProjectDescription_Leave;
+            this.TXTHOProjectType.Leave += this.TXTHOProjectType_Leave;
+            this.TXTHONamayandegiURL.KeyDown += this.TXTHONamayandegiURL_KeyDown;
+            this.TXTHONamayandegiFax.KeyDown += this.TXTHONamayandegiFax_KeyDown;
+            this.TXTHONamayandegiManagerName.KeyDown += this.TXTHONamayandegiManagerName_KeyDown;
+            this.TXTHONamayandegiEmail.KeyDown += this.TXTHONamayandegiEmail_KeyDown;
+            this.TXTHOProjectName.KeyDown += this.TXTHOProjectName_KeyDown;
+            this.TXTHOProjectType.KeyDown += this.TXTHOProjectType_KeyDown;
+            this.TXTHOProjectDescription.KeyDown += this.TXTHOProjectDescription_KeyDown;
+            this.TXTHOProjectKarfarma.KeyDown += this.TXTHOProjectKarfarma_KeyDown;
+            this.TXTHOProjectStartDate.KeyDown += this.TXTHOProjectStartDate_KeyDown;
+            this.TXTHOProjectEndDate.KeyDown += this.TXTHOProjectEndDate_KeyDown;
+            this.nTextBox2.KeyDown += this.nTextBox2_KeyDown;
+            this.buttonX10.KeyDown += this.buttonX10_KeyDown;
+            this.buttonX9.KeyDown += this.buttonX9_KeyDown;
+            this.buttonX8.KeyDown += this.buttonX8_KeyDown;
+            this.TXTHOFactoryEmail.KeyDown += this.TXTHOFactoryEmail_KeyDown;
+            this.buttonX7.KeyDown += this.buttonX7_KeyDown;
+            this.buttonX6.KeyDown += this.buttonX6_KeyDown;
+            this.buttonX5.KeyDown += this.buttonX5_KeyDown;
+            this.TXTHAHamsarReshteh.KeyDown += this.TXTHAHamsarReshteh_KeyDown;
+            this.buttonX4.KeyDown += this.buttonX4_KeyDown;
+            this.buttonX3.KeyDown += this.buttonX3_KeyDown;
+            this.buttonX11.KeyDown += this.buttonX11_KeyDown;
+            this.buttonX2.KeyDown += this.buttonX2_KeyDown;
+            this.TXTHANationalCode.KeyDown += this.TXTHANationalCode_KeyDown;
+            this.comboBoxEx2.KeyDown += this.comboBoxEx2_KeyDown;
+            this.comboBoxEx4.KeyDown += this.comboBoxEx4_KeyDown;
+            this.comboBoxEx2.SelectedIndexChanged += this.comboBoxEx2_SelectedIndexChanged;
+            this.Load += this.Contacts_Load;
+            this.Shown += this.Contacts_Shown;
+            this.textBox1.TextChanged += this.textBox1_TextChanged;
+            this.grid11.CellContentClick += this.grid11_CellContentClick;
+            this.grid11.KeyDown += this.grid11_KeyDown;
+            this.grid11.MouseClick += this.grid11_MouseClick;
+            this.حذفToolStripMenuItem6.Click += this.حذفToolStripMenuItem6_Click;
+            this.حذفToolStripMenuItem7.Click += this.حذفToolStripMenuItem7_Click;
+            this.حToolStripMenuItem.Click += this.حToolStripMenuItem_Click;
+            this.حذفToolStripMenuItem8.Click += this.حذفToolStripMenuItem8_Click;
+            this.toolStripButton68.Click += this.toolStripButton68_Click;
+            this.toolStripButton4.Click += this.toolStripButton4_Click;
+            this.toolStripButton6.Click += this.toolStripButton6_Click_1;
+            this.toolStripButton70.Click += this.toolStripButton70_Click;
+            this.kolTextBox.Enter += this.kolTextBox_Enter;
+            this.moeenTextBox.Enter += this.moeenTextBox_Enter;
+            this.tafsili1TextBox.Enter += this.tafsili1TextBox_Enter;
+            this.tafsili2TextBox.Enter += this.tafsili2TextBox_Enter;
+            this.tafsili3TextBox.Enter += this.tafsili3TextBox_Enter;
+            this.tafsili4TextBox.Enter += this.tafsili4TextBox_Enter;
+            this.kolTextBox.Leave += this.kolTextBox_Leave;
+            this.moeenTextBox.Leave += this.moeenTextBox_Leave;
+            this.tafsili1TextBox.Leave += this.tafsili1TextBox_Leave;
+            this.tafsili2TextBox.Leave += this.tafsili2TextBox_Leave;
+            this.tafsili3TextBox.Leave += this.tafsili3TextBox_Leave;
+            this.tafsili4TextBox.Leave += this.tafsili4TextBox_Leave;
+            this.kolTextBox.KeyDown += this.kolTextBox_KeyDown;
+            this.moeenTextBox.KeyDown += this.moeenTextBox_KeyDown;
+            this.tafsili1TextBox.KeyDown += this.tafsili1TextBox_KeyDown;
+            this.tafsili2TextBox.KeyDown += this.tafsili2TextBox_KeyDown;
+            this.tafsili3TextBox.KeyDown += this.tafsili3TextBox_KeyDown;
+            this.tafsili4TextBox.KeyDown += this.tafsili4TextBox_KeyDown;
+            this.kolTextBox.TextChanged += this.kolTextBox_TextChanged;
+            this.moeenTextBox.TextChanged += this.moeenTextBox_TextChanged;
+            this.tafsili1TextBox.TextChanged += this.tafsili1TextBox_TextChanged;
+            this.tafsili2TextBox.TextChanged += this.tafsili2TextBox_TextChanged;
+            this.tafsili3TextBox.TextChanged += this.tafsili3TextBox_TextChanged;
+            this.tafsili4TextBox.TextChanged += this.tafsili4TextBox_TextChanged;
+            this.toolStripButton7.Click += this.toolStripButton7_Click;
+            this.toolStripButton16.Click += this.toolStripButton16_Click;
+            this.toolStripButton17.Click += this.toolStripButton17_Click;
+            this.grid2.KeyDown += this.grid2_KeyDown;
+            this.nTextBox1.Enter += this.nTextBox1_Enter;
+            this.comboBoxEx5.Enter += this.comboBoxEx5_Enter;
+            this.comboBoxEx5.Leave += this.comboBoxEx5_Leave;
+            this.nTextBox1.Leave += this.nTextBox1_Leave;
+            this.nTextBox1.KeyDown += this.nTextBox1_KeyDown;
+            this.buttonX12.Click += this.buttonX12_Click;
+            this.Activated += this.Contacts_Activated;
+            this.buttonX13.Click += this.buttonX13_Click;
+            this.textBox2.Enter += this.textBox2_Enter;
+            this.textBox2.Leave += this.textBox2_Leave;
+            this.txtSearch.Enter += this.txtSearch_Enter;
+            this.txtSearch.Leave += this.txtSearch_Leave;
+            this.txtSearch.TextChanged += this.txtSearch_TextChanged;
+            this.toolStripButton10.Click += this.toolStripButton10_Click;
+            this.toolStripButton14.Click += this.toolStripButton14_Click;
+            this.toolStripButton5.Click += this.toolStripButton5_Click;
+            this.textBox4.Enter += this.textBox4_Enter;
+            this.textBox2.KeyDown += this.textBox2_KeyDown;
+            this.radDropDownList1.KeyDown += this.radDropDownList1_KeyDown;
+            this.txtShenasehMelli.KeyDown += this.txtShenasehMelli_KeyDown;
+            this.comboBoxEx8.KeyDown += this.comboBoxEx8_KeyDown;
+            this.buttonX14.Click += this.buttonX14_Click;
+            this.buttonX15.Click += this.buttonX15_Click;
+            this.خروجیToolStripMenuItem.Click += this.خروجیToolStripMenuItem_Click;
+            this.ورودیToolStripMenuItem.Click += this.ورودیToolStripMenuItem_Click;
+            this.buttonX16.Click += this.buttonX16_Click;
+            this.buttonX17.Click += this.buttonX17_Click;
+            this.countryCBO.SelectedIndexChanged += this.countryCBO_SelectedIndexChanged;
+            this.ostanCBO.SelectedIndexChanged += this.ostanCBO_SelectedIndexChanged;
+            this.buttonX20.Click += this.buttonX20_Click;
+            this.buttonX19.Click += this.buttonX19_Click;
+            this.buttonX18.Click += this.buttonX18_Click;
+            this.textBox1.KeyDown += this.textBox1_KeyDown;
+            this.TXTHAFax.TextChanged += this.TXTHAFax_TextChanged;
+            this.pishNoWorkTxt.Enter += this.pishNoWorkTxt_Enter;
+            this.pishNoWorkTxt.Leave += this.pishNoWorkTxt_Leave;
+            this.pishNoHomeTxt.Enter += this.pishNoHomeTxt_Enter;
+            this.pishNoHomeTxt.Leave += this.pishNoHomeTxt_Leave;
+            this.TXTHAName.TextChanged += this.TXTHAName_TextChanged;
+            this.TXTHAFamily.TextChanged += this.TXTHAFamily_TextChanged;
+            this.TXTHANationalCode.TextChanged += this.TXTHANationalCode_TextChanged;
+            this.TXTHAHomeTel.TextChanged += this.TXTHAHomeTel_TextChanged;
+            this.TXTHAMobile.TextChanged += this.TXTHAMobile_TextChanged;
+            this.TXTHAWorkAddress.TextChanged += this.TXTHAWorkAddress_TextChanged;
+            this.TXTHAWorkTel.TextChanged += this.TXTHAWorkTel_TextChanged;
+            this.TXTHOMainOfficeAddress.TextChanged += this.TXTHOMainOfficeAddress_TextChanged;
+            this.txtShenasehMelli.TextChanged += this.txtShenasehMelli_TextChanged;
+            this.TXTHOEqtesadiCode.TextChanged += this.TXTHOEqtesadiCode_TextChanged;
+            this.TXTHAEmail.TextChanged += this.TXTHAEmail_TextChanged;
+            this.TXTHAWorkPostalCode.TextChanged += this.TXTHAWorkPostalCode_TextChanged;
+            this.richTextBox1.TextChanged += this.richTextBox1_TextChanged;
+            this.TXTHOName.TextChanged += this.TXTHOName_TextChanged;
+            this.TXTHAHomePostalCode.TextChanged += this.TXTHAHomePostalCode_TextChanged;
+            this.TXTHAHomeAddress.TextChanged += this.TXTHAHomeAddress_TextChanged;
+            this.telegramTxt.Enter += this.telegramTxt_Enter;
+            this.telegramTxt.Leave += this.telegramTxt_Leave;
+            this.cityCBO.KeyDown += this.cityCBO_KeyDown;
+            this.textBox4.Leave += this.textBox4_Leave;
+            this.comboBoxEx9.KeyDown += this.comboBoxEx9_KeyDown;
+            this.toolStripButton11.Click += this.toolStripButton11_Click;
+            this.مشاهدهتاریخچهToolStripMenuItem.Click += this.مشاهدهتاریخچهToolStripMenuItem_Click;
+            this.ثبتتاریخچهجدیدToolStripMenuItem.Click += this.ثبتتاریخچهجدیدToolStripMenuItem_Click;
+            this.tabControl1.SelectedTabChanged += this.tabControl1_SelectedTabChanged;
+            this.grid11.KeyUp += this.grid11_KeyUp;
+            this.TXTHOProjectName.Leave += this.TXTHOProjectName_Leave;
+            this.TXTHONamayandegiEmail.Leave += this.TXTHONamayandegiEmail_Leave;
+            this.TXTHONamayandegiManagerName.Leave += this.TXTHONamayandegiManagerName_Leave;
+            this.TXTHONamayandegiFax.Leave += this.TXTHONamayandegiFax_Leave;
+            this.TXTHONamayandegiURL.Leave += this.TXTHONamayandegiURL_Leave;
+            this.TXTHONamayandegiTel.Leave += this.TXTHONamayandegiTel_Leave;
+            this.TXTHONamayandegiAddress.Leave += this.TXTHONamayandegiAddress_Leave;
+            this.TXTHONamayandegiName.Leave += this.TXTHONamayandegiName_Leave;
+            this.TXTHOTolidiEmail.Leave += this.TXTHOTolidiEmail_Leave;
+            this.TXTHOTolidiManagerName.Leave += this.TXTHOTolidiManagerName_Leave;
+            this.TXTHOTolidiFax.Leave += this.TXTHOTolidiFax_Leave;
+            this.TXTHOTolidiTel.Leave += this.TXTHOTolidiTel_Leave;
+            this.TXTHOTolidiFactoryAddress.Leave += this.TXTHOTolidiFactoryAddress_Leave;
+            this.TXTHOTolidiOfficeAddress.Leave += this.TXTHOTolidiOfficeAddress_Leave;
+            this.TXTHOTolidiName.Leave += this.TXTHOTolidiName_Leave;
+            this.TXTHOFactoryEmail.Leave += this.TXTHOFactoryEmail_Leave;
+            this.TXTHOFactoryURL.Leave += this.TXTHOFactoryURL_Leave;
+            this.TXTHOFactoryFax.Leave += this.TXTHOFactoryFax_Leave;
+            this.TXTHOFactoryTel.Leave += this.TXTHOFactoryTel_Leave;
+            this.TXTHOFactoryAddress.Leave += this.TXTHOFactoryAddress_Leave;
+            this.TXTHOFactoryMAnagerName.Leave += this.TXTHOFactoryMAnagerName_Leave;
+            this.TXTHOUnitsDescription.Leave += this.TXTHOUnitsDescription_Leave;
+            this.TXTHOUnitsAddress.Leave += this.TXTHOUnitsAddress_Leave;
+            this.TXTHOUnitsManagerName.Leave += this.TXTHOUnitsManagerName_Leave;
+            this.TXTHOUnitsDakheli.Leave += this.TXTHOUnitsDakheli_Leave;
+            this.TXTHOUnitsTel.Leave += this.TXTHOUnitsTel_Leave;
+            this.TXTHOUnitsName.Leave += this.TXTHOUnitsName_Leave;
+            this.TXTHOEmail.Leave += this.TXTHOEmail_Leave;
+            this.TXTHOURL.Leave += this.TXTHOURL_Leave;
+            this.TXTHOFax.Leave += this.TXTHOFax_Leave;
+            this.TXTHOTel.Leave += this.TXTHOTel_Leave;
+            this.TXTHOMainOfficeAddress.Leave += this.TXTHOMainOfficeAddress_Leave;
+            this.TXTHOISO.Leave += this.TXTHOISO_Leave;
+            this.TXTHORotbeh.Leave += this.TXTHORotbeh_Leave;
+            this.TXTHOManagerName.Leave += this.TXTHOManagerName_Leave;
+            this.TXTHOWorkType.Leave += this.TXTHOWorkType_Leave;
+            this.TXTHOEqtesadiCode.Leave += this.TXTHOEqtesadiCode_Leave;
+            this.TXTHOName.Leave += this.TXTHOName_Leave;
+            this.TXTHAOtherDescription.Leave += this.TXTHAOtherDescription_Leave;
+            this.TXTHAOtherBimehNo.Leave += this.TXTHAOtherBimehNo_Leave;
+            this.comboBoxEx6.Leave += this.comboBoxEx6_Leave;
+            this.TXTHAOtherGovahinamehMotor.Leave += this.TXTHAOtherGovahinamehMotor_Leave;
+            this.TXTHAOtherGovahinamehNo.Leave += this.TXTHAOtherGovahinamehNo_Leave;
+            this.comboBoxEx7.Leave += this.comboBoxEx7_Leave;
+            this.TXTHAOtherGozarnameh.Leave += this.TXTHAOtherGozarnameh_Leave;
+            this.TXTHAZamenDescription.Leave += this.TXTHAZamenDescription_Leave;
+            this.TXTHAZamenMadrak.Leave += this.TXTHAZamenMadrak_Leave;
+            this.TXTHAZamenNationalCode.Leave += this.TXTHAZamenNationalCode_Leave;
+            this.TXTHAZamenTel.Leave += this.TXTHAZamenTel_Leave;
+            this.TXTHAZamenName.Leave += this.TXTHAZamenName_Leave;
+            this.TXTHAZamenAddress.Leave += this.TXTHAZamenAddress_Leave;
+            this.TXTHAMoarefName.Leave += this.TXTHAMoarefName_Leave;
+            this.TXTHAMoarefTel.Leave += this.TXTHAMoarefTel_Leave;
+            this.TXTHAChildBirthDate.Leave += this.TXTHAChildBirthDate_Leave;
+            this.TXTHAChildGender.Leave += this.TXTHAChildGender_Leave;
+            this.TXTHAChildNationalCode.Leave += this.TXTHAChildNationalCode_Leave;
+            this.TXTHAChildBirthPlace.Leave += this.TXTHAChildBirthPlace_Leave;
+            this.TXTHAChildName.Leave += this.TXTHAChildName_Leave;
+            this.TXTHAHamsarReshteh.Leave += this.TXTHAHamsarReshteh_Leave;
+            this.TXTHAHamsarEducation.Leave += this.TXTHAHamsarEducation_Leave;
+            this.TXTHAHamsarNAtionalCode.Leave += this.TXTHAHamsarNAtionalCode_Leave;
+            this.TXTHAHamsarBirthPlace.Leave += this.TXTHAHamsarBirthPlace_Leave;
+            this.TXTHAHamsarSHSH.Leave += this.TXTHAHamsarSHSH_Leave;
+            this.TXTHAHamsarBirthDate.Leave += this.TXTHAHamsarBirthDate_Leave;
+            this.TXTHAHamsarFatherName.Leave += this.TXTHAHamsarFatherName_Leave;
+            this.TXTHAHamsarMostar.Leave += this.TXTHAHamsarMostar_Leave;
+            this.TXTHAHamsarFamily.Leave += this.TXTHAHamsarFamily_Leave;
+            this.TXTHAHamsarName.Leave += this.TXTHAHamsarName_Leave;
+            this.TXTHASavabeqDescription.Leave += this.TXTHASavabeqDescription_Leave;
+            this.TXTHASavabeqSalary.Leave += this.TXTHASavabeqSalary_Leave;
+            this.TXTHASavabeqManagerName.Leave += this.TXTHASavabeqManagerName_Leave;
+            this.TXTHASavabeqEllat.Leave += this.TXTHASavabeqEllat_Leave;
+            this.TXTHASavabeqTel.Leave += this.TXTHASavabeqTel_Leave;
+            this.TXTHASavabeqAddress.Leave += this.TXTHASavabeqAddress_Leave;
+            this.TXTHASavabeqSemat.Leave += this.TXTHASavabeqSemat_Leave;
+            this.TXTHASavabeqEndDate.Leave += this.TXTHASavabeqEndDate_Leave;
+            this.TXTHASavabeqStartDate.Leave += this.TXTHASavabeqStartDate_Leave;
+            this.TXTHASavabeqName.Leave += this.TXTHASavabeqName_Leave;
+            this.TXTHAAmoozeshEndDate.Leave += this.TXTHAAmoozeshEndDate_Leave;
+            this.TXTHAAmoozeshStartDate.Leave += this.TXTHAAmoozeshStartDate_Leave;
+            this.TXTHAAmoozeshNomreh.Leave += this.TXTHAAmoozeshNomreh_Leave;
+            this.TXTHAAmoozeshInstitueName.Leave += this.TXTHAAmoozeshInstitueName_Leave;
+            this.TXTHAAmoozeshName.Leave += this.TXTHAAmoozeshName_Leave;
+            this.TXTHAPajhooheshDescription.Leave += this.TXTHAPajhooheshDescription_Leave;
+            this.TXTHAPajhooheshDate.Leave += this.TXTHAPajhooheshDate_Leave;
+            this.TXTHAPajhooheshType.Leave += this.TXTHAPajhooheshType_Leave;
+            this.TXTHAPajhooheshName.Leave += this.TXTHAPajhooheshName_Leave;
+            this.TXTHAEducationMoadel.Leave += this.TXTHAEducationMoadel_Leave;
+            this.TXTHAEducationEndDate.Leave += this.TXTHAEducationEndDate_Leave;
+            this.TXTHAEducationStartDate.Leave += this.TXTHAEducationStartDate_Leave;
+            this.TXTHAEducationUniversityName.Leave += this.TXTHAEducationUniversityName_Leave;
+            this.TXTHAEducationGerayesh.Leave += this.TXTHAEducationGerayesh_Leave;
+            this.TXTHAEducationReshteh.Leave += this.TXTHAEducationReshteh_Leave;
+            this.comboBoxEx3.Leave += this.comboBoxEx3_Leave;
+            this.TXTHAWorkDescription.Leave += this.TXTHAWorkDescription_Leave;
+            this.TXTHAWorkSemat.Leave += this.TXTHAWorkSemat_Leave;
+            this.TXTHAWorkBakhsh.Leave += this.TXTHAWorkBakhsh_Leave;
+            this.TXTHAWorkType.Leave += this.TXTHAWorkType_Leave;
+            this.TXTHAWorkPostalCode.Leave += this.TXTHAWorkPostalCode_Leave;
+            this.TXTHAWorkFax.Leave += this.TXTHAWorkFax_Leave;
+            this.TXTHAWorkDakheli.Leave += this.TXTHAWorkDakheli_Leave;
+            this.TXTHAWorkTel.Leave += this.TXTHAWorkTel_Leave;
+            this.TXTHAWorkAddress.Leave += this.TXTHAWorkAddress_Leave;
+            this.TXTHAWorkManager.Leave += this.TXTHAWorkManager_Leave;
+            this.TXTHAWorkName.Leave += this.TXTHAWorkName_Leave;
+            this.TXTHAName.KeyDown += this.TXTHAName_KeyDown;
+            this.TXTHAFamily.KeyDown += this.TXTHAFamily_KeyDown;
+            this.TXTHAMostar.KeyDown += this.TXTHAMostar_KeyDown;
+            this.TXTHAFatherName.KeyDown += this.TXTHAFatherName_KeyDown;
+            this.TXTHABirthDate.KeyDown += this.TXTHABirthDate_KeyDown;
+            this.TXTHASHSH.KeyDown += this.TXTHASHSH_KeyDown;
+            this.checkBox1.KeyDown += this.checkBox1_KeyDown;
+            this.TXTHABirthPlace.KeyDown += this.TXTHABirthPlace_KeyDown;
+            this.TXTHAGender.KeyDown += this.TXTHAGender_KeyDown;
+            this.TXTHASHSHSeri.KeyDown += this.TXTHASHSHSeri_KeyDown;
+            this.TXTHAHomeAddress.KeyDown += this.TXTHAHomeAddress_KeyDown;
+            this.TXTHAHomePostalCode.KeyDown += this.TXTHAHomePostalCode_KeyDown;
+            this.TXTHAFax.KeyDown += this.TXTHAFax_KeyDown;
+            this.TXTHAWebLog.KeyDown += this.TXTHAWebLog_KeyDown;
+            this.TXTHAHomeTel.KeyDown += this.TXTHAHomeTel_KeyDown;
+            this.TXTHAMobile.KeyDown += this.TXTHAMobile_KeyDown;
+            this.TXTHAEmail.KeyDown += this.TXTHAEmail_KeyDown;
+            this.TXTHAURL.KeyDown += this.TXTHAURL_KeyDown;
+            this.TXTHAWorkName.KeyDown += this.TXTHAWorkName_KeyDown;
+            this.TXTHAWorkManager.KeyDown += this.TXTHAWorkManager_KeyDown;
+            this.TXTHAWorkAddress.KeyDown += this.TXTHAWorkAddress_KeyDown;
+            this.TXTHAWorkTel.KeyDown += this.TXTHAWorkTel_KeyDown;
+            this.TXTHAWorkDakheli.KeyDown += this.TXTHAWorkDakheli_KeyDown;
+            this.TXTHAWorkFax.KeyDown += this.TXTHAWorkFax_KeyDown;
+            this.TXTHAWorkPostalCode.KeyDown += this.TXTHAWorkPostalCode_KeyDown;
+            this.TXTHAWorkType.KeyDown += this.TXTHAWorkType_KeyDown;
+            this.TXTHAWorkBakhsh.KeyDown += this.TXTHAWorkBakhsh_KeyDown;
+            this.TXTHAWorkSemat.KeyDown += this.TXTHAWorkSemat_KeyDown;
+            this.comboBoxEx3.KeyDown += this.comboBoxEx3_KeyDown;
+            this.TXTHAEducationReshteh.KeyDown += this.TXTHAEducationReshteh_KeyDown;
+            this.TXTHAEducationGerayesh.KeyDown += this.TXTHAEducationGerayesh_KeyDown;
+            this.TXTHAEducationUniversityName.KeyDown += this.TXTHAEducationUniversityName_KeyDown;
+            this.TXTHAEducationStartDate.KeyDown += this.TXTHAEducationStartDate_KeyDown;
+            this.TXTHAEducationEndDate.KeyDown += this.TXTHAEducationEndDate_KeyDown;
+            this.TXTHAEducationMoadel.KeyDown += this.TXTHAEducationMoadel_KeyDown;
+            this.buttonX1.Click += this.buttonX1_Click;
+            this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.Controls.Add(flowPanel);
+            this.Controls.Add(toolStripMain);
+            this.KeyPreview = true;
+            this.Name = "Contacts";
+            this.Text = "Contacts";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private static System.Windows.Forms.Label Caption(string text)
+        {
+            return new System.Windows.Forms.Label { Text = text, AutoSize = true, Margin = new System.Windows.Forms.Padding(6, 6, 0, 0) };
+        }
+
+        private System.Windows.Forms.TextBox TXTHAAmoozeshEndDate;
+        private System.Windows.Forms.TextBox TXTHAAmoozeshInstitueName;
+        private System.Windows.Forms.TextBox TXTHAAmoozeshName;
+        private System.Windows.Forms.TextBox TXTHAAmoozeshNomreh;
+        private System.Windows.Forms.TextBox TXTHAAmoozeshStartDate;
+        private System.Windows.Forms.TextBox TXTHABirthDate;
+        private System.Windows.Forms.TextBox TXTHABirthPlace;
+        private System.Windows.Forms.TextBox TXTHAChildBirthDate;
+        private System.Windows.Forms.TextBox TXTHAChildBirthPlace;
+        private System.Windows.Forms.TextBox TXTHAChildGender;
+        private System.Windows.Forms.TextBox TXTHAChildName;
+        private System.Windows.Forms.TextBox TXTHAChildNationalCode;
+        private System.Windows.Forms.TextBox TXTHAEducationEndDate;
+        private System.Windows.Forms.TextBox TXTHAEducationGerayesh;
+        private System.Windows.Forms.TextBox TXTHAEducationMoadel;
+        private System.Windows.Forms.TextBox TXTHAEducationReshteh;
+        private System.Windows.Forms.TextBox TXTHAEducationStartDate;
+        private System.Windows.Forms.TextBox TXTHAEducationUniversityName;
+        private System.Windows.Forms.TextBox TXTHAEmail;
+        private System.Windows.Forms.TextBox TXTHAFamily;
+        private System.Windows.Forms.TextBox TXTHAFatherName;
+        private System.Windows.Forms.TextBox TXTHAFax;
+        private System.Windows.Forms.TextBox TXTHAGender;
+        private System.Windows.Forms.TextBox TXTHAHamsarBirthDate;
+        private System.Windows.Forms.TextBox TXTHAHamsarBirthPlace;
+        private System.Windows.Forms.TextBox TXTHAHamsarEducation;
+        private System.Windows.Forms.TextBox TXTHAHamsarFamily;
+        private System.Windows.Forms.TextBox TXTHAHamsarFatherName;
+        private System.Windows.Forms.TextBox TXTHAHamsarMostar;
+        private System.Windows.Forms.TextBox TXTHAHamsarNAtionalCode;
+        private System.Windows.Forms.TextBox TXTHAHamsarName;
+        private System.Windows.Forms.TextBox TXTHAHamsarReshteh;
+        private System.Windows.Forms.TextBox TXTHAHamsarSHSH;
+        private System.Windows.Forms.TextBox TXTHAHomeAddress;
+        private System.Windows.Forms.TextBox TXTHAHomePostalCode;
+        private System.Windows.Forms.TextBox TXTHAHomeTel;
+        private System.Windows.Forms.TextBox TXTHAMoarefName;
+        private System.Windows.Forms.TextBox TXTHAMoarefTel;
+        private System.Windows.Forms.TextBox TXTHAMobile;
+        private System.Windows.Forms.TextBox TXTHAMostar;
+        private System.Windows.Forms.TextBox TXTHAName;
+        private System.Windows.Forms.TextBox TXTHANationalCode;
+        private System.Windows.Forms.TextBox TXTHAOtherBimehNo;
+        private System.Windows.Forms.TextBox TXTHAOtherDescription;
+        private System.Windows.Forms.TextBox TXTHAOtherGovahinamehMotor;
+        private System.Windows.Forms.TextBox TXTHAOtherGovahinamehNo;
+        private System.Windows.Forms.TextBox TXTHAOtherGozarnameh;
+        private System.Windows.Forms.TextBox TXTHAPajhooheshDate;
+        private System.Windows.Forms.TextBox TXTHAPajhooheshDescription;
+        private System.Windows.Forms.TextBox TXTHAPajhooheshName;
+        private System.Windows.Forms.TextBox TXTHAPajhooheshType;
+        private System.Windows.Forms.TextBox TXTHASHSH;
+        private System.Windows.Forms.TextBox TXTHASHSHSeri;
+        private System.Windows.Forms.TextBox TXTHASavabeqAddress;
+        private System.Windows.Forms.TextBox TXTHASavabeqDescription;
+        private System.Windows.Forms.TextBox TXTHASavabeqEllat;
+        private System.Windows.Forms.TextBox TXTHASavabeqEndDate;
+        private System.Windows.Forms.TextBox TXTHASavabeqManagerName;
+        private System.Windows.Forms.TextBox TXTHASavabeqName;
+        private System.Windows.Forms.TextBox TXTHASavabeqSalary;
+        private System.Windows.Forms.TextBox TXTHASavabeqSemat;
+        private System.Windows.Forms.TextBox TXTHASavabeqStartDate;
+        private System.Windows.Forms.TextBox TXTHASavabeqTel;
+        private System.Windows.Forms.TextBox TXTHAURL;
+        private System.Windows.Forms.TextBox TXTHAWebLog;
+        private System.Windows.Forms.TextBox TXTHAWorkAddress;
+        private System.Windows.Forms.TextBox TXTHAWorkBakhsh;
+        private System.Windows.Forms.TextBox TXTHAWorkDakheli;
+        private System.Windows.Forms.TextBox TXTHAWorkDescription;
+        private System.Windows.Forms.TextBox TXTHAWorkFax;
+        private System.Windows.Forms.TextBox TXTHAWorkManager;
+        private System.Windows.Forms.TextBox TXTHAWorkName;
+        private System.Windows.Forms.TextBox TXTHAWorkPostalCode;
+        private System.Windows.Forms.TextBox TXTHAWorkSemat;
+        private System.Windows.Forms.TextBox TXTHAWorkTel;
+        private System.Windows.Forms.TextBox TXTHAWorkType;
+        private System.Windows.Forms.TextBox TXTHAZamenAddress;
+        private System.Windows.Forms.TextBox TXTHAZamenDescription;
+        private System.Windows.Forms.TextBox TXTHAZamenMadrak;
+        private System.Windows.Forms.TextBox TXTHAZamenName;
+        private System.Windows.Forms.TextBox TXTHAZamenNationalCode;
+        private System.Windows.Forms.TextBox TXTHAZamenTel;
+        private System.Windows.Forms.TextBox TXTHOEmail;
+        private System.Windows.Forms.TextBox TXTHOEqtesadiCode;
+        private System.Windows.Forms.TextBox TXTHOFactoryAddress;
+        private System.Windows.Forms.TextBox TXTHOFactoryEmail;
+        private System.Windows.Forms.TextBox TXTHOFactoryFax;
+        private System.Windows.Forms.TextBox TXTHOFactoryMAnagerName;
+        private System.Windows.Forms.TextBox TXTHOFactoryTel;
+        private System.Windows.Forms.TextBox TXTHOFactoryURL;
+        private System.Windows.Forms.TextBox TXTHOFax;
+        private System.Windows.Forms.TextBox TXTHOISO;
+        private System.Windows.Forms.TextBox TXTHOMainOfficeAddress;
+        private System.Windows.Forms.TextBox TXTHOManagerName;
+        private System.Windows.Forms.TextBox TXTHONamayandegiAddress;
+        private System.Windows.Forms.TextBox TXTHONamayandegiEmail;
+        private System.Windows.Forms.TextBox TXTHONamayandegiFax;
+        private System.Windows.Forms.TextBox TXTHONamayandegiManagerName;
+        private System.Windows.Forms.TextBox TXTHONamayandegiName;
+        private System.Windows.Forms.TextBox TXTHONamayandegiTel;
+        private System.Windows.Forms.TextBox TXTHONamayandegiURL;
+        private System.Windows.Forms.TextBox TXTHOName;
+        private System.Windows.Forms.TextBox TXTHOProjectDescription;
+        private System.Windows.Forms.TextBox TXTHOProjectEndDate;
+        private System.Windows.Forms.TextBox TXTHOProjectKarfarma;
+        private System.Windows.Forms.TextBox TXTHOProjectName;
+        private System.Windows.Forms.TextBox TXTHOProjectStartDate;
+        private System.Windows.Forms.TextBox TXTHOProjectType;
+        private System.Windows.Forms.TextBox TXTHORotbeh;
+        private System.Windows.Forms.TextBox TXTHOTel;
+        private System.Windows.Forms.TextBox TXTHOTolidiEmail;
+        private System.Windows.Forms.TextBox TXTHOTolidiFactoryAddress;
+        private System.Windows.Forms.TextBox TXTHOTolidiFax;
+        private System.Windows.Forms.TextBox TXTHOTolidiManagerName;
+        private System.Windows.Forms.TextBox TXTHOTolidiName;
+        private System.Windows.Forms.TextBox TXTHOTolidiOfficeAddress;
+        private System.Windows.Forms.TextBox TXTHOTolidiTel;
+        private System.Windows.Forms.TextBox TXTHOURL;
+        private System.Windows.Forms.TextBox TXTHOUnitsAddress;
+        private System.Windows.Forms.TextBox TXTHOUnitsDakheli;
+        private System.Windows.Forms.TextBox TXTHOUnitsDescription;
+        private System.Windows.Forms.TextBox TXTHOUnitsManagerName;
+        private System.Windows.Forms.TextBox TXTHOUnitsName;
+        private System.Windows.Forms.TextBox TXTHOUnitsTel;
+        private System.Windows.Forms.TextBox TXTHOWorkType;
+        private DevComponents.DotNetBar.ButtonX buttonX1;
+        private DevComponents.DotNetBar.ButtonX buttonX16;
+        private System.Windows.Forms.CheckBox checkBox1;
+        private System.Windows.Forms.CheckBox checkBox2;
+        private System.Windows.Forms.ComboBox cityCBO;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx1;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx2;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx3;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx4;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx5;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx6;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx7;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx8;
+        private System.Windows.Forms.ComboBox countryCBO;
+        private WindowsFormsControlLibrary1.CustomerHistory customerHistory1;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX1;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX10;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX2;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX3;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX4;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX5;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX6;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX7;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX8;
+        private DevComponents.DotNetBar.Controls.DataGridViewX dataGridViewX9;
+        private DevComponents.DotNetBar.Controls.DataGridViewX grid11;
+        private DevComponents.DotNetBar.Controls.DataGridViewX grid2;
+        private System.Windows.Forms.TextBox kolTextBox;
+        private System.Windows.Forms.Label lKol;
+        private System.Windows.Forms.Label lMoeen;
+        private System.Windows.Forms.Label lTafsili1;
+        private System.Windows.Forms.Label lTafsili2;
+        private System.Windows.Forms.Label lTafsili3;
+        private System.Windows.Forms.Label lTafsili4;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.Label label130;
+        private System.Windows.Forms.Label label150;
+        private System.Windows.Forms.Label label16;
+        private System.Windows.Forms.Label label19;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label20;
+        private System.Windows.Forms.Label label22;
+        private System.Windows.Forms.Label label23;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label84;
+        private System.Windows.Forms.Label label85;
+        private System.Windows.Forms.Label label89;
+        private System.Windows.Forms.TextBox moeenTextBox;
+        private NumericTextBox.NTextBox nTextBox1;
+        private NumericTextBox.NTextBox nTextBox2;
+        private System.Windows.Forms.ComboBox ostanCBO;
+        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.TextBox pishNoHomeTxt;
+        private System.Windows.Forms.TextBox pishNoWorkTxt;
+        private WindowsFormsControlLibrary1.PublicCode publicCode1;
+        private Telerik.WinControls.UI.RadCheckedDropDownList radCheckedDropDownList1;
+        private Telerik.WinControls.UI.RadDropDownList radDropDownList1;
+        private Telerik.WinControls.UI.RadDropDownList radDropDownList2;
+        private Telerik.WinControls.UI.RadGridView radGridView1;
+        private System.Windows.Forms.RichTextBox richTextBox1;
+        private WindowsFormsControlLibrary1.SoorathesabAshkhas soorathesabAshkhas1;
+        private DevComponents.DotNetBar.TabControl tabControl1;
+        private DevComponents.DotNetBar.TabItem tabItem19;
+        private DevComponents.DotNetBar.TabItem tabItem21;
+        private DevComponents.DotNetBar.TabItem tabItem23;
+        private DevComponents.DotNetBar.TabItem tabItem24;
+        private System.Windows.Forms.TextBox tafsili1TextBox;
+        private System.Windows.Forms.TextBox tafsili2TextBox;
+        private System.Windows.Forms.TextBox tafsili3TextBox;
+        private System.Windows.Forms.TextBox tafsili4TextBox;
+        private System.Windows.Forms.TextBox telegramTxt;
+        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.TextBox textBox2;
+        private System.Windows.Forms.TextBox textBox4;
+        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.TextBox txtSearch;
+        private System.Windows.Forms.TextBox txtShenasehMelli;
+        private DevComponents.DotNetBar.ButtonX buttonX10;
+        private DevComponents.DotNetBar.ButtonX buttonX9;
+        private DevComponents.DotNetBar.ButtonX buttonX8;
+        private DevComponents.DotNetBar.ButtonX buttonX7;
+        private DevComponents.DotNetBar.ButtonX buttonX6;
+        private DevComponents.DotNetBar.ButtonX buttonX5;
+        private DevComponents.DotNetBar.ButtonX buttonX4;
+        private DevComponents.DotNetBar.ButtonX buttonX3;
+        private DevComponents.DotNetBar.ButtonX buttonX11;
+        private DevComponents.DotNetBar.ButtonX buttonX2;
+        private System.Windows.Forms.ToolStripMenuItem حذفToolStripMenuItem6;
+        private System.Windows.Forms.ToolStripMenuItem حذفToolStripMenuItem7;
+        private System.Windows.Forms.ToolStripMenuItem حToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem حذفToolStripMenuItem8;
+        private System.Windows.Forms.ToolStripButton toolStripButton68;
+        private System.Windows.Forms.ToolStripButton toolStripButton4;
+        private System.Windows.Forms.ToolStripButton toolStripButton6;
+        private System.Windows.Forms.ToolStripButton toolStripButton70;
+        private System.Windows.Forms.ToolStripButton toolStripButton7;
+        private System.Windows.Forms.ToolStripButton toolStripButton16;
+        private System.Windows.Forms.ToolStripButton toolStripButton17;
+        private DevComponents.DotNetBar.ButtonX buttonX12;
+        private DevComponents.DotNetBar.ButtonX buttonX13;
+        private System.Windows.Forms.ToolStripButton toolStripButton10;
+        private System.Windows.Forms.ToolStripButton toolStripButton14;
+        private System.Windows.Forms.ToolStripButton toolStripButton5;
+        private DevComponents.DotNetBar.ButtonX buttonX14;
+        private DevComponents.DotNetBar.ButtonX buttonX15;
+        private System.Windows.Forms.ToolStripMenuItem خروجیToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ورودیToolStripMenuItem;
+        private DevComponents.DotNetBar.ButtonX buttonX17;
+        private DevComponents.DotNetBar.ButtonX buttonX20;
+        private DevComponents.DotNetBar.ButtonX buttonX19;
+        private DevComponents.DotNetBar.ButtonX buttonX18;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx9;
+        private System.Windows.Forms.ToolStripButton toolStripButton11;
+        private System.Windows.Forms.ToolStripMenuItem مشاهدهتاریخچهToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ثبتتاریخچهجدیدToolStripMenuItem;
+        private DevComponents.DotNetBar.TabItem tabItem22;
     }
 }
