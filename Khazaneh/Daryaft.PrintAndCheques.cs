@@ -343,8 +343,9 @@ namespace Khazaneh
                     rpt["bankName"] = tbl3.Rows[0]["name"].ToString();
                 }
                 rpt["chequeQuantity"] = chequeQuantity.ToString();
-                // The total comes from the form's current box, not from the stored receipt.
-                rpt["totalPrice"] = nTextBox6.Text.Trim();
+                // The total is the stored receipt's cash, bank and discount plus its printed cheques.
+                rpt["totalPrice"] = Public.Class1.money(Convert.ToDouble(tbl.Rows[0]["naqd"]) + Convert.ToDouble(tbl.Rows[0]["bankPrice"]) +
+                    Convert.ToDouble(tbl.Rows[0]["takhfifPrice"]) + Convert.ToDouble(chequeTbl.Compute("sum(price)", "")));
                 viewer.Report.Show(this);
             }
             catch (Exception ex)

@@ -725,10 +725,9 @@ namespace Khazaneh
                     }
                     report1["chequeQuantity"] = chequeQuantity.ToString();
                     report1["takhfifPrice"] = Convert.ToDouble(dt_pardakht.Rows[0]["takhfifPrice"]);
-                    // The total is taken from the form's current text, not from the stored
-                    // voucher, so it matches the saved record only when that voucher is the one on
-                    // screen.
-                    report1["totalPrice"] = nTextBox8.Text.Trim();
+                    // The total is the stored voucher's cash, bank and discount plus its printed
+                    // cheques.
+                    report1["totalPrice"] = Public.Class1.money(Convert.ToDouble(dt_pardakht.Rows[0]["naqd"]) + Convert.ToDouble(dt_pardakht.Rows[0]["bankPrice"]) + Convert.ToDouble(dt_pardakht.Rows[0]["takhfifPrice"]) + Convert.ToDouble(dtPrint.Compute("sum(price)", "")));
                     viewer.Report.Show(this);
                     dtBank.Dispose();
                     dtCustomer.Dispose();

@@ -87,8 +87,12 @@ namespace Tests
             Assert.Equal(250000.0, Sum(voucher, "bedehkar", "kol = 110"));
             Assert.Equal(250000.0, Sum(voucher, "bestankar", "kol = 100"));
 
-            // Open it again by its number, then delete it behind the password (the admin's is empty).
+            // Printed by its number while the form holds a new receipt, it shows its own total.
             Get<TextBox>(f, "nTextBox5").Text = saved.Rows[0]["code"].ToString();
+            Ui.Run(() => f.GetType().GetMethod("toolStripButton5_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+            Assert.Contains("totalPrice = 250,000", PrintedReceipt());
+
+            // Open it again by its number, then delete it behind the password (the admin's is empty).
             Ui.Run(() => f.GetType().GetMethod("nTextBox5_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Return) }));
             Assert.Equal("250000", Get<NumericTextBox.NTextBox>(f, "nTextBox1").SimpleText);
             Ui.Answer = DialogResult.Yes;
@@ -399,7 +403,7 @@ namespace Tests
             Assert.Equal(1L, Convert.ToInt64(MainAction.PublicSelect("select count(*) from shHeader where type = 29").Rows[0][0]));
         }
 
-        /// <summary>A payment by one of our own cheques and cash, with no customer's cheque: its receipt, printed on saving and from the toolbar, counts that cheque, and the one printed on saving shows the whole amount.</summary>
+        /// <summary>A payment by one of our own cheques and cash, with no customer's cheque: its receipt, printed on saving and from the toolbar, counts that cheque and shows the whole amount.</summary>
         [Fact]
         public void PardakhtReceiptCountsOwnChequesWhenNoCustomersChequeIsPaid()
         {
@@ -421,7 +425,9 @@ namespace Tests
 
             Get<TextBox>(f, "nTextBox5").Text = MainAction.PublicSelect("select code from pardakht").Rows[0][0].ToString();
             Ui.Run(() => f.GetType().GetMethod("toolStripButton5_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
-            Assert.Contains("chequeQuantity = 1", PrintedReceipt());
+            receipt = PrintedReceipt();
+            Assert.Contains("chequeQuantity = 1", receipt);
+            Assert.Contains("totalPrice = 350,000", receipt);
             f.Close();
         }
 
