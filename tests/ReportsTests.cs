@@ -182,6 +182,26 @@ namespace Tests
         }
 
         [Fact]
+        public void AllDepotStockCardsNetOutMovesBetweenDepots()
+        {
+            TestDatabase.Start();
+            long customer;
+            long product = Trade(out customer);
+            // Three moved from depot 1 to depot 2, and a transfer of another fiscal period on the same day.
+            foreach (long fp in new[] { PublicVars.fpCode, PublicVars.fpCode + 1 })
+                Insert("insert into anbarToAnbar (date, time, depoSource, depoDestination, fpCode, productPK, quantity, sanadNo, uniqPrice, totalPrice) values ('1403/02/10 10:00:00', '10:00:00', 1, 2, @fp, @p, 3, 1, 0, 0)", "@fp", fp, "@p", product);
+            // A waste document that moves two to depot 2.
+            long waste = Insert("insert into factorHeader (code, customerPK, date, time, factorType, fpCode, active, iszayeatHazineh) values (9, 0, '1403/02/11', '10:00:00', 'zayeat', @fp, 1, 0)", "@fp", PublicVars.fpCode);
+            Insert("insert into factorBody (headerCode, productPK, quantity, uniqPrice, totalPrice1, fpCode, recordType, depoPK, depo2PK) values (@h, @p, 2, 0, 0, @fp, 'factor', 1, 2)", "@h", waste, "@p", product, "@fp", PublicVars.fpCode);
+            foreach (DataView card in new[] { Reports.Cardex.Cardex.proccessNoDepo(product, "1403/01/01", "1403/02/30", PublicVars.fpCode, 0),
+                new Reports.Cardex.Cardex().proccessNoDepoThread(product, "1403/01/01", "1403/02/30", PublicVars.fpCode, 0) })
+            {
+                Assert.Equal(5, Column(card, "mandehQuantity").Last());
+                Assert.Equal(2, card.Cast<DataRowView>().Count(r => r["factorType"].ToString() == "anbartoanbar"));
+            }
+        }
+
+        [Fact]
         public void DayBookListsEveryChequeOfAReceiptOrPayment()
         {
             TestDatabase.Start();

@@ -334,8 +334,9 @@ namespace Reports.Cardex
                 }
             }
             // Waste documents flagged iszayeatHazineh = 1 are outputs under the type
-            // "zayeatHazineh". The next query takes flag 0 as inputs under "zayeat", so each waste
-            // row lands in exactly one of the two.
+            // "zayeatHazineh". The next query takes flag 0, a move from depoPK to depo2PK, as an
+            // input and a matching output under "zayeat", so each waste row lands in exactly one
+            // of the two.
             r = Public.DBManagement.MainAction.PublicSelect("select factorHeader.factorType as factorType,factorBody.recordType,factorHeader.time as factorTime,factorHeader.Code as factorCode,factorHeader.date as factorDate,factorHeader.pk as factorPK,* from factorHeader inner join factorBody on factorHeader.pk = factorBody.headerCode where date >='" + firstDate + "' and date <= '" + secondDate + "' and (factorType = 'zayeat') and factorHeader.fpCode = " + fpCode + " and factorHeader.iszayeatHazineh = 1 and productpk = " + product + "");
             if (r.Rows.Count > 0)
             {
@@ -364,7 +365,7 @@ namespace Reports.Cardex
                     g["factorPK"] = Convert.ToInt64(d["factorPK"]);
                     g["type"] = "input";
                     g["factorType"] = "zayeat";
-                    g["depo"] = Convert.ToInt64(d["depoPK"]);
+                    g["depo"] = Convert.ToInt64(d["depo2PK"]);
                     g["product"] = Convert.ToInt64(d["productPK"]);
                     g["quantity"] = Convert.ToDouble(d["quantity"]);
                     g["uniqPrice"] = Convert.ToDouble(d["uniqPrice"]);
@@ -372,12 +373,18 @@ namespace Reports.Cardex
                     g["time"] = d["factortime"].ToString();
                     g["code"] = Convert.ToInt64(d["factorCode"]);
                     t.Rows.Add(g);
+                    DataRow o = t.NewRow();
+                    o.ItemArray = g.ItemArray;
+                    o["type"] = "output";
+                    o["depo"] = Convert.ToInt64(d["depoPK"]);
+                    t.Rows.Add(o);
                 }
             }
 
-            // Transfers are not filtered by fpCode. Each one is recorded only as an input to
-            // depoDestination, with sanadNo serving as both factorPK and code.
-            r = action.PublicSelectThread(@"select * from anbarToAnbar where date >='" + firstDate + "' and date <= '" + secondDate + "' and productpk = " + product + "", Public.PublicVars.publicConString);
+            // Each transfer of this fiscal period is recorded as an input to depoDestination and a
+            // matching output from depoSource, so over all depots it nets to zero. sanadNo serves
+            // as both factorPK and code.
+            r = action.PublicSelectThread(@"select * from anbarToAnbar where date >='" + firstDate + "' and date <= '" + secondDate + "' and fpCode = " + fpCode + " and productpk = " + product + "", Public.PublicVars.publicConString);
             if (r.Rows.Count > 0)
             {
                 foreach (DataRow d in r.Rows)
@@ -395,6 +402,11 @@ namespace Reports.Cardex
                     g["time"] = d["time"].ToString();
                     g["code"] = Convert.ToInt64(d["sanadNo"]);
                     t.Rows.Add(g);
+                    DataRow o = t.NewRow();
+                    o.ItemArray = g.ItemArray;
+                    o["type"] = "output";
+                    o["depo"] = Convert.ToInt64(d["depoSource"]);
+                    t.Rows.Add(o);
                 }
             }
             // All sort keys except code are strings compared as text. For the same date, time and

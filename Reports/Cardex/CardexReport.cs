@@ -7,9 +7,10 @@ namespace Reports.Cardex
     {
         /// <summary>
         /// Builds the stock card for one product across every depot for the given fiscal period.
-        /// Each source document becomes one "input" or "output" row, and running quantity and value
-        /// balances are then filled in date order. It returns a DataView over a new table sorted by
-        /// date, time, code and type, and the view is empty when nothing matches.
+        /// Each source document becomes one "input" or "output" row, a move between depots one of
+        /// each, and running quantity and value balances are then filled in date order. It returns
+        /// a DataView over a new table sorted by date, time, code and type, and the view is empty
+        /// when nothing matches.
         /// </summary>
         public static System.Data.DataView proccessNoDepo(long product,string firstDate,string secondDate,long fpCode,long tolidRowsCount)
         {
@@ -353,8 +354,9 @@ namespace Reports.Cardex
                     newdt.Rows.Add(newdr);
                 }
             }
-            // Waste documents with iszayeatHazineh = 0 are booked as input rows of type "zayeat".
-            // This is the opposite direction to the query above.
+            // Waste documents with iszayeatHazineh = 0 move stock from depoPK to depo2PK. Each is
+            // booked as an input row of type "zayeat" into depo2PK and a matching output from
+            // depoPK, so the all-depot balance is unchanged.
             data = Public.DBManagement.MainAction.PublicSelect("select factorHeader.factorType as factorType,factorBody.recordType,factorHeader.time as factorTime,factorHeader.Code as factorCode,factorHeader.date as factorDate,factorHeader.pk as factorPK,* from factorHeader inner join factorBody on factorHeader.pk = factorBody.headerCode where date >='" + firstDate + "' and date <= '" + secondDate + "' and (factorType = 'zayeat') and factorHeader.fpCode = " + fpCode + " and factorHeader.iszayeatHazineh = 0 and productpk = " + product);
             if (data.Rows.Count > 0)
             {
@@ -364,7 +366,7 @@ namespace Reports.Cardex
                     newdr["factorPK"] = Convert.ToInt64(R["factorPK"]);
                     newdr["type"] = "input";
                     newdr["factorType"] = "zayeat";
-                    newdr["depo"] = Convert.ToInt64(R["depoPK"]);
+                    newdr["depo"] = Convert.ToInt64(R["depo2PK"]);
                     newdr["product"] = Convert.ToInt64(R["productPK"]);
                     newdr["quantity"] = Convert.ToDouble(R["quantity"]);
                     newdr["uniqPrice"] = Convert.ToDouble(R["uniqPrice"]);
@@ -372,13 +374,18 @@ namespace Reports.Cardex
                     newdr["time"] = R["factortime"].ToString();
                     newdr["code"] = Convert.ToInt64(R["factorCode"]);
                     newdt.Rows.Add(newdr);
+                    System.Data.DataRow outdr = newdt.NewRow();
+                    outdr.ItemArray = newdr.ItemArray;
+                    outdr["type"] = "output";
+                    outdr["depo"] = Convert.ToInt64(R["depoPK"]);
+                    newdt.Rows.Add(outdr);
                 }
             }
-            // Warehouse transfers are not filtered by fpCode, so every transfer in the date range
-            // counts. Each one adds only an input into depoDestination, and no matching output
-            // from a source depot is written. Since this card spans all depots, every transfer
-            // raises the total quantity. sanadNo serves as both factorPK and code.
-            data = Public.DBManagement.MainAction.PublicSelect("select * from anbarToAnbar where date >='" + firstDate + "' and date <= '" + secondDate + "' and productpk = " + product);
+            // Each warehouse transfer of this fiscal period adds an input into depoDestination and
+            // a matching output from depoSource. Since this card spans all depots, the two cancel
+            // and transfers leave the total quantity unchanged. sanadNo serves as both factorPK
+            // and code.
+            data = Public.DBManagement.MainAction.PublicSelect("select * from anbarToAnbar where date >='" + firstDate + "' and date <= '" + secondDate + "' and fpCode = " + fpCode + " and productpk = " + product);
             if (data.Rows.Count > 0)
             {
                 foreach (System.Data.DataRow R in data.Rows)
@@ -396,6 +403,11 @@ namespace Reports.Cardex
                     newdr["time"] = R["time"].ToString();
                     newdr["code"] = Convert.ToInt64(R["sanadNo"]);
                     newdt.Rows.Add(newdr);
+                    System.Data.DataRow outdr = newdt.NewRow();
+                    outdr.ItemArray = newdr.ItemArray;
+                    outdr["type"] = "output";
+                    outdr["depo"] = Convert.ToInt64(R["depoSource"]);
+                    newdt.Rows.Add(outdr);
                 }
             }
             double sumInQuantity = 0;
