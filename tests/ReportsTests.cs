@@ -199,6 +199,8 @@ namespace Tests
                 Assert.Equal(5, Column(card, "mandehQuantity").Last());
                 Assert.Equal(2, card.Cast<DataRowView>().Count(r => r["factorType"].ToString() == "anbartoanbar"));
             }
+            // Depot 2's own card takes the transfer of this fiscal period alone.
+            Assert.Single(Reports.Cardex.Cardex.proccess(2, product, "1403/01/01", "1403/02/30", new DataTable(), new DataTable(), PublicVars.fpCode, 0).Cast<DataRowView>(), r => r["factorType"].ToString() == "anbartoanbar");
         }
 
         [Fact]

@@ -437,7 +437,7 @@ namespace Reports.Cardex
             //AnbarToAnbar
             if (anbarToAnbarDT.Rows.Count == 0)
             {
-                dt = MainAction.PublicSelect("select * from anbarToAnbar where date >='" + firstDate.Replace("'", "''") + "' and date <= '" + secondDate.Replace("'", "''") + "' and (depoDestination = " + depo + " or depoSource = " + depo + ") and productpk = " + product);
+                dt = MainAction.PublicSelect("select * from anbarToAnbar where date >='" + firstDate.Replace("'", "''") + "' and date <= '" + secondDate.Replace("'", "''") + "' and fpCode = " + fpCode + " and (depoDestination = " + depo + " or depoSource = " + depo + ") and productpk = " + product);
             }
             else
             {
