@@ -1096,6 +1096,7 @@ namespace Kharidforoosh
                                                 uniqPrice = Convert.ToDouble(dt2.Rows[dt2.Rows.Count - 1]["averagePrice"]);
                                             }
                                             MainAction.PublicIUD("update anbartoanbar set depoDestination = " + Convert.ToInt64(this.grid1["depoDestinationpk", i].Value) + ",depoSource = " + Convert.ToInt64(this.grid1["depoSourcepk", i].Value) + ",productPK = " + Convert.ToInt64(this.grid1["kalapk", i].Value) + ",rowDescription = '" + this.grid1["description", i].Value.ToString().Replace("'", "''") + "',uniqPrice = " + uniqPrice + ",totalDescription = '" + (textBox1.Text.Trim().Replace("'", "''")) + "',totalPrice = " + ftotalPrice + ",shenavar = '" + Class1.MakeShenavarToString(shenavarTbl) + "',quantity = " + Convert.ToDouble(this.grid1["quantity", i].Tag) + " where fpCode = " + PublicVars.fpCode + " and pk = " + this.grid1["pk", i].Value);
+                                            MainAction.Execute("update anbartoanbar set date = @date where fpCode = @fp and pk = @pk", PublicVars.publicConString, "@date", calendar2.GetDate() + " " + this.calendar2.Tag.ToString(), "@fp", PublicVars.fpCode, "@pk", Convert.ToInt64(this.grid1["pk", i].Value));
                                         }
                                         MainAction.PublicIUD("update anbartoanbar set radif = " + (i + 1) + " where fpCode = " + PublicVars.fpCode + " and pk = " + this.grid1["pk", i].Value);
                                     }

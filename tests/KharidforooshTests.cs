@@ -366,7 +366,7 @@ namespace Tests
             f.Close();
         }
 
-        /// <summary>A transfer is saved under one number; opened again, a changed product reaches its saved line.</summary>
+        /// <summary>A transfer is saved under one number; opened again, a changed product and date reach its saved line.</summary>
         [Fact]
         public void TransferBetweenDeposIsSavedUnderOneNumber()
         {
@@ -397,11 +397,14 @@ namespace Tests
             Assert.Equal(2L, Convert.ToInt64(t.Rows[0]["depoDestination"]));
             Assert.Equal(2.0, Convert.ToDouble(t.Rows[0]["quantity"]));
             Assert.Equal(1000.0, Convert.ToDouble(t.Rows[0]["uniqPrice"]));
-            // Opened again (saving reloads it): its line turned to a product never moved before.
+            // Opened again (saving reloads it): its line turned to a product never moved before, then its date changed.
             grid["Product", 0].Tag = "102";
             grid["kalaPK", 0].Value = 2;
             Click(f, "toolStripButton2");
             Assert.Equal(2L, Count("select productPK from anbarToAnbar"));
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/07/05");
+            Click(f, "toolStripButton2");
+            Assert.StartsWith("1403/07/05", MainAction.PublicSelect("select date from anbarToAnbar").Rows[0][0].ToString());
             f.Close();
         }
 
