@@ -619,9 +619,9 @@ namespace Customization.DalriRia
 
                     #region [حسابداری]
                     dbIP = ".";
-                    dbPassword = "<DB_PASSWORD>";
-                    dbUserName = "shopuser";
-                    dbName = "shopuser";
+                    dbPassword = System.Configuration.ConfigurationManager.AppSettings["webDbPassword"] ?? string.Empty;
+                    dbUserName = System.Configuration.ConfigurationManager.AppSettings["webDbUser"] ?? string.Empty;
+                    dbName = System.Configuration.ConfigurationManager.AppSettings["webDbName"] ?? string.Empty;
                     #endregion
 
                     #region [تنظیمات]

@@ -619,9 +619,9 @@ namespace Customization.WordPress
                     this.ftpUserName = Public.PublicVars.webFtpUser;
                     this.ftpPassword = Public.PublicVars.webFtpPassword;
                     this.dbIP = ".";
-                    this.dbPassword = "DB_PASSWORD_PLACEHOLDER";
-                    this.dbUserName = "siteuser";
-                    this.dbName = "siteuser";
+                    this.dbPassword = System.Configuration.ConfigurationManager.AppSettings["webDbPassword"] ?? string.Empty;
+                    this.dbUserName = System.Configuration.ConfigurationManager.AppSettings["webDbUser"] ?? string.Empty;
+                    this.dbName = System.Configuration.ConfigurationManager.AppSettings["webDbName"] ?? string.Empty;
                     this.textBox4.Text = d.Rows[0]["username"].ToString();
                     this.textBox3.Text = d.Rows[0]["password"].ToString();
                     this.textBox5.Text = d.Rows[0]["dbName"].ToString();
