@@ -474,10 +474,9 @@ namespace Tests
             Assert.Equal("مریم السادات احمدی", MainAction.PublicSelect("select name from tafsili1 where pk = " + c["tafsili1"]).Rows[0][0].ToString());
         }
 
-        [Fact]
-        public void WebShopSettingsAreSavedAndOnlyATickedOrderIsImportedAsALocalSaleInvoice()
+        /// <summary>Groups, a depo and a product here, and on a new web shop database one order of that product (returned).</summary>
+        static string WebShopWithOneOrder()
         {
-            Start();
             long fp = PublicVars.fpCode;
             MainAction.PublicIUD("insert into contactsGroups1 (name, fpCode) values ('سایت', " + fp + ")");
             MainAction.PublicIUD("insert into contactsGroups2 (name, fpCode, group1PK) values ('خریداران', " + fp + ", 1)");
@@ -488,6 +487,15 @@ namespace Tests
             MainAction.Execute("insert into contacts (name, mobile, address) values ('سارا کریمی', '09120000000', 'تهران'); insert into products (code, name, pkHesabdari, fpCode) values (1, 'سایبان', 1, 1); "
                 + "insert into factorHeader (customerPK, date, factorType, finalPrice, fish, hesabdariBankPK, winfactorPK) values (1, '1403/06/10 10:00:00', 'havaleh', 5000, 77, 0, 0); "
                 + "insert into factorBody (headerPk, productPK, quantity, uniqPrice, totalPrice1, totalPrice2, totalPrice3) values (1, 1, 1, 5000, 5000, 5000, 5000)", web);
+            return web;
+        }
+
+        [Fact]
+        public void WebShopSettingsAreSavedAndOnlyATickedOrderIsImportedAsALocalSaleInvoice()
+        {
+            Start();
+            long fp = PublicVars.fpCode;
+            string web = WebShopWithOneOrder();
             Customization.Web.Setting f = new Customization.Web.Setting();
             Ui.Run(() => f.Show());
             foreach (string list in new[] { "radDropDownList6", "radDropDownList7", "radDropDownList8" })
@@ -517,6 +525,45 @@ namespace Tests
             Assert.Equal("09120000000", MainAction.PublicSelect("select haMobile from contacts where pk = " + h.Rows[0]["customerPK"]).Rows[0][0].ToString());
             Assert.Equal(1, MainAction.PublicSelect("select * from factorBody where headerCode = " + h.Rows[0]["pk"]).Rows.Count);
             Assert.Equal(Convert.ToInt64(h.Rows[0]["pk"]), Convert.ToInt64(MainAction.PublicSelectWithConString("select winfactorPK from factorHeader", web).Rows[0][0]));
+        }
+
+        /// <summary>An order imported into another period than the signed-in one waits for that period's cash box, then takes its numbers and vouchers.</summary>
+        [Fact]
+        public void WebOrderImportedIntoAnotherPeriodNeedsItsCashBoxAndTakesItsNumbersAndVouchers()
+        {
+            Start();
+            MainAction.PublicIUD("insert into companyFp (pk, companyId, code, name, datestart, dateend) values (2, 1, 2, 'سال مالی 1404', '1404/01/01', '1404/12/29')");
+            MainAction.PublicIUD("insert into factorHeader (code, factorType, fpCode) values (5, 'foroosh', 1)");
+            MainAction.PublicIUD("insert into daryaft (code, fpCode) values (3, 1)");
+            WebShopWithOneOrder();
+            Customization.Web.Setting f = new Customization.Web.Setting();
+            Ui.Run(() => f.Show());
+            foreach (string list in new[] { "radDropDownList6", "radDropDownList7", "radDropDownList8" })
+                Ui.Run(() => Get<ComboBox>(f, list).SelectedIndex = 0);
+            Ui.Run(() => Get<ComboBox>(f, "radDropDownList2").SelectedIndex = 1);
+            Ui.Run(() => Get<Button>(f, "buttonX16").PerformClick());
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar1").SetDate("1403/01/01");
+            Get<WindowsFormsControlLibrary1.Calendar>(f, "calendar2").SetDate("1403/12/29");
+            Ui.Run(() => Get<Button>(f, "buttonX15").PerformClick());
+            DataGridView orders = Get<DataGridView>(f, "grid6");
+            orders["tik6", 0].Value = true;
+            Ui.Answer = DialogResult.Yes;
+            try
+            {
+                Click(f, "toolStripButton8");
+                Assert.Contains(Ui.Shown, s => s.Contains("صندوق"));
+                Assert.Equal(0, MainAction.PublicSelect("select * from factorHeader where fpCode = 2").Rows.Count);
+                MainAction.PublicIUD("insert into sandoq (fpCode, name) values (2, 'صندوق')");
+                Click(f, "toolStripButton8");
+            }
+            finally
+            {
+                Ui.Answer = DialogResult.OK;
+            }
+            DataRow h = MainAction.PublicSelect("select * from factorHeader where fpCode = 2").Rows[0];
+            Assert.Equal(1L, Convert.ToInt64(h["code"]));
+            Assert.Equal(1L, Convert.ToInt64(MainAction.PublicSelect("select code from daryaft where fpCode = 2").Rows[0][0]));
+            Assert.True(MainAction.PublicSelect("select * from shBody where sourcePK = " + h["pk"]).Rows.Count > 0);
         }
 
         [Fact]

@@ -71,6 +71,14 @@ namespace Customization.Web
                 }
                 DataTable sandoqDT = new DataTable();
                 sandoqDT = Public.DBManagement.MainAction.PublicSelect("select * from sandoq where fpCode = " + Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
+                // The receipts take the store's first cash box, so nothing is written without one.
+                if (sandoqDT.Rows.Count == 0)
+                {
+                    MessageBox.Show("لطفا صندوق را تعریف نمائید", "توجه",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning,
+                    MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                    return;
+                }
 
                 progressBar3.Visible = true;
                 // Value is set to the row index before each row is handled, so the bar only
@@ -107,9 +115,8 @@ namespace Customization.Web
 
 
                         // The local invoice number is taken from the "foroosh" sequence of the
-                        // logged-in fpCode, while the header itself is stored under the store
-                        // chosen in radDropDownList2; the two can differ.
-                        long factorCodeWin = CommonHelpers.maxNumberFactor("foroosh",Public.PublicVars.fpCode);
+                        // store chosen in radDropDownList2, under which the header is stored.
+                        long factorCodeWin = CommonHelpers.maxNumberFactor("foroosh",Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
 
 
                         // تعریف فاکتور جدید در نرم افزار ویندوزی
@@ -247,7 +254,7 @@ namespace Customization.Web
                         // deposit; cash and discount parts stay zero.
                         Public.DBManagement.MainDB.Daryaft.Daryaft_bankPrice = Convert.ToDouble(factorHeaderDT.Rows[0]["finalPrice"]);
 
-                        Public.DBManagement.MainDB.Daryaft.Daryaft_code = CommonHelpers.maxNumber("code", "daryaft", Public.PublicVars.fpCode);
+                        Public.DBManagement.MainDB.Daryaft.Daryaft_code = CommonHelpers.maxNumber("code", "daryaft", Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
                         Public.DBManagement.MainDB.Daryaft.Daryaft_createDate = CommonHelpers.GetCurrentDate() + " " + CommonHelpers.GetCurrentTime();
                         Public.DBManagement.MainDB.Daryaft.Daryaft_customerPK = customerPK;
                         Public.DBManagement.MainDB.Daryaft.Daryaft_date = CommonHelpers.GetCurrentDate();
@@ -256,9 +263,7 @@ namespace Customization.Web
                         Public.DBManagement.MainDB.Daryaft.Daryaft_naqdDescription = "سند دریافت از سایت؛ فاکتور شماره " + factorCodeWin;
                         Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = headerPK;
                         Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorSource = "foroosh";
-                        // Takes the first cash box of the selected store; if the store has none,
-                        // Rows[0] throws and this invoice stops after its lines and web link are
-                        // written.
+                        // Takes the first cash box of the selected store (checked above to exist).
                         Public.DBManagement.MainDB.Daryaft.Daryaft_sandoqPK = Convert.ToInt64(sandoqDT.Rows[0]["pk"]);
                         Public.DBManagement.MainDB.Daryaft.Daryaft_shenavar = "";
                         Public.DBManagement.MainDB.Daryaft.Daryaft_takhfifPrice = 0;
@@ -291,16 +296,16 @@ namespace Customization.Web
                         // The vouchers for sales, line discounts, total discount, VAT and invoice
                         // costs are issued in this order for the new header; the empty table is
                         // passed only because these calls take one.
-                        Public.SodooreAsnad.Foroosh(headerPK.ToString(), tt, Public.PublicVars.fpCode);
-                        Public.SodooreAsnad.TakhfifatForoosh(headerPK.ToString(), tt, Public.PublicVars.fpCode);
-                        Public.SodooreAsnad.TakhfifatForooshTotal(headerPK.ToString(), tt, Public.PublicVars.fpCode);
-                        Public.SodooreAsnad.AFForoosh(headerPK.ToString(), tt, Public.PublicVars.fpCode);
-                        Public.SodooreAsnad.HazinehFactorForoosh(headerPK.ToString(), tt, Public.PublicVars.fpCode);
+                        Public.SodooreAsnad.Foroosh(headerPK.ToString(), tt, Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
+                        Public.SodooreAsnad.TakhfifatForoosh(headerPK.ToString(), tt, Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
+                        Public.SodooreAsnad.TakhfifatForooshTotal(headerPK.ToString(), tt, Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
+                        Public.SodooreAsnad.AFForoosh(headerPK.ToString(), tt, Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
+                        Public.SodooreAsnad.HazinehFactorForoosh(headerPK.ToString(), tt, Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
 
                         // اگر دریافت از بانک باشد
                         if (Convert.ToInt64(factorHeaderDT.Rows[0]["hesabdariBankPK"]) > 0)
                         {
-                            Public.SodooreAsnad.DaryaftBank(daryaftPK, tt, Public.PublicVars.fpCode);
+                            Public.SodooreAsnad.DaryaftBank(daryaftPK, tt, Convert.ToInt64(radDropDownList2.SelectedItem.Tag));
                         }
 
                     }
