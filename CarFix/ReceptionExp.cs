@@ -677,24 +677,24 @@ namespace CarFix
                     }
                 }
 
-                // An issued invoice disables both buttons here. The block that follows sets their
-                // final state.
+                // An issued invoice disables both buttons here. The block that follows keeps them
+                // disabled.
                 if (act == false)
                 {
                     toolStripButton9.Enabled = false;
                     buttonX1.Enabled = false;
                 }
 
-                // Both buttons are enabled here before the back-dating check, so this block alone
-                // decides their final state. If PrevDateUsers has no rows for this fpCode, no
-                // back-dating rule applies and editing stays open. Otherwise the reception date
+                // Both buttons are enabled here before the back-dating check only when no invoice
+                // was issued. If PrevDateUsers has no rows for this fpCode, no back-dating rule
+                // applies and editing stays open unless invoiced. Otherwise the reception date
                 // from calendar2 is converted from Shamsi to Miladi, and the current user's right
                 // to modify that date decides. Any exception in this block is swallowed and leaves
-                // both buttons enabled.
+                // both buttons as the invoice check set them.
                 try
                 {
-                    buttonX1.Enabled = true;
-                    toolStripButton9.Enabled = true;
+                    buttonX1.Enabled = act;
+                    toolStripButton9.Enabled = act;
 
                     DataTable prevDateUsers = new DataTable();
 
@@ -702,8 +702,8 @@ namespace CarFix
 
                     if (prevDateUsers.Rows.Count == 0)
                     {
-                        buttonX1.Enabled = true;
-                        toolStripButton9.Enabled = true;
+                        buttonX1.Enabled = act;
+                        toolStripButton9.Enabled = act;
                     }
                     else
                     {

@@ -48,7 +48,7 @@ namespace Tests
             long customer = Insert("insert into contacts (HAName, HAFamily, type, fpCode) values ('ali', 'rezaei', 'customer', 1)");
             long pk = Insert("insert into carreception (pCode, pdate, pTime, tahvilTime, fuelStatus, typePK, brandPK, modelPK, customerPK, shasiNo, motorNo, vin, malekProb, visitLastTimeTime, orderSpecialProductTime, productRecievedTime, visitSubmitTime, lastStartTime, visitLastTimeUser, orderSpecialProductUser, productRecievedUser, visitSubmitUser, fpCode) values ('501', '1403/02/10', '10:20:30', '12:00:00', 50, @t, @b, @m, @c, 'SH123', 'M77', 'VIN9', 'brake noise', '00:00', '00:00', '00:00', '00:00', '00:00', 1, 1, 1, 1, 1)",
                 "@t", type, "@b", brand, "@m", model, "@c", customer);
-            Insert("update carreception set classPK = 1, tipPK = 1, colorPK = 1, guaranteeTypePK = 1, bimehPK = 1");
+            Insert("update carreception set classPK = 1, tipPK = 1, colorPK = 1, guaranteeTypePK = 1, bimehPK = 1, karshenasPK = 0");
             foreach (string flag in new[] { "actionInternal", "actionMaintenance", "actionWarranty", "carWash", "customerRR", "customerWaiting", "delivery", "drive", "keepParts", "periodService", "visitLastTimeTik", "orderSpecialProductTik", "productRecievedTik", "visitSubmitTik" })
                 Insert("update carreception set " + flag + " = 0");
             return pk;
@@ -67,6 +67,22 @@ namespace Tests
             Assert.Equal("SH123", Field<TextBox>(form, "textBox6").Text);
             Assert.Equal("brake noise", Field<TextBox>(form, "textBox9").Text);
             Assert.Equal("rezaei ali", Field<ComboBox>(form, "comboBox11").SelectedItem);
+            form.Close();
+        }
+
+        [Fact]
+        public void ReceptionWithAnIssuedInvoiceCannotBeSavedAgain()
+        {
+            TestDatabase.Start();
+            long pk = Reception();
+            Insert("insert into factorHeader (code, factorType, carreceptionPK, fpCode) values (1, 'carfix', @r, 1)", "@r", pk);
+            CarFix.Reception form = new CarFix.Reception();
+            CarFix.Reception.receptionPK = pk;
+            CarFix.Reception.receptionCode = 501;
+            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            Assert.Equal("SH123", Field<TextBox>(form, "textBox6").Text);
+            Assert.False(Field<Button>(form, "buttonX1").Enabled);
+            Assert.False(Field<ToolStripItem>(form, "toolStripButton9").Enabled);
             form.Close();
         }
 
