@@ -93,9 +93,16 @@ namespace CarFix
 
 
 
-                // Both checklists are reset to unticked white rows, so only the rows matched for
-                // this reception end up ticked. grid7 is re-ticked from CarReceptionVahed further
-                // down.
+                // The checklists are reset to unticked (grid7 and grid10 also to white rows), so
+                // only the rows matched for this reception end up ticked. grid7 and grids 6, 1, 2,
+                // 8, 3, 4 and 5 are re-ticked from their submit tables further down.
+                foreach (DataGridView grid in new DataGridView[] { grid6, grid1, grid2, grid8, grid3, grid4, grid5 })
+                {
+                    for (int i = 0; i < grid.Rows.Count; i++)
+                    {
+                        grid["tik" + grid.Name.Substring("grid".Length), i].Value = false;
+                    }
+                }
                 for (int i = 0; i < grid7.Rows.Count; i++)
                 {
                     grid7["tik7", i].Value = false;
@@ -499,7 +506,7 @@ namespace CarFix
                         // Each submitted row ticks the grid6 row whose pk6 equals toolsPK. Rows
                         // with no match are ignored, and duplicates just tick the same row again.
                         // The same pattern repeats for grid1, grid2, grid8, grid3, grid4 and grid5
-                        // with their own key columns. None of these grids is unticked earlier in
+                        // with their own key columns. All these grids were unticked earlier in
                         // this method.
                         for (int k = 0; k < tbl1.Rows.Count; k++)
                         {

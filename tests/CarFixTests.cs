@@ -87,6 +87,28 @@ namespace Tests
         }
 
         [Fact]
+        public void ReceptionLoadedAfterAnotherKeepsNoneOfItsTicks()
+        {
+            TestDatabase.Start();
+            long first = Reception();
+            long second = Reception();
+            Insert("update carreception set pCode = '502' where pk = @p", "@p", second);
+            long light = Insert("insert into Carcheragh (description, fpCode) values ('headlight', 1)");
+            Insert("insert into CarCheraghSubmit (cheraghPK, receptionpk, fpCode) values (@l, @r, 1)", "@l", light, "@r", first);
+            CarFix.Reception form = new CarFix.Reception();
+            CarFix.Reception.receptionPK = first;
+            CarFix.Reception.receptionCode = 501;
+            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            Assert.True(Convert.ToBoolean(Field<DataGridView>(form, "grid1")["tik1", 0].Value));
+            CarFix.Reception.receptionPK = second;
+            CarFix.Reception.receptionCode = 502;
+            Ui.Run(() => Handler(form, "Reception_Activated", EventArgs.Empty));
+            Assert.Equal(second.ToString(), Field<TextBox>(form, "rTextBox1").Tag);
+            Assert.False(Convert.ToBoolean(Field<DataGridView>(form, "grid1")["tik1", 0].Value));
+            form.Close();
+        }
+
+        [Fact]
         public void ReceptionClosesWithANoticeWhenNoCarTypeIsDefined()
         {
             TestDatabase.Start();
