@@ -167,9 +167,13 @@ namespace CarFix
 
                     if (carOut.Rows.Count > 0)
                     {
-                        // Only the first carout row is used. With no carout row, textBox21 keeps
-                        // its previous text, since it is not cleared.
+                        // Only the first carout row is used. With no carout row, textBox21 is
+                        // cleared.
                         textBox21.Text = carOut.Rows[0]["outTime"].ToString();
+                    }
+                    else
+                    {
+                        textBox21.Text = string.Empty;
                     }
 
                     GetGrid11Info(Convert.ToInt64(rTextBox1.Tag));
@@ -186,16 +190,24 @@ namespace CarFix
 
                     calendar2.SetDate(tbl.Rows[0]["pDate"].ToString());
 
-                    // Empty delivery and factory dates leave calendar1 and calendar3 unchanged
-                    // instead of calling SetDate with an empty string.
+                    // Empty delivery and factory dates clear calendar1 and calendar3 instead of
+                    // calling SetDate with an empty string.
                     if (tbl.Rows[0]["tahvilDate"].ToString() != string.Empty)
                     {
                         calendar1.SetDate(tbl.Rows[0]["tahvilDate"].ToString());
+                    }
+                    else
+                    {
+                        calendar1.ClearDate();
                     }
 
                     if (tbl.Rows[0]["getFactoryDate"].ToString() != string.Empty)
                     {
                         calendar3.SetDate(tbl.Rows[0]["getFactoryDate"].ToString());
+                    }
+                    else
+                    {
+                        calendar3.ClearDate();
                     }
 
                     // pTime is expected as HH:mm:ss after Trim. Characters 0-1 give hours, 3-4

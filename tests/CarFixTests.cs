@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ReceptionLoadedAfterAnotherKeepsNoneOfItsTicks()
+        public void ReceptionLoadedAfterAnotherKeepsNoneOfItsTicksDatesOrOutTime()
         {
             TestDatabase.Start();
             long first = Reception();
@@ -95,16 +95,21 @@ namespace Tests
             Insert("update carreception set pCode = '502' where pk = @p", "@p", second);
             long light = Insert("insert into Carcheragh (description, fpCode) values ('headlight', 1)");
             Insert("insert into CarCheraghSubmit (cheraghPK, receptionpk, fpCode) values (@l, @r, 1)", "@l", light, "@r", first);
+            Insert("update carreception set tahvilDate = '1403/02/12', getFactoryDate = '1403/02/11' where pk = @p", "@p", first);
+            Insert("insert into carout (receptionpk, outTime, fpCode) values (@r, '16:00', 1)", "@r", first);
             CarFix.Reception form = new CarFix.Reception();
             CarFix.Reception.receptionPK = first;
             CarFix.Reception.receptionCode = 501;
             Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
             Assert.True(Convert.ToBoolean(Field<DataGridView>(form, "grid1")["tik1", 0].Value));
+            Assert.Equal("1403/02/12", Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").GetDate());
+            Assert.Equal("16:00", Field<TextBox>(form, "textBox21").Text);
             CarFix.Reception.receptionPK = second;
             CarFix.Reception.receptionCode = 502;
             Ui.Run(() => Handler(form, "Reception_Activated", EventArgs.Empty));
             Assert.Equal(second.ToString(), Field<TextBox>(form, "rTextBox1").Tag);
             Assert.False(Convert.ToBoolean(Field<DataGridView>(form, "grid1")["tik1", 0].Value));
+            Assert.Equal("", Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").GetDate() + Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar3").GetDate() + Field<TextBox>(form, "textBox21").Text);
             form.Close();
         }
 
