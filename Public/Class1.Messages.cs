@@ -110,7 +110,7 @@ namespace Public
 
         /// <summary>Hands an amount to the card reader of the bank account; the reader library offers no payment call
         /// and finds no device here, so the user is told that nothing was paid.</summary>
-        public static void SendToPos(long bankPK, int amount, string customerName)
+        public static void SendToPos(long bankPK, long amount, string customerName)
         {
             MSPOSBAN.MSPOS pos = new MSPOSBAN.MSPOS();
             pos.POS_Search_Devices();

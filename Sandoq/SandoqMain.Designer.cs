@@ -111,7 +111,7 @@ namespace Sandoq
             this.panel2.Controls.Add(this.radDropDownList5);
             this.panel2.Controls.Add(this.radDropDownList1);
             this.bankPriceTXT = Amount("bankPriceTXT", "مبلغ کارت", 260, false);
-            // The card amount goes to the POS as plain digits (buttonX46 parses its Text).
+            // The card amount goes to the POS as plain digits (buttonX46 parses its SimpleText).
             this.bankPriceTXT.DigitGroup = false;
             this.naqdPriceTXT = Amount("naqdPriceTXT", "مبلغ نقد", 290, false);
             this.label1 = new Label { Name = "label1", Location = new System.Drawing.Point(10, 320), Size = new System.Drawing.Size(240, 40) };

@@ -262,15 +262,14 @@ namespace Sandoq
 
         private void buttonX46_Click(object sender, EventArgs e)
         {
-            // The amount is parsed from Text as Int32. Anything above 2,147,483,647 or non-numeric
-            // throws here, with no catch.
+            // The amount is parsed from SimpleText (Text without its separators) as Int64.
             if (radDropDownList1.SelectedItem == null)
             {
                 MessageBox.Show("بانک انتخاب نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                 radDropDownList1.Focus();
                 return;
             }
-            Class1.SendToPos(Convert.ToInt64(radDropDownList1.SelectedItem.Tag), Convert.ToInt32(bankPriceTXT.Text.Trim()), comboBox1.Text);
+            Class1.SendToPos(Convert.ToInt64(radDropDownList1.SelectedItem.Tag), Convert.ToInt64(bankPriceTXT.SimpleText), comboBox1.Text);
         }
 
         private void naqdPriceTXT_TextChanged(object sender, EventArgs e)

@@ -283,6 +283,10 @@ namespace Tests
             Get<TextBox>(f, "bankPriceTXT").Text = "25000";
             Click(f, "buttonX46");
             Assert.Contains(Ui.Shown, s => s.Contains("پیدا نشد"));
+            // An amount above the Int32 range reaches the reader too.
+            Get<TextBox>(f, "bankPriceTXT").Text = "3000000000";
+            Click(f, "buttonX46");
+            Assert.Contains(Ui.Shown, s => s.Contains("3,000,000,000"));
             f.Close();
         }
     }
