@@ -81,9 +81,10 @@ namespace Sandoq
                             //Get uniqprice & takhfifs
                             DataTable dt1 = new DataTable();
                             dt1 = Public.DBManagement.MainAction.PublicSelect("select * from ProductToPriceType where pricetypecode = " + pricetype1.Rows[0]["code"] + " and productCode = " + dt.Rows[0]["code"] + " and fpCode = " + Public.PublicVars.fpCode);
-                            if (dt1.Rows.Count < 1)
+                            if (dt1.Rows.Count < 1 || Number(dt1.Rows[0]["price"]) <= 0)
                             {
                                 MessageBox.Show("قیمت این کالا مشخص نشده است", "توجه", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                                grid2.Rows.RemoveAt(grid2.Rows.Count - 1);
                             }
                             else
                             {

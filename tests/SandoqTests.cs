@@ -244,6 +244,21 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>Yoghurt (3) is priced 0 and cheese (4) has no price: neither stays on the invoice.</summary>
+        [Fact]
+        public void SandoqMainLeavesOutAProductWithoutAPrice()
+        {
+            Data();
+            Sql("insert into products (pk, code, name, serialNo, barcode, type, scale, defualtDepo, fpCode) values (3, 3, 'ماست', 'c3', '7001', 1, 1, 1, 1), (4, 4, 'پنیر', 'd4', '7002', 1, 1, 1, 1)");
+            Sql("insert into ProductToPriceType (priceTypeCode, productCode, price, takhfifPercent, takhfifPrice, fpCode) values (1, 3, 0, 0, 0, 1)");
+            SandoqMain f = Open();
+            Scan(f, "7001");
+            Scan(f, "7002");
+            Assert.Equal(2, Ui.Shown.Count(s => s == "قیمت این کالا مشخص نشده است"));
+            Assert.Equal(0, Get<DataGridView>(f, "grid2").Rows.Count);
+            f.Close();
+        }
+
         /// <summary>In "posinterface" mode each cash box card-pays into its own banks: box 1 into bank 1, box 2 into bank 2.</summary>
         [Fact]
         public void SandoqMainPosInterfaceListsTheChosenBoxsBanksOnceAndSavesTheCardAmountOnce()
