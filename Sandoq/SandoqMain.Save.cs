@@ -62,7 +62,7 @@ namespace Sandoq
 				// amount, radDropDownList1 must have a selection.
 				if (naqdPriceTXT.Text != string.Empty)
 				{
-					if (Convert.ToDouble(naqdPriceTXT.SimpleText) > 0)
+					if (Number(naqdPriceTXT.SimpleText) > 0)
 					{
 						if (radDropDownList1.SelectedIndex == -1)
 						{
@@ -100,10 +100,10 @@ namespace Sandoq
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_dailyCode = Public.Class1.maxNumberDailyCode("dailyCode", "factorHeader", calendar2.GetDate());
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_address = custInfo.Rows[0]["HAHomeAddress"].ToString();
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPercent = afPercent;
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPrice = Convert.ToDouble(nTextBox5.SimpleText);
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPrice = Number(nTextBox5.SimpleText);
 					// afTypeAll is 1 only when the amount in nTextBox5 is above zero, and 0
 					// otherwise.
-					if (Convert.ToDouble(nTextBox5.SimpleText) > 0)
+					if (Number(nTextBox5.SimpleText) > 0)
 					{
 						Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afTypeAll = 1;
 					}
@@ -121,9 +121,9 @@ namespace Sandoq
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_factorType = "sandoq";
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_fpCode = Public.PublicVars.fpCode;
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_nationalCode = custInfo.Rows[0]["HANationalCode"].ToString();
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll = Convert.ToDouble(nTextBox2.SimpleText);
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll = Number(nTextBox2.SimpleText);
 					// takhfifTypeAll follows the same rule for the amount in nTextBox2.
-					if (Convert.ToDouble(nTextBox2.SimpleText) > 0)
+					if (Number(nTextBox2.SimpleText) > 0)
 					{
 						Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifTypeAll = 1;
 					}
@@ -133,8 +133,8 @@ namespace Sandoq
 					}
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = custInfo.Rows[0]["HAhomeTel"].ToString();
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Public.Class1.GetCurrentTime();
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hamlPrice = Convert.ToDouble(nTextBox4.SimpleText);
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_servicePrice = Convert.ToDouble(nTextBox3.SimpleText);
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hamlPrice = Number(nTextBox4.SimpleText);
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_servicePrice = Number(nTextBox3.SimpleText);
 					// The pk of the header just inserted is the one its insert returns, and every
 					// body row below links to this value through headerCode.
 					long maxFactorHPK = Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
@@ -233,7 +233,7 @@ namespace Sandoq
 					Boolean isInserted = false;
 					if (naqdPriceTXT.Text != string.Empty)
 					{
-						if (Convert.ToDouble(naqdPriceTXT.SimpleText) > 0)
+						if (Number(naqdPriceTXT.SimpleText) > 0)
 						{
 							isInserted = true;
 						}
@@ -243,9 +243,9 @@ namespace Sandoq
 					// 20000 give bankPricesTotal 70000 and two DaryaftBank lines.
 					for (int i = 0; i < bankPrices.Rows.Count; i++)
 					{
-						if (Convert.ToInt64(bankPrices.Rows[i]["price"]) > 0)
+						if (Number(bankPrices.Rows[i]["price"]) > 0)
 						{
-							bankPricesTotal = bankPricesTotal + Convert.ToDouble(bankPrices.Rows[i]["price"]);
+							bankPricesTotal = bankPricesTotal + Number(bankPrices.Rows[i]["price"]);
 							isInserted = true;
 						}
 					}
@@ -261,7 +261,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_customerPK = combo1PK[comboBox1.SelectedIndex];
 						Public.DBManagement.MainDB.Daryaft.Daryaft_date = Public.Class1.GetCurrentDate();
 						Public.DBManagement.MainDB.Daryaft.Daryaft_fpCode = Public.PublicVars.fpCode;
-						Public.DBManagement.MainDB.Daryaft.Daryaft_naqd = Convert.ToDouble(naqdPriceTXT.SimpleText);
+						Public.DBManagement.MainDB.Daryaft.Daryaft_naqd = Number(naqdPriceTXT.SimpleText);
 						Public.DBManagement.MainDB.Daryaft.Daryaft_naqdDescription = "سند دریافت صندوق فروشگاهی";
 						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = maxFactorHPK;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorSource = "sandoq";
@@ -276,13 +276,13 @@ namespace Sandoq
 						maxDaryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 						for (int i = 0; i < bankPrices.Rows.Count; i++)
 						{
-							if (Convert.ToDouble(bankPrices.Rows[i]["price"]) > 0)
+							if (Number(bankPrices.Rows[i]["price"]) > 0)
 							{
 								Public.DBManagement.MainDB.DaryaftBank.Reset();
 								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_bankPK = Convert.ToInt64(bankPrices.Rows[i]["bankPK"]);
 								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_daryaftPK = maxDaryaftPK;
 								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_fpCode = Public.PublicVars.fpCode;
-								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_price = Convert.ToDouble(bankPrices.Rows[i]["price"]);
+								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_price = Number(bankPrices.Rows[i]["price"]);
 								Public.DBManagement.MainDB.DaryaftBank.Insert(Public.PublicVars.publicConString);
 							}
 						}
@@ -296,7 +296,7 @@ namespace Sandoq
 					// never 0.
 					if (naqdPriceTXT.Text != string.Empty)
 					{
-						if (Convert.ToDouble(naqdPriceTXT.SimpleText) > 0)
+						if (Number(naqdPriceTXT.SimpleText) > 0)
 						{
 							Public.SodooreAsnad.DaryaftNaqd(maxDaryaftPK, dt3, Public.PublicVars.fpCode);
 						}
@@ -371,8 +371,8 @@ namespace Sandoq
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_dailyCode = Public.Class1.maxNumberDailyCode("dailyCode", "factorHeader", calendar2.GetDate());
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_address = custInfo.Rows[0]["HAHomeAddress"].ToString();
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPercent = afPercent;
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPrice = Convert.ToDouble(nTextBox5.SimpleText);
-					if (Convert.ToDouble(nTextBox5.SimpleText) > 0)
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afPrice = Number(nTextBox5.SimpleText);
+					if (Number(nTextBox5.SimpleText) > 0)
 					{
 						Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_afTypeAll = 1;
 					}
@@ -389,8 +389,8 @@ namespace Sandoq
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_factorType = "sandoq";
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_fpCode = Public.PublicVars.fpCode;
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_nationalCode = custInfo.Rows[0]["HANationalCode"].ToString();
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll = Convert.ToDouble(nTextBox2.SimpleText);
-					if (Convert.ToDouble(nTextBox2.SimpleText) > 0)
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifPriceAll = Number(nTextBox2.SimpleText);
+					if (Number(nTextBox2.SimpleText) > 0)
 					{
 						Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_takhfifTypeAll = 1;
 					}
@@ -400,8 +400,8 @@ namespace Sandoq
 					}
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_tel = custInfo.Rows[0]["HAhomeTel"].ToString();
 					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_time = Public.Class1.GetCurrentTime();
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hamlPrice = Convert.ToDouble(nTextBox4.SimpleText);
-					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_servicePrice = Convert.ToDouble(nTextBox3.SimpleText);
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_hamlPrice = Number(nTextBox4.SimpleText);
+					Public.DBManagement.MainDB.FactorHeader.FACTORHEADER_servicePrice = Number(nTextBox3.SimpleText);
 					// The rewritten header is inserted as a new row with a new pk. Only its code
 					// carries over from the old one.
 					long maxFactorHPK = Public.DBManagement.MainDB.FactorHeader.Insert(Public.PublicVars.publicConString);
@@ -480,7 +480,7 @@ namespace Sandoq
 					Boolean isInserted = false;
 					if (naqdPriceTXT.Text != string.Empty)
 					{
-						if (Convert.ToDouble(naqdPriceTXT.SimpleText) > 0)
+						if (Number(naqdPriceTXT.SimpleText) > 0)
 						{
 							isInserted = true;
 						}
@@ -488,9 +488,9 @@ namespace Sandoq
 					double bankPricesTotal = 0;
 					for (int i = 0; i < bankPrices.Rows.Count; i++)
 					{
-						if (Convert.ToInt64(bankPrices.Rows[i]["price"]) > 0)
+						if (Number(bankPrices.Rows[i]["price"]) > 0)
 						{
-							bankPricesTotal = bankPricesTotal + Convert.ToDouble(bankPrices.Rows[i]["price"]);
+							bankPricesTotal = bankPricesTotal + Number(bankPrices.Rows[i]["price"]);
 							isInserted = true;
 						}
 					}
@@ -506,7 +506,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.Daryaft.Daryaft_customerPK = combo1PK[comboBox1.SelectedIndex];
 						Public.DBManagement.MainDB.Daryaft.Daryaft_date = Public.Class1.GetCurrentDate();
 						Public.DBManagement.MainDB.Daryaft.Daryaft_fpCode = Public.PublicVars.fpCode;
-						Public.DBManagement.MainDB.Daryaft.Daryaft_naqd = Convert.ToDouble(naqdPriceTXT.SimpleText);
+						Public.DBManagement.MainDB.Daryaft.Daryaft_naqd = Number(naqdPriceTXT.SimpleText);
 						Public.DBManagement.MainDB.Daryaft.Daryaft_naqdDescription = "سند دریافت صندوق فروشگاهی";
 						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorPK = maxFactorHPK;
 						Public.DBManagement.MainDB.Daryaft.Daryaft_relatedFactorSource = "sandoq";
@@ -518,13 +518,13 @@ namespace Sandoq
 						maxDaryaftPK = Public.DBManagement.MainDB.Daryaft.Insert(Public.PublicVars.publicConString);
 						for (int i = 0; i < bankPrices.Rows.Count; i++)
 						{
-							if (Convert.ToDouble(bankPrices.Rows[i]["price"]) > 0)
+							if (Number(bankPrices.Rows[i]["price"]) > 0)
 							{
 								Public.DBManagement.MainDB.DaryaftBank.Reset();
 								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_bankPK = Convert.ToInt64(bankPrices.Rows[i]["bankPK"]);
 								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_daryaftPK = maxDaryaftPK;
 								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_fpCode = Public.PublicVars.fpCode;
-								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_price = Convert.ToDouble(bankPrices.Rows[i]["price"]);
+								Public.DBManagement.MainDB.DaryaftBank.DaryaftBank_price = Number(bankPrices.Rows[i]["price"]);
 								Public.DBManagement.MainDB.DaryaftBank.Insert(Public.PublicVars.publicConString);
 							}
 						}
@@ -534,7 +534,7 @@ namespace Sandoq
 					DataTable emptyShenavar = new DataTable();
 					if (naqdPriceTXT.Text != string.Empty)
 					{
-						if (Convert.ToDouble(naqdPriceTXT.SimpleText) > 0)
+						if (Number(naqdPriceTXT.SimpleText) > 0)
 						{
 							Public.SodooreAsnad.DaryaftNaqd(maxDaryaftPK, emptyShenavar, Public.PublicVars.fpCode);
 						}

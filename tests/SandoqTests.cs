@@ -145,6 +145,26 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>An emptied amount box counts as 0, as in the form's totals: a new sale paid in cash with the card box empty, then rewritten with the discount box empty.</summary>
+        [Fact]
+        public void SandoqMainSavesWithAnEmptiedAmountBoxAsZero()
+        {
+            Data();
+            SandoqMain f = Sale();
+            Get<TextBox>(f, "bankPriceTXT").Text = "";
+            Get<TextBox>(f, "naqdPriceTXT").Text = "25000";
+            Click(f, "buttonX72");
+            Assert.Equal(1L, Count("select count(*) from daryaft"));
+            f.Close();
+            SandoqMain.dPK = Count("select pk from factorHeader");
+            SandoqMain e = Open();
+            Get<TextBox>(e, "nTextBox2").Text = "";
+            Click(e, "buttonX72");
+            Assert.Equal(1L, Count("select count(*) from factorHeader"));
+            Assert.Equal(2L, Count("select count(*) from factorBody"));
+            e.Close();
+        }
+
         [Fact]
         public void SandoqMainStopsAtSixteenInvoicesWithoutALock()
         {
