@@ -66,9 +66,9 @@ namespace Sandoq
                         // Hour and minute are not padded, so 9:05 prints as "9:5".
                         st["time"] = System.DateTime.Now.Hour + ":" + System.DateTime.Now.Minute;
                         st["forooshandeh"] = PublicVars.userPK;
-                        st["takhfifTotalFactor"] = Convert.ToDouble(nTextBox2.SimpleText);
-                        st["service"] = Convert.ToDouble(nTextBox3.SimpleText);
-                        st["haml"] = Convert.ToDouble(nTextBox4.SimpleText);
+                        st["takhfifTotalFactor"] = Number(nTextBox2.SimpleText);
+                        st["service"] = Number(nTextBox3.SimpleText);
+                        st["haml"] = Number(nTextBox4.SimpleText);
                         st["af"] = Convert.ToDouble(nTextBox5.SimpleText);
                         st["finalPrice"] = Convert.ToDouble(nTextBox6.SimpleText);
 

@@ -216,8 +216,10 @@ namespace Tests
             f.Close();
             SandoqMain.dPK = Count("select max(pk) from factorHeader");
             SandoqMain e = Open();
+            Get<TextBox>(e, "nTextBox2").Text = "";
             Ui.Run(() => Get<ToolStripMenuItem>(e, "toolStripMenuItem2").PerformClick());
             Assert.Equal(7L, Convert.ToInt64(Get<Stimulsoft.Report.StiReport>(e, "st")["factorNo"]));
+            Assert.Equal(0.0, Convert.ToDouble(Get<Stimulsoft.Report.StiReport>(e, "st")["takhfifTotalFactor"]));
             e.Close();
         }
 
