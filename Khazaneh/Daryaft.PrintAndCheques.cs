@@ -620,10 +620,9 @@ namespace Khazaneh
             try
             {
                 // The card payment amount is taken from the current row's Tag and converted to
-                // int, so a fraction is rounded and an amount over int range throws, shown as a
-                // message.
+                // long, so a fraction is rounded.
                 Public.Class1.SendToPos(Convert.ToInt64(grid2["bank2", grid2.CurrentCell.RowIndex].Tag),
-                    Convert.ToInt32(grid2["price2", grid2.CurrentCell.RowIndex].Tag), textBox5.Text.Trim());
+                    Convert.ToInt64(grid2["price2", grid2.CurrentCell.RowIndex].Tag), textBox5.Text.Trim());
             }
             catch (Exception ex)
             {

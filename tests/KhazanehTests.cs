@@ -221,6 +221,23 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>A bank row's card amount above the Int32 range reaches the card reader.</summary>
+        [Fact]
+        public void DaryaftCardAmountAboveInt32ReachesTheReader()
+        {
+            Data();
+            Daryaft f = new Daryaft();
+            Ui.Run(() => f.Show());
+            Get<ComboBox>(f, "comboBox2").SelectedIndex = 0;
+            Get<TextBox>(f, "nTextBox8").Text = "3000000000";
+            Ui.Run(() => f.GetType().GetMethod("buttonX14_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+            DataGridView banks = Get<DataGridView>(f, "grid2");
+            Ui.Run(() => banks.CurrentCell = banks["bank2", 0]);
+            Ui.Run(() => f.GetType().GetMethod("buttonX8_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+            Assert.Contains(Ui.Shown, s => s.Contains("3,000,000,000"));
+            f.Close();
+        }
+
         [Fact]
         public void DaryaftOpensWithoutBanksForAUserGrantedNoneAndTakesCash()
         {
