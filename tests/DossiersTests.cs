@@ -601,6 +601,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductsAndKhadamatSaveAChangedCodeOnAnEdit()
+        {
+            foreach (Tuple<Func<Form>, int> screen in new[] { Tuple.Create<Func<Form>, int>(() => new Products(), 1), Tuple.Create<Func<Form>, int>(() => new Khadamat(), 4) })
+            {
+                Form form = NewProduct(screen.Item1, screen.Item2, "wash", 0, "100");
+                OpenFirstGood(form);
+                Get<Control>(form, "nTextBox1").Text = "7";
+                Run(() => Click(form, "toolStripButton2"));
+                Run(() => form.Close());
+                Assert.Equal(7, Count("select code from products where name = 'wash'"));
+                Assert.Equal(100, Count("select price from ProductToPriceType where productCode = 7"));
+            }
+        }
+
+        [Fact]
         public void DepoSavesAWarehouse()
         {
             TestDatabase.Start();
