@@ -616,6 +616,40 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductsAndKhadamatOpenAGoodMadeOnTheQuickPreInvoice()
+        {
+            foreach (Tuple<Func<Form>, int> screen in new[] { Tuple.Create<Func<Form>, int>(() => new Products(), 1), Tuple.Create<Func<Form>, int>(() => new Khadamat(), 4) })
+            {
+                Form form = NewProduct(screen.Item1, screen.Item2, "wash");
+                // As PishFactorQuick adds a good; the goods screen's menu turns one into a service.
+                new Class1().SubmitProduct("zinc", "", "", "", "", 0, "", 0, 0, 0, 1, 1, 0, 1);
+                MainAction.PublicIUD("update products set type = " + screen.Item2 + " where name = 'zinc'");
+                form.GetType().GetMethod("grid1_Refresh", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "" });
+                OpenFirstGood(form);
+                DataGridView list = Get<DataGridView>(form, "grid1");
+                list.CurrentCell = list[1, 1];
+                form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                Assert.Equal(Count("select code from products where name = 'zinc'").ToString(), Get<Control>(form, "nTextBox1").Text);
+                Run(() => form.Close());
+            }
+        }
+
+        [Fact]
+        public void KhadamatKeepsANewServiceWhenItsEmptySearchListIsClicked()
+        {
+            Form form = NewProduct(() => new Khadamat(), 4, "wash");
+            Run(() => Click(form, "toolStripButton1"));
+            Get<Control>(form, "textBox1").Text = "dry";
+            Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
+            Get<Control>(form, "textBox4").Text = "no such";
+            form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Ui.Shown.Clear();
+            Run(() => Click(form, "toolStripButton2"));
+            Run(() => form.Close());
+            Assert.True(Count("select count(*) from products where name = 'dry'") == 1, string.Join(" | ", Ui.Shown));
+        }
+
+        [Fact]
         public void DepoSavesAWarehouse()
         {
             TestDatabase.Start();

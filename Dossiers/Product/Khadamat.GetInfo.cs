@@ -158,7 +158,6 @@ namespace Dossiers.Product
         {
             toolStripStatusLabel1.Text = string.Empty;
             afterSelect = false;
-            status = "edit";
             try
             {
                 mfGroupCode.Clear();
@@ -171,7 +170,7 @@ namespace Dossiers.Product
                 textBox5.Text = dt.Rows[0]["description"].ToString();
                 firstName = dt.Rows[0]["name"].ToString();
                 textBox2.Text = dt.Rows[0]["serialNo"].ToString();
-                integerInput1.Value = Convert.ToInt32(dt.Rows[0]["lastForooshTime"]);
+                integerInput1.Value = dt.Rows[0]["lastForooshTime"] == DBNull.Value ? 0 : Convert.ToInt32(dt.Rows[0]["lastForooshTime"]);
 
                 label7.Text = dt.Rows[0]["name"].ToString();
 
@@ -183,7 +182,7 @@ namespace Dossiers.Product
                 nTextBox10.Text = dt.Rows[0]["minForooshPriceArz"].ToString();
 
                 oldMinForooshPrice = Convert.ToDouble(dt.Rows[0]["minForooshPrice"]);
-                publicCode1.SetPublicCode(Convert.ToInt64(dt.Rows[0]["publicCode"]), dt.Rows[0]["name"].ToString());
+                publicCode1.SetPublicCode(dt.Rows[0]["publicCode"] == DBNull.Value ? 0 : Convert.ToInt64(dt.Rows[0]["publicCode"]), dt.Rows[0]["name"].ToString());
 
                 oldBarcode = dt.Rows[0]["barcode"].ToString();
 
@@ -346,6 +345,9 @@ namespace Dossiers.Product
                 {
                     label36.Text = string.Empty;
                 }
+                // Edit mode starts only once the row is loaded, so a click on an empty list
+                // leaves a new entry as it was.
+                status = "edit";
             }
             catch
             {

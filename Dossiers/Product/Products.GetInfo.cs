@@ -155,7 +155,7 @@ namespace Dossiers.Product
                 textBox5.Text = tc.Rows[0]["description"].ToString();
                 firstName = tc.Rows[0]["name"].ToString();
                 textBox2.Text = tc.Rows[0]["serialNo"].ToString();
-                integerInput1.Value = Convert.ToInt32(tc.Rows[0]["lastForooshTime"]);
+                integerInput1.Value = tc.Rows[0]["lastForooshTime"] == DBNull.Value ? 0 : Convert.ToInt32(tc.Rows[0]["lastForooshTime"]);
                 nTextBox8.Text = tc.Rows[0]["forooshPercentLastKharid"].ToString();
                 label7.Text = tc.Rows[0]["name"].ToString();
                 nTextBox4.Text = tc.Rows[0]["buyPrice"].ToString();
@@ -171,7 +171,7 @@ namespace Dossiers.Product
                 brand31.ClearItems();
                 brand31.GetInfo(Convert.ToInt64(tc.Rows[0]["pk"]), tc.Rows[0]["name"].ToString(), tc.Rows[0]["serialNo"].ToString(), Convert.ToInt64(tc.Rows[0]["code"]));
                 oldMinForooshPrice = Convert.ToDouble(tc.Rows[0]["minForooshPrice"]);
-                publicCode1.SetPublicCode(Convert.ToInt64(tc.Rows[0]["publicCode"]), tc.Rows[0]["name"].ToString());
+                publicCode1.SetPublicCode(tc.Rows[0]["publicCode"] == DBNull.Value ? 0 : Convert.ToInt64(tc.Rows[0]["publicCode"]), tc.Rows[0]["name"].ToString());
                 oldBarcode = tc.Rows[0]["barcode"].ToString();
                 oldCode = Convert.ToInt64(tc.Rows[0]["code"]);
                 nTextBox1.Text = tc.Rows[0]["code"].ToString();
@@ -199,7 +199,7 @@ namespace Dossiers.Product
                 DataTable t = new DataTable();
                 t = Public.DBManagement.MainAction.PublicSelect("select * from brand where fpCode = " + Public.PublicVars.fpCode + " and pk = " + tc.Rows[0]["brandPK"]);
                 DataTable brand2 = new DataTable();
-                brand2 = Public.DBManagement.MainAction.PublicSelect("select * from brand2 where fpCode = " + Public.PublicVars.fpCode + " and pk = " + tc.Rows[0]["brand2PK"]);
+                brand2 = Public.DBManagement.MainAction.PublicSelectParams("select * from brand2 where fpCode = @fp and pk = @pk", "@fp", Public.PublicVars.fpCode, "@pk", tc.Rows[0]["brand2PK"]);
                 if (brand2.Rows.Count == 0)
                 {
                     comboBox6.Text = string.Empty;
@@ -385,7 +385,7 @@ namespace Dossiers.Product
                                 break;
                             }
                         }
-                firstAvaleDoreQuantity = Convert.ToDouble(tc.Rows[0]["avaleDoreQuantity"]);
+                firstAvaleDoreQuantity = tc.Rows[0]["avaleDoreQuantity"] == DBNull.Value ? 0 : Convert.ToDouble(tc.Rows[0]["avaleDoreQuantity"]);
                 selectedPK = Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value);
                 #region scale
                 DataTable t5 = new DataTable();
