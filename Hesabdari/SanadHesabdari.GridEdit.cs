@@ -553,8 +553,8 @@ namespace Hesabdari
         /// </summary>
         private void جابجاییمبلغبدهکاروبستانکارToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            double bedehkar = Convert.ToDouble(grid1["bedehkar", grid1.CurrentCell.RowIndex].Value);
-            double bestankar = Convert.ToDouble(grid1["bestankar", grid1.CurrentCell.RowIndex].Value);
+            double bedehkar = Amount(grid1["bedehkar", grid1.CurrentCell.RowIndex].Value);
+            double bestankar = Amount(grid1["bestankar", grid1.CurrentCell.RowIndex].Value);
 
             grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag = bestankar;
             grid1["bestankar", grid1.CurrentCell.RowIndex].Tag = bedehkar;

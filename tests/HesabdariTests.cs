@@ -292,6 +292,26 @@ namespace Tests
             form.Close();
         }
 
+        /// <summary>A key typed into a zero debit cell empties it; swapping the line then still moves the credit over.</summary>
+        [Fact]
+        public void ALineWhoseZeroCellWasTypedIntoIsSwapped()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            NewVoucher(form, "1403/02/10", new object[] { 1L, 11L, "دریافت", 0, 1500 });
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Ui.Run(() =>
+            {
+                grid1.CurrentCell = grid1["bedehkar", 0];
+                Call(form, "txt_KeyPress", null, new KeyPressEventArgs('\b'));
+            });
+            Assert.Equal("", grid1["bedehkar", 0].Value);
+            Ui.Run(() => Call(form, "جابجاییمبلغبدهکاروبستانکارToolStripMenuItem_Click", null, EventArgs.Empty));
+            Assert.Equal("1,500", grid1["bedehkar", 0].Value);
+            Assert.Equal("0", grid1["bestankar", 0].Value);
+            form.Close();
+        }
+
         /// <summary>Deleting the last line makes the line above it current (not the empty new row), so its accounts are shown.</summary>
         [Fact]
         public void DeletingTheLastLineShowsTheLineAbove()
