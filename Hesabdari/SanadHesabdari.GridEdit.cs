@@ -212,8 +212,6 @@ namespace Hesabdari
             {
                 if (grid1.Columns[grid1.CurrentCell.ColumnIndex].Name == "description")
                 {
-                    grid1["description", grid1.CurrentCell.RowIndex].Value = ".";
-                    grid1["description", grid1.CurrentCell.RowIndex].Value = true;
                     grid1.BeginEdit(true);
                 }
             }

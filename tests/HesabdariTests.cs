@@ -187,6 +187,17 @@ namespace Tests
                 Type(form, "description", row, row == 0 ? "دریافت" : "فروش", "bedehkar");
                 Type(form, row == 0 ? "bedehkar" : "bestankar", row, "2500", "description");
             }
+            // A key released in the second line's description editor, then Escape, keeps the description.
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Ui.Run(() =>
+            {
+                grid1.CurrentCell = grid1["description", 1];
+                grid1.BeginEdit(false);
+                Call(form, "txt_KeyUp", grid1.EditingControl, new KeyEventArgs(Keys.End));
+                grid1.CancelEdit();
+                grid1.EndEdit();
+            });
+            Assert.Equal("فروش", grid1["description", 1].Value);
             Assert.Empty(Ui.Shown);
             Save(form);
             DataTable lines = Select("select * from shBody order by radif");
