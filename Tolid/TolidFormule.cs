@@ -95,7 +95,7 @@ namespace Tolid
 					{
 						return;
 					}
-					if (this.deletedRowsBodyPK.Count > 0)
+					if (this.checkDataStatus && this.deletedRowsBodyPK.Count > 0)
 					{
 						for (int i = 0; i < this.deletedRowsBodyPK.Count; i++)
 						{
@@ -103,7 +103,7 @@ namespace Tolid
 							DBManagement.MainAction.PublicIUD("delete from tolidFormuleBody where pk =" + this.deletedRowsBodyPK[i]);
 						}
 					}
-					if (this.deletedRowsReplacePK.Count > 0)
+					if (this.checkDataStatus && this.deletedRowsReplacePK.Count > 0)
 					{
 						for (int j = 0; j < this.deletedRowsReplacePK.Count; j++)
 						{

@@ -148,6 +148,35 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>A line removed from a loaded formula stays in the database while the save is refused for an unknown product code.</summary>
+        [Fact]
+        public void TolidFormuleKeepsARemovedLineWhenTheSaveIsRefused()
+        {
+            Data();
+            TolidFormule f = NewFormule("میز ساده");
+            Click(f, "toolStripButton8");
+            TolidFormule.sanadPK1 = Convert.ToInt64(MainAction.PublicSelect("select pk from TolidFormuleHeader").Rows[0][0]);
+            Call(f, "TolidFormule_Activated", f, EventArgs.Empty);
+            DataGridView grid1 = Get<DataGridView>(f, "grid1");
+            Ui.Run(() =>
+            {
+                Call(f, "grid1_UserDeletingRow", grid1, new DataGridViewRowCancelEventArgs(grid1.Rows[0]));
+                grid1.Rows.RemoveAt(0);
+            });
+            Cell(f, "grid1", "code", 1, "999");
+            Click(f, "toolStripButton8");
+            Assert.Contains("اطلاعات صحیح وارد نشده اند", Ui.Shown);
+            Assert.Equal(2L, Count("select count(*) from TolidFormuleBody"));
+            Assert.Equal(2L, Count("select count(*) from TolidFormuleReplace"));
+            // Once the code is corrected, the save removes the line and its substitutes.
+            Cell(f, "grid1", "code", 1, "13");
+            Cell(f, "grid1", "quan", 1, "3");
+            Click(f, "toolStripButton8");
+            Assert.Equal(0L, Count("select count(*) from TolidFormuleBody where productPK = 11"));
+            Assert.Equal(0L, Count("select count(*) from TolidFormuleReplace"));
+            f.Close();
+        }
+
         [Fact]
         public void TolidFormuleDeleteIsRefusedWhileAnOrderUsesIt()
         {
