@@ -36,6 +36,16 @@ namespace Tests
             get { return new KeyEventArgs(Keys.Return); }
         }
 
+        /// <summary>Opens the reception screen on a saved reception, as its list does.</summary>
+        static CarFix.Reception OpenReception(long pk, long code)
+        {
+            CarFix.Reception form = new CarFix.Reception();
+            CarFix.Reception.receptionPK = pk;
+            CarFix.Reception.receptionCode = code;
+            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            return form;
+        }
+
         /// <summary>The dossiers a reception needs, one row each; returns the reception pk (number 501).</summary>
         static long Reception()
         {
@@ -59,10 +69,7 @@ namespace Tests
         {
             TestDatabase.Start();
             long pk = Reception();
-            CarFix.Reception form = new CarFix.Reception();
-            CarFix.Reception.receptionPK = pk;
-            CarFix.Reception.receptionCode = 501;
-            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            CarFix.Reception form = OpenReception(pk, 501);
             Assert.Equal(pk.ToString(), Field<TextBox>(form, "rTextBox1").Tag);
             Assert.Equal("SH123", Field<TextBox>(form, "textBox6").Text);
             Assert.Equal("brake noise", Field<TextBox>(form, "textBox9").Text);
@@ -76,10 +83,7 @@ namespace Tests
             TestDatabase.Start();
             long pk = Reception();
             Insert("insert into factorHeader (code, factorType, carreceptionPK, fpCode) values (1, 'carfix', @r, 1)", "@r", pk);
-            CarFix.Reception form = new CarFix.Reception();
-            CarFix.Reception.receptionPK = pk;
-            CarFix.Reception.receptionCode = 501;
-            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            CarFix.Reception form = OpenReception(pk, 501);
             Assert.Equal("SH123", Field<TextBox>(form, "textBox6").Text);
             Assert.False(Field<Button>(form, "buttonX1").Enabled);
             Assert.False(Field<ToolStripItem>(form, "toolStripButton9").Enabled);
@@ -97,10 +101,7 @@ namespace Tests
             Insert("insert into CarCheraghSubmit (cheraghPK, receptionpk, fpCode) values (@l, @r, 1)", "@l", light, "@r", first);
             Insert("update carreception set tahvilDate = '1403/02/12', getFactoryDate = '1403/02/11' where pk = @p", "@p", first);
             Insert("insert into carout (receptionpk, outTime, fpCode) values (@r, '16:00', 1)", "@r", first);
-            CarFix.Reception form = new CarFix.Reception();
-            CarFix.Reception.receptionPK = first;
-            CarFix.Reception.receptionCode = 501;
-            Ui.Run(() => { form.Show(); Handler(form, "Reception_Activated", EventArgs.Empty); });
+            CarFix.Reception form = OpenReception(first, 501);
             Assert.True(Convert.ToBoolean(Field<DataGridView>(form, "grid1")["tik1", 0].Value));
             Assert.Equal("1403/02/12", Field<WindowsFormsControlLibrary1.Calendar>(form, "calendar1").GetDate());
             Assert.Equal("16:00", Field<TextBox>(form, "textBox21").Text);
@@ -538,10 +539,7 @@ namespace Tests
             Assert.Equal(tool, Convert.ToInt64(Scalar("select toolsPK from CarToolsSubmit where receptionpk = " + pk)));
             Assert.Equal(90000.0, Convert.ToDouble(Scalar("select price from CarFixReceptionKarshenasKhadamat where khedmatPK = " + service + " and receptionPK = " + pk)));
 
-            CarFix.Reception again = new CarFix.Reception();
-            CarFix.Reception.receptionPK = pk;
-            CarFix.Reception.receptionCode = 502;
-            Ui.Run(() => { again.Show(); Handler(again, "Reception_Activated", EventArgs.Empty); });
+            CarFix.Reception again = OpenReception(pk, 502);
             Assert.Equal("SH777", Field<TextBox>(again, "textBox6").Text);
             Assert.True(Convert.ToBoolean(Field<DataGridView>(again, "grid1")["tik1", 0].Value));
             Assert.True(Convert.ToBoolean(Field<DataGridView>(again, "grid11")["tik11", 0].Value));

@@ -333,6 +333,9 @@ namespace Tests
             form.GetType().GetMethod("getInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
         }
 
+        /// <summary>The goods screen (type 1) and the services screen (type 4).</summary>
+        static readonly Tuple<Func<Form>, int>[] ProductScreens = { Tuple.Create<Func<Form>, int>(() => new Products(), 1), Tuple.Create<Func<Form>, int>(() => new Khadamat(), 4) };
+
         static Form NewProduct(Func<Form> create, int type, string name, int existing = 0, string price = "0")
         {
             TestDatabase.Start();
@@ -603,7 +606,7 @@ namespace Tests
         [Fact]
         public void ProductsAndKhadamatSaveAChangedCodeOnAnEdit()
         {
-            foreach (Tuple<Func<Form>, int> screen in new[] { Tuple.Create<Func<Form>, int>(() => new Products(), 1), Tuple.Create<Func<Form>, int>(() => new Khadamat(), 4) })
+            foreach (Tuple<Func<Form>, int> screen in ProductScreens)
             {
                 Form form = NewProduct(screen.Item1, screen.Item2, "wash", 0, "100");
                 OpenFirstGood(form);
@@ -618,7 +621,7 @@ namespace Tests
         [Fact]
         public void ProductsAndKhadamatOpenAGoodMadeOnTheQuickPreInvoice()
         {
-            foreach (Tuple<Func<Form>, int> screen in new[] { Tuple.Create<Func<Form>, int>(() => new Products(), 1), Tuple.Create<Func<Form>, int>(() => new Khadamat(), 4) })
+            foreach (Tuple<Func<Form>, int> screen in ProductScreens)
             {
                 Form form = NewProduct(screen.Item1, screen.Item2, "wash");
                 // As PishFactorQuick adds a good; the goods screen's menu turns one into a service.

@@ -82,6 +82,16 @@ namespace Tests
             return f;
         }
 
+        /// <summary>The formula of NewFormule, saved and opened again as the formula list opens it.</summary>
+        static TolidFormule SavedFormule(string title)
+        {
+            TolidFormule f = NewFormule(title);
+            Click(f, "toolStripButton8");
+            TolidFormule.sanadPK1 = Convert.ToInt64(MainAction.PublicSelect("select pk from TolidFormuleHeader").Rows[0][0]);
+            Call(f, "TolidFormule_Activated", f, EventArgs.Empty);
+            return f;
+        }
+
         [Fact]
         public void TolidFormuleSavesTheFormulaWithItsLinesAndSubstitutesByPriority()
         {
@@ -153,10 +163,7 @@ namespace Tests
         public void TolidFormuleKeepsARemovedLineWhenTheSaveIsRefused()
         {
             Data();
-            TolidFormule f = NewFormule("میز ساده");
-            Click(f, "toolStripButton8");
-            TolidFormule.sanadPK1 = Convert.ToInt64(MainAction.PublicSelect("select pk from TolidFormuleHeader").Rows[0][0]);
-            Call(f, "TolidFormule_Activated", f, EventArgs.Empty);
+            TolidFormule f = SavedFormule("میز ساده");
             DataGridView grid1 = Get<DataGridView>(f, "grid1");
             Ui.Run(() =>
             {
@@ -181,10 +188,7 @@ namespace Tests
         public void TolidFormuleDeleteIsRefusedWhileAnOrderUsesIt()
         {
             Data();
-            TolidFormule f = NewFormule("میز ساده");
-            Click(f, "toolStripButton8");
-            TolidFormule.sanadPK1 = Convert.ToInt64(MainAction.PublicSelect("select pk from TolidFormuleHeader").Rows[0][0]);
-            Call(f, "TolidFormule_Activated", f, EventArgs.Empty);
+            TolidFormule f = SavedFormule("میز ساده");
             Sql("insert into TolidDastoorHeader (pk, code, formulePK, productPK, quantity, fpCode) values (50, 1, " + TolidFormule.sanadPK1 + ", 10, 1, 1)");
             Ui.Answer = DialogResult.Yes;
             Click(f, "toolStripButton3");
