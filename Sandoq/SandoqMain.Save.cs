@@ -190,8 +190,8 @@ namespace Sandoq
 						double takhfifUnitPrice = 0;
 						// Discount rule per line: if both percent and amount are zero, the type is
 						// 0. A positive percent gives type 2 and wins even when an amount is also
-						// set. Otherwise a positive amount gives type 1. takhfifUnitPrice takes
-						// the stored value of whichever applies.
+						// set. Otherwise a positive amount gives type 1. takhfifUnitPrice is the
+						// discount on one unit: the amount, or the percent of the unit price.
 						if (Convert.ToDouble(grid2["takhfifPercent2", i].Value) == 0 && Convert.ToDouble(grid2["takhfifPrice2", i].Value) == 0)
 						{
 							Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = 0;
@@ -202,7 +202,7 @@ namespace Sandoq
 						{
 							Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = Convert.ToInt64(grid2["takhfifPercent2", i].Value);
 							Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifType = 2;
-							takhfifUnitPrice = Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice;
+							takhfifUnitPrice = Convert.ToDouble(grid2["uniqPrice2", i].Tag) * Convert.ToDouble(grid2["takhfifPercent2", i].Value) / 100;
 						}
 						else if (Convert.ToDouble(grid2["takhfifPrice2", i].Value) > 0)
 						{
@@ -217,11 +217,11 @@ namespace Sandoq
 						// quantity, for example (12000 − 2000) × 3 = 30000.
 						if (Convert.ToDouble(grid2["takhfifPercent2", i].Value) == 0 && Convert.ToDouble(grid2["takhfifPrice2", i].Value) == 0)
 						{
-							Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToInt64(grid2["quantity2", i].Tag) * Convert.ToInt64(grid2["uniqPrice2", i].Tag)));
+							Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToDouble(grid2["quantity2", i].Tag) * Convert.ToInt64(grid2["uniqPrice2", i].Tag)));
 						}
 						else
 						{
-							Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToInt64(Convert.ToDouble(grid2["uniqPriceWoutTakhfif", i].Value) - takhfifUnitPrice)) * Convert.ToInt64(grid2["quantity2", i].Tag));
+							Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToDouble(grid2["uniqPriceWoutTakhfif", i].Value) - takhfifUnitPrice) * Convert.ToDouble(grid2["quantity2", i].Tag));
 						}
 						Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid2["totalPrice2", i].Tag);
 						dt = Public.DBManagement.MainAction.PublicSelect("select scale from products where products.pk = " + grid2["pk2", i].Value + " and products.fpCode = " + Public.PublicVars.fpCode + "");
@@ -457,7 +457,7 @@ namespace Sandoq
 						{
 							Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice = Convert.ToInt64(grid2["takhfifPercent2", i].Value);
 							Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifType = 2;
-							takhfifUnitPrice = Public.DBManagement.MainDB.FactorBody.FactorBody_takhfifPrice;
+							takhfifUnitPrice = Convert.ToDouble(grid2["uniqPrice2", i].Tag) * Convert.ToDouble(grid2["takhfifPercent2", i].Value) / 100;
 						}
 						else if (Convert.ToDouble(grid2["takhfifPrice2", i].Value) > 0)
 						{
@@ -469,7 +469,7 @@ namespace Sandoq
 						Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice1 = Convert.ToInt64(grid2["totalPrice1_2", i].Tag);
 						// This applies the same formula with or without a discount. With no
 						// discount, takhfifUnitPrice is 0, so it reduces to unit price × quantity.
-						Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToInt64(Convert.ToDouble(grid2["uniqPrice2", i].Tag) - takhfifUnitPrice)) * Convert.ToInt64(grid2["quantity2", i].Tag));
+						Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice2 = Convert.ToInt64((Convert.ToDouble(grid2["uniqPrice2", i].Tag) - takhfifUnitPrice) * Convert.ToDouble(grid2["quantity2", i].Tag));
 						Public.DBManagement.MainDB.FactorBody.FactorBody_totalPrice3 = Convert.ToInt64(grid2["totalPrice2", i].Tag);
 						dt1 = Public.DBManagement.MainAction.PublicSelect("select scale from products where products.pk = " + grid2["pk2", i].Value + " and products.fpCode = " + Public.PublicVars.fpCode + "");
 						Public.DBManagement.MainDB.FactorBody.FactorBody_unitPK = Convert.ToInt64(dt1.Rows[0]["scale"]);

@@ -205,6 +205,40 @@ namespace Tests
             e.Close();
         }
 
+        /// <summary>Milk at 10% off: 5000 - 500 = 4500 on the screen, saved so when the sale is written and when it is rewritten.</summary>
+        [Fact]
+        public void SandoqMainSavesAPercentDiscountLineAtItsScreenTotal()
+        {
+            Data();
+            Sql("update ProductToPriceType set takhfifPercent = 10 where productCode = 2");
+            SandoqMain f = Sale();
+            Assert.Equal("24500", Get<NumericTextBox.NTextBox>(f, "nTextBox6").SimpleText);
+            Click(f, "buttonX72");
+            Assert.Equal(4500.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = 2").Rows[0][0]));
+            f.Close();
+            SandoqMain.dPK = Count("select pk from factorHeader");
+            SandoqMain e = Open();
+            Click(e, "buttonX72");
+            Assert.Equal(4500.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = 2").Rows[0][0]));
+            e.Close();
+        }
+
+        /// <summary>A saved sale with 2.5 loaves weighed at 12000 - 2000: rewritten, the line stays 25000.</summary>
+        [Fact]
+        public void SandoqMainRewritesAWeighedQuantityAtItsScreenTotal()
+        {
+            Data();
+            SandoqMain f = Sale();
+            Click(f, "buttonX72");
+            f.Close();
+            Sql("update factorBody set quantity = 2.5, totalPrice1 = 30000, totalPrice3 = 25000 where productPK = 1");
+            SandoqMain.dPK = Count("select pk from factorHeader");
+            SandoqMain e = Open();
+            Click(e, "buttonX72");
+            Assert.Equal(25000.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = 1").Rows[0][0]));
+            e.Close();
+        }
+
         [Fact]
         public void SandoqMainReceiptPrintsTheInvoiceNumber()
         {
