@@ -21,9 +21,8 @@ namespace CarFix
         private void GetInfo()
         {
             // Every failure in this method is swallowed by the outer catch. A bad value partway
-            // through, such as a short time string or a null user key, stops filling the form
-            // silently. The fields set before that point keep the new reception's values and the
-            // rest keep the old ones.
+            // through, such as a short reception time, stops filling the form silently. The fields
+            // set before that point keep the new reception's values and the rest keep the old ones.
             try
             {
                 pictureBox1.Image = null;
@@ -218,11 +217,11 @@ namespace CarFix
                     maskedTextBox2.Text = tbl.Rows[0]["pTime"].ToString().Trim().Substring(3, 2);
                     maskedTextBox3.Text = tbl.Rows[0]["pTime"].ToString().Trim().Substring(6, 2);
 
-                    // tahvilTime uses the same HH:mm:ss positions as pTime. It has no empty check,
-                    // unlike tahvilDate.
-                    maskedTextBox6.Text = tbl.Rows[0]["tahvilTime"].ToString().Trim().Substring(0, 2);
-                    maskedTextBox5.Text = tbl.Rows[0]["tahvilTime"].ToString().Trim().Substring(3, 2);
-                    maskedTextBox4.Text = tbl.Rows[0]["tahvilTime"].ToString().Trim().Substring(6, 2);
+                    // tahvilTime uses the same HH:mm:ss positions as pTime. It is padded first, so a
+                    // reception with no delivery time yet leaves the three boxes blank.
+                    maskedTextBox6.Text = tbl.Rows[0]["tahvilTime"].ToString().Trim().PadRight(8).Substring(0, 2);
+                    maskedTextBox5.Text = tbl.Rows[0]["tahvilTime"].ToString().Trim().PadRight(8).Substring(3, 2);
+                    maskedTextBox4.Text = tbl.Rows[0]["tahvilTime"].ToString().Trim().PadRight(8).Substring(6, 2);
 
                     numericUpDown1.Value = Convert.ToInt16(tbl.Rows[0]["fuelStatus"]);
 
@@ -275,38 +274,38 @@ namespace CarFix
                     calendar7.SetDate(tbl.Rows[0]["visitSubmitDate"].ToString());
 
                     // These time columns are read as HH:mm with no Trim. Positions 0-1 are hours
-                    // and 3-4 minutes, so "14:05" gives "14" and "05"; a value shorter than 5
-                    // characters throws.
-                    maskedTextBox9.Text = tbl.Rows[0]["visitLastTimeTime"].ToString().Substring(0, 2);
-                    maskedTextBox8.Text = tbl.Rows[0]["visitLastTimeTime"].ToString().Substring(3, 2);
+                    // and 3-4 minutes, so "14:05" gives "14" and "05"; an empty one (nothing
+                    // recorded yet) is padded and leaves both boxes blank.
+                    maskedTextBox9.Text = tbl.Rows[0]["visitLastTimeTime"].ToString().PadRight(5).Substring(0, 2);
+                    maskedTextBox8.Text = tbl.Rows[0]["visitLastTimeTime"].ToString().PadRight(5).Substring(3, 2);
 
-                    maskedTextBox12.Text = tbl.Rows[0]["orderSpecialProductTime"].ToString().Substring(0, 2);
-                    maskedTextBox11.Text = tbl.Rows[0]["orderSpecialProductTime"].ToString().Substring(3, 2);
+                    maskedTextBox12.Text = tbl.Rows[0]["orderSpecialProductTime"].ToString().PadRight(5).Substring(0, 2);
+                    maskedTextBox11.Text = tbl.Rows[0]["orderSpecialProductTime"].ToString().PadRight(5).Substring(3, 2);
 
-                    maskedTextBox15.Text = tbl.Rows[0]["productRecievedTime"].ToString().Substring(0, 2);
-                    maskedTextBox14.Text = tbl.Rows[0]["productRecievedTime"].ToString().Substring(3, 2);
+                    maskedTextBox15.Text = tbl.Rows[0]["productRecievedTime"].ToString().PadRight(5).Substring(0, 2);
+                    maskedTextBox14.Text = tbl.Rows[0]["productRecievedTime"].ToString().PadRight(5).Substring(3, 2);
 
 
-                    maskedTextBox10.Text = tbl.Rows[0]["visitSubmitTime"].ToString().Substring(0, 2);
-                    maskedTextBox7.Text = tbl.Rows[0]["visitSubmitTime"].ToString().Substring(3, 2);
+                    maskedTextBox10.Text = tbl.Rows[0]["visitSubmitTime"].ToString().PadRight(5).Substring(0, 2);
+                    maskedTextBox7.Text = tbl.Rows[0]["visitSubmitTime"].ToString().PadRight(5).Substring(3, 2);
 
-                    maskedTextBox17.Text = tbl.Rows[0]["lastStartTime"].ToString().Substring(0, 2);
-                    maskedTextBox16.Text = tbl.Rows[0]["lastStartTime"].ToString().Substring(3, 2);
+                    maskedTextBox17.Text = tbl.Rows[0]["lastStartTime"].ToString().PadRight(5).Substring(0, 2);
+                    maskedTextBox16.Text = tbl.Rows[0]["lastStartTime"].ToString().PadRight(5).Substring(3, 2);
 
 
                     label54.Tag = tbl.Rows[0]["visitLastTimeUser"].ToString();
-                    // Convert.ToInt64 on a DBNull user column throws, so these four user columns
-                    // must hold a value for the load to finish.
-                    label54.Text = GetUserName(Convert.ToInt64(tbl.Rows[0]["visitLastTimeUser"]));
+                    // The user is read back from the Tag as the save reads it, so an empty user
+                    // column gives user 0 and an empty name.
+                    label54.Text = GetUserName(UserKey(label54));
 
                     label55.Tag = tbl.Rows[0]["orderSpecialProductUser"].ToString();
-                    label55.Text = GetUserName(Convert.ToInt64(tbl.Rows[0]["orderSpecialProductUser"]));
+                    label55.Text = GetUserName(UserKey(label55));
 
                     label59.Tag = tbl.Rows[0]["productRecievedUser"].ToString();
-                    label59.Text = GetUserName(Convert.ToInt64(tbl.Rows[0]["productRecievedUser"]));
+                    label59.Text = GetUserName(UserKey(label59));
 
                     label52.Tag = tbl.Rows[0]["visitSubmitUser"].ToString();
-                    label52.Text = GetUserName(Convert.ToInt64(tbl.Rows[0]["visitSubmitUser"]));
+                    label52.Text = GetUserName(UserKey(label52));
 
                     textBox13.Text = tbl.Rows[0]["ReceptionParking"].ToString();
                     textBox14.Text = tbl.Rows[0]["tamiratTime"].ToString();

@@ -69,10 +69,13 @@ namespace Tests
         {
             TestDatabase.Start();
             long pk = Reception();
+            // No delivery time and no visit recorded yet.
+            Insert("update carreception set tahvilTime = null, visitLastTimeTime = null, visitSubmitTime = null, visitLastTimeUser = null, orderSpecialProductUser = null, productRecievedUser = null, visitSubmitUser = null");
             CarFix.Reception form = OpenReception(pk, 501);
             Assert.Equal(pk.ToString(), Field<TextBox>(form, "rTextBox1").Tag);
             Assert.Equal("SH123", Field<TextBox>(form, "textBox6").Text);
             Assert.Equal("brake noise", Field<TextBox>(form, "textBox9").Text);
+            Assert.Equal("peugeot", Field<ComboBox>(form, "comboBox2").Text);
             Assert.Equal("rezaei ali", Field<ComboBox>(form, "comboBox11").SelectedItem);
             form.Close();
         }
