@@ -20,9 +20,9 @@ namespace CarFix
     {
         private void GetInfo()
         {
-            // Every failure in this method is swallowed by the outer catch. A bad value partway
-            // through, such as a short reception time, stops filling the form silently. The fields
-            // set before that point keep the new reception's values and the rest keep the old ones.
+            // A failure in this method is shown by the outer catch. A bad value partway through,
+            // such as a short reception time, stops filling the form: the fields set before that
+            // point keep the new reception's values and the rest keep the old ones.
             try
             {
                 pictureBox1.Image = null;
@@ -739,8 +739,9 @@ namespace CarFix
                 {
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
     }
