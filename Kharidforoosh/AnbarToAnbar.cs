@@ -182,9 +182,9 @@ namespace Kharidforoosh
                         this.grid1["depoSource", e.RowIndex].Value = this.grid1["depoSource", e.RowIndex - 1].Value;
                         this.grid1["depoSource", e.RowIndex].Tag = this.grid1["depoSource", e.RowIndex - 1].Tag;
                     }
-                    if (this.grid1["depoSourcePK", e.RowIndex].Value.ToString() == string.Empty)
+                    if (Convert.ToString(this.grid1["depoSourcePK", e.RowIndex].Value) == string.Empty)
                     {
-                        if (this.grid1["depoSourcePK", e.RowIndex - 1].Value.ToString() != string.Empty)
+                        if (Convert.ToString(this.grid1["depoSourcePK", e.RowIndex - 1].Value) != string.Empty)
                         {
                             this.grid1["depoSourcePK", e.RowIndex].Value = this.grid1["depoSourcePK", e.RowIndex - 1].Value;
                             this.grid1["depoSource", e.RowIndex].Value = this.grid1["depoSource", e.RowIndex - 1].Value;
@@ -197,9 +197,9 @@ namespace Kharidforoosh
                         this.grid1["depoDestination", e.RowIndex].Value = this.grid1["depoDestination", e.RowIndex - 1].Value;
                         this.grid1["depoDestination", e.RowIndex].Tag = this.grid1["depoDestination", e.RowIndex - 1].Tag;
                     }
-                    if (this.grid1["depoDestinationPK", e.RowIndex].Value.ToString() == string.Empty)
+                    if (Convert.ToString(this.grid1["depoDestinationPK", e.RowIndex].Value) == string.Empty)
                     {
-                        if (this.grid1["depoDestinationPK", e.RowIndex - 1].Value.ToString() != string.Empty)
+                        if (Convert.ToString(this.grid1["depoDestinationPK", e.RowIndex - 1].Value) != string.Empty)
                         {
                             this.grid1["depoDestinationPK", e.RowIndex].Value = this.grid1["depoDestinationPK", e.RowIndex - 1].Value;
                             this.grid1["depoDestination", e.RowIndex].Value = this.grid1["depoDestination", e.RowIndex - 1].Value;

@@ -443,6 +443,22 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>A transfer's second line, validated under a first line without depos, is left without them, to be picked.</summary>
+        [Fact]
+        public void SecondTransferLineUnderALineWithoutDeposIsValidated()
+        {
+            Data();
+            MainAction.PublicIUD("update settingKharidForoosh set showDepo = 0");
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add(2);
+            grid.CurrentCell = grid["quantity", 1];
+            Ui.Run(() => Call(f, "grid1_CellValidated", grid, new DataGridViewCellEventArgs(grid.Columns["quantity"].Index, 1)));
+            Assert.Null(grid["depoSourcePK", 1].Value);
+            f.Close();
+        }
+
         [Fact]
         public void DateOfASavedInvoiceChangesUnlessItIsLocked()
         {
