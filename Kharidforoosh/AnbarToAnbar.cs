@@ -1703,7 +1703,7 @@ namespace Kharidforoosh
                 }
                 for (int i = 0; i < grid1.Rows.Count - 1; i++)
                 {
-                    if (this.grid1["product", i].Value.ToString().ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || this.grid1["depoSource", i].Value.ToString().ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || this.grid1["depoDestination", i].Value.ToString().ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || this.grid1["quantity", i].Tag.ToString().ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || this.grid1["serial", i].Value.ToString().ToLower().Contains(toolStripButton10.Text.Trim().ToLower()))
+                    if (Convert.ToString(this.grid1["product", i].Value).ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || Convert.ToString(this.grid1["depoSource", i].Value).ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || Convert.ToString(this.grid1["depoDestination", i].Value).ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || Convert.ToString(this.grid1["quantity", i].Tag).ToLower().Contains(toolStripButton10.Text.Trim().ToLower()) || Convert.ToString(this.grid1["serial", i].Value).ToLower().Contains(toolStripButton10.Text.Trim().ToLower()))
                     {
                         this.grid1.Rows[i].Visible = true;
                     }

@@ -459,6 +459,23 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>The transfer's search box shows the lines that hold the text, whatever cells a line leaves empty.</summary>
+        [Fact]
+        public void TransferSearchBoxShowsTheLinesThatHoldTheText()
+        {
+            Data();
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add(2);
+            grid["Product", 0].Value = "101 کالا 101";
+            grid["Product", 1].Value = "102 کالا 102";
+            Get<ToolStripTextBox>(f, "toolStripButton10").Text = "102";
+            Assert.False(grid.Rows[0].Visible);
+            Assert.True(grid.Rows[1].Visible);
+            f.Close();
+        }
+
         [Fact]
         public void DateOfASavedInvoiceChangesUnlessItIsLocked()
         {
