@@ -559,7 +559,7 @@ namespace Kharidforoosh
                     for (int i = 0; i < ExcelToFactorDT.Rows.Count; i++)
                     {
                         progressBar1.Value = i;
-                        grid1.Rows.Add();
+                        int row = grid1.Rows.Add();
                         for (int j = 0; j < ExcelToFactorDT.Columns.Count; j++)
                         {
                             if (ExcelToFactorDT.Columns[j].ColumnName == "code")
@@ -576,10 +576,10 @@ namespace Kharidforoosh
                                 }
                                 else
                                 {
-                                    this.grid1["product", i].Tag = ExcelToFactorDT.Rows[i][j].ToString();
-                                    this.grid1["product", i].Value = ExcelToFactorDT.Rows[i][j].ToString() + "-" + dtProduct.Rows[0]["name"].ToString();
-                                    this.grid1["kalaPK", i].Value = dtProduct.Rows[0]["pk"].ToString();
-                                    this.grid1["serial", i].Value = dtProduct.Rows[0]["serialNo"].ToString();
+                                    this.grid1["product", row].Tag = ExcelToFactorDT.Rows[i][j].ToString();
+                                    this.grid1["product", row].Value = ExcelToFactorDT.Rows[i][j].ToString() + "-" + dtProduct.Rows[0]["name"].ToString();
+                                    this.grid1["kalaPK", row].Value = dtProduct.Rows[0]["pk"].ToString();
+                                    this.grid1["serial", row].Value = dtProduct.Rows[0]["serialNo"].ToString();
                                 }
                             }
                             if (ExcelToFactorDT.Columns[j].ColumnName == "depoSource")
@@ -597,9 +597,9 @@ namespace Kharidforoosh
                                         break;
                                     }
                                 }
-                                this.grid1["depoSourcePK", i].Value = dpk;
-                                this.grid1["depoSource", i].Tag = dcode;
-                                this.grid1["depoSource", i].Value = dcode + "-" + dname;
+                                this.grid1["depoSourcePK", row].Value = dpk;
+                                this.grid1["depoSource", row].Tag = dcode;
+                                this.grid1["depoSource", row].Value = dcode + "-" + dname;
                             }
                             if (ExcelToFactorDT.Columns[j].ColumnName == "depoDestination")
                             {
@@ -616,9 +616,9 @@ namespace Kharidforoosh
                                         break;
                                     }
                                 }
-                                this.grid1["depoDestinationPK", i].Value = dpk;
-                                this.grid1["depoDestination", i].Tag = dcode;
-                                this.grid1["depoDestination", i].Value = dcode + "-" + dname;
+                                this.grid1["depoDestinationPK", row].Value = dpk;
+                                this.grid1["depoDestination", row].Tag = dcode;
+                                this.grid1["depoDestination", row].Value = dcode + "-" + dname;
                             }
                             if (ExcelToFactorDT.Columns[j].ColumnName == "quantity")
                             {
@@ -626,8 +626,8 @@ namespace Kharidforoosh
                                 {
                                     if (ExcelToFactorDT.Columns[j].ColumnName == "quantity")
                                     {
-                                        this.grid1["quantity", i].Tag = ExcelToFactorDT.Rows[i][j].ToString();
-                                        this.grid1["quantity", i].Value = Class1.money(ExcelToFactorDT.Rows[i][j].ToString());
+                                        this.grid1["quantity", row].Tag = ExcelToFactorDT.Rows[i][j].ToString();
+                                        this.grid1["quantity", row].Value = Class1.money(ExcelToFactorDT.Rows[i][j].ToString());
                                         break;
                                     }
                                 }

@@ -476,6 +476,34 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>Lines imported from a workbook into a transfer that has lines already are added after them, the lines there kept.</summary>
+        [Fact]
+        public void WorkbookLinesAreAddedAfterTheTransfersLines()
+        {
+            Data();
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "code\tdepoSource\tdepoDestination\tquantity\n102\tانبار مرکزی\tانبار دوم\t3\n");
+            AnbarToAnbar f = new AnbarToAnbar();
+            Ui.Run(() => f.Show());
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add();
+            grid["Product", 0].Tag = "101";
+            grid["kalaPK", 0].Value = 1;
+            Ui.OnDialog = d =>
+            {
+                if (d is DataImport)
+                {
+                    Get<TextBox>(d, "textBox1").Text = file;
+                    Get<Button>(d, "buttonX2").PerformClick();
+                }
+            };
+            Click(f, "ورودییکسندToolStripMenuItem");
+            Assert.Equal("101", grid["Product", 0].Tag);
+            Assert.Equal("102", grid["Product", 1].Tag);
+            Assert.Equal("3", grid["quantity", 1].Tag);
+            f.Close();
+        }
+
         [Fact]
         public void DateOfASavedInvoiceChangesUnlessItIsLocked()
         {
