@@ -231,10 +231,10 @@ namespace Hesabdari
 
         /// <summary>
         /// Money cells keep two values. Tag holds the raw digits as typed and Value holds the
-        /// formatted text built from them by Public.Class1.money. Each key is appended to Tag and
-        /// Value is rebuilt from the whole of Tag, so the display never has to be parsed back. Any
-        /// exception, such as from a missing current cell, is swallowed so typing never stops on an
-        /// error.
+        /// formatted text built from them by Public.Class1.money. Each key is appended to Tag
+        /// (Backspace removes Tag's last digit) and Value is rebuilt from the whole of Tag, so the
+        /// display never has to be parsed back. Any exception, such as from a missing current cell,
+        /// is swallowed so typing never stops on an error.
         /// </summary>
         void txt_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -258,7 +258,7 @@ namespace Hesabdari
                     if (grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag != null)
                     {
                         // Key code 8 is Backspace. It is not appended to the buffer, so the stored
-                        // digits never contain a control character.
+                        // digits never contain a control character; it drops the last digit instead.
                         if (e.KeyChar != 8)
                         {
                             // For example, Tag "12" plus the key '3' becomes "123", and Value
@@ -271,6 +271,14 @@ namespace Hesabdari
                             // character is therefore not also inserted by the text box on top of
                             // the formatted text.
                             grid1.EndEdit();
+                        }
+                        else if (grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag.ToString() != "")
+                        {
+                            // For example, Tag "123" becomes "12", and Value becomes money("12").
+                            grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag
+                                = grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag.ToString().Remove(grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag.ToString().Length - 1);
+                            grid1["bedehkar", grid1.CurrentCell.RowIndex].Value
+                                = Public.Class1.money(grid1["bedehkar", grid1.CurrentCell.RowIndex].Tag.ToString());
                         }
                     }
                     grid1.EndEdit();
@@ -303,6 +311,13 @@ namespace Hesabdari
                                 grid1["bestankar", grid1.CurrentCell.RowIndex].Value
                                     = Public.Class1.money(grid1["bestankar", grid1.CurrentCell.RowIndex].Tag.ToString());
                                 grid1.EndEdit();
+                            }
+                            else if (grid1["bestankar", grid1.CurrentCell.RowIndex].Tag.ToString() != "")
+                            {
+                                grid1["bestankar", grid1.CurrentCell.RowIndex].Tag
+                                    = grid1["bestankar", grid1.CurrentCell.RowIndex].Tag.ToString().Remove(grid1["bestankar", grid1.CurrentCell.RowIndex].Tag.ToString().Length - 1);
+                                grid1["bestankar", grid1.CurrentCell.RowIndex].Value
+                                    = Public.Class1.money(grid1["bestankar", grid1.CurrentCell.RowIndex].Tag.ToString());
                             }
                         }
                         grid1.EndEdit();

@@ -208,6 +208,23 @@ namespace Tests
             form.Close();
         }
 
+        /// <summary>Backspace in an amount cell drops the last digit typed, so the digit typed after it replaces it.</summary>
+        [Fact]
+        public void ADigitRubbedOutInTheDebitCellIsNotSaved()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton1").PerformClick());
+            Type(form, "kol", 0, "1", "moeen");
+            Type(form, "moeen", 0, "1", "description");
+            Type(form, "description", 0, "دریافت", "bedehkar");
+            Type(form, "bedehkar", 0, "25\b3", "description");
+            DataGridView grid1 = Get<DataGridView>(form, "grid1");
+            Assert.Equal("23", grid1["bedehkar", 0].Value);
+            Assert.Equal("23", grid1["bedehkar", 0].Tag);
+            form.Close();
+        }
+
         [Fact]
         public void AnAmountTypedWholeIntoTheDebitCellIsKept()
         {
