@@ -83,10 +83,11 @@ namespace WindowsFormsControlLibrary1
         {
             try
             {
-                // A zero subsidiary means the entry stops at this level. All four detail boxes
-                // become "0" with Tag "0", so their getters return 0 and not a stale pk.
+                // A zero subsidiary means the entry stops at this level. This box and all four
+                // detail boxes get Tag "0", so their getters return 0 and not a stale pk.
                 if (nTextBox2.Text == "0")
                 {
+                    nTextBox2.Tag = "0"; LMoeen.Text = string.Empty;
                     nTextBox3.Text = "0"; nTextBox3.Tag = "0";
                     nTextBox4.Text = "0"; nTextBox4.Tag = "0";
                     nTextBox5.Text = "0"; nTextBox5.Tag = "0";
@@ -103,6 +104,7 @@ namespace WindowsFormsControlLibrary1
                             "where code = " + nTextBox2.Text.Trim() + " and kolPK = " + nTextBox1.Tag + " and fpcode = " + Public.PublicVars.fpCode);
                             if (Dt.Rows.Count < 1)
                             {
+                                nTextBox2.Tag = "0";
                                 LMoeen.Text = string.Empty;
                             }
                             else

@@ -226,6 +226,23 @@ namespace Tests
         }
 
         [Fact]
+        public void HesabdariCodesDropsTheSubsidiaryOfACodeChangedToZero()
+        {
+            TestDatabase.Start();
+            long kol = Insert("insert into kol (code, name, fpCode) values (7, 'دارایی', 1)");
+            Insert("insert into moeen (code, name, kolPK, fpCode) values (1, 'صندوق', " + kol + ", 1)");
+            HesabdariCodes codes = new HesabdariCodes();
+            using (Host(codes))
+            {
+                Ui.Run(() => Get<MaskedTextBox>(codes, "nTextBox1").Text = "7");
+                Ui.Run(() => Get<MaskedTextBox>(codes, "nTextBox2").Text = "1");
+                Ui.Run(() => Get<MaskedTextBox>(codes, "nTextBox2").Text = "0");
+                Assert.Equal("", Get<Label>(codes, "LMoeen").Text.Trim());
+                Assert.Equal(0, codes.GetMoeenPK());
+            }
+        }
+
+        [Fact]
         public void HesabdariCodesShowsTheNameOfATypedCode()
         {
             TestDatabase.Start();

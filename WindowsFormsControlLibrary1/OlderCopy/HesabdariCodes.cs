@@ -54,7 +54,8 @@ namespace WindowsFormsControlLibrary1
         }
 
         /// <summary>
-        /// Shows the moeen name for the typed code. A zero moeen zeroes all four detail levels.
+        /// Shows the moeen name for the typed code. A zero moeen zeroes its own pk and name and all
+        /// four detail levels.
         /// Each assignment below fires that box's own TextChanged, so the zeros ripple down through
         /// the handlers.
         /// </summary>
@@ -66,6 +67,8 @@ namespace WindowsFormsControlLibrary1
                 // other text goes to the lookup.
                 if (nTextBox2.Text == "0")
                 {
+                    nTextBox2.Tag = "0";
+                    LMoeen.Text = string.Empty;
                     // Text is set before Tag. The lower handler sees "0" and zero-fills the levels
                     // beneath it, then the Tag here is overwritten with "0".
                     nTextBox3.Text = "0";
@@ -88,6 +91,7 @@ namespace WindowsFormsControlLibrary1
                         tblMoeen = Public.DBManagement.MainAction.PublicSelect("select pk,code,name from moeen where code = " + nTextBox2.Text.Trim() + " and kolPK = " + nTextBox1.Tag+ " and fpcode = " + Public.PublicVars.fpCode);
                         if (tblMoeen.Rows.Count < 1)
                         {
+                            nTextBox2.Tag = "0";
                             LMoeen.Text = string.Empty;
                         }
                         else
