@@ -134,6 +134,7 @@ namespace WindowsFormsControlLibrary1
                 // subsidiary box.
                 if (nTextBox3.Text == "0")
                 {                    
+                    nTextBox3.Tag = "0"; LTafsili1.Text = string.Empty;
                     nTextBox4.Text = "0"; nTextBox4.Tag = "0";
                     nTextBox5.Text = "0"; nTextBox5.Tag = "0";
                     nTextBox6.Text = "0"; nTextBox6.Tag = "0";
@@ -149,6 +150,7 @@ namespace WindowsFormsControlLibrary1
                             "where tafsili1Related.moeenPk = " + nTextBox2.Tag + " and code = " + nTextBox3.Text.Trim() + " and tafsili1.fpcode = " + Public.PublicVars.fpCode);
                             if (Dt.Rows.Count < 1)
                             {
+                                nTextBox3.Tag = "0";
                                 LTafsili1.Text = string.Empty;
                             }
                             else
@@ -176,6 +178,7 @@ namespace WindowsFormsControlLibrary1
             {
                 if (nTextBox4.Text == "0")
                 {                    
+                    nTextBox4.Tag = "0"; LTafsili2.Text = string.Empty;
                     nTextBox5.Text = "0"; nTextBox5.Tag = "0";
                     nTextBox6.Text = "0"; nTextBox6.Tag = "0";
                 }
@@ -192,6 +195,7 @@ namespace WindowsFormsControlLibrary1
                             "where tafsili2Related.tafsili1Pk = " + nTextBox3.Tag + " and code = " + nTextBox4.Text.Trim() + " and tafsili2.fpcode = " + Public.PublicVars.fpCode);
                             if (Dt.Rows.Count < 1)
                             {
+                                nTextBox4.Tag = "0";
                                 LTafsili2.Text = string.Empty;
                             }
                             else
@@ -219,6 +223,7 @@ namespace WindowsFormsControlLibrary1
             {
                 if (nTextBox5.Text == "0")
                 {                    
+                    nTextBox5.Tag = "0"; LTafsili3.Text = string.Empty;
                     nTextBox6.Text = "0"; nTextBox6.Tag = "0";
                 }
                 else
@@ -230,6 +235,7 @@ namespace WindowsFormsControlLibrary1
                             "where tafsili3Related.tafsili2Pk = " + nTextBox4.Tag + " and code = " + nTextBox5.Text.Trim() + " and tafsili3.fpcode = " + Public.PublicVars.fpCode);
                             if (Dt.Rows.Count < 1)
                             {
+                                nTextBox5.Tag = "0";
                                 LTafsili3.Text = string.Empty;
                             }
                             else
@@ -265,6 +271,7 @@ namespace WindowsFormsControlLibrary1
                         "where tafsili4Related.tafsili3PK = " + nTextBox5.Tag + " and code = " + nTextBox6.Text.Trim() + " and tafsili4.fpcode = " + Public.PublicVars.fpCode);
                         if (Dt.Rows.Count < 1)
                         {
+                            nTextBox6.Tag = "0";
                             LTafsili4.Text = string.Empty;
                         }
                         else

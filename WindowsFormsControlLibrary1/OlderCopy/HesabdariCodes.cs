@@ -123,6 +123,8 @@ namespace WindowsFormsControlLibrary1
             {
                 if (nTextBox3.Text == "0")
                 {
+                    nTextBox3.Tag = "0";
+                    LTafsili1.Text = string.Empty;
                     nTextBox4.Text = "0";
                     nTextBox4.Tag = "0";
                     nTextBox5.Text = "0";
@@ -140,6 +142,7 @@ namespace WindowsFormsControlLibrary1
                         tblTafsili = Public.DBManagement.MainAction.PublicSelect("select tafsili1.pk as tpk,* from tafsili1Related inner join tafsili1 on tafsili1Related.tafsili1PK = tafsili1.pk where tafsili1Related.moeenPk = " + nTextBox2.Tag + " and code = " + nTextBox3.Text.Trim() + " and tafsili1.fpcode = " + Public.PublicVars.fpCode);
                         if (tblTafsili.Rows.Count < 1)
                         {
+                            nTextBox3.Tag = "0";
                             LTafsili1.Text = string.Empty;
                         }
                         else
@@ -171,6 +174,8 @@ namespace WindowsFormsControlLibrary1
             {
                 if (nTextBox4.Text == "0")
                 {
+                    nTextBox4.Tag = "0";
+                    LTafsili2.Text = string.Empty;
                     nTextBox5.Text = "0";
                     nTextBox5.Tag = "0";
                     nTextBox6.Text = "0";
@@ -186,6 +191,7 @@ namespace WindowsFormsControlLibrary1
                         tblTafsili = Public.DBManagement.MainAction.PublicSelect("select tafsili2.pk as tPK,* from tafsili2Related inner join tafsili2 on tafsili2Related.tafsili2PK = tafsili2.pk where tafsili2Related.tafsili1Pk = " + nTextBox3.Tag + " and code = " + nTextBox4.Text.Trim() + " and tafsili2.fpcode = " + Public.PublicVars.fpCode);
                         if (tblTafsili.Rows.Count < 1)
                         {
+                            nTextBox4.Tag = "0";
                             LTafsili2.Text = string.Empty;
                         }
                         else
@@ -216,6 +222,8 @@ namespace WindowsFormsControlLibrary1
             {
                 if (nTextBox5.Text == "0")
                 {
+                    nTextBox5.Tag = "0";
+                    LTafsili3.Text = string.Empty;
                     nTextBox6.Text = "0";
                     nTextBox6.Tag = "0";
                 }
@@ -227,6 +235,7 @@ namespace WindowsFormsControlLibrary1
                         tblTafsili = Public.DBManagement.MainAction.PublicSelect("select tafsili3.pk as tpk,*  from tafsili3Related inner join tafsili3 on tafsili3Related.tafsili3Pk = tafsili3.pk where tafsili3Related.tafsili2Pk = " + nTextBox4.Tag + " and code = " + nTextBox5.Text.Trim() + " and tafsili3.fpcode = "+Public.PublicVars.fpCode);
                         if (tblTafsili.Rows.Count < 1)
                         {
+                            nTextBox5.Tag = "0";
                             LTafsili3.Text = string.Empty;
                         }
                         else
@@ -269,6 +278,7 @@ namespace WindowsFormsControlLibrary1
                     tblTafsili = Public.DBManagement.MainAction.PublicSelect("select tafsili4.pk as tpk ,* from tafsili4Related inner join tafsili4 on tafsili4Related.tafsili4pk = tafsili4.pk where tafsili4Related.tafsili3PK = " + nTextBox5.Tag + " and code = " + nTextBox6.Text.Trim() + " and tafsili4.fpcode = " + Public.PublicVars.fpCode);
                     if (tblTafsili.Rows.Count < 1)
                     {
+                        nTextBox6.Tag = "0";
                         LTafsili4.Text = string.Empty;
                     }
                     else
