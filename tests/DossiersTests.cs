@@ -619,6 +619,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ProductsAndKhadamatSaveAFractionalMinimumForeignPriceUnderACommaCulture()
+        {
+            foreach (Tuple<Func<Form>, int> screen in ProductScreens)
+            {
+                Form form = NewProduct(screen.Item1, screen.Item2, "wash");
+                OpenFirstGood(form);
+                Get<Control>(form, "nTextBox10").Text = "1.5";
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try { Run(() => Click(form, "toolStripButton2")); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                Run(() => form.Close());
+                Assert.Equal(1.5, Convert.ToDouble(MainAction.PublicSelect("select minForooshPriceArz from products where name = 'wash'").Rows[0][0]));
+            }
+        }
+
+        [Fact]
         public void ProductsAndKhadamatOpenAGoodMadeOnTheQuickPreInvoice()
         {
             foreach (Tuple<Func<Form>, int> screen in ProductScreens)

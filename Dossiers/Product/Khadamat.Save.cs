@@ -76,7 +76,7 @@ namespace Dossiers.Product
                 // is stored as 0 instead of stopping the save.
                 try
                 {
-                    minPriceArz = Convert.ToDouble(nTextBox10.SimpleText);
+                    minPriceArz = Convert.ToDouble(nTextBox10.SimpleText, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -422,7 +422,7 @@ namespace Dossiers.Product
                         // Decimal fields use InvariantCulture so the SQL gets '.' as the decimal
                         // separator whatever the Windows culture is. The row is chosen by the pk
                         // of grid1's current row and by fpCode.
-                        MainAction.PublicIUD("update products set code = " + Convert.ToInt64(nTextBox1.SimpleText) + ",name ='" + textBox1.Text.Trim().Replace("'", "''") + "',serialNo = '" + textBox2.Text.Trim().Replace("'", "''") + "',scale = " + Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]) + ",[group] = " + newGroupCode + ",publicCode = " + publicCode1.SavePublicCode(textBox1.Text.Trim() + "%" + textBox2.Text.Trim(), "products") + ",af =  " + af1 + " ,barcode = '" + barcode.Replace("'", "''") + "',maliatCode = " + Convert.ToInt64(nTextBox14.SimpleText) + ",afMaliat = " + Convert.ToDouble(nTextBox12.SimpleText).ToString(CultureInfo.InvariantCulture) + ",afAvarez = " + Convert.ToDouble(nTextBox13.SimpleText).ToString(CultureInfo.InvariantCulture) + ",arzPK = " + currencyPK + ",minForooshPriceArz = " + minPriceArz + ",canSaveZeroPrice = " + canSaveZeroPrice + " , lastForooshTime = " + integerInput1.Value + " ,minforooshPrice = " + Convert.ToDouble(nTextBox2.SimpleText).ToString(CultureInfo.InvariantCulture) + ", description = '" + textBox5.Text.Trim().Replace("'", "''") + "',isGuarantee = " + af + " where fpCode = " + PublicVars.fpCode + " and pk = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + "");
+                        MainAction.PublicIUD("update products set code = " + Convert.ToInt64(nTextBox1.SimpleText) + ",name ='" + textBox1.Text.Trim().Replace("'", "''") + "',serialNo = '" + textBox2.Text.Trim().Replace("'", "''") + "',scale = " + Convert.ToInt64(combo2PK[comboBox2.SelectedIndex]) + ",[group] = " + newGroupCode + ",publicCode = " + publicCode1.SavePublicCode(textBox1.Text.Trim() + "%" + textBox2.Text.Trim(), "products") + ",af =  " + af1 + " ,barcode = '" + barcode.Replace("'", "''") + "',maliatCode = " + Convert.ToInt64(nTextBox14.SimpleText) + ",afMaliat = " + Convert.ToDouble(nTextBox12.SimpleText).ToString(CultureInfo.InvariantCulture) + ",afAvarez = " + Convert.ToDouble(nTextBox13.SimpleText).ToString(CultureInfo.InvariantCulture) + ",arzPK = " + currencyPK + ",minForooshPriceArz = " + minPriceArz.ToString(CultureInfo.InvariantCulture) + ",canSaveZeroPrice = " + canSaveZeroPrice + " , lastForooshTime = " + integerInput1.Value + " ,minforooshPrice = " + Convert.ToDouble(nTextBox2.SimpleText).ToString(CultureInfo.InvariantCulture) + ", description = '" + textBox5.Text.Trim().Replace("'", "''") + "',isGuarantee = " + af + " where fpCode = " + PublicVars.fpCode + " and pk = " + grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value + "");
                         Products.SubmitSHCoding(Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value), Convert.ToInt64(nTextBox1.SimpleText), textBox1.Text.Trim(), "khadamat");
 
                         productsVisitorSetting1.SetProductPK(Convert.ToInt64(grid1.Rows[grid1.CurrentCell.RowIndex].Cells["pk"].Value));
