@@ -687,12 +687,20 @@ namespace Tests
         public void ProductsImportsTheOpeningStockWorkbookIntoTheCurrentPeriod()
         {
             Form form = NewProduct(() => new Products(), 1, "bolt");
-            // The fixed workbook as the Excel stand-in reads it: a header, then name (column 2), two quantities (4, 5), price (7).
-            System.IO.Directory.CreateDirectory("e:");
-            System.IO.File.WriteAllText("e:\\dravirix.xlsm", "h\tname\t\tq\tq\t\tprice\n1\tbolt\t\t2\t3\t\t500\n");
+            // The workbook as the Excel stand-in reads it: a header, then name (column 2), two quantities (4, 5), price (7).
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "h\tname\t\tq\tq\t\tprice\n1\tbolt\t\t2\t3\t\t500\n");
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            Run(() => Click(form, "toolStripButton11"));
-            System.IO.File.Delete("e:\\dravirix.xlsm");
+            // The file dialog gets the workbook's name typed and its Open button clicked.
+            Ui.OnDialog = dialog =>
+            {
+                Control[] all = dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
+                all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            Ui.Run(() => Click(form, "toolStripButton11"));
+            Ui.OnDialog = null;
+            System.IO.File.Delete(file);
             Assert.Equal(2, Count("select count(*) from productsAvvaleDore where price = 500 and quantity in (2, 3) and fpCode = " + PublicVars.fpCode));
             Assert.Equal(culture, System.Threading.Thread.CurrentThread.CurrentCulture);
             Run(() => form.Close());

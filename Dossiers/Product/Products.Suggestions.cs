@@ -480,12 +480,16 @@ namespace Dossiers.Product
         }
 
         /// <summary>
-        /// Imports opening stock from the first worksheet, which is opened read-only. Each row is
+        /// Imports opening stock from the first worksheet of the workbook picked in a file dialog,
+        /// which is opened read-only. Each row is
         /// matched to a product by the exact name in column 2. Column 7 is the price, and columns 5
         /// and 4 are quantities for two fixed depots.
         /// </summary>
         private void toolStripButton11_Click_1(object sender, EventArgs e)
         {
+            OpenFileDialog ofd = new OpenFileDialog();
+            if (ofd.ShowDialog() != DialogResult.OK)
+                return;
             Microsoft.Office.Interop.Excel.Application excel = null;
             Microsoft.Office.Interop.Excel.Workbook wb = null;
             excel = new Microsoft.Office.Interop.Excel.Application();
@@ -497,7 +501,7 @@ namespace Dossiers.Product
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             try
             {
-            wb = excel.Workbooks.Open("e:\\dravirix.xlsm", 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
+            wb = excel.Workbooks.Open(ofd.FileName, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
             Xsheet = (Microsoft.Office.Interop.Excel.Worksheet)(wb.Worksheets[1]);
             rng = Xsheet.UsedRange;
             string strResult = string.Empty;
