@@ -431,6 +431,26 @@ namespace Tests
             Assert.Equal(new[] { "سایبان" }, Names("select name from products"));
         }
 
+        [Fact]
+        public void ProductWithoutSizesIsSavedWithItsTickedCustomerAndNoOtherProductsRevision()
+        {
+            Start();
+            ProductData();
+            Products f = new Products();
+            Ui.Run(() => f.Show());
+            Click(f, "toolStripButton1");
+            Get<TextBox>(f, "textBox1").Text = "سایبان";
+            Get<TextBox>(f, "nTextBox25").Text = "3";
+            Click(f, "toolStripButton2");
+            Click(f, "toolStripButton1");
+            Get<TextBox>(f, "textBox1").Text = "جعبه";
+            Ui.Run(() => Get<DataGridView>(f, "grid7").Rows.Insert(0, true, "علی", null, 7));
+            Click(f, "toolStripButton2");
+            DataTable link = MainAction.PublicSelect("select c.revision from norvofenProductCustomer c inner join products p on p.pk = c.productPK where p.name = 'جعبه' and c.customerPK = 7");
+            Assert.Equal(1, link.Rows.Count);
+            Assert.Equal("", link.Rows[0][0].ToString());
+        }
+
         static string[] Names(string sql)
         {
             List<string> names = new List<string>();

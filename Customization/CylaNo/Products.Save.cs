@@ -320,8 +320,9 @@ namespace Customization.CylaNo
                             #region norvofenOrder
                             // A cost-estimate revision is written for a new product only when
                             // width, length or area is positive. With all three at zero, no
-                            // revision row exists, and radDropDownList1 keeps whatever items it
-                            // had before.
+                            // revision row exists, and radDropDownList1 is left empty rather than
+                            // holding another product's revisions.
+                            radDropDownList1.Items.Clear();
                             if ((Convert.ToDouble(nTextBox25.SimpleText) > 0 || Convert.ToDouble(nTextBox26.SimpleText) > 0) || Convert.ToDouble(nTextBox28.SimpleText) > 0)
                             {
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.Reset();
@@ -367,7 +368,6 @@ namespace Customization.CylaNo
                                 // parallel with the items, so index i in the dropdown is revision
                                 // rad1Code[i]. Index 0 is selected, which is the revision just
                                 // written.
-                                radDropDownList1.Items.Clear();
                                 DataTable revision1 = new DataTable();
                                 revision1 = Public.DBManagement.MainAction.PublicSelect("select distinct revisionDate,revisionCode from CylaNoProductsOrders where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + pk + " order by revisionCode desc");
                                 if (revision1.Rows.Count > 0)
@@ -397,11 +397,10 @@ namespace Customization.CylaNo
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_fpCode = Public.PublicVars.fpCode;
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_productPK = pk;
                                 // Each checked customer is linked to the selected revision text,
-                                // "code - date". SelectedItem is null if no revision was written
-                                // at 285. The resulting exception is not inside any inner try, so
-                                // it aborts the save at this point, after the product row already
-                                // exists.
-                                Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_revision = radDropDownList1.SelectedItem.ToString();
+                                // "code - date". If no revision was written above, SelectedItem
+                                // is null and the link is stored with an empty revision, which an
+                                // edit later fills from the selected revision.
+                                Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_revision = Convert.ToString(radDropDownList1.SelectedItem);
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.Insert(Public.PublicVars.publicConString);
                             }
                         }
@@ -775,18 +774,19 @@ namespace Customization.CylaNo
                                 Public.DBManagement.MainDB.NorvofenProductCustomer.NorvofenProductCustomer_customerPK = Convert.ToInt64(grid7["pk7", i].Value);
                                 // In edit mode a checked customer keeps its own revision text.
                                 // Only a null or empty revision is filled with the currently
-                                // selected revision. This also fills the grid cell itself, so the
-                                // screen shows what was stored.
+                                // selected revision, or left empty when the list holds none. This
+                                // also fills the grid cell itself, so the screen shows what was
+                                // stored.
                                 if (grid7["revision", i].Value != null)
                                 {
                                     if (grid7["revision", i].Value.ToString() == "")
                                     {
-                                        grid7["revision", i].Value = radDropDownList1.SelectedItem.ToString();
+                                        grid7["revision", i].Value = Convert.ToString(radDropDownList1.SelectedItem);
                                     }
                                 }
                                 else
                                 {
-                                    grid7["revision", i].Value = radDropDownList1.SelectedItem.ToString();
+                                    grid7["revision", i].Value = Convert.ToString(radDropDownList1.SelectedItem);
                                 }
                                 if (grid7["revision", i].Value != null)
                                 {
