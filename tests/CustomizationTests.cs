@@ -451,6 +451,40 @@ namespace Tests
             Assert.Equal("", link.Rows[0][0].ToString());
         }
 
+        [Fact]
+        public void EditedProductGetsItsEstimateAndKeepsItWhenAFieldIsLeftBlank()
+        {
+            Products f = SavedProductPickedInTheList();
+            string widths = "select width from cylaNoProductsOrders";
+            Get<TextBox>(f, "nTextBox25").Text = "4";
+            Click(f, "toolStripButton2");
+            Assert.Equal(new[] { "4" }, Names(widths));
+            PickFirstProduct(f);
+            Get<TextBox>(f, "nTextBox25").Text = "5";
+            Get<TextBox>(f, "nTextBox80").Text = "";
+            Click(f, "toolStripButton2");
+            Assert.Equal(new[] { "4" }, Names(widths));
+            Assert.Contains(Ui.Shown, s => s.Contains("format"));
+        }
+
+        /// <summary>The product file with one new product saved and picked again in its list.</summary>
+        static Products SavedProductPickedInTheList()
+        {
+            Start();
+            ProductData();
+            Products f = SaveProduct("سایبان");
+            PickFirstProduct(f);
+            return f;
+        }
+
+        /// <summary>Clicks the first product in the list, which makes the next save an edit of it.</summary>
+        static void PickFirstProduct(Products f)
+        {
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            Ui.Run(() => grid.CurrentCell = grid["name", 0]);
+            Ui.Run(() => Call(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns["name"].Index, 0)));
+        }
+
         static string[] Names(string sql)
         {
             List<string> names = new List<string>();

@@ -566,15 +566,15 @@ namespace Customization.CylaNo
                                 // revision is overwritten in place. The revision number is
                                 // GetMaxRevisionCode minus one. That matches 289 and 551, which
                                 // use GetMaxRevisionCode itself as the number for a new row. The
-                                // date and code of the old row are read before the delete so the
-                                // rewritten row keeps them. If no row matches, Rows[0] throws
-                                // inside the empty catch. The revision is then left deleted or
-                                // unchanged, and no message is shown.
+                                // date and code of the old row are read first so the rewritten row
+                                // keeps them. A product without any revision gets its first one,
+                                // numbered and dated as a new revision. The old row is deleted
+                                // only once every field has been read, just before the insert, so
+                                // a field that does not parse leaves it in place and is reported.
                                 revisionDataTable = Public.DBManagement.MainAction.PublicSelect("select revisionDate,revisionCode from cylanoProductsOrders where revisionCode = " + (GetMaxRevisionCode(Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value)) - 1) + " and  productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode = " + Public.PublicVars.fpCode);
-                                Public.DBManagement.MainAction.PublicIUD("delete from cylanoProductsOrders where revisionCode = " + (GetMaxRevisionCode(Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value)) - 1) + " and  productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode =  " + Public.PublicVars.fpCode);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.Reset();
-                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionDate = revisionDataTable.Rows[0]["revisionDate"].ToString();
-                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionCode = Convert.ToInt64(revisionDataTable.Rows[0]["revisionCode"]);
+                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionDate = revisionDataTable.Rows.Count > 0 ? revisionDataTable.Rows[0]["revisionDate"].ToString() : Public.CommonHelpers.GetCurrentDate() + " " + Public.CommonHelpers.GetCurrentTime();
+                                Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_revisionCode = revisionDataTable.Rows.Count > 0 ? Convert.ToInt64(revisionDataTable.Rows[0]["revisionCode"]) : GetMaxRevisionCode(Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value));
 
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_AccessoriesWeightKilooSQ = Convert.ToDouble(nTextBox53.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_area = Convert.ToDouble(nTextBox28.SimpleText);
@@ -609,11 +609,13 @@ namespace Customization.CylaNo
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_width = Convert.ToDouble(nTextBox25.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_zaribBenefit = Convert.ToDouble(nTextBox79.SimpleText);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.CylaNoProductsOrders_zaribTotalTDiscount = Convert.ToDouble(nTextBox80.SimpleText);
+                                Public.DBManagement.MainAction.PublicIUD("delete from cylanoProductsOrders where revisionCode = " + (GetMaxRevisionCode(Convert.ToInt64(grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value)) - 1) + " and  productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode =  " + Public.PublicVars.fpCode);
                                 Public.DBManagement.MainDB.CylaNoProductsOrders.Insert(Public.PublicVars.publicConString);
                                 #endregion
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message);
                             }
                         }
                         // This branch has no try of its own. A bad number here aborts the save
