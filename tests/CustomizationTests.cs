@@ -467,6 +467,20 @@ namespace Tests
             Assert.Contains(Ui.Shown, s => s.Contains("format"));
         }
 
+        [Fact]
+        public void EditedProductKeepsItsTabRowWhenATabFieldIsLeftBlank()
+        {
+            Products f = SavedProductPickedInTheList();
+            Get<TextBox>(f, "nTextBox148").Text = "2";
+            Click(f, "toolStripButton2");
+            PickFirstProduct(f);
+            Get<TextBox>(f, "nTextBox148").Text = "6";
+            Get<TextBox>(f, "nTextBox150").Text = "";
+            Click(f, "toolStripButton2");
+            Assert.Equal(new[] { "2" }, Names("select height from cylaNoProductsTab"));
+            Assert.Contains(Ui.Shown, s => s.Contains("format"));
+        }
+
         /// <summary>The product file with one new product saved and picked again in its list.</summary>
         static Products SavedProductPickedInTheList()
         {

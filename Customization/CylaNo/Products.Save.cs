@@ -682,12 +682,11 @@ namespace Customization.CylaNo
                             #endregion
                         }
                         #region norvofenProductsTab
-                        // The delete sits inside the same try as the insert. An exception thrown
-                        // while building the insert therefore leaves the tab row deleted, and the
-                        // empty catch shows nothing.
+                        // The old tab row is deleted only once every field has been read, just
+                        // before the insert. A field that does not parse leaves it in place and
+                        // is reported.
                         try
                         {
-                            Public.DBManagement.MainAction.PublicIUD("delete from cylanoProductsTab where productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode =  " + Public.PublicVars.fpCode);
                             Public.DBManagement.MainDB.CylaNoProductsTab.Reset();
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_anker = Convert.ToDouble(nTextBox157.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_engineer = Convert.ToDouble(nTextBox159.SimpleText);
@@ -704,10 +703,12 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_sood = Convert.ToDouble(nTextBox161.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_soorakhkari = Convert.ToDouble(nTextBox152.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_width = Convert.ToDouble(nTextBox150.SimpleText);
+                            Public.DBManagement.MainAction.PublicIUD("delete from cylanoProductsTab where productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode =  " + Public.PublicVars.fpCode);
                             Public.DBManagement.MainDB.CylaNoProductsTab.Insert(Public.PublicVars.publicConString);
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
                         #endregion
                         #region norvofenBazoo
