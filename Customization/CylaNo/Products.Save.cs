@@ -291,9 +291,9 @@ namespace Customization.CylaNo
                         // and the pk used for reselection all rely on this value.
                         pk = Public.DBManagement.MainDB.Products.Insert(Public.PublicVars.publicConString);
 
-                        // This block and the ones at 282 and 361 swallow every exception. On a new
-                        // product, any of these side rows can be silently missing while the
-                        // product row itself exists.
+                        // This block swallows every exception, so on a new product this side row
+                        // can be silently missing while the product row itself exists. The
+                        // estimate and tab blocks below show theirs.
                         try
                         {
                             #region motor products
@@ -384,8 +384,9 @@ namespace Customization.CylaNo
 
                             #endregion
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
                         #region Customers
                         for (int i = 0; i < grid7.Rows.Count; i++)
@@ -426,8 +427,9 @@ namespace Customization.CylaNo
                             Public.DBManagement.MainDB.CylaNoProductsTab.CylaNoProductsTab_width = Convert.ToDouble(nTextBox150.SimpleText);
                             Public.DBManagement.MainDB.CylaNoProductsTab.Insert(Public.PublicVars.publicConString);
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
                         #endregion
                         #region norvofenBazoo
