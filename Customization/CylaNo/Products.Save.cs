@@ -533,11 +533,10 @@ namespace Customization.CylaNo
                             ch = 0;
                         }
 
-                        // cylanoProducts holds one row per product. Edit deletes that row and
-                        // inserts it again from the form. This insert has no try, so a parse error
-                        // here stops the save before the revision, tab, arm and product-row
-                        // updates.
-                        Public.DBManagement.MainAction.PublicIUD("delete from cylanoProducts where productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode =  " + Public.PublicVars.fpCode);
+                        // cylanoProducts holds one row per product. Edit deletes that row, once
+                        // every field has been read, and inserts it again from the form. This
+                        // insert has no try, so a parse error here stops the save before the
+                        // revision, tab, arm and product-row updates, with the old row kept.
                         #region motor products
                         Public.DBManagement.MainDB.CylaNoProducts.Reset();
                         Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_fabrication_m2 = Convert.ToDouble(nTextBox13.SimpleText);
@@ -551,6 +550,7 @@ namespace Customization.CylaNo
                         Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_surfaceFactor = Convert.ToDouble(nTextBox10.SimpleText);
                         Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_width = Convert.ToDouble(nTextBox7.SimpleText);
                         Public.DBManagement.MainDB.CylaNoProducts.CylaNoProducts_formTypePK = combo1FormTypePK[comboBox1.SelectedIndex];
+                        Public.DBManagement.MainAction.PublicIUD("delete from cylanoProducts where productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value + " and fpCode =  " + Public.PublicVars.fpCode);
                         Public.DBManagement.MainDB.CylaNoProducts.Insert(Public.PublicVars.publicConString);
                         #endregion
 
