@@ -717,7 +717,7 @@ namespace Customization.CylaNo
                         // Arm pricing is cleared before the check at 632. Setting the structure
                         // scale price to zero or less therefore removes the product's arm row on
                         // edit.
-                        Public.DBManagement.MainAction.PublicIUD("delete from dibabazoo where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value);
+                        Public.DBManagement.MainAction.PublicIUD("delete from NorvofenBazoo where fpCode = " + Public.PublicVars.fpCode + " and productPK = " + grid1.Rows[grid1.CurrentRow.Index].Cells["pk"].Value);
                         if (Convert.ToDouble(nTextBox169.SimpleText) > 0)
                         {
 
