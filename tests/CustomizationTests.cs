@@ -189,6 +189,22 @@ namespace Tests
             Assert.Contains(Ui.Shown, s => s.StartsWith("BedehkarList"));
         }
 
+        /// <summary>The invoice's search box shows the lines that hold the text, whatever cells a line leaves empty.</summary>
+        [Fact]
+        public void InvoiceSearchBoxShowsTheLinesThatHoldTheText()
+        {
+            Start();
+            Data();
+            MainFormFactor f = NewInvoice("foroosh");
+            DataGridView grid = Get<DataGridView>(f, "grid1");
+            grid.Rows.Add(2);
+            grid["product", 0].Value = "101 x";
+            grid["product", 1].Value = "102 y";
+            Get<ToolStripTextBox>(f, "toolStripButton10").Text = "102";
+            Assert.False(grid.Rows[0].Visible);
+            Assert.True(grid.Rows[1].Visible);
+        }
+
         [Fact]
         public void FixedAwningLineIsPricedFromItsSizeAndFabric()
         {

@@ -158,15 +158,15 @@ namespace Customization.CylaNo
                     toolStripButton10.Select(toolStripButton10.Text.Length, 1);
                 }
 
-                // The loop stops one short, so the last grid row keeps its current visibility. A
-                // null value in any of the four columns throws here.
+                // The loop stops one short, so the last grid row keeps its current visibility. An
+                // empty product, depot, serial or unit is read as an empty string.
                 for (int i = 0; i < grid1.Rows.Count - 1; i++)
                 {
                     // الگوریتم جست و جوی کالا از روی نام ترکیب و واحد کالا
-                    if (grid1["product", i].Value.ToString().Contains(toolStripButton10.Text.Trim())
-                        || grid1["depo", i].Value.ToString().Contains(toolStripButton10.Text.Trim())
-                        || grid1["serial", i].Value.ToString().Contains(toolStripButton10.Text.Trim())
-                        || grid1["unit", i].Value.ToString().Contains(toolStripButton10.Text.Trim()) == true)
+                    if (Convert.ToString(grid1["product", i].Value).Contains(toolStripButton10.Text.Trim())
+                        || Convert.ToString(grid1["depo", i].Value).Contains(toolStripButton10.Text.Trim())
+                        || Convert.ToString(grid1["serial", i].Value).Contains(toolStripButton10.Text.Trim())
+                        || Convert.ToString(grid1["unit", i].Value).Contains(toolStripButton10.Text.Trim()) == true)
                     {
                         grid1.Rows[i].Visible = true;
                     }
