@@ -98,6 +98,18 @@ namespace Tests
             });
         }
 
+        /// <summary>Starts a new voucher and types line 1's kol, moeen and description by keyboard, the debit cell next.</summary>
+        static SanadHesabdari NewLineAtTheDebitCell()
+        {
+            Start();
+            SanadHesabdari form = Open();
+            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton1").PerformClick());
+            Type(form, "kol", 0, "1", "moeen");
+            Type(form, "moeen", 0, "1", "description");
+            Type(form, "description", 0, "دریافت", "bedehkar");
+            return form;
+        }
+
         static void Save(SanadHesabdari form)
         {
             Ui.Run(() => Get<Button>(form, "buttonX1").PerformClick());
@@ -212,12 +224,7 @@ namespace Tests
         [Fact]
         public void ADigitRubbedOutInTheDebitCellIsNotSaved()
         {
-            Start();
-            SanadHesabdari form = Open();
-            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton1").PerformClick());
-            Type(form, "kol", 0, "1", "moeen");
-            Type(form, "moeen", 0, "1", "description");
-            Type(form, "description", 0, "دریافت", "bedehkar");
+            SanadHesabdari form = NewLineAtTheDebitCell();
             Type(form, "bedehkar", 0, "25\b3", "description");
             DataGridView grid1 = Get<DataGridView>(form, "grid1");
             Assert.Equal("23", grid1["bedehkar", 0].Value);
@@ -228,12 +235,7 @@ namespace Tests
         [Fact]
         public void AnAmountTypedWholeIntoTheDebitCellIsKept()
         {
-            Start();
-            SanadHesabdari form = Open();
-            Ui.Run(() => Get<ToolStripButton>(form, "toolStripButton1").PerformClick());
-            Type(form, "kol", 0, "1", "moeen");
-            Type(form, "moeen", 0, "1", "description");
-            Type(form, "description", 0, "دریافت", "bedehkar");
+            SanadHesabdari form = NewLineAtTheDebitCell();
             DataGridView grid1 = Get<DataGridView>(form, "grid1");
             Ui.Run(() =>
             {

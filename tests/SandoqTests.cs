@@ -64,6 +64,19 @@ namespace Tests
             return f;
         }
 
+        /// <summary>Opens the saved sale again, as its list does.</summary>
+        static SandoqMain OpenSaved()
+        {
+            SandoqMain.dPK = Count("select pk from factorHeader");
+            return Open();
+        }
+
+        /// <summary>The saved line total of a product.</summary>
+        static double LineTotal(int product)
+        {
+            return Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = " + product).Rows[0][0]);
+        }
+
         /// <summary>Two loaves by the quick button and a milk by barcode, for customer 1: 2 x (12000 - 2000) + 5000 = 25000.</summary>
         static SandoqMain Sale()
         {
@@ -156,8 +169,7 @@ namespace Tests
             Click(f, "buttonX72");
             Assert.Equal(1L, Count("select count(*) from daryaft"));
             f.Close();
-            SandoqMain.dPK = Count("select pk from factorHeader");
-            SandoqMain e = Open();
+            SandoqMain e = OpenSaved();
             Get<TextBox>(e, "nTextBox2").Text = "";
             Click(e, "buttonX72");
             Assert.Equal(1L, Count("select count(*) from factorHeader"));
@@ -214,12 +226,11 @@ namespace Tests
             SandoqMain f = Sale();
             Assert.Equal("24500", Get<NumericTextBox.NTextBox>(f, "nTextBox6").SimpleText);
             Click(f, "buttonX72");
-            Assert.Equal(4500.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = 2").Rows[0][0]));
+            Assert.Equal(4500.0, LineTotal(2));
             f.Close();
-            SandoqMain.dPK = Count("select pk from factorHeader");
-            SandoqMain e = Open();
+            SandoqMain e = OpenSaved();
             Click(e, "buttonX72");
-            Assert.Equal(4500.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = 2").Rows[0][0]));
+            Assert.Equal(4500.0, LineTotal(2));
             e.Close();
         }
 
@@ -232,10 +243,9 @@ namespace Tests
             Click(f, "buttonX72");
             f.Close();
             Sql("update factorBody set quantity = 2.5, totalPrice1 = 30000, totalPrice3 = 25000 where productPK = 1");
-            SandoqMain.dPK = Count("select pk from factorHeader");
-            SandoqMain e = Open();
+            SandoqMain e = OpenSaved();
             Click(e, "buttonX72");
-            Assert.Equal(25000.0, Convert.ToDouble(MainAction.PublicSelect("select totalPrice2 from factorBody where productPK = 1").Rows[0][0]));
+            Assert.Equal(25000.0, LineTotal(1));
             e.Close();
         }
 
